@@ -1,0 +1,11 @@
+using FREngine;
+using SharedTools;
+
+using Microsoft.Win32;
+
+
+namespace Classification {
+    public interface IClassifierCallback {
+        void OnProcessedImage(ClassifiedImage classifiedImage);
+    }
+}

@@ -1,0 +1,10 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace ClassificationNew {
+    public class App : System.Windows.Application {
+        public App()
+            : base() {
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace DocumentComparison {
+    public partial class App : System.Windows.Application {
+    }
+}

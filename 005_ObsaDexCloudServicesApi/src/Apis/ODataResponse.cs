@@ -1,0 +1,7 @@
+namespace ObsaDex.CloudServices.Api.Apis
+{
+    internal class ODataResponse<T>
+    {
+        public T Value { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ObsaDex.CloudServices.Api.Apis.Upload
+{
+    public class MultipleMetadataResponse
+    {
+        public MetadataResponse Result { get; set; }
+        public BatchItemResultStatusEnum StatusCode { get; set; }
+    }
+}

@@ -1,0 +1,5 @@
+using System.Security;
+
+namespace FREngine
+{
+}

@@ -1,0 +1,58 @@
+/*
+ * Declares the thiscall delegate shapes that IText's hooks are converted into function pointers
+ * through. Every shape returns a 4-byte int and takes the native instance pointer first, and the
+ * name lists the return type followed by the parameter types.
+ */
+namespace FREngine
+{
+    namespace Delegates
+    {
+        /// <summary>
+        /// Out-pointer getter shape that IText uses for application, paragraphs and orientation,
+        /// and also for the orientation setter. The collection file's GetEnumerator, GetApplication
+        /// and Add slots use it as well.
+        /// </summary>
+        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.ThisCall)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
+        internal unsafe delegate int Func_int_IntPtr_IntPtr(global::System.IntPtr __instance, 
+            [System.Runtime.InteropServices.OutAttribute()] global::System.IntPtr @Result);
+
+        /// <summary>
+        /// The result is a by-ref bool marshalled as a 4-byte BOOL.
+        /// </summary>
+        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.ThisCall)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
+        internal unsafe delegate int Func_int_IntPtr_boolPtr(global::System.IntPtr __instance, 
+            [System.Runtime.InteropServices.Out, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Bool)] ref bool Result);
+
+        /// <summary>
+        /// The flag is passed as a 4-byte BOOL.
+        /// </summary>
+        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.ThisCall)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
+        internal unsafe delegate int Func_int_IntPtr_bool(global::System.IntPtr __instance, 
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Bool)] bool Value);
+
+        /// <summary>
+        /// The shape takes only the instance pointer. It is used for append-empty-paragraph, both
+        /// remove-all slots and the collection's delete-all.
+        /// </summary>
+        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.ThisCall)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
+        internal unsafe delegate int Func_int_IntPtr(global::System.IntPtr __instance);
+
+        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.ThisCall)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
+        internal unsafe delegate int Func_int_IntPtr_int_int_int_int(global::System.IntPtr __instance, int FromParagraph, 
+            int FromPos, int ToParagraph, int ToPos);
+
+        /// <summary>
+        /// The range shape adds an out pointer after the four span bounds.
+        /// </summary>
+        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.ThisCall)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
+        internal unsafe delegate int Func_int_IntPtr_int_int_int_int_IntPtr(global::System.IntPtr __instance, int FromParagraph, 
+            int FromPos, int ToParagraph, int ToPos, 
+            [System.Runtime.InteropServices.OutAttribute()] global::System.IntPtr @Result);
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace RecorderUI
+{
+    public class ResizeMessageEventArgs : EventArgs
+    {
+        public int Width;
+        public int Height;
+    }
+}

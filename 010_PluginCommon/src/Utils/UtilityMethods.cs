@@ -1,0 +1,57 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace PluginCommon.Utils
+{
+    public static class UtilityMethods
+    {
+        public static string GetUploadFileName(string filePath)
+        {
+            var fileName = Path.GetFileNameWithoutExtension(filePath);
+            var isTempFolder = (Path.GetDirectoryName(filePath) + "\\" == Path.GetTempPath());
+
+            if (!Guid.TryParse(fileName, out var result) && !isTempFolder)
+            {
+                return fileName;
+            }
+            else
+            {
+                var fileInfo = new FileInfo(filePath);
+                return fileInfo.CreationTime.ToString("yyyy'-'MM'-'dd'_'HH'-'mm'-'ss", CultureInfo.InvariantCulture);
+            }
+        }
+
+        public static string GetProductVersion()
+        {
+            var mainModule = Process.GetCurrentProcess().MainModule;
+            if (mainModule == null)
+            {
+                return string.Empty;
+            }
+            var fileVersion = mainModule.FileVersionInfo.ProductVersion;
+            var fileVersionInfo = fileVersion.IndexOf('+');
+            if (fileVersionInfo != -1)
+            {
+                fileVersion = fileVersion.Substring(0, fileVersionInfo);
+            }
+
+            var version = new Version(fileVersion);
+
+            return version.ToString(3);
+        }
+
+        public static async Task<T> CallOnBackgroundThreadAsync<T>(Func<T> func)
+        {
+            var result = default(T);
+            var thread = new Thread(() => { result = func(); });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            await Task.Factory.StartNew(thread.Join);
+            return result;
+        }
+    }
+}

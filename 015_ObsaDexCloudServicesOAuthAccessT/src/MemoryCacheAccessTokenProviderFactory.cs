@@ -1,0 +1,13 @@
+using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.Logging;
+using System.Net.Http;
+
+namespace ObsaDex.CloudServices.OAuthAccessTokenProvider
+{
+    public class MemoryCacheAccessTokenProviderFactory : DistributedCacheAccessTokenProviderFactory
+    {
+        public MemoryCacheAccessTokenProviderFactory(ILoggerFactory loggerFactory, OAuthClientConfig oAuthClientConfig, HttpClient httpClient, IMemoryCache memoryCache, string cacheKeySuffix = null, int cacheExpirationOffsetInSeconds = 50) : base(loggerFactory, oAuthClientConfig, httpClient, new MemoryCacheIDistributedAdapter(memoryCache), cacheKeySuffix, cacheExpirationOffsetInSeconds)
+        {
+        }
+    }
+}

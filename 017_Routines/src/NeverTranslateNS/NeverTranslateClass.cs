@@ -1,0 +1,19 @@
+using System;
+
+#pragma warning  disable CS1591
+namespace NeverTranslateNS
+{
+    internal static class NeverTranslateClass
+    {
+        public static string NeverTranslate(string s)
+        {
+            return s;
+        }
+
+        public static FormattableString NeverTranslateFmt(FormattableString s)
+        {
+            return s;
+        }
+    }
+}
+#pragma warning restore CS1591

@@ -1,0 +1,48 @@
+using Identity.Product.Services.Interfaces;
+using System;
+using System.Collections.Generic;
+
+namespace Identity.Product.Services.Impl.ServerUri
+{
+    /// <summary>
+    /// One shared instance maps each server environment to the profile service address; this class
+    /// is public, unlike its siblings. The lazy creation has no lock.
+    /// </summary>
+    public sealed class MyAccount : IServerUri
+    {
+        private static MyAccount _instance;
+
+        private readonly Dictionary<AccountController.ServerEnum, string> _serverMapping;
+
+        public static IServerUri Instance
+        {
+            get
+            {
+                return _instance ?? (_instance = new MyAccount());
+            }
+        }
+
+        public Uri GetUri(AccountController.ServerEnum server)
+        {
+            // Throws KeyNotFoundException for a server value not in the mapping, and
+            // UriFormatException if a mapped string is not an absolute URI.
+            return new Uri(this._serverMapping[server]);
+        }
+
+        public Uri GetServerUriFromSettings()
+        {
+            // Follows Settings.Server at each call, so a changed setting takes effect on the next
+            // request.
+            return GetUri(Settings.Server);
+        }
+
+        private MyAccount()
+        {
+            this._serverMapping = new Dictionary<AccountController.ServerEnum, string>{
+                {AccountController.ServerEnum.Development, NeverTranslateNS.NeverTranslateClass.NeverTranslate("https://profile.cloud.vendor-dev.example")},
+                {AccountController.ServerEnum.Live, NeverTranslateNS.NeverTranslateClass.NeverTranslate("https://profile.cloud.vendor.example")},
+                {AccountController.ServerEnum.Stage, NeverTranslateNS.NeverTranslateClass.NeverTranslate("https://profile.cloud.vendor-stage.example")}
+            };
+        }
+    }
+}

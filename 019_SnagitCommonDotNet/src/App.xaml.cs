@@ -1,0 +1,13 @@
+using System.Windows;
+
+namespace SnagitCommonDotNet
+{
+    public partial class App : Application
+    {
+        public App()
+        {
+            // Loads the resources declared in App.xaml.
+            InitializeComponent();
+        }
+    }
+}

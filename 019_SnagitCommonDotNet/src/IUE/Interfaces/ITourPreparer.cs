@@ -1,0 +1,10 @@
+namespace SnagitCommonDotNet.IUE.Interfaces
+{
+    public interface ITourPreparer
+    {
+        /// <summary>
+        /// Called before a tour starts, to get the screen ready for it.
+        /// </summary>
+        void PrepareTour();
+    }
+}

@@ -1,0 +1,13 @@
+namespace SnagitCommonDotNet.Licensing
+{
+    /// <summary>
+    /// License kinds handed across the interop boundary; keep the order stable.
+    /// </summary>
+    public enum LicenseTypeInterop {
+        Perpetual,
+        Subscription,
+        Trial,
+        Inactive,
+        Unknown
+    }
+}

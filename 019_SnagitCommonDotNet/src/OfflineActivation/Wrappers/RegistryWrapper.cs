@@ -1,0 +1,3 @@
+namespace SnagitCommonDotNet.OfflineActivation.Wrappers
+{
+}

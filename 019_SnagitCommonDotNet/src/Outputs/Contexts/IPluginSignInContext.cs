@@ -1,0 +1,10 @@
+namespace SnagitCommonDotNet.Outputs.Contexts
+{
+    public interface IPluginSignInContext
+    {
+        /// <summary>
+        /// Called after the user signs in.
+        /// </summary>
+        void OnSignedIn();
+    }
+}

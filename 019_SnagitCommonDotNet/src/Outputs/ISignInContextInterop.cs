@@ -1,0 +1,7 @@
+namespace SnagitCommonDotNet.Outputs
+{
+    public interface ISignInContextInterop
+    {
+        void OnSignedIn();
+    }
+}

@@ -1,0 +1,10 @@
+namespace SnagitCommonDotNet.Progress
+{
+    public interface IProgressBarController
+    {
+        /// <summary>
+        /// Called when the user cancels the progress window.
+        /// </summary>
+        void ProgressCanceled();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SnagitCommonDotNet.Updater
+{
+    public interface IUpdaterInterop
+    {
+        void CheckForUpdatesAsync();
+    }
+}

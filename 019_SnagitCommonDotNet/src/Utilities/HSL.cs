@@ -1,0 +1,7 @@
+namespace SnagitCommonDotNet.Utilities
+{
+    public struct HSL
+    {
+        public double H, S, L;
+    }
+}

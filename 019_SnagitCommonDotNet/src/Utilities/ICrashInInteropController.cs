@@ -1,0 +1,7 @@
+namespace SnagitCommonDotNet.Utilities
+{
+    public interface ICrashInInteropController
+    {
+        void DoCrashInInterop();
+    }
+}

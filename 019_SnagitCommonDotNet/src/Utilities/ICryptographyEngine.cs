@@ -1,0 +1,8 @@
+namespace SnagitCommonDotNet.Utilities
+{
+    public interface ICryptographyEngine
+    {
+        string Encrypt(string plainText);
+        string Decrypt(string encryptedText);
+    }
+}

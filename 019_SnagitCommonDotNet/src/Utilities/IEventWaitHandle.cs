@@ -1,0 +1,9 @@
+namespace SnagitCommonDotNet.Utilities
+{
+    public interface IEventWaitHandle
+    {
+        bool Set();
+        bool Reset();
+        bool WaitOne();
+    }
+}
