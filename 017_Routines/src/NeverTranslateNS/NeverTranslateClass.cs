@@ -3,9 +3,9 @@ using System;
 #pragma warning  disable CS1591
 namespace NeverTranslateNS
 {
-    internal static class NeverTranslateClass
+    public static class NeverTranslateClass
     {
-        public static string NeverTranslate(string s)
+        public static string NeverTranslate(this string s)
         {
             return s;
         }
