@@ -1,0 +1,20 @@
+/*
+ * Starts the stand-in services on 127.0.0.1 (port from the first argument, else a free one) until Enter.
+ */
+using System;
+
+namespace LocalServices
+{
+    internal static class Program
+    {
+        private static void Main(string[] args)
+        {
+            using (var server = new LocalServer(args.Length > 0 ? int.Parse(args[0]) : 0))
+            {
+                // Each service file adds itself here as it comes into the build.
+                Console.WriteLine("Listening on " + server.BaseUrl);
+                Console.ReadLine();
+            }
+        }
+    }
+}
