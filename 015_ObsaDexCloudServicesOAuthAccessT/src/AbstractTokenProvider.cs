@@ -90,7 +90,7 @@ namespace ObsaDex.CloudServices.OAuthAccessTokenProvider
                         if (!response.IsSuccessStatusCode)
                         {
                             HandleErrorsFromResponse(content);
-                            return null;
+                            throw new UnexpectedServerResponseException($"Unexpected response from server ({(int)response.StatusCode}). Response content: " + content);
                         }
 
                         var result = JsonSerializer.Deserialize<TokenResponse>(content);
@@ -102,6 +102,10 @@ namespace ObsaDex.CloudServices.OAuthAccessTokenProvider
             catch (HttpRequestException ex)
             {
                 throw new UnexpectedServerResponseException("Unexpected response from server. " + ex.Message, ex);
+            }
+            catch (JsonException ex)
+            {
+                throw new UnexpectedServerResponseException("Unexpected content in response from server. " + ex.Message, ex);
             }
         }
 
@@ -121,7 +125,8 @@ namespace ObsaDex.CloudServices.OAuthAccessTokenProvider
 
             if (ObsaDexAccessToken.WillBeExpiredIn(TimeSpan.FromSeconds(_expirationOffsetInSeconds)))
             {
-                var accessToken = await RefreshAccessTokenAsync().ConfigureAwait(false);
+                var accessToken = await RefreshAccessTokenAsync().ConfigureAwait(false)
+                    ?? await GetObsaDexAccessTokenAsync().ConfigureAwait(false);
                 ObsaDexAccessToken = accessToken;
             }
 
@@ -170,7 +175,7 @@ namespace ObsaDex.CloudServices.OAuthAccessTokenProvider
 
             if (accessTokenErrorResponse.Error == AccessTokenError.InvalidGrant)
             {
-                throw new InvalidGrantException("Requested scope was invalid. Response content: " + responseContent);
+                throw new InvalidGrantException("Grant was invalid. Response content: " + responseContent);
             }
 
             throw new UnexpectedServerResponseException("Something unexpected went wrong with Access Token request. Response content: " + responseContent);
