@@ -12,6 +12,8 @@ namespace LocalServices
             using (var server = new LocalServer(args.Length > 0 ? int.Parse(args[0]) : 0))
             {
                 // Each service file adds itself here as it comes into the build.
+                server.Add(new TokenService("client", "secret").AddUser("user@example.com", "password"));
+                Console.WriteLine("Token URL " + server.BaseUrl + "oauth/token (client id 'client', secret 'secret'; user 'user@example.com', password 'password')");
                 Console.WriteLine("Listening on " + server.BaseUrl);
                 Console.ReadLine();
             }
