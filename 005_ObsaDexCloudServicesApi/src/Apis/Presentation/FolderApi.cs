@@ -42,7 +42,7 @@ namespace ObsaDex.CloudServices.Api.Apis.Presentation
                 HttpMethod.Post,
                 createRequest,
                 _accessTokenProvider,
-                errorTranslation: TranslateException).ConfigureAwait(false))
+                translateException: TranslateException).ConfigureAwait(false))
             {
                 return response.Body;
             }
@@ -56,7 +56,7 @@ namespace ObsaDex.CloudServices.Api.Apis.Presentation
                 url,
                 HttpMethod.Get,
                 accessTokenProvider: _accessTokenProvider,
-                errorTranslation: TranslateException).ConfigureAwait(false))
+                translateException: TranslateException).ConfigureAwait(false))
             {
                 return response.Body;
             }

@@ -47,7 +47,7 @@ namespace ObsaDex.CloudServices.Api.Apis.Profile
         {
             var uri = new Uri(_profileApiBaseUrl, $"profiles/{userProfile.ObsaDexId}/{userProfile.ProfileName}");
             var data = JsonConvert.DeserializeObject<IDictionary<string, object>>(userProfile.DataAsJson());
-            await HttpClient.ExecuteRequestAsync(uri, HttpMethod.Post, data, _accessTokenProvider, errorTranslation: TranslateException).ConfigureAwait(false);
+            await HttpClient.ExecuteRequestAsync(uri, HttpMethod.Post, data, _accessTokenProvider, translateException: TranslateException).ConfigureAwait(false);
         }
 
         public async Task<UserProfile> GetProfileAsync(string obsaDexId, string profileName)
@@ -63,7 +63,7 @@ namespace ObsaDex.CloudServices.Api.Apis.Profile
             }
 
             var uri = new Uri(_profileApiBaseUrl, $"profiles/{obsaDexId}/{profileName}");
-            using (var profileResponse = await HttpClient.ExecuteRequestAsync(uri, HttpMethod.Get, accessTokenProvider: _accessTokenProvider, errorTranslation: TranslateException).ConfigureAwait(false))
+            using (var profileResponse = await HttpClient.ExecuteRequestAsync(uri, HttpMethod.Get, accessTokenProvider: _accessTokenProvider, translateException: TranslateException).ConfigureAwait(false))
             {
                 var responseJson = JObject.Parse(profileResponse.Body);
                 if (obsaDexId.ToLowerInvariant() == "me" && responseJson.TryGetValue("obsaDexId", out JToken responseObsaDexId))
@@ -127,7 +127,7 @@ namespace ObsaDex.CloudServices.Api.Apis.Profile
                 uri = uri.AddQueryString("keys", string.Join(",", keys));
             }
 
-            using (var result = await HttpClient.ExecuteRequestAsync(uri, HttpMethod.Get, accessTokenProvider: _accessTokenProvider, errorTranslation: TranslateException).ConfigureAwait(false))
+            using (var result = await HttpClient.ExecuteRequestAsync(uri, HttpMethod.Get, accessTokenProvider: _accessTokenProvider, translateException: TranslateException).ConfigureAwait(false))
             {
                 var profiles = ParseProfileQueryResponse(result.Body);
 
@@ -178,7 +178,7 @@ namespace ObsaDex.CloudServices.Api.Apis.Profile
                 body["keys"] = string.Join(",", keys);
             }
  
-            using (var profileResponse = await HttpClient.ExecuteRequestAsync(uri, HttpMethod.Post, body, _accessTokenProvider, errorTranslation: TranslateException).ConfigureAwait(false))
+            using (var profileResponse = await HttpClient.ExecuteRequestAsync(uri, HttpMethod.Post, body, _accessTokenProvider, translateException: TranslateException).ConfigureAwait(false))
             {
                 return ParseProfileQueryResponse(profileResponse.Body);
             }
@@ -215,7 +215,7 @@ namespace ObsaDex.CloudServices.Api.Apis.Profile
                 body["keys"] = string.Join(",", keys);
             }
 
-            using (var profileResponse = await HttpClient.ExecuteRequestAsync(uri, HttpMethod.Post, body, _accessTokenProvider, errorTranslation: TranslateException).ConfigureAwait(false))
+            using (var profileResponse = await HttpClient.ExecuteRequestAsync(uri, HttpMethod.Post, body, _accessTokenProvider, translateException: TranslateException).ConfigureAwait(false))
             {
                 return ParseProfileQueryResponse(profileResponse.Body);
             }
@@ -229,7 +229,7 @@ namespace ObsaDex.CloudServices.Api.Apis.Profile
         {
             var uri = new Uri(_profileApiBaseUrl, $"profiles/{userProfile.ObsaDexId}/{userProfile.ProfileName}");
             var requestData = JsonConvert.DeserializeObject<IDictionary<string, object>>(userProfile.DataAsJson());
-            await HttpClient.ExecuteRequestAsync(uri, new HttpMethod("PATCH"), requestData, _accessTokenProvider, errorTranslation: TranslateException).ConfigureAwait(false);
+            await HttpClient.ExecuteRequestAsync(uri, new HttpMethod("PATCH"), requestData, _accessTokenProvider, translateException: TranslateException).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -253,7 +253,7 @@ namespace ObsaDex.CloudServices.Api.Apis.Profile
             var uri = new Uri(_profileApiBaseUrl, $"profiles/{obsaDexId}/{profileName}");
             try
             {
-                await HttpClient.ExecuteRequestAsync(uri, HttpMethod.Delete, accessTokenProvider: _accessTokenProvider, errorTranslation: TranslateException).ConfigureAwait(false);
+                await HttpClient.ExecuteRequestAsync(uri, HttpMethod.Delete, accessTokenProvider: _accessTokenProvider, translateException: TranslateException).ConfigureAwait(false);
                 return true;
             }
             catch (ProfileNotFoundException)

@@ -42,8 +42,8 @@ namespace ObsaDex.CloudServices.Api.Apis.Upload
             using (var response = await HttpClient.ExecuteRequestAsync<MetadataResponse>(
                 builder.Uri,
                 HttpMethod.Get,
-                tokenProvider: _oauth2AccessTokenProvider,
-                exceptionTranslator: TranslateException
+                accessTokenProvider: _oauth2AccessTokenProvider,
+                translateException: TranslateException
                 ).ConfigureAwait(false))
             {
                 return response.Body;
@@ -63,7 +63,7 @@ namespace ObsaDex.CloudServices.Api.Apis.Upload
                 HttpMethod.Post,
                 body,
                 _oauth2AccessTokenProvider,
-                exceptionTranslator: TranslateException
+                translateException: TranslateException
                 ).ConfigureAwait(false))
             {
                 return response.Body
@@ -92,7 +92,7 @@ namespace ObsaDex.CloudServices.Api.Apis.Upload
                 HttpMethod.Put,
                 metadata,
                 _oauth2AccessTokenProvider,
-                exceptionTranslator: TranslateException
+                translateException: TranslateException
                 ).ConfigureAwait(false);
         }
 
@@ -109,7 +109,7 @@ namespace ObsaDex.CloudServices.Api.Apis.Upload
                 HttpMethod.Put,
                 body,
                 _oauth2AccessTokenProvider,
-                exceptionTranslator: TranslateException
+                translateException: TranslateException
                 ).ConfigureAwait(false);
         }
 

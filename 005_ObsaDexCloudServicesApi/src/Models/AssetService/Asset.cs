@@ -8,6 +8,7 @@ namespace ObsaDex.CloudServices.Api.Models.AssetService
     using System;
     using System.Runtime.Serialization;
 
+    [DataContract]
     public class Asset
     {
         #region JsonProperties

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace ObsaDex.CloudServices.Api.Apis.Survey
+{
+	public interface ISurveyApi
+	{
+		Task<UserSurveyResponses> GetSurveyResponsesAsync(string product, string obsaDexId, string surveyId);
+	}
+}
