@@ -14,6 +14,9 @@ namespace LocalServices
                 // Each service file adds itself here as it comes into the build.
                 server.Add(new TokenService("client", "secret").AddUser("user@example.com", "password"));
                 Console.WriteLine("Token URL " + server.BaseUrl + "oauth/token (client id 'client', secret 'secret'; user 'user@example.com', password 'password')");
+                var storage = new StorageService();
+                server.Add(storage).Add(new MetadataService(storage)).Add(new ProfileService()).Add(new AssessmentService())
+                    .Add(new SurveyService()).Add(new FolderService()).Add(new AssetService());
                 Console.WriteLine("Listening on " + server.BaseUrl);
                 Console.ReadLine();
             }
