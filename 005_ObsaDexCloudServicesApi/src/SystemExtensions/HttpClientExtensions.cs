@@ -12,6 +12,7 @@ namespace ObsaDex.CloudServices.Api.SystemExtensions
     using System.Net.Http;
     using System.Text;
     using System.Threading.Tasks;
+    using Newtonsoft.Json;
     using ObsaDex.CloudServices.Api.Microsoft.Rest;
     using ObsaDex.CloudServices.OAuthAccessTokenProvider;
 
@@ -124,7 +125,7 @@ namespace ObsaDex.CloudServices.Api.SystemExtensions
                 {
                     result.Body = SafeJsonConvert.DeserializeObject<T>(responseContent);
                 }
-                catch (global::Newtonsoft.Json.JsonException ex)
+                catch (JsonException ex)
                 {
                     result.Dispose();
                     throw new SerializationException("Unable to deserialize the response.", responseContent, ex);
