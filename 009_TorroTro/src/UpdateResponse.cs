@@ -15,7 +15,7 @@ namespace TorroTro
 
         public RequirementsStatus RequirementsStatus { get; set; }
 
-        public IReadOnlyList<UnmetRequirement> UnmetRequirements { get; set; }
+        public IReadOnlyList<UnmetRequirement> UnmetRequirements { get; set; } = new UnmetRequirement[0];
 
         public bool IsUpToDate()
         {

@@ -12,6 +12,7 @@ namespace LocalServices
             using (var server = new LocalServer(args.Length > 0 ? int.Parse(args[0]) : 0))
             {
                 // Each service file adds itself here as it comes into the build.
+                server.Add(new UpdateService("updateResponse.xml"));
                 Console.WriteLine("Listening on " + server.BaseUrl);
                 Console.ReadLine();
             }

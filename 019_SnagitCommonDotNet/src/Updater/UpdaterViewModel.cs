@@ -171,7 +171,7 @@ namespace SnagitCommonDotNet.Updater
                 }
                 else
                 {
-                    _trackerbird.TrackEventUnderGroupText(TrackerGroup.Updater, TrackerEvent.UpdaterResponse, $"Manual check-for-updates found new version: {LatestUpdateResponse.NextVersion}.");
+                    _trackerbird.TrackEventUnderGroupText(TrackerGroup.Updater, TrackerEvent.UpdaterResponse, $"Manual check-for-updates found new version: {LatestUpdateResponse.UpdateVersion}.");
                     // Keep progress dialog showing if the whole update check ran slower than 750 ms and
                     //    showed the progress bar as part of automatically checking for updates.
                     if (await _updater.StartDownloadAsync(GetDownloadOptions(true), LatestUpdateResponse, progressIndicator))
@@ -232,7 +232,7 @@ namespace SnagitCommonDotNet.Updater
                 }
                 else
                 {
-                    _trackerbird.TrackEventUnderGroupText(TrackerGroup.Updater, TrackerEvent.UpdaterResponse, $"Automatic check-for-updates found new version: {LatestUpdateResponse.NextVersion}.");
+                    _trackerbird.TrackEventUnderGroupText(TrackerGroup.Updater, TrackerEvent.UpdaterResponse, $"Automatic check-for-updates found new version: {LatestUpdateResponse.UpdateVersion}.");
                     var downloadOptions = GetDownloadOptions(false);
                     // No progress indicator is passed here, so a background download reports
                     // nothing to the progress window; the result arrives through the
@@ -262,9 +262,9 @@ namespace SnagitCommonDotNet.Updater
 #pragma warning disable CS0618 // Used only for cross-process version signaling
             System.Version currentVersion = SnagitVersionConstants.CurrVersionAsVersion;
 #pragma warning restore CS0618 // Used only for cross-process version signaling
-            ProductInfo productInfo = new ProductInfo(Constants.SnagitTitle, currentVersion, GetServerEnvironment());
+            ProductInfo productInfo = new ProductInfo(Constants.SnagitTitle, currentVersion, Ring.Production, GetServerEnvironment());
 
-            LatestUpdateResponse = await _updater.CheckForUpdatesAsync(productInfo, cts.Token);
+            LatestUpdateResponse = (await _updater.CheckForUpdatesAsync(productInfo, cts.Token))[0];
             if (LatestUpdateResponse != null)
             {
                 _messageLogger?.LogVerbose($"TSC Updater: CheckForUpdatesAsync() - Completed with {LatestUpdateResponse}");
@@ -305,18 +305,18 @@ namespace SnagitCommonDotNet.Updater
 #pragma warning disable CS0618 // Used only for cross-process version signaling
             Version currentVersion = SnagitVersionConstants.CurrVersionAsVersion;
 #pragma warning restore CS0618 // Used only for cross-process version signaling
-            _messageLogger?.LogVerbose($"TSC Updater: GetUpdateType() - Has current version '{currentVersion}' and next version '{LatestUpdateResponse?.NextVersion}'.");
+            _messageLogger?.LogVerbose($"TSC Updater: GetUpdateType() - Has current version '{currentVersion}' and next version '{LatestUpdateResponse?.UpdateVersion}'.");
             // The response stands for "up to date" by having no next version; only this null is
             // treated that way, before any version parts are compared.
-            if (LatestUpdateResponse.NextVersion == null)
+            if (LatestUpdateResponse.UpdateVersion == null)
             {
                 _messageLogger?.LogVerbose($"TSC Updater: GetUpdateType() - Update type is '{UpdaterViewModel.UpdateType.UpToDate}'.");
                 return UpdaterViewModel.UpdateType.UpToDate;
             }
 
-            int majorResult = LatestUpdateResponse.NextVersion.Major.CompareTo(currentVersion.Major);
-            int minorResult = LatestUpdateResponse.NextVersion.Minor.CompareTo(currentVersion.Minor);
-            int buildResult = LatestUpdateResponse.NextVersion.Build.CompareTo(currentVersion.Build);
+            int majorResult = LatestUpdateResponse.UpdateVersion.Major.CompareTo(currentVersion.Major);
+            int minorResult = LatestUpdateResponse.UpdateVersion.Minor.CompareTo(currentVersion.Minor);
+            int buildResult = LatestUpdateResponse.UpdateVersion.Build.CompareTo(currentVersion.Build);
 
             // Parts are compared from the top down, so a lower major with a higher minor is not an
             // update, for example 4.9.0 against 5.1.0 is UpToDate.
@@ -437,7 +437,7 @@ namespace SnagitCommonDotNet.Updater
 
                 switch (downloadError.DownloadErrorCode)
                 {
-                    case DownloadErrorCodes.Sha256HashFailed:
+                    case DownloadErrorCodes.InvalidHashcodeError:
                         errorText = SnagitCommonDotNetRes.Resources.UpdaterDownloadInvalidHashcodeErrorMessage;
                         break;
                     case DownloadErrorCodes.RemoteFileWebException:
@@ -598,7 +598,7 @@ namespace SnagitCommonDotNet.Updater
                 }
                 // This runs even when the response did not change, so the release notes link
                 // always matches the current response, and becomes null along with it.
-                LatestReleaseNotes = _latestUpdateResponse?.ReleaseNotesURL;
+                LatestReleaseNotes = _latestUpdateResponse?.InfoLink;
             }
         }
 
@@ -679,7 +679,7 @@ namespace SnagitCommonDotNet.Updater
             {
                 UtilityMethods.CallOnUIThread(() => _dialogService.Activate(_releaseNotesDialog));
             }
-            else if (LatestUpdateResponse.NextVersion != null)
+            else if (LatestUpdateResponse.UpdateVersion != null)
             {
                 ReleaseNotesHeaderText = string.Format(SnagitCommonDotNetRes.Resources.UpdaterWindowReleaseNotesHeader, Constants.SnagitTitle);
 
@@ -717,7 +717,7 @@ namespace SnagitCommonDotNet.Updater
         private void SetupReleaseNotesContentUpdateAvailable()
         {
             ReleaseNotesDescriptionText = string.Format(SnagitCommonDotNetRes.Resources.UpdaterWindowReleaseNotesDescriptionMinor,
-                Constants.SnagitTitle, LatestUpdateResponse.NextVersion, SnagitVersionConstants.CurrVersionAsVersion);
+                Constants.SnagitTitle, LatestUpdateResponse.UpdateVersion, SnagitVersionConstants.CurrVersionAsVersion);
             ReleaseNotesSecondaryButtonLabel = SnagitCommonDotNetRes.Resources.UpdaterWindowReleaseNotesLaterButton;
             ReleaseNotesPrimaryButtonLabel = SnagitCommonDotNetRes.Resources.UpdaterWindowReleaseNotesUpdateNowButton;
             ReleaseNotesPrimaryButtonCommand = new RelayCommand(async () =>

@@ -1,0 +1,9 @@
+using System;
+
+namespace TorroTro.CheckForUpdates
+{
+    internal interface ICheckForUpdatesWrapperFactory
+    {
+        ICheckForUpdatesWrapper Create(Uri serverUri);
+    }
+}

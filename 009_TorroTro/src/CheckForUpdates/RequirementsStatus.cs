@@ -1,0 +1,8 @@
+namespace TorroTro.CheckForUpdates
+{
+    public enum RequirementsStatus
+    {
+        Met,
+        NotMet
+    }
+}

@@ -1,0 +1,11 @@
+namespace TorroTro
+{
+    public enum DownloadErrorCodes
+    {
+        DownloadApiError,
+        InvalidHashcodeError,
+        RemoteFileWebException,
+        RemoteFileDirectoryException,
+        LocalFileDirectoryException
+    }
+}

@@ -1,0 +1,9 @@
+using TorroTro.DownloadUpdates;
+
+namespace TorroTro
+{
+    internal interface IDownloadWrapperFactory
+    {
+        IDownloadWrapper CreateDownloadWrapper();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Security.Cryptography;
+
+namespace TorroTro.Utilities
+{
+    internal interface IHashAlgorithmFactory
+    {
+        HashAlgorithm CreateHashAlgorithm();
+    }
+}
