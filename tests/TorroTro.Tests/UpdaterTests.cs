@@ -83,8 +83,12 @@ namespace TorroTro.Tests
         public async Task CheckForUpdates_UpToDate_FromTheLocalResponseFile()
         {
             var response = await CheckAsync(Installer("exit 0"), "00", "2.1.0");
+            var noReleases = await _updater.CheckForUpdatesAsync(
+                new ProductInfo("Unreleased", new Version(1, 0), Ring.Production, ServerEnvironment.Local(Path.Combine(_folder, "updateResponse.xml"))));
 
             Assert.True(response.IsUpToDate());
+            Assert.Null(Assert.Single(noReleases).UpdateVersion);
+            Assert.True(noReleases[0].IsUpToDate());
             Assert.Contains("Is Up-to-date: True", new UpdateResponse().ToString());
         }
 
@@ -122,7 +126,7 @@ namespace TorroTro.Tests
         }
 
         private async Task<(bool started, DownloadCompletedArgs completed, DownloadErrorArgs error)> DownloadAsync(
-            UpdateResponse response, IProgress<int> progress = null)
+            UpdateResponse response, IProgress<int> progress = null, string downloads = null)
         {
             var done = new TaskCompletionSource<object>();
             DownloadCompletedArgs completed = null;
@@ -131,8 +135,11 @@ namespace TorroTro.Tests
             EventHandler<DownloadErrorArgs> onError = (s, e) => { error = e; done.TrySetResult(null); };
             _updater.DownloadCompleted += onCompleted;
             _updater.DownloadError += onError;
-            var downloads = Path.Combine(_folder, "downloads");
-            Directory.CreateDirectory(downloads);
+            if (downloads == null)
+            {
+                downloads = Path.Combine(_folder, "downloads");
+                Directory.CreateDirectory(downloads);
+            }
             var started = await _updater.StartDownloadAsync(new DownloadOptions(downloads), response, progress);
             await Task.WhenAny(done.Task, Task.Delay(10000));
             _updater.DownloadCompleted -= onCompleted;
@@ -160,6 +167,18 @@ namespace TorroTro.Tests
             var again = await DownloadAsync(response);
             Assert.False(again.started);
             Assert.Equal(downloaded, again.completed.Result.InstallerPath);
+        }
+
+        [Fact]
+        public async Task Download_IntoAMissingFolder_RaisesTheDownloadError()
+        {
+            var installer = Installer("exit 0");
+            var response = await CheckAsync(installer, Sha256(installer));
+
+            var download = await DownloadAsync(response, null, Path.Combine(_folder, "missing"));
+
+            Assert.Null(download.completed);
+            Assert.Equal(DownloadErrorCodes.LocalFileDirectoryException, download.error.Result.DownloadErrorCode);
         }
 
         [Fact]

@@ -21,7 +21,8 @@ namespace TorroTro.CheckForUpdates
     ///   &lt;/UpdateResponse&gt;
     /// &lt;/UpdateResponses&gt;
     /// </code>
-    /// Responses whose requirements this machine meets come first, each group newest first.
+    /// Responses whose requirements this machine meets come first, each group newest first; with none,
+    /// one response without an update version says the product is up to date.
     /// </summary>
     internal class CheckForUpdatesWrapper : ICheckForUpdatesWrapper
     {
@@ -51,13 +52,16 @@ namespace TorroTro.CheckForUpdates
                 responseText = await response.Content.ReadAsStringAsync();
             }
 
-            return XDocument.Parse(responseText).Root.Elements("UpdateResponse")
+            var updateResponses = XDocument.Parse(responseText).Root.Elements("UpdateResponse")
                 .Where(e => string.Equals((string)e.Attribute("Product"), productInfo.Product, StringComparison.OrdinalIgnoreCase)
                             && (string)e.Attribute("Ring") == productInfo.Ring.ToString())
                 .Select(e => ReadUpdateResponse(e, productInfo.CurrentVersion))
                 .OrderBy(r => r.RequirementsStatus)
                 .ThenByDescending(r => r.UpdateVersion)
                 .ToList();
+            return updateResponses.Count > 0
+                ? updateResponses
+                : new[] { new UpdateResponse { CurrentVersion = productInfo.CurrentVersion, Product = productInfo.Product } };
         }
 
         private static UpdateResponse ReadUpdateResponse(XElement element, Version currentVersion)
