@@ -9,7 +9,7 @@ using Library.WindowsSearch;
 
 using Moq;
 
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 
 namespace Library
 {

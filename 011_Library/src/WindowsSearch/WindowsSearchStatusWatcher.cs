@@ -8,7 +8,7 @@ using System.Windows.Threading;
 using Microsoft.Search.Interop;
 using SnagitCommonDotNet.Utilities;
 using SnagitCommonDotNet.Utilities.Wrappers;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 using Thread = System.Threading.Thread;
 namespace Library.WindowsSearch
 {

@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 using WPFCommonControls.ExtensionMethods;
 using Control = System.Windows.Controls.Control;
 using ContentControl = System.Windows.Controls.ContentControl;

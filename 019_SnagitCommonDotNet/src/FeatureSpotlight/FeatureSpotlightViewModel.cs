@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 using SnagitCommonDotNet.Redirect;
 using SnagitCommonDotNet.Trackerbird;
 using WPFCommonViewModel.Command;

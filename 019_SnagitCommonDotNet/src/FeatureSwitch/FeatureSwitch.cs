@@ -1,5 +1,5 @@
 using System.Windows;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 
 namespace SnagitCommonDotNet.FeatureSwitch
 {

@@ -4,7 +4,7 @@ using System.Windows.Controls.Primitives;
 using SnagitCommonDotNet.IUE.Coachmarks;
 using SnagitCommonDotNet.IUE.Interfaces;
 using SnagitCommonDotNet.Utilities;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 using WPFCommonControls.CustomShapes;
 
 namespace SnagitCommonDotNet.IUE

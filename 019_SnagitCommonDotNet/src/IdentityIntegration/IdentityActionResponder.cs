@@ -9,7 +9,7 @@ using SnagitCommonDotNet.UI.Constants;
 using SnagitCommonDotNet.Utilities;
 using System;
 using System.Collections.Generic;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 
 namespace SnagitCommonDotNet.IdentityIntegration
 {

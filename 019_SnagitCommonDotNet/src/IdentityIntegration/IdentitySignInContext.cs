@@ -10,7 +10,7 @@ using SnagitCommonDotNet.Survey.Utils;
 using SnagitCommonDotNet.Utilities;
 using System.Linq;
 using System.Windows;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 
 namespace SnagitCommonDotNet.IdentityIntegration
 {

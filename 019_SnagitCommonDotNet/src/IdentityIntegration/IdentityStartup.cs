@@ -9,7 +9,7 @@ using SnagitCommonDotNet.Trackerbird;
 using SnagitCommonDotNet.Utilities;
 using SnagitCommonDotNet.Utilities.MessageBoxes;
 using SnagitCommonDotNetRes;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 
 namespace SnagitCommonDotNet.IdentityIntegration
 {

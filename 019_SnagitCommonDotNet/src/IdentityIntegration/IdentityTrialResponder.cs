@@ -1,6 +1,6 @@
 using System;
 using SnagitCommonDotNet.Licensing;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 using SnagitCommonDotNet.Utilities.MessageBoxes;
 using Identity.Product.Services.Model;
 using Identity.Product.UI.Interfaces;

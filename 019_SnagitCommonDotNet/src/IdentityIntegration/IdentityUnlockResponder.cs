@@ -4,7 +4,7 @@ using SnagitCommonDotNet.Licensing;
 using SnagitCommonDotNet.Trackerbird;
 using SnagitCommonDotNet.Utilities;
 using SnagitCommonDotNet.FeatureSwitch;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 using Identity.Product.Services.Interfaces;
 using Identity.Product.UI;
 using Identity.Product.UI.Interfaces;

@@ -20,7 +20,7 @@ using Powerpoint;
 using Screencast;
 using SharePoint;
 using Slack;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 using ObsaDex.ExtensibilityFramework.Plugins;
 using ObsaDex.ExtensibilityFramework.Plugins.Output;
 using Twitter;

@@ -1,7 +1,7 @@
 using System.Windows;
 using Microsoft.WindowsAPICodePack.Taskbar;
 using SnagitCommonDotNet.Utilities;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 

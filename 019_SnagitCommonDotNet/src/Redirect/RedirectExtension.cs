@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Markup;
 using WPFCommonViewModel.Command;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 
 namespace SnagitCommonDotNet.Redirect
 {

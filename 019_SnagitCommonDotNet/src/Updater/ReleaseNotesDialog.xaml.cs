@@ -4,7 +4,7 @@ using System.Windows.Input;
 using Microsoft.Web.WebView2.Core;
 using SnagitCommonDotNet.Utilities;
 using SnagitCommonDotNet.Web;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 using WPFCommonControls.Themes;
 using Application = System.Windows.Application;
 

@@ -1,4 +1,4 @@
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 using ObsaDex.Hyperion.Updater;
 
 namespace SnagitCommonDotNet.Updater

@@ -1,6 +1,6 @@
 using System.Windows.Media;
 using SnagitCommonDotNet.Utilities;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 using WPFCommonViewModel.ViewModel;
 
 namespace SnagitCommonDotNet.VideoFromImages

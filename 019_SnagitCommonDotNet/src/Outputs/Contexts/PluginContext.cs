@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-using ObsaDex.DependencyInjection.Dependency;
+using ObsaDex.DependencyInjection;
 using ObsaDex.ExtensibilityFramework;
 using ObsaDex.ExtensibilityFramework.Plugins;
 using ObsaDex.Win32.ExtensionMethods;

@@ -10,7 +10,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using SnagitCommonDotNet.Controls;
 using SnagitCommonDotNetRes;
-using ObsaDex.DependencyInjection.Dependency;
+using static ObsaDex.DependencyInjection.Dependency;
 using ObsaDex.Win32;
 using WPFCommonViewModel;
 using WPFCommonViewModel.Command;
