@@ -17,6 +17,7 @@ namespace LocalServices
                 var storage = new StorageService();
                 server.Add(storage).Add(new MetadataService(storage)).Add(new ProfileService()).Add(new AssessmentService())
                     .Add(new SurveyService()).Add(new FolderService()).Add(new AssetService());
+                server.Add(new UpdateService("updateResponse.xml"));
                 Console.WriteLine("Listening on " + server.BaseUrl);
                 Console.ReadLine();
             }
