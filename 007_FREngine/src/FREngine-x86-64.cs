@@ -83,7 +83,7 @@ namespace FREngine
         /// </summary>
         internal static IEnumDictionaryWords __CreateInstance(nint native, bool skipVTables = false)
         {
-            return new IEnumDictionaryWordsInternal(native.ToPointer(), skipVTables);
+            return new IEnumDictionaryWordsInternal(((IntPtr) native).ToPointer(), skipVTables);
         }
 
         /// <summary>
@@ -143,6 +143,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         private static int _GetApplicationDelegateHook(nint __instance, nint Result)
         {
             return 0;
@@ -194,7 +196,7 @@ namespace FREngine
             {
                 __ManagedVTables = new void*[1];
                 nint vtable = Marshal.AllocHGlobal(80);
-                __ManagedVTables[0] = vtable.ToPointer();
+                __ManagedVTables[0] = ((IntPtr) vtable).ToPointer();
 
                 nint* entries = (nint*)vtable;
                 nint* originalEntries = *(nint**)__Instance;
@@ -371,7 +373,7 @@ namespace FREngine
         /// </summary>
         internal static IDictionary __CreateInstance(nint native, bool skipVTables = false)
         {
-            return new IDictionaryInternal(native.ToPointer(), skipVTables);
+            return new IDictionaryInternal(((IntPtr) native).ToPointer(), skipVTables);
         }
 
         internal static IDictionary __CreateInstance(__Internal native, bool skipVTables = false)
@@ -418,6 +420,8 @@ namespace FREngine
         {
             Dispose(true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         private static int _GetApplicationDelegateHook(nint __instance, nint Result)
         {
@@ -519,7 +523,7 @@ namespace FREngine
                 // 144 bytes is eighteen 8-byte slots: seven copied entries plus eleven thunks at
                 // slots 7 through 17. For example, EnumWords is thunk 10 and lands at slot 17.
                 nint vtable = Marshal.AllocHGlobal(144);
-                __ManagedVTables[0] = vtable.ToPointer();
+                __ManagedVTables[0] = ((IntPtr) vtable).ToPointer();
 
                 nint* entries = (nint*)vtable;
                 nint* originalEntries = *(nint**)__Instance;
@@ -660,7 +664,7 @@ namespace FREngine
         /// </summary>
         internal static IDictionaryDescriptions __CreateInstance(nint native, bool skipVTables = false)
         {
-            return new IDictionaryDescriptionsInternal(native.ToPointer(), skipVTables);
+            return new IDictionaryDescriptionsInternal(((IntPtr) native).ToPointer(), skipVTables);
         }
 
         internal static IDictionaryDescriptions __CreateInstance(__Internal native, bool skipVTables = false)
@@ -795,7 +799,7 @@ namespace FREngine
                 __ManagedVTables = new void*[1];
                 // 120 bytes is fifteen 8-byte slots: seven copied entries plus eight thunks.
                 nint vtable = Marshal.AllocHGlobal(120);
-                __ManagedVTables[0] = vtable.ToPointer();
+                __ManagedVTables[0] = ((IntPtr) vtable).ToPointer();
 
                 nint* entries = (nint*)vtable;
                 nint* originalEntries = *(nint**)__Instance;

@@ -145,6 +145,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         
         public abstract FREngine.IEngine GetApplication();
         

@@ -217,6 +217,8 @@ namespace FREngine
                     Dispose(disposing: true);
                 }
 
+                public virtual void Dispose(bool disposing) { }
+
                 /// <summary>
                 /// Each abstract getter has a read-only property that calls it on every read, so
                 /// nothing is cached and the derived class alone decides each result.
@@ -544,6 +546,8 @@ namespace FREngine
                 {
                     Dispose(disposing: true);
                 }
+
+                public virtual void Dispose(bool disposing) { }
 
                 public abstract IEngine GetApplication();
                 

@@ -15,7 +15,7 @@ using System.Security;
 
 namespace FREngine
 {
-    public class FREngine
+    public class FREngineLoader
     {
         private const string libraryName = "FREngine.dll";
         /// <summary>
@@ -131,7 +131,7 @@ namespace FREngine
             // native call to fill.
             var ____Engine = (Engine == null) ? global::System.IntPtr.Zero : Engine.__Instance;
             __Engine = new global::System.IntPtr(&____Engine);
-            var __ret1 = global::FREngine.FREngine.__Internal.InitializeEngine(CustomerProjectId, LicensePath, LicensePassword, FREngineDataFolder, FREngineTempFolder, IsSharedCPUCoresMode, __Engine);
+            var __ret1 = global::FREngine.FREngineLoader.__Internal.InitializeEngine(CustomerProjectId, LicensePath, LicensePassword, FREngineDataFolder, FREngineTempFolder, IsSharedCPUCoresMode, __Engine);
             // The wrapper is built from the written pointer before the result code is checked; a
             // zero pointer gives null.
             Engine = (____Engine == IntPtr.Zero) ? null : IEngine.__CreateInstance(____Engine);

@@ -147,6 +147,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Each read calls GetApplication again; nothing is cached in the wrapper.
         /// </summary>
@@ -606,6 +608,8 @@ namespace FREngine
         {
             Dispose(true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         public global::FREngine.IEngine Application
         {

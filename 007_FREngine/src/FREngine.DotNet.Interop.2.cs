@@ -138,6 +138,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public abstract IEngine GetApplication();
 
         /// <summary>

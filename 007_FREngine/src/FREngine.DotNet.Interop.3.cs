@@ -161,6 +161,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Read-only; each read calls GetApplication, so the subclass decides whether the same
         /// engine object is returned every time.

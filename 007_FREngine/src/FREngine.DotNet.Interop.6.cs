@@ -11,7 +11,6 @@ namespace FREngine
 {
     using System;
     using System.Runtime.InteropServices;
-    using SupportingDelegates;
     using System.Security;
     using System.Security.Permissions;
 
@@ -231,7 +230,6 @@ namespace FREngine
 {
     using System;
     using System.Runtime.InteropServices;
-    using SupportingDelegates;
     using System.Security;
     using System.Security.Permissions;
 
@@ -275,6 +273,20 @@ namespace FREngine
             __OriginalVTables = new void*[] {
                 (void*)*(IntPtr*)(__Instance + 0),
             };
+        }
+
+        /// <summary>
+        /// Read is slot 3 of the stream's table; the native side hands the bytes back as a SafeArray
+        /// and returns the count it read.
+        /// </summary>
+        public override int Read(out byte[] Data, int Count)
+        {
+            var __slot = *(void**)((IntPtr) __OriginalVTables[0] + 3 * 8);
+            int __bytesRead;
+            Data = null;
+            var ___ret = ((Delegates.Func_int_IntPtr_bytesPtr_int_intPtr)Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_bytesPtr_int_intPtr)))(__Instance + __PointerAdjustment, ref Data, Count, &__bytesRead);
+            Marshal.ThrowExceptionForHR(___ret);
+            return __bytesRead;
         }
 
         /// <summary>
@@ -332,7 +344,6 @@ namespace FREngine
 {
     using System;
     using System.Runtime.InteropServices;
-    using SupportingDelegates;
     using System.Security;
     using System.Security.Permissions;
 
@@ -392,6 +403,16 @@ namespace FREngine
                 // native side wrote before failing.
                 Marshal.ThrowExceptionForHR(___ret);
             }
+        }
+
+        /// <summary>
+        /// Write is slot 4, between Open and Close, and passes the bytes as a SafeArray.
+        /// </summary>
+        public override void Write(byte[] Data)
+        {
+            var __slot = *(void**)((IntPtr) __OriginalVTables[0] + 4 * 8);
+            var ___ret = ((Delegates.Func_int_IntPtr_bytes)Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_bytes)))(__Instance + __PointerAdjustment, Data);
+            Marshal.ThrowExceptionForHR(___ret);
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ namespace FREngine
     using System.Runtime.InteropServices;
     using System.Security;
 
-    using static Delegates;
+    using Delegates;
 
     public unsafe abstract partial class IPagePreprocessingParams : IDisposable
     {
@@ -77,6 +77,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         /// <summary>
         /// <para>Read-only property.</para>

@@ -168,6 +168,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Held in a static field so the delegate stays reachable for as long as native code may
         /// call the function pointer made from it.

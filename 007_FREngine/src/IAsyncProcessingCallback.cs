@@ -124,6 +124,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Reached from native code through table slot 4. Setting Cancel to true hands that value
         /// back to the native caller through the reference.

@@ -328,6 +328,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// The abstract operations below are what the properties call, so each subclass decides how
         /// every call reaches the native object.

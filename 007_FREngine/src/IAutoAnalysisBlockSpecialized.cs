@@ -303,7 +303,7 @@ namespace FREngine
                 // slots.
                 vfptr0[29] = _Thunks[20];
             }
-            *(void***) __Instance = __ManagedVTables[0];
+            *(void***) __Instance = (void**) __ManagedVTables[0];
         }
 
         /// <summary>

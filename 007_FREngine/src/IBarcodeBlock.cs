@@ -755,19 +755,19 @@ namespace FREngine
                 // Stored before the slots are filled, and the instance is finally pointed at this
                 // same address.
                 __ManagedVTables[0] = vfptr0.ToPointer();
-                ((IntPtr*) vfptr0)[0] = ((IntPtr*) ((IBlock) this).__OriginalVTables[0])[0];
-                ((IntPtr*) vfptr0)[1] = ((IntPtr*) ((IBlock) this).__OriginalVTables[0])[1];
-                ((IntPtr*) vfptr0)[2] = ((IntPtr*) ((IBlock) this).__OriginalVTables[0])[2];
-                ((IntPtr*) vfptr0)[3] = ((IntPtr*) ((IBlock) this).__OriginalVTables[0])[3];
-                ((IntPtr*) vfptr0)[4] = ((IntPtr*) ((IBlock) this).__OriginalVTables[0])[4];
-                ((IntPtr*) vfptr0)[5] = ((IntPtr*) ((IBlock) this).__OriginalVTables[0])[5];
-                ((IntPtr*) vfptr0)[6] = ((IntPtr*) ((IBlock) this).__OriginalVTables[0])[6];
+                ((IntPtr*) vfptr0)[0] = ((IntPtr*) this.__OriginalVTables[0])[0];
+                ((IntPtr*) vfptr0)[1] = ((IntPtr*) this.__OriginalVTables[0])[1];
+                ((IntPtr*) vfptr0)[2] = ((IntPtr*) this.__OriginalVTables[0])[2];
+                ((IntPtr*) vfptr0)[3] = ((IntPtr*) this.__OriginalVTables[0])[3];
+                ((IntPtr*) vfptr0)[4] = ((IntPtr*) this.__OriginalVTables[0])[4];
+                ((IntPtr*) vfptr0)[5] = ((IntPtr*) this.__OriginalVTables[0])[5];
+                ((IntPtr*) vfptr0)[6] = ((IntPtr*) this.__OriginalVTables[0])[6];
                 ((IntPtr*) vfptr0)[7] = (IntPtr) _Thunks[0];
                 ((IntPtr*) vfptr0)[8] = (IntPtr) _Thunks[1];
                 ((IntPtr*) vfptr0)[9] = (IntPtr) _Thunks[2];
                 ((IntPtr*) vfptr0)[10] = (IntPtr) _Thunks[3];
-                ((IntPtr*) vfptr0)[11] = ((IntPtr*) ((IBlock) this).__OriginalVTables[0])[11];
-                ((IntPtr*) vfptr0)[12] = ((IntPtr*) ((IBlock) this).__OriginalVTables[0])[12];
+                ((IntPtr*) vfptr0)[11] = ((IntPtr*) this.__OriginalVTables[0])[11];
+                ((IntPtr*) vfptr0)[12] = ((IntPtr*) this.__OriginalVTables[0])[12];
                 ((IntPtr*) vfptr0)[13] = (IntPtr) _Thunks[4];
                 ((IntPtr*) vfptr0)[14] = (IntPtr) _Thunks[5];
                 ((IntPtr*) vfptr0)[15] = (IntPtr) _Thunks[6];

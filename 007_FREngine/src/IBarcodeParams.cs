@@ -153,6 +153,8 @@ namespace FREngine
         {
             Dispose(disposing : true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         #region Properties
         
         /// <summary>

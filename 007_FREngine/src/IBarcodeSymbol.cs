@@ -405,6 +405,8 @@ namespace FREngine
       Dispose(true);
     }
 
+    public virtual void Dispose(bool disposing) { }
+
     /// <summary>Sets up the vtables.</summary>
     /// <remarks>
     /// Saves the original vftbl pointer of the instance and replaces it with a managed vftbl whose entries

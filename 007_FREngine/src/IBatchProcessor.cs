@@ -121,6 +121,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// The Application property calls this method on every read and does not cache the result.
         /// </summary>

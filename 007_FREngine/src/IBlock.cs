@@ -198,6 +198,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Read-only; each read calls GetApplication again, so nothing is cached.
         /// </summary>

@@ -224,6 +224,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Gets the Application object.
         /// </summary>

@@ -155,6 +155,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Each property below calls its getter on every read. Nothing is cached, so each read
         /// returns whatever the subclass gives at that moment.

@@ -107,6 +107,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public abstract string GetLabel();
         public abstract void PutLabel(string Value);
         public abstract IClassificationObjects GetObjects();

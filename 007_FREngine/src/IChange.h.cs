@@ -113,6 +113,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         // Unmanaged vftable entries
         private static Delegates.Func_int_IntPtr_IntPtr _GetApplicationDelegateInstance;
 

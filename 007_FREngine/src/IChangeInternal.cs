@@ -61,7 +61,7 @@ namespace FREngine
         public override global::FREngine.IEngine GetApplication()
         {
             global::FREngine.IEngine __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 56L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 56 );
             var ___GetApplication_delegate = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             // __ptr always starts at zero because __result0 is still null at this point; the
             // native call writes the engine pointer into it through __ptrRef.
@@ -82,7 +82,7 @@ namespace FREngine
         {
             global::FREngine.DocumentChangeTypeEnum __result0;
             var __outParam_ptr0 = &__result0;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 64L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 64 );
             var ___GetChangeType_delegate = (Delegates.Func_int_IntPtr_FREngine_DocumentChangeTypeEnumPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_FREngine_DocumentChangeTypeEnumPtr));
             var ___ret = ___GetChangeType_delegate(__Instance + __PointerAdjustment, __outParam_ptr0);
             Marshal.ThrowExceptionForHR(___ret);
@@ -95,7 +95,7 @@ namespace FREngine
         {
             global::FREngine.ModificationTypeEnum __result0;
             var __outParam_ptr0 = &__result0;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 72L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 72 );
             var ___GetModificationType_delegate = (Delegates.Func_int_IntPtr_FREngine_ModificationTypeEnumPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_FREngine_ModificationTypeEnumPtr));
             var ___ret = ___GetModificationType_delegate(__Instance + __PointerAdjustment, __outParam_ptr0);
             Marshal.ThrowExceptionForHR(___ret);
@@ -108,7 +108,7 @@ namespace FREngine
         public override global::FREngine.IChangeLocation GetReferenceLocation()
         {
             global::FREngine.IChangeLocation __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 80L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 80 );
             var ___GetReferenceLocation_delegate = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             var __ptr = (__result0 is null ? IntPtr.Zero : ((global::FREngine.IChangeLocationInternal)__result0).__Instance);
             var __ptrRef = new IntPtr(&__ptr);
@@ -123,7 +123,7 @@ namespace FREngine
         public override global::FREngine.IChangeLocation GetUserLocation()
         {
             global::FREngine.IChangeLocation __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 88L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 88 );
             var ___GetUserLocation_delegate = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             var __ptr = (__result0 is null ? IntPtr.Zero : ((global::FREngine.IChangeLocationInternal)__result0).__Instance);
             var __ptrRef = new IntPtr(&__ptr);
@@ -139,7 +139,7 @@ namespace FREngine
         public override global::FREngine.ITextChange GetAsTextChange()
         {
             global::FREngine.ITextChange __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 96L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 96 );
             var ___GetAsTextChange_delegate = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             var __ptr = (__result0 is null ? IntPtr.Zero : ((global::FREngine.ITextChangeInternal)__result0).__Instance);
             var __ptrRef = new IntPtr(&__ptr);
@@ -154,7 +154,7 @@ namespace FREngine
         public override global::FREngine.IPictureChange GetAsPictureChange()
         {
             global::FREngine.IPictureChange __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 104L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 104 );
             var ___GetAsPictureChange_delegate = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             var __ptr = (__result0 is null ? IntPtr.Zero : ((global::FREngine.IPictureChangeInternal)__result0).__Instance);
             var __ptrRef = new IntPtr(&__ptr);
@@ -170,7 +170,7 @@ namespace FREngine
         /// </summary>
         public virtual uint AddRef()
         {
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 8L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 8 );
             var ___AddRef_delegate = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_uint_IntPtr));
             var ___ret = ___AddRef_delegate(__Instance);
             return ___ret;
@@ -182,7 +182,7 @@ namespace FREngine
         /// </summary>
         public virtual uint Release()
         {
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 16L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 16 );
             var ___Release_delegate = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_uint_IntPtr));
             var ___ret = ___Release_delegate(__Instance);
             return ___ret;

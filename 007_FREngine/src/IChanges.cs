@@ -48,12 +48,12 @@ namespace FREngine
         /// </summary>
         internal static global::FREngine.IChanges __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new global::FREngine.IChanges.IChangesInternal((native).ToPointer(), skipVTables);
+            return new global::FREngine.IChangesInternal((native).ToPointer(), skipVTables);
         }
 
         internal static global::FREngine.IChanges __CreateInstance(global::FREngine.IChanges.__Internal native, bool skipVTables = false)
         {
-            return new global::FREngine.IChanges.IChangesInternal(native, skipVTables);
+            return new global::FREngine.IChangesInternal(native, skipVTables);
         }
 
         /// <summary>

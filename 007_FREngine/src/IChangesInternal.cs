@@ -55,7 +55,7 @@ namespace FREngine
         public override global::FREngine.IChange GetElement(int Index)
         {
             global::FREngine.IChange __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 64L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 64 );
             var ___GetElement_delegate = (Delegates.Func_int_IntPtr_int_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_int_IntPtr));
             var __ptr = (__result0 is null ? IntPtr.Zero : ((global::FREngine.IChangeInternal)__result0).__Instance);
             var __ptrRef = new IntPtr(&__ptr);
@@ -71,7 +71,7 @@ namespace FREngine
         public override global::FREngine.IChange Item(int Index)
         {
             global::FREngine.IChange __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 72L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 72 );
             var ___Item_delegate = (Delegates.Func_int_IntPtr_int_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_int_IntPtr));
             var __ptr = (__result0 is null ? IntPtr.Zero : ((global::FREngine.IChangeInternal)__result0).__Instance);
             var __ptrRef = new IntPtr(&__ptr);
@@ -88,7 +88,7 @@ namespace FREngine
         {
             int __result0 = default;
             var __outParam_ptr0 = &__result0;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 80L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 80 );
             var ___GetCount_delegate = (Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_intPtr));
             var ___ret = ___GetCount_delegate(__Instance + __PointerAdjustment, __outParam_ptr0);
             Marshal.ThrowExceptionForHR(___ret);
@@ -101,7 +101,7 @@ namespace FREngine
         public override global::FREngine.IEnumerator GetEnumerator()
         {
             global::FREngine.IEnumerator __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 56L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 56 );
             var ___GetEnumerator_delegate = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             var __ptr = (__result0 is null ? IntPtr.Zero : ((global::FREngine.IEnumeratorInternal)__result0).__Instance);
             var __ptrRef = new IntPtr(&__ptr);
@@ -120,7 +120,7 @@ namespace FREngine
         /// </summary>
         public virtual uint AddRef()
         {
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 8L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 8 );
             var ___AddRef_delegate = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_uint_IntPtr));
             var ___ret = ___AddRef_delegate(__Instance);
             return ___ret;
@@ -131,7 +131,7 @@ namespace FREngine
         /// </summary>
         public virtual uint Release()
         {
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 16L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 16 );
             var ___Release_delegate = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_uint_IntPtr));
             var ___ret = ___Release_delegate(__Instance);
             return ___ret;

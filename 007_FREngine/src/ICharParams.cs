@@ -37,15 +37,15 @@ namespace FREngine
         /// </summary>
         [SuppressUnmanagedCodeSecurity]
         [UnmanagedFunctionPointer(global::System.Runtime.InteropServices.CallingConvention.Winapi)]
-        internal unsafe delegate int Func_int_IntPtr_boolPtr(global::System.IntPtr instance, ref bool _0);
+        internal unsafe delegate int Func_int_IntPtr_boolPtr(global::System.IntPtr instance, [MarshalAs(UnmanagedType.Bool)] ref bool _0);
 
         /// <summary>
-        /// The input flag is marshalled as a one-byte value (I1) rather than the default four-byte
-        /// Windows BOOL, so the native side reads exactly one byte.
+        /// The input flag is marshalled as a four-byte BOOL, the same size as the by-reference
+        /// form above, so getters and setters agree on one bool size.
         /// </summary>
         [SuppressUnmanagedCodeSecurity]
         [UnmanagedFunctionPointer(global::System.Runtime.InteropServices.CallingConvention.Winapi)]
-        internal unsafe delegate int Func_int_IntPtr_bool(global::System.IntPtr instance, [MarshalAsAttribute(UnmanagedType.I1)] bool _0);
+        internal unsafe delegate int Func_int_IntPtr_bool(global::System.IntPtr instance, [MarshalAsAttribute(UnmanagedType.Bool)] bool _0);
 
         /// <summary>
         /// Output form for the language enum: the callee writes through the pointer, so the caller
@@ -63,20 +63,20 @@ namespace FREngine
         internal unsafe delegate int Func_int_IntPtr_FREngine_LanguageIdEnum(global::System.IntPtr instance, FREngine.LanguageIdEnum _0);
 
         /// <summary>
-        /// The string result is passed by reference; on return the marshaller converts whatever
-        /// string the callee left there into a managed string.
+        /// The string result is passed by reference; on return StringMarshaler converts whatever
+        /// string the callee left there into a managed string, as the loader's strings are.
         /// </summary>
         [SuppressUnmanagedCodeSecurity]
         [UnmanagedFunctionPointer(global::System.Runtime.InteropServices.CallingConvention.Winapi)]
-        internal unsafe delegate int Func_int_IntPtr_charPtrPtr(global::System.IntPtr instance, ref string _0);
+        internal unsafe delegate int Func_int_IntPtr_charPtrPtr(global::System.IntPtr instance, [MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "CustomMarshalling.StringMarshaler")] ref string _0);
 
         /// <summary>
-        /// The input string is marshalled as a null-terminated ANSI buffer (LPStr), so it goes
-        /// through the current code page on the way in.
+        /// The input string goes through StringMarshaler, like the loader's: a BSTR on Windows and
+        /// a zero-terminated UTF-32 buffer elsewhere.
         /// </summary>
         [SuppressUnmanagedCodeSecurity]
         [UnmanagedFunctionPointer(global::System.Runtime.InteropServices.CallingConvention.Winapi)]
-        internal unsafe delegate int Func_int_IntPtr_charPtr(global::System.IntPtr instance, [MarshalAs(UnmanagedType.LPStr)] string _0);
+        internal unsafe delegate int Func_int_IntPtr_charPtr(global::System.IntPtr instance, [MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "CustomMarshalling.StringMarshaler")] string _0);
 
         /// <summary>
         /// Output form for integer properties such as font size, spacing, colour, edges and error
@@ -107,7 +107,7 @@ namespace FREngine
         /// </summary>
         [SuppressUnmanagedCodeSecurity]
         [UnmanagedFunctionPointer(global::System.Runtime.InteropServices.CallingConvention.Winapi)]
-        internal unsafe delegate int Func_int_IntPtr_charPtr_FREngine_FontTypeEnum(global::System.IntPtr instance, [MarshalAs(UnmanagedType.LPStr)] string PfontName, FREngine.FontTypeEnum PfontType);
+        internal unsafe delegate int Func_int_IntPtr_charPtr_FREngine_FontTypeEnum(global::System.IntPtr instance, [MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "CustomMarshalling.StringMarshaler")] string PfontName, FREngine.FontTypeEnum PfontType);
 
         /// <summary>
         /// The four edges are passed by value in left, top, right, bottom order, the same order as
@@ -258,6 +258,8 @@ namespace FREngine
         {
             Dispose(true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         /// <summary>
         /// Read-only. The engine object comes from the abstract GetApplication, which is thunk 0

@@ -32,7 +32,7 @@ namespace FREngine
             // __OriginalVTables[0] is the table address read from the native object's first word.
             // Casting an entry to an unmanaged function pointer calls it directly, with no
             // delegate object created.
-            var __fn = (delegate* unmanaged<IntPtr, FREngine.CheckmarkCheckStateEnum*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, FREngine.CheckmarkCheckStateEnum*, int>)(((void**)__OriginalVTables[0])[__slot]);
             FREngine.CheckmarkCheckStateEnum* ___output__pinned = &__output;
             var __ret = __fn(__Instance + __PointerAdjustment, ___output__pinned);
             // ThrowExceptionForHR throws only for a negative HRESULT. Zero and positive success
@@ -47,7 +47,7 @@ namespace FREngine
         public unsafe override void PutCheckmarkState(FREngine.CheckmarkCheckStateEnum Value)
         {
             var __slot = 31;
-            var __fn = (delegate* unmanaged<IntPtr, FREngine.CheckmarkCheckStateEnum, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, FREngine.CheckmarkCheckStateEnum, int>)(((void**)__OriginalVTables[0])[__slot]);
             // The enum crosses as its underlying integer with no range check here, so a value
             // outside the defined members reaches the native side unchanged.
             var __ret = __fn(__Instance + __PointerAdjustment, Value);
@@ -95,7 +95,7 @@ namespace FREngine
         public unsafe override void CopyFrom(FREngine.ICheckmarkBlock From)
         {
             var __slot = 34;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr, int>)(((void**)__OriginalVTables[0])[__slot]);
             // Only the source block's native address is passed, so the whole copy is done on the
             // native side. A null From is sent as IntPtr.Zero and its handling is left to the
             // native method.
@@ -112,7 +112,7 @@ namespace FREngine
             // Slot 35 pairs with the setter at 36, following the same output-local pattern as the
             // check state getter.
             var __slot = 35;
-            var __fn = (delegate* unmanaged<IntPtr, FREngine.CheckmarkTypeEnum*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, FREngine.CheckmarkTypeEnum*, int>)(((void**)__OriginalVTables[0])[__slot]);
             FREngine.CheckmarkTypeEnum* ___output__pinned = &__output;
             var __ret = __fn(__Instance + __PointerAdjustment, ___output__pinned);
             System.Runtime.InteropServices.Marshal.ThrowExceptionForHR(__ret);
@@ -125,7 +125,7 @@ namespace FREngine
         public unsafe override void PutCheckmarkType(FREngine.CheckmarkTypeEnum Value)
         {
             var __slot = 36;
-            var __fn = (delegate* unmanaged<IntPtr, FREngine.CheckmarkTypeEnum, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, FREngine.CheckmarkTypeEnum, int>)(((void**)__OriginalVTables[0])[__slot]);
             // As with the check state, an undefined enum value is not rejected before the call;
             // any refusal can only come back as a failure HRESULT.
             var __ret = __fn(__Instance + __PointerAdjustment, Value);
@@ -168,7 +168,7 @@ namespace FREngine
         {
             var __ret = default(IntPtr);
             var __slot = 39;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
             // The native getter stores an interface pointer into __ret. The pointer is examined
             // only after the HRESULT has passed the check.
             var __ret0 = __fn(__Instance + __PointerAdjustment, &__ret);
@@ -185,7 +185,7 @@ namespace FREngine
         public unsafe override void PutImageProcessingParams(FREngine.ImageProcessingParams Value)
         {
             var __slot = 40;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr, int>)(((void**)__OriginalVTables[0])[__slot]);
             // Only the native address of the parameters object is sent, and a null Value becomes
             // IntPtr.Zero.
             var __ret = __fn(__Instance + __PointerAdjustment, Value is null ? IntPtr.Zero : Value.__Instance);
@@ -201,7 +201,7 @@ namespace FREngine
             var __slot = 41;
             // The address of the stack local is passed directly. Locals do not move, so no fixed
             // block is needed.
-            var __fn = (delegate* unmanaged<IntPtr, int*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, int*, int>)(((void**)__OriginalVTables[0])[__slot]);
             var __ret0 = __fn(__Instance + __PointerAdjustment, &__ret);
             Marshal.ThrowExceptionForHR(__ret0);
             return __ret;
@@ -213,7 +213,7 @@ namespace FREngine
         public unsafe override void PutBlackThreshold(int Value)
         {
             var __slot = 42;
-            var __fn = (delegate* unmanaged<IntPtr, int, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, int, int>)(((void**)__OriginalVTables[0])[__slot]);
             // The threshold is passed with no range check. If the native side refuses it with a
             // failure HRESULT, the refusal surfaces as an exception here.
             var __ret = __fn(__Instance + __PointerAdjustment, Value);
@@ -227,7 +227,7 @@ namespace FREngine
         {
             var __ret = default(int);
             var __slot = 43;
-            var __fn = (delegate* unmanaged<IntPtr, int*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, int*, int>)(((void**)__OriginalVTables[0])[__slot]);
             // This read follows the same int-output pattern as the black threshold, at slot 43
             // with its setter at 44.
             var __ret0 = __fn(__Instance + __PointerAdjustment, &__ret);
@@ -241,7 +241,7 @@ namespace FREngine
         public unsafe override void PutSuspiciousDistance(int Value)
         {
             var __slot = 44;
-            var __fn = (delegate* unmanaged<IntPtr, int, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, int, int>)(((void**)__OriginalVTables[0])[__slot]);
             // As with the threshold, any limit on the distance is applied only by the native side.
             var __ret = __fn(__Instance + __PointerAdjustment, Value);
             Marshal.ThrowExceptionForHR(__ret);
@@ -256,7 +256,7 @@ namespace FREngine
             var __slot = 45;
             // The amount of black is read-only: no setter follows, and slot 46 belongs to the
             // training data getter.
-            var __fn = (delegate* unmanaged<IntPtr, int*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, int*, int>)(((void**)__OriginalVTables[0])[__slot]);
             var __ret0 = __fn(__Instance + __PointerAdjustment, &__ret);
             Marshal.ThrowExceptionForHR(__ret0);
             return __ret;
@@ -270,7 +270,7 @@ namespace FREngine
         {
             var __ret = default(IntPtr);
             var __slot = 46;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
             // On success, __ret holds either a training data interface pointer or zero.
             var __ret0 = __fn(__Instance + __PointerAdjustment, &__ret);
             Marshal.ThrowExceptionForHR(__ret0);
@@ -286,7 +286,7 @@ namespace FREngine
         public unsafe override void PutTrainingData(FREngine.ICheckmarkTrainingData Value)
         {
             var __slot = 47;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr, int>)(((void**)__OriginalVTables[0])[__slot]);
             // A null Value is sent as IntPtr.Zero, so clearing the training data takes the same
             // path as setting it.
             var __ret = __fn(__Instance + __PointerAdjustment, Value is null ? IntPtr.Zero : Value.__Instance);
@@ -302,7 +302,7 @@ namespace FREngine
             // From here down the shared block slots start, at 7, and every call passes __Instance
             // without __PointerAdjustment.
             var __slot = 7;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
             var __ret0 = __fn(__Instance, &__ret);
             Marshal.ThrowExceptionForHR(__ret0);
             // Each call returns a new wrapper created by IEngine.__CreateInstance from the
@@ -317,7 +317,7 @@ namespace FREngine
         {
             FREngine.BlockTypeEnum __output;
             var __slot = 8;
-            var __fn = (delegate* unmanaged<IntPtr, FREngine.BlockTypeEnum*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, FREngine.BlockTypeEnum*, int>)(((void**)__OriginalVTables[0])[__slot]);
             FREngine.BlockTypeEnum* ___output__pinned = &__output;
             // The block type comes back through a pointer to a local, the same way as the
             // checkmark state.
@@ -334,7 +334,7 @@ namespace FREngine
         {
             var __ret = default(IntPtr);
             var __slot = 9;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
             // A zero region pointer on success makes the method return null rather than throw.
             var __ret0 = __fn(__Instance, &__ret);
             Marshal.ThrowExceptionForHR(__ret0);
@@ -347,7 +347,7 @@ namespace FREngine
         public unsafe override void PutRegion(FREngine.IRegion Value)
         {
             var __slot = 10;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr, int>)(((void**)__OriginalVTables[0])[__slot]);
             // The region is handed over by its native address, and null becomes IntPtr.Zero.
             var __ret = __fn(__Instance, Value is null ? IntPtr.Zero : Value.__Instance);
             Marshal.ThrowExceptionForHR(__ret);
@@ -360,7 +360,7 @@ namespace FREngine
         {
             var __ret = default(int);
             var __slot = 13;
-            var __fn = (delegate* unmanaged<IntPtr, int*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, int*, int>)(((void**)__OriginalVTables[0])[__slot]);
             // The integer is returned exactly as written; no mapping or validation of the
             // brightness value is done here.
             var __ret0 = __fn(__Instance, &__ret);
@@ -437,7 +437,7 @@ namespace FREngine
         {
             FREngine.BlockLayerTypeEnum __output;
             var __slot = 18;
-            var __fn = (delegate* unmanaged<IntPtr, FREngine.BlockLayerTypeEnum*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, FREngine.BlockLayerTypeEnum*, int>)(((void**)__OriginalVTables[0])[__slot]);
             FREngine.BlockLayerTypeEnum* ___output__pinned = &__output;
             // The layer type travels through a pointer to a local, like the other enum getters.
             var __ret = __fn(__Instance, ___output__pinned);
@@ -451,7 +451,7 @@ namespace FREngine
         public unsafe override void Move(int DeltaX, int DeltaY)
         {
             var __slot = 19;
-            var __fn = (delegate* unmanaged<IntPtr, int, int, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, int, int, int>)(((void**)__OriginalVTables[0])[__slot]);
             // Both offsets are passed as ints in the order DeltaX, DeltaY after the instance
             // pointer, and no overflow check is made on them here.
             var __ret = __fn(__Instance, DeltaX, DeltaY);
@@ -465,7 +465,7 @@ namespace FREngine
         {
             var __ret = default(IntPtr);
             var __slot = 20;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
             // A block of the wrong kind must come back as a failure HRESULT, which throws before
             // the null check runs; a zero pointer with success returns null.
             var __ret0 = __fn(__Instance, &__ret);
@@ -481,7 +481,7 @@ namespace FREngine
         {
             var __ret = default(IntPtr);
             var __slot = 21;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
             var __ret0 = __fn(__Instance, &__ret);
             Marshal.ThrowExceptionForHR(__ret0);
             // The barcode conversion follows the same order: the HRESULT check first, then the
@@ -496,7 +496,7 @@ namespace FREngine
         {
             var __ret = default(IntPtr);
             var __slot = 22;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
             var __ret0 = __fn(__Instance, &__ret);
             Marshal.ThrowExceptionForHR(__ret0);
             // The returned pointer is wrapped by IRasterPictureBlock.__CreateInstance, which is a
@@ -511,7 +511,7 @@ namespace FREngine
         {
             var __ret = default(IntPtr);
             var __slot = 23;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
             var __ret0 = __fn(__Instance, &__ret);
             Marshal.ThrowExceptionForHR(__ret0);
             // A table block obtained here is a separate managed wrapper with its own lifetime.
@@ -525,7 +525,7 @@ namespace FREngine
         {
             var __ret = default(IntPtr);
             var __slot = 24;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
             var __ret0 = __fn(__Instance, &__ret);
             Marshal.ThrowExceptionForHR(__ret0);
             // Even on a checkmark block this returns a fresh wrapper from
@@ -540,7 +540,7 @@ namespace FREngine
         {
             var __ret = default(IntPtr);
             var __slot = 25;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
             var __ret0 = __fn(__Instance, &__ret);
             Marshal.ThrowExceptionForHR(__ret0);
             // A checkmark group is wrapped through ICheckmarkGroup.__CreateInstance after the same
@@ -555,7 +555,7 @@ namespace FREngine
         {
             var __ret = default(IntPtr);
             var __slot = 26;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
             var __ret0 = __fn(__Instance, &__ret);
             Marshal.ThrowExceptionForHR(__ret0);
             // Separator conversion at slot 26 follows the same pattern as the other conversions.
@@ -569,7 +569,7 @@ namespace FREngine
         {
             var __ret = default(IntPtr);
             var __slot = 27;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
             var __ret0 = __fn(__Instance, &__ret);
             Marshal.ThrowExceptionForHR(__ret0);
             // The conversion throws on a failure HRESULT and returns null on a zero pointer.
@@ -583,7 +583,7 @@ namespace FREngine
         {
             var __ret = default(IntPtr);
             var __slot = 28;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
             var __ret0 = __fn(__Instance, &__ret);
             Marshal.ThrowExceptionForHR(__ret0);
             // The conversion at slot 28 still makes the native call and wraps whatever pointer
@@ -598,7 +598,7 @@ namespace FREngine
         {
             var __ret = default(IntPtr);
             var __slot = 29;
-            var __fn = (delegate* unmanaged<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, IntPtr*, int>)(((void**)__OriginalVTables[0])[__slot]);
             var __ret0 = __fn(__Instance, &__ret);
             Marshal.ThrowExceptionForHR(__ret0);
             // The auto analysis conversion at slot 29 is the last shared block slot before the
@@ -613,7 +613,7 @@ namespace FREngine
         public virtual unsafe uint AddRef()
         {
             var __slot = 1;
-            var __fn = (delegate* unmanaged<IntPtr, uint>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, uint>)(((void**)__OriginalVTables[0])[__slot]);
             var __ret = __fn(__Instance);
             return __ret;
         }
@@ -625,7 +625,7 @@ namespace FREngine
         public virtual unsafe uint Release()
         {
             var __slot = 2;
-            var __fn = (delegate* unmanaged<IntPtr, uint>)(((void**)__OriginalVTables[0])[__slot]);
+            var __fn = (delegate* unmanaged[Cdecl]<IntPtr, uint>)(((void**)__OriginalVTables[0])[__slot]);
             // The returned value is the count left after the decrement. After its own reference is
             // released, a wrapper must not call into the native object.
             var __ret = __fn(__Instance);

@@ -164,6 +164,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         
         /// <summary>
         /// Calls GetApplication on every read; nothing is cached.

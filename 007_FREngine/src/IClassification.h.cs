@@ -147,6 +147,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Calls the abstract GetTrainingParams on every read, so each access reaches the subclass
         /// implementation and nothing is cached.
@@ -416,6 +418,8 @@ namespace FREngine
         {
             Dispose(true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         #region Virtual table interop
 

@@ -109,6 +109,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Description reads and writes pass straight to these methods on every access;
         /// SuitableClassifiers has no setter, so the count can only be read.

@@ -114,6 +114,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public abstract string GetCategoryLabel();
 
         public abstract double GetProbability();

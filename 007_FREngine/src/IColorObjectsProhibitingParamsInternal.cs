@@ -45,7 +45,7 @@ namespace FREngine
         {
             __PointerAdjustment = 0;
             __Instance = new global::System.IntPtr(native);
-            __OriginalVTables = new void*[] { *((void**) &((global::FREngine.IColorObjectsProhibitingParams.__Internal*) __Instance)->__vtable) };
+            __OriginalVTables = new void*[] { *((void**) &((global::FREngine.IColorObjectsProhibitingParams.__Internal*) __Instance)->vfptr_IUnknown) };
         }
 
         public override unsafe global::FREngine.IEngine GetApplication()

@@ -133,6 +133,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         public IEngine Application
         {
             get

@@ -50,7 +50,7 @@ namespace FREngine
         public override global::FREngine.IEngine GetApplication()
         {
             global::FREngine.IEngine __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 56L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 56 );
             var ___GetApplication_delegate = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             var __ptr = (__result0 is null ? IntPtr.Zero : ((global::FREngine.IEngineInternal)__result0).__Instance);
             var __ptrRef = new IntPtr(&__ptr);
@@ -67,7 +67,7 @@ namespace FREngine
         public override global::FREngine.ComparisonParams GetComparisonParams()
         {
             global::FREngine.ComparisonParams __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 64L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 64 );
             var ___GetComparisonParams_delegate = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             var __ptr = (__result0 is null ? IntPtr.Zero : ((global::FREngine.IComparisonParamsInternal)__result0).__Instance);
             var __ptrRef = new IntPtr(&__ptr);
@@ -84,7 +84,7 @@ namespace FREngine
         public override global::FREngine.IComparisonResult CompareDocuments(global::FREngine.FRDocument RefDocument, global::FREngine.FRDocument UserDocument, global::FREngine.IIntsCollection RefPageIndices, global::FREngine.IIntsCollection UserPageIndices)
         {
             global::FREngine.IComparisonResult __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 72L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 72 );
             var ___CompareDocuments_delegate = (Delegates.Func_int_IntPtr_IntPtr_IntPtr_IntPtr_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_IntPtr_IntPtr_IntPtr_IntPtr_IntPtr));
             var __arg0 = (RefDocument is null ? IntPtr.Zero : RefDocument.__Instance);
             var __arg1 = (UserDocument is null ? IntPtr.Zero : UserDocument.__Instance);
@@ -106,7 +106,7 @@ namespace FREngine
         public override global::FREngine.IComparisonResult ComparePages(global::FREngine.FRPage RefPage, global::FREngine.FRPage UserPage)
         {
             global::FREngine.IComparisonResult __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 80L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 80 );
             var ___ComparePages_delegate = (Delegates.Func_int_IntPtr_IntPtr_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_IntPtr_IntPtr_IntPtr));
             var __arg0 = (RefPage is null ? IntPtr.Zero : RefPage.__Instance);
             var __arg1 = (UserPage is null ? IntPtr.Zero : UserPage.__Instance);
@@ -123,7 +123,7 @@ namespace FREngine
         /// </summary>
         public virtual uint AddRef()
         {
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 8L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 8 );
             var ___AddRef_delegate = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_uint_IntPtr));
             var ___ret = ___AddRef_delegate(__Instance);
             return ___ret;
@@ -134,7 +134,7 @@ namespace FREngine
         /// </summary>
         public virtual uint Release()
         {
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 16L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 16 );
             var ___Release_delegate = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_uint_IntPtr));
             var ___ret = ___Release_delegate(__Instance);
             return ___ret;

@@ -158,6 +158,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         /// <summary>
         /// Read-only; the value is whatever the subclass returns from GetApplication.
         /// </summary>

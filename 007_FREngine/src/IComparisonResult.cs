@@ -71,12 +71,12 @@ namespace FREngine
         /// </summary>
         internal static global::FREngine.IComparisonResult __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new global::FREngine.IComparisonResult.IComparisonResultInternal((native).ToPointer(), skipVTables);
+            return new global::FREngine.IComparisonResultInternal((native).ToPointer(), skipVTables);
         }
 
         internal static global::FREngine.IComparisonResult __CreateInstance(global::FREngine.IComparisonResult.__Internal native, bool skipVTables = false)
         {
-            return new global::FREngine.IComparisonResult.IComparisonResultInternal(native, skipVTables);
+            return new global::FREngine.IComparisonResultInternal(native, skipVTables);
         }
 
         /// <summary>
@@ -181,6 +181,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         /// <summary>
         /// Application and Changes are read-only properties that call their getters on every

@@ -55,7 +55,7 @@ namespace FREngine
         /// </summary>
         public override int Export(string FileName, global::FREngine.ComparatorExportFormatEnum Format, object ExportParams)
         {
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 72L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 72 );
             var ___Export_delegate = (Delegates.Func_int_IntPtr_charPtr_FREngine_ComparatorExportFormatEnum_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_charPtr_FREngine_ComparatorExportFormatEnum_IntPtr));
             var ___ExportParams_ptr = (IntPtr) (ExportParams is null ? IntPtr.Zero : ExportParams.GetType().GetProperty("__Instance", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(ExportParams, null));
             // FileName goes to the delegate as a string, and the delegate's own marshaling
@@ -73,7 +73,7 @@ namespace FREngine
         public override global::FREngine.IEngine GetApplication()
         {
             global::FREngine.IEngine __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 56L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 56 );
             var ___GetApplication_delegate = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             var __ptr = (__result0 is null ? IntPtr.Zero : ((global::FREngine.IEngineInternal)__result0).__Instance);
             var __ptrRef = new IntPtr(&__ptr);
@@ -88,7 +88,7 @@ namespace FREngine
         public override global::FREngine.IChanges GetChanges()
         {
             global::FREngine.IChanges __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 64L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 64 );
             var ___GetChanges_delegate = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             var __ptr = (__result0 is null ? IntPtr.Zero : ((global::FREngine.IChangesInternal)__result0).__Instance);
             var __ptrRef = new IntPtr(&__ptr);
@@ -105,7 +105,7 @@ namespace FREngine
         public override global::FREngine.IChanges GetChangesForUserPage(int PageIndex)
         {
             global::FREngine.IChanges __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 80L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 80 );
             var ___GetChangesForUserPage_delegate = (Delegates.Func_int_IntPtr_int_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_int_IntPtr));
             var __ptr = (__result0 is null ? IntPtr.Zero : ((global::FREngine.IChangesInternal)__result0).__Instance);
             var __ptrRef = new IntPtr(&__ptr);
@@ -121,7 +121,7 @@ namespace FREngine
         public override global::FREngine.IChanges GetChangesForReferencePage(int PageIndex)
         {
             global::FREngine.IChanges __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 88L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 88 );
             var ___GetChangesForReferencePage_delegate = (Delegates.Func_int_IntPtr_int_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_int_IntPtr));
             var __ptr = (__result0 is null ? IntPtr.Zero : ((global::FREngine.IChangesInternal)__result0).__Instance);
             var __ptrRef = new IntPtr(&__ptr);
@@ -136,7 +136,7 @@ namespace FREngine
         /// </summary>
         public virtual uint AddRef()
         {
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 8L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 8 );
             var ___AddRef_delegate = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_uint_IntPtr));
             var ___ret = ___AddRef_delegate(__Instance);
             return ___ret;
@@ -147,7 +147,7 @@ namespace FREngine
         /// </summary>
         public virtual uint Release()
         {
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 16L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 16 );
             var ___Release_delegate = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_uint_IntPtr));
             var ___ret = ___Release_delegate(__Instance);
             return ___ret;

@@ -121,6 +121,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public abstract IStringsCollection GetAxisLabels();
 
         public abstract int GetSize();

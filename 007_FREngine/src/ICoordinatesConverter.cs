@@ -102,6 +102,8 @@ namespace FREngine
         {
             Dispose(true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         
         public abstract FREngine.IEngine GetApplication();
         public abstract void SaveToFile(string Path);

@@ -121,6 +121,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public abstract IEngine GetApplication();
 
         public abstract string GetFolder();

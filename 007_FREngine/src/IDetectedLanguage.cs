@@ -259,6 +259,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Compares native addresses, not managed references: two wrappers around address 0x1000
         /// are equal, two nulls are equal, and null against any wrapper is not.

@@ -136,6 +136,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public abstract global::FREngine.IEngine GetApplication();
         /// <summary>
         /// Application, Type and Weight are thin properties over the abstract accessors, so every

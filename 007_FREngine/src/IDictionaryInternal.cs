@@ -163,7 +163,7 @@ namespace FREngine
             global::FREngine.IEnumDictionaryWords @__ret = default;
             var __slot = ((void**) __OriginalVTables[0])[17];
             var ___i10 = Marshal.GetDelegateForFunctionPointer<Delegates.Func_int_IntPtr_IntPtr>(new IntPtr(__slot));
-            var __arg0 = ReferenceEquals(@__ret, null) ? IntPtr.Zero : (@__ret).__Instance;
+            var __arg0 = ReferenceEquals(@__ret, null) ? IntPtr.Zero : (IntPtr) (@__ret).__Instance;
             var __ptr10 = new IntPtr(&__arg0);
             var __ret10 = ___i10(__Instance + __PointerAdjustment, __ptr10);
             Marshal.ThrowExceptionForHR(__ret10);

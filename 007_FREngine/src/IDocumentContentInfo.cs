@@ -16,7 +16,7 @@ namespace FREngine
     using __IntPtr = global::System.IntPtr;
     using __SuppressUnmanagedCodeSecurity = global::System.Security.SuppressUnmanagedCodeSecurityAttribute;
     using __StringBuilder = global::System.Text.StringBuilder;
-    using static global::FREngine.Delegates;
+    using global::FREngine.Delegates;
     
     public unsafe abstract partial class IDocumentContentInfo : IDisposable
     {
@@ -151,6 +151,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         /// <summary>
         /// Each abstract Get and Put pair below is implemented by a subclass; the matching property

@@ -188,6 +188,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Read-only: there is no Put counterpart, so the engine object can be queried but not
         /// replaced.

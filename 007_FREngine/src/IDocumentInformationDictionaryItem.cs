@@ -123,6 +123,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public IEngine Application
         {
             get

@@ -389,6 +389,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Two null references are equal, and exactly one null is unequal. Otherwise wrappers are
         /// equal exactly when they share a native pointer, even if they are distinct managed

@@ -137,6 +137,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public abstract global::FREngine.IEngine GetApplication();
 
         public global::FREngine.IEngine Application

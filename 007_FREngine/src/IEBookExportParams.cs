@@ -279,6 +279,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// The sixteen abstract members, in declaration order, line up with hooks and _Thunks
         /// indices 0 to 15 in SetupVTables.

@@ -146,6 +146,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         
         /// <summary>
         /// Each abstract Get or Put method below backs one public property; a subclass supplies the

@@ -159,6 +159,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         
         /// <summary>
         /// The two writer factories and RecognizeImageFile return an int code. The writer factories

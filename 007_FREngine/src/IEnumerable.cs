@@ -111,6 +111,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Static so the delegate outlives every function pointer taken from it.
         /// </summary>

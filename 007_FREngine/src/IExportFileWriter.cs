@@ -130,6 +130,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Calls GetApplication on every read; the result is not cached.
         /// </summary>

@@ -346,5 +346,7 @@ namespace FREngine
     {
       Dispose(true);
     }
+
+    public virtual void Dispose(bool disposing) { }
   }
 }

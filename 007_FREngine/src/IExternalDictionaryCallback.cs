@@ -109,6 +109,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         
         public static bool operator==(IExternalDictionaryCallback obj1, IExternalDictionaryCallback obj2)
         {

@@ -149,6 +149,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Export, ExportPages and ExportToMemory return an int result from the derived
         /// implementation. None of them has a hook in the thunk table below.

@@ -829,6 +829,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Mirrors the native object's layout: 8 bytes holding only the table pointer at offset 0,
         /// which is the word SetupVTables reads and replaces.

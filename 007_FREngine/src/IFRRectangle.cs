@@ -158,6 +158,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Left, Top, Width and Height read and write only through the matching abstract Get/Put
         /// pair, so any range checks or storage belong to the subclass.

@@ -62,7 +62,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_intPtr));
             int* __ret0 = &__ret;
             var ____ptr1 = __ret0;
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             return __ret;
         }
@@ -73,7 +73,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_int) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_int));
             // The value goes across unchanged; whether negative or zero sizes are accepted is
             // decided natively, and a failure code throws.
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), Value);
+            var __copy0 = __call((__Instance + __PointerAdjustment), Value);
             Marshal.ThrowExceptionForHR(__copy0);
         }
 
@@ -84,7 +84,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_intPtr));
             int* __ret0 = &__ret;
             var ____ptr1 = __ret0;
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             return __ret;
         }
@@ -93,7 +93,7 @@ namespace FREngine
         {
             var __slot = ((void**) __OriginalVTables[0])[10];
             var __call = (Delegates.Func_int_IntPtr_int) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_int));
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), Value);
+            var __copy0 = __call((__Instance + __PointerAdjustment), Value);
             Marshal.ThrowExceptionForHR(__copy0);
         }
 
@@ -104,7 +104,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_intPtr));
             int* __ret0 = &__ret;
             var ____ptr1 = __ret0;
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             return __ret;
         }
@@ -113,7 +113,7 @@ namespace FREngine
         {
             var __slot = ((void**) __OriginalVTables[0])[12];
             var __call = (Delegates.Func_int_IntPtr_int) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_int));
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), Value);
+            var __copy0 = __call((__Instance + __PointerAdjustment), Value);
             Marshal.ThrowExceptionForHR(__copy0);
         }
 
@@ -124,7 +124,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_intPtr));
             int* __ret0 = &__ret;
             var ____ptr1 = __ret0;
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             return __ret;
         }
@@ -133,7 +133,7 @@ namespace FREngine
         {
             var __slot = ((void**) __OriginalVTables[0])[14];
             var __call = (Delegates.Func_int_IntPtr_int) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_int));
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), Value);
+            var __copy0 = __call((__Instance + __PointerAdjustment), Value);
             Marshal.ThrowExceptionForHR(__copy0);
         }
 
@@ -147,7 +147,7 @@ namespace FREngine
         {
             var __slot = ((void**) __OriginalVTables[0])[15];
             var __call = (Delegates.Func_int_IntPtr_int_int_int_int) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_int_int_int_int));
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), Left, Top, Width, Height);
+            var __copy0 = __call((__Instance + __PointerAdjustment), Left, Top, Width, Height);
             Marshal.ThrowExceptionForHR(__copy0);
         }
 
@@ -158,7 +158,7 @@ namespace FREngine
             // A null From is sent as a zero pointer; the outcome is whatever status the native
             // call returns, and a failure throws.
             var __arg0 = From is null ? IntPtr.Zero : From.__Instance;
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), __arg0);
+            var __copy0 = __call((__Instance + __PointerAdjustment), __arg0);
             Marshal.ThrowExceptionForHR(__copy0);
         }
 
@@ -171,7 +171,7 @@ namespace FREngine
             // result maps back to null rather than to a wrapper.
             var __ret0 = __ret == null ? IntPtr.Zero : __ret.__Instance;
             var ____ptr1 = new IntPtr(&__ret0);
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             __ret = __ret0 == IntPtr.Zero ? null : global::FREngine.IEngine.__CreateInstance(__ret0, false);
             return __ret;
@@ -188,7 +188,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_intPtr));
             int* __ret0 = &__ret;
             var ____ptr1 = __ret0;
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             return __ret;
         }
@@ -200,7 +200,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_intPtr));
             int* __ret0 = &__ret;
             var ____ptr1 = __ret0;
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             return __ret;
         }
@@ -209,7 +209,7 @@ namespace FREngine
         {
             var __slot = ((void**) __OriginalVTables[0])[20];
             var __call = (Delegates.Func_int_IntPtr_int_int_int_int) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_int_int_int_int));
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), Left, Top, Right, Bottom);
+            var __copy0 = __call((__Instance + __PointerAdjustment), Left, Top, Right, Bottom);
             Marshal.ThrowExceptionForHR(__copy0);
         }
 
@@ -218,7 +218,7 @@ namespace FREngine
             // Slot 1 adds one native reference and returns the count, with no status check.
             var __slot = ((void**) __OriginalVTables[0])[1];
             var __call = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_uint_IntPtr));
-            var __ret = __call(new IntPtr(__Instance + __PointerAdjustment));
+            var __ret = __call((__Instance + __PointerAdjustment));
             return __ret;
         }
 
@@ -228,7 +228,7 @@ namespace FREngine
             // and the finalizer path.
             var __slot = ((void**) __OriginalVTables[0])[2];
             var __call = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_uint_IntPtr));
-            var __ret = __call(new IntPtr(__Instance + __PointerAdjustment));
+            var __ret = __call((__Instance + __PointerAdjustment));
             return __ret;
         }
 

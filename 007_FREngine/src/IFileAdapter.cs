@@ -127,6 +127,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Static delegate fields keep each hook reachable while its function pointer sits in the
         /// native table.

@@ -123,6 +123,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Two wrappers are equal when they hold the same native address. Two nulls are equal, and
         /// a null is never equal to a non-null.
@@ -199,6 +201,22 @@ namespace FREngine
         }
 
         private static Delegates.Func_int_IntPtr_charPtr_intPtr _OpenDelegateInstance;
+
+        /// <summary>
+        /// Same pattern as the Write hook: it resolves the address, re-checks the table, forwards
+        /// to Open and returns 0.
+        /// </summary>
+        private static int _OpenDelegateHook(global::System.IntPtr __instance, string FileName, int* BufferSize)
+        {
+            if (!NativeToManagedMap.ContainsKey(__instance))
+                throw new global::System.Exception("No managed instance was found");
+
+            var __target = (IFileWriter) NativeToManagedMap[__instance];
+            if (__target.__ownsNativeInstance)
+                __target.SetupVTables();
+            __target.Open(FileName, ref *BufferSize);
+            return 0;
+        }
 
         private static Delegates.Func_int_IntPtr _CloseDelegateInstance;
 

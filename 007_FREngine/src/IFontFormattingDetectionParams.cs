@@ -293,6 +293,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Read-only; each access calls GetApplication again rather than returning a stored engine.
         /// </summary>

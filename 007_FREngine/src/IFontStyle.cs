@@ -185,6 +185,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Read-only; each access calls GetApplication again, and no value is cached.
         /// </summary>

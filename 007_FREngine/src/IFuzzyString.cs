@@ -143,6 +143,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public global::System.Int32 Length
         {
             get

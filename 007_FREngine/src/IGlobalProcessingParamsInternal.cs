@@ -9,7 +9,6 @@
 using System;
 using System.Runtime.InteropServices;
 using FREngine;
-using FREngine.Core;
 
 namespace FREngine
 {

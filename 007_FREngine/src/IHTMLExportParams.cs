@@ -116,6 +116,8 @@ namespace FREngine
             this.Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Each accessor from here on calls its abstract method directly with no checks, so null or
         /// out-of-range handling is left entirely to the implementation.

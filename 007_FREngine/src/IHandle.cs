@@ -125,6 +125,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public abstract global::FREngine.IEngine GetApplication();
 
         public abstract global::System.IntPtr GetHandle();

@@ -130,6 +130,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Read-only view that calls GetProcessId on every access.
         /// </summary>

@@ -115,6 +115,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Each abstract member has a same-named hook in the other part of the class, and a
         /// concrete subclass supplies the behaviour.

@@ -234,6 +234,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Equal when both are null or both wrap the same native address, so two wrappers of one
         /// callback object compare equal.

@@ -42,7 +42,7 @@ namespace FREngine
             // With 8-byte pointers, offset 24 is slot 3, just after the three IUnknown slots;
             // AddRef and Release use offsets 8 and 16.
             var __slot = *(void**)((long)__OriginalVTables[0] + 24);
-            var __call = (global::Delegates.Func_int_IntPtr_bool_boolPtr_charPtrPtr)Marshal.GetDelegateForFunctionPointer(new global::System.IntPtr(__slot), typeof(global::Delegates.Func_int_IntPtr_bool_boolPtr_charPtrPtr));
+            var __call = (global::FREngine.Delegates.Func_int_IntPtr_bool_boolPtr_charPtrPtr)Marshal.GetDelegateForFunctionPointer(new global::System.IntPtr(__slot), typeof(global::FREngine.Delegates.Func_int_IntPtr_bool_boolPtr_charPtrPtr));
             var __ret0 = __call(__Instance + __PointerAdjustment, OwnerNeeded, ref IsResultValid, ref __ret);
             // A negative HRESULT throws here, so the password is returned only when the native
             // call succeeds.
@@ -53,7 +53,7 @@ namespace FREngine
         public virtual uint AddRef()
         {
             var __slot = *(void**)((long)__OriginalVTables[0] + 8);
-            var ___dele = (global::Delegates.Func_uint_IntPtr)Marshal.GetDelegateForFunctionPointer(new System.IntPtr(__slot), typeof(global::Delegates.Func_uint_IntPtr));
+            var ___dele = (global::FREngine.Delegates.Func_uint_IntPtr)Marshal.GetDelegateForFunctionPointer(new System.IntPtr(__slot), typeof(global::FREngine.Delegates.Func_uint_IntPtr));
             var __ret = ___dele(__Instance);
             return __ret;
         }
@@ -61,7 +61,7 @@ namespace FREngine
         public virtual uint Release()
         {
             var __slot = *(void**)((long)__OriginalVTables[0] + 16);
-            var ___dele = (global::Delegates.Func_uint_IntPtr)Marshal.GetDelegateForFunctionPointer(new System.IntPtr(__slot), typeof(global::Delegates.Func_uint_IntPtr));
+            var ___dele = (global::FREngine.Delegates.Func_uint_IntPtr)Marshal.GetDelegateForFunctionPointer(new System.IntPtr(__slot), typeof(global::FREngine.Delegates.Func_uint_IntPtr));
             var __ret = ___dele(__Instance);
             return __ret;
         }

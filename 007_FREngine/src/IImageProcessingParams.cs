@@ -122,6 +122,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
     }
 
     public unsafe partial class IImageProcessingParams

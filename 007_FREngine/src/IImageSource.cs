@@ -128,6 +128,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Hook delegates sit in static fields so they stay reachable while their function pointers
         /// are in the native table.

@@ -57,7 +57,7 @@ namespace FREngine
             // Reads the function table pointer from the object's __vtable field and caches it.
             // Every later call goes through this cached table, not through the object's current
             // field.
-            __OriginalVTables = new void*[] { *((void**) &((global::FREngine.IIntsCollection.__Internal*) __Instance)->__vtable) };
+            __OriginalVTables = new void*[] { *((void**) &((global::FREngine.IIntsCollection.__Internal*) __Instance)->vfptr_IUnknown) };
         }
 
         public override unsafe int GetElement(int Index)

@@ -12,7 +12,6 @@
 using System;
 using System.Runtime.InteropServices;
 using FREngine;
-using FREngine.Core;
 
 namespace FREngine
 {

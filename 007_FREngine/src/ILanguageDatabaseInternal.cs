@@ -103,7 +103,7 @@ namespace FREngine
             // LanguageId is passed by value as the enum, matching the delegate that takes the enum
             // before the out-pointer.
             var ___i10 = Marshal.GetDelegateForFunctionPointer<Delegates.Func_int_IntPtr_FREngine_LanguageIdEnum_IntPtr>(new IntPtr(__slot));
-            var __arg1 = ReferenceEquals(@__ret, null) ? IntPtr.Zero : (@__ret).__Instance;
+            var __arg1 = ReferenceEquals(@__ret, null) ? IntPtr.Zero : (IntPtr) (@__ret).__Instance;
             var __ptr10 = new IntPtr(&__arg1);
             var __ret10 = ___i10(__Instance + __PointerAdjustment, LanguageId, __ptr10);
             Marshal.ThrowExceptionForHR(__ret10);
@@ -140,7 +140,7 @@ namespace FREngine
             // delegate shape of file name, language and out-pointer, so only the slot number tells
             // them apart.
             var ___i10 = Marshal.GetDelegateForFunctionPointer<Delegates.Func_int_IntPtr_charPtr_FREngine_LanguageIdEnum_IntPtr>(new IntPtr(__slot));
-            var __arg2 = ReferenceEquals(@__ret, null) ? IntPtr.Zero : (@__ret).__Instance;
+            var __arg2 = ReferenceEquals(@__ret, null) ? IntPtr.Zero : (IntPtr) (@__ret).__Instance;
             var __ptr10 = new IntPtr(&__arg2);
             var __ret10 = ___i10(__Instance + __PointerAdjustment, FileName, LanguageId, __ptr10);
             Marshal.ThrowExceptionForHR(__ret10);
@@ -155,7 +155,7 @@ namespace FREngine
             // the two slot numbers would silently swap creating and opening.
             var __slot = ((void**) __OriginalVTables[0])[15];
             var ___i10 = Marshal.GetDelegateForFunctionPointer<Delegates.Func_int_IntPtr_charPtr_FREngine_LanguageIdEnum_IntPtr>(new IntPtr(__slot));
-            var __arg2 = ReferenceEquals(@__ret, null) ? IntPtr.Zero : (@__ret).__Instance;
+            var __arg2 = ReferenceEquals(@__ret, null) ? IntPtr.Zero : (IntPtr) (@__ret).__Instance;
             var __ptr10 = new IntPtr(&__arg2);
             var __ret10 = ___i10(__Instance + __PointerAdjustment, FileName, LanguageId, __ptr10);
             Marshal.ThrowExceptionForHR(__ret10);

@@ -225,6 +225,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         
         /// <summary>
         /// Every property getter here calls its abstract method on each read; no value is cached,

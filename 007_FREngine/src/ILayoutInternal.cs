@@ -273,7 +273,7 @@ namespace FREngine
             // adjustment to zero, the call targets the same address as the other methods.
             var __slot = ((void**) __OriginalVTables[0])[1];
             var ___fn = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_uint_IntPtr));
-            var __ret = ___fn((new IntPtr(__Instance)));
+            var __ret = ___fn(((__Instance)));
             return __ret;
         }
 
@@ -293,7 +293,7 @@ namespace FREngine
         {
             var __slot = ((void**) __OriginalVTables[0])[2];
             var ___fn = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_uint_IntPtr));
-            var __ret = ___fn((new IntPtr(__Instance)));
+            var __ret = ___fn(((__Instance)));
             return __ret;
         }
 

@@ -387,6 +387,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
     }
 
     public unsafe abstract partial class ILicense

@@ -102,6 +102,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Static so the delegate, and the function pointer taken from it, stay valid for as long
         /// as native code may call slot 3.

@@ -117,7 +117,7 @@ namespace FREngine
         /// </summary>
         internal static IListLevel __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new global::FREngine.IListLevel.IListLevelInternal(native.ToPointer(), skipVTables);
+            return new global::FREngine.IListLevelInternal(native.ToPointer(), skipVTables);
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace FREngine
         /// </summary>
         internal static IListLevel __CreateInstance(global::FREngine.IListLevel.__Internal native, bool skipVTables = false)
         {
-            return new global::FREngine.IListLevel.IListLevelInternal(native, skipVTables);
+            return new global::FREngine.IListLevelInternal(native, skipVTables);
         }
 
         /// <summary>
@@ -136,6 +136,8 @@ namespace FREngine
         {
             Dispose(true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         public abstract global::FREngine.IEngine GetApplication();
 
         public abstract int GetLevelIndex();

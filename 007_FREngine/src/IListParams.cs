@@ -210,6 +210,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// <para>TECHNICAL NOTES</para>
         /// <para>Return application's object that owner of list.</para>

@@ -197,6 +197,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Order matters: record the original table, build the thunks once, build the shared table
         /// once, then overwrite this block's table pointer. Example: 96 bytes give 12 eight-byte

@@ -178,6 +178,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Every property forwards to its abstract Get or Put method, so what it returns depends
         /// wholly on the concrete subclass.

@@ -128,6 +128,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public IEngine Application
         {
             get

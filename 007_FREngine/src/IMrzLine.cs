@@ -106,6 +106,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public global::FREngine.IEngine Application
         {
             get

@@ -137,6 +137,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public IEngine Application
         {
             get

@@ -51,7 +51,7 @@ namespace FREngine
         public override global::FREngine.IEngine GetApplication()
         {
             global::FREngine.IEngine __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 56L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 56 );
             var ___GetApplication_delegate = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             var __ptr = (__result0 is null ? IntPtr.Zero : ((global::FREngine.IEngineInternal)__result0).__Instance);
             var __ptrRef = new IntPtr(&__ptr);
@@ -67,7 +67,7 @@ namespace FREngine
         public override bool GetWriteNondeskewedCoordinates()
         {
             bool __result0 = default;
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 64L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 64 );
             var ___GetWriteNondeskewedCoordinates_delegate = (Delegates.Func_int_IntPtr_boolPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_boolPtr));
             var ___ret = ___GetWriteNondeskewedCoordinates_delegate(__Instance + __PointerAdjustment, ref __result0);
             Marshal.ThrowExceptionForHR(___ret);
@@ -79,7 +79,7 @@ namespace FREngine
         /// </summary>
         public override void PutWriteNondeskewedCoordinates(bool Value)
         {
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 72L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 72 );
             var ___PutWriteNondeskewedCoordinates_delegate = (Delegates.Func_int_IntPtr_bool) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_int_IntPtr_bool));
             var ___ret = ___PutWriteNondeskewedCoordinates_delegate(__Instance + __PointerAdjustment, Value);
             Marshal.ThrowExceptionForHR(___ret);
@@ -90,7 +90,7 @@ namespace FREngine
         /// </summary>
         public virtual uint AddRef()
         {
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 8L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 8 );
             var ___AddRef_delegate = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_uint_IntPtr));
             var ___ret = ___AddRef_delegate(__Instance);
             return ___ret;
@@ -101,7 +101,7 @@ namespace FREngine
         /// </summary>
         public virtual uint Release()
         {
-            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 16L );
+            var slot = *(void**)((IntPtr) __OriginalVTables[0] + 16 );
             var ___Release_delegate = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(slot), typeof(Delegates.Func_uint_IntPtr));
             var ___ret = ___Release_delegate(__Instance);
             return ___ret;

@@ -132,6 +132,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Abstract accessor pairs: each property below forwards to one Get or Put, so a derived
         /// class decides where values live and whether any are checked.

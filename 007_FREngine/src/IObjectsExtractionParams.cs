@@ -75,7 +75,7 @@ namespace FREngine
         /// </summary>
         internal static unsafe global::FREngine.IObjectsExtractionParams __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new global::FREngine.IObjectsExtractionParams.IObjectsExtractionParamsInternal(native.ToPointer(), skipVTables);
+            return new global::FREngine.IObjectsExtractionParamsInternal(native.ToPointer(), skipVTables);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace FREngine
         /// </summary>
         internal static global::FREngine.IObjectsExtractionParams __CreateInstance(global::FREngine.IObjectsExtractionParams.__Internal native, bool skipVTables = false)
         {
-            return new global::FREngine.IObjectsExtractionParams.IObjectsExtractionParamsInternal(native, skipVTables);
+            return new global::FREngine.IObjectsExtractionParamsInternal(native, skipVTables);
         }
 
         /// <summary>
@@ -141,6 +141,8 @@ namespace FREngine
         {
             Dispose(true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         /// <summary>
         /// The abstract accessors below come in Get/Put pairs, one pair per setting. Their

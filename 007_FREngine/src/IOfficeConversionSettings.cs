@@ -12,7 +12,6 @@ namespace FREngine
     using global::System;
     using global::System.Runtime.InteropServices;
     using global::System.Security;
-    using Delegates = FREngine.Internal.Delegates;
 
     public unsafe abstract partial class IOfficeConversionSettings : IDisposable
     {
@@ -189,6 +188,8 @@ namespace FREngine
         {
             Dispose(true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         /// <summary>
         /// Every property forwards to its abstract method, so reads and writes behave however the

@@ -389,6 +389,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Two nulls are equal, exactly one null is unequal, and otherwise the wrappers match when
         /// their __Instance values match; for example, two wrappers made by __CreateInstance from

@@ -166,6 +166,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         
         /// <summary>
         /// Read-only; every read calls GetApplication again, so callers get whatever the subclass

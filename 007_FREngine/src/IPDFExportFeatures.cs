@@ -160,6 +160,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Read-only options such as this one have only an abstract getter and a get-only property,
         /// so the engine object returned is whatever the subclass's implementation hands back.

@@ -451,6 +451,8 @@ namespace FREngine
             this.Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Every property below only forwards to its abstract Get or Put method, so the derived
         /// class supplies all reading and writing.

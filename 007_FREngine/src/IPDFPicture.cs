@@ -70,13 +70,13 @@ namespace FREngine
         /// </summary>
         internal static IPDFPicture __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new IPDFPicture.IPDFPictureInternal((void*) native, skipVTables);
+            return new IPDFPictureInternal((void*) native, skipVTables);
         }
 
         internal static global::FREngine.IPDFPicture __CreateInstance(global::FREngine.IPDFPicture.__Internal native,
             bool skipVTables = false)
         {
-            return new global::FREngine.IPDFPicture.IPDFPictureInternal(native, skipVTables);
+            return new global::FREngine.IPDFPictureInternal(native, skipVTables);
         }
 
         /// <summary>
@@ -268,6 +268,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         /// <summary>
         /// Properties hold no state of their own: every access calls the subclass's override.

@@ -125,6 +125,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public abstract global::FREngine.IEngine GetApplication();
 
         /// <summary>

@@ -68,7 +68,7 @@ namespace FREngine
             // overwrites it through ____ptr1 with the returned object's pointer.
             var __ret0 = __ret == null ? IntPtr.Zero : __ret.__Instance;
             var ____ptr1 = new IntPtr(&__ret0);
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             // A failing status throws before any wrapper is created, so no managed object is made
             // from a pointer the call reported as failed.
             Marshal.ThrowExceptionForHR(__copy0);
@@ -87,7 +87,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             var __ret0 = __ret == null ? IntPtr.Zero : __ret.__Instance;
             var ____ptr1 = new IntPtr(&__ret0);
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             __ret = __ret0 == IntPtr.Zero ? null : (global::FREngine.PDFMRCParams) global::FREngine.IPDFMRCParams.__CreateInstance(__ret0, false);
             return __ret;
@@ -102,7 +102,7 @@ namespace FREngine
             // is returned only after the status check, so a failing call never hands back a value.
             int* __ret0 = &__ret;
             var ____ptr1 = __ret0;
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             return __ret;
         }
@@ -113,7 +113,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_int) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_int));
             // Value is passed unchanged with no managed range check. If the native side rejects it
             // with a failure code, the rejection surfaces as an exception on the next line.
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), Value);
+            var __copy0 = __call((__Instance + __PointerAdjustment), Value);
             Marshal.ThrowExceptionForHR(__copy0);
         }
 
@@ -127,7 +127,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_intPtr));
             int* __ret0 = &__ret;
             var ____ptr1 = __ret0;
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             return __ret;
         }
@@ -136,7 +136,7 @@ namespace FREngine
         {
             var __slot = ((void**) __OriginalVTables[0])[12];
             var __call = (Delegates.Func_int_IntPtr_int) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_int));
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), Value);
+            var __copy0 = __call((__Instance + __PointerAdjustment), Value);
             Marshal.ThrowExceptionForHR(__copy0);
         }
 
@@ -147,7 +147,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_intPtr));
             int* __ret0 = &__ret;
             var ____ptr1 = __ret0;
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             return __ret;
         }
@@ -156,7 +156,7 @@ namespace FREngine
         {
             var __slot = ((void**) __OriginalVTables[0])[14];
             var __call = (Delegates.Func_int_IntPtr_int) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_int));
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), Value);
+            var __copy0 = __call((__Instance + __PointerAdjustment), Value);
             Marshal.ThrowExceptionForHR(__copy0);
         }
 
@@ -167,7 +167,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_intPtr));
             int* __ret0 = &__ret;
             var ____ptr1 = __ret0;
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             return __ret;
         }
@@ -176,7 +176,7 @@ namespace FREngine
         {
             var __slot = ((void**) __OriginalVTables[0])[16];
             var __call = (Delegates.Func_int_IntPtr_int) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_int));
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), Value);
+            var __copy0 = __call((__Instance + __PointerAdjustment), Value);
             Marshal.ThrowExceptionForHR(__copy0);
         }
 
@@ -187,7 +187,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_boolPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_boolPtr));
             // The flag is passed by reference, so the native side writes into __ret directly; how
             // the bool is laid out across the boundary is fixed by the delegate type.
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ref __ret);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ref __ret);
             Marshal.ThrowExceptionForHR(__copy0);
             return __ret;
         }
@@ -196,7 +196,7 @@ namespace FREngine
         {
             var __slot = ((void**) __OriginalVTables[0])[18];
             var __call = (Delegates.Func_int_IntPtr_bool) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_bool));
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), Value);
+            var __copy0 = __call((__Instance + __PointerAdjustment), Value);
             Marshal.ThrowExceptionForHR(__copy0);
         }
 
@@ -209,7 +209,7 @@ namespace FREngine
             // is returned without a check that it is a defined member.
             global::FREngine.ThreeStatePropertyValueEnum* __ret0 = &__ret;
             var ____ptr1 = __ret0;
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             return __ret;
         }
@@ -219,7 +219,7 @@ namespace FREngine
             var __slot = ((void**) __OriginalVTables[0])[20];
             var __call = (Delegates.Func_int_IntPtr_FREngine_ThreeStatePropertyValueEnum) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_FREngine_ThreeStatePropertyValueEnum));
             // The enum value is passed across unchanged.
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), Value);
+            var __copy0 = __call((__Instance + __PointerAdjustment), Value);
             Marshal.ThrowExceptionForHR(__copy0);
         }
 
@@ -233,7 +233,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             var __ret0 = __ret == null ? IntPtr.Zero : __ret.__Instance;
             var ____ptr1 = new IntPtr(&__ret0);
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             __ret = __ret0 == IntPtr.Zero ? null : (global::FREngine.PictureResolutionParams) global::FREngine.IPictureResolutionParams.__CreateInstance(__ret0, false);
             return __ret;
@@ -246,7 +246,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             var __ret0 = __ret == null ? IntPtr.Zero : __ret.__Instance;
             var ____ptr1 = new IntPtr(&__ret0);
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             __ret = __ret0 == IntPtr.Zero ? null : (global::FREngine.PictureResolutionParams) global::FREngine.IPictureResolutionParams.__CreateInstance(__ret0, false);
             return __ret;
@@ -259,7 +259,7 @@ namespace FREngine
             var __call = (Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_IntPtr));
             var __ret0 = __ret == null ? IntPtr.Zero : __ret.__Instance;
             var ____ptr1 = new IntPtr(&__ret0);
-            var __copy0 = __call(new IntPtr(__Instance + __PointerAdjustment), ____ptr1);
+            var __copy0 = __call((__Instance + __PointerAdjustment), ____ptr1);
             Marshal.ThrowExceptionForHR(__copy0);
             __ret = __ret0 == IntPtr.Zero ? null : (global::FREngine.PictureResolutionParams) global::FREngine.IPictureResolutionParams.__CreateInstance(__ret0, false);
             return __ret;
@@ -271,7 +271,7 @@ namespace FREngine
             // nothing is passed to ThrowExceptionForHR.
             var __slot = ((void**) __OriginalVTables[0])[1];
             var __call = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_uint_IntPtr));
-            var __ret = __call(new IntPtr(__Instance + __PointerAdjustment));
+            var __ret = __call((__Instance + __PointerAdjustment));
             return __ret;
         }
 
@@ -281,7 +281,7 @@ namespace FREngine
             // Dispose(bool) is its only caller.
             var __slot = ((void**) __OriginalVTables[0])[2];
             var __call = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_uint_IntPtr));
-            var __ret = __call(new IntPtr(__Instance + __PointerAdjustment));
+            var __ret = __call((__Instance + __PointerAdjustment));
             return __ret;
         }
 

@@ -149,6 +149,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Read-only; the value comes from the subclass's GetApplication.
         /// </summary>

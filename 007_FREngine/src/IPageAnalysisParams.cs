@@ -146,6 +146,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Each property below only forwards to its abstract Get/Put method, with no caching, so
         /// every read calls into the subclass again and the value seen is whatever that

@@ -156,6 +156,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Read-only; the value comes from whatever the derived GetApplication returns.
         /// </summary>

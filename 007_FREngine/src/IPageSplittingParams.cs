@@ -212,6 +212,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Equal when both are null or both wrap the same native address, so distinct wrappers of
         /// one pointer compare equal.

@@ -167,6 +167,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Like every property of this class, a thin forwarder to an abstract method, so what it
         /// returns and whether it reaches native code is decided entirely by the derived type.

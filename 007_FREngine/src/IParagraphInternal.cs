@@ -96,7 +96,7 @@ namespace FREngine
             var __ret = ((Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot),
                 typeof(Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, __ptr1);
             Marshal.ThrowExceptionForHR(__ret);
-            __result0 = __ptr0 == IntPtr.Zero ? null : global::FREngine.IParagraphParams.__CreateInstance(__ptr0);
+            __result0 = __ptr0 == IntPtr.Zero ? null : (ParagraphParams) global::FREngine.IParagraphParams.__CreateInstance(__ptr0);
             return __result0;
         }
 
@@ -604,7 +604,7 @@ namespace FREngine
             var __ret = ((Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot),
                 typeof(Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, __ptr1);
             Marshal.ThrowExceptionForHR(__ret);
-            __result0 = __ptr0 == IntPtr.Zero ? null : global::FREngine.IListParams.__CreateInstance(__ptr0);
+            __result0 = __ptr0 == IntPtr.Zero ? null : (ListParams) global::FREngine.IListParams.__CreateInstance(__ptr0);
             return __result0;
         }
 

@@ -137,6 +137,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// <para>Returns the parent <c>IEngine</c> object.</para>
         /// </summary>

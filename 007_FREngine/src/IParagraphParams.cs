@@ -330,6 +330,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Each pair below is a static delegate field and the static hook it wraps. The field keeps
         /// the delegate reachable for the life of the process, which the runtime requires so that

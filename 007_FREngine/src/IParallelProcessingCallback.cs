@@ -75,12 +75,12 @@ namespace FREngine
         /// </summary>
         internal static IParallelProcessingCallback __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new IParallelProcessingCallback.IParallelProcessingCallbackInternal((void*) native, skipVTables);
+            return new IParallelProcessingCallbackInternal((void*) native, skipVTables);
         }
 
         internal static IParallelProcessingCallback __CreateInstance(IParallelProcessingCallback.__Internal native, bool skipVTables = false)
         {
-            return new IParallelProcessingCallback.IParallelProcessingCallbackInternal(native, skipVTables);
+            return new IParallelProcessingCallbackInternal(native, skipVTables);
         }
 
         /// <summary>
@@ -121,6 +121,8 @@ namespace FREngine
         {
             Dispose(true);
         }
+
+        public virtual void Dispose(bool disposing) { }
     }
 
     // <remarks>
@@ -142,6 +144,22 @@ namespace FREngine
         /// could collect them while native code still holds their function pointers.
         /// </summary>
         private static Delegates.Func_int_IntPtr_charPtr_FREngine_TimeoutHandlingModeEnumPtr _OnWaitIntervalExceededDelegateInstance;
+
+        /// <summary>
+        /// Resolves the native address to its managed callback and forwards the warning; the mode
+        /// the callee sets is written back through the pointer. It returns 0.
+        /// </summary>
+        private static int _OnWaitIntervalExceededDelegateHook(global::System.IntPtr __instance, string Warning, TimeoutHandlingModeEnum* Mode)
+        {
+            if (!NativeToManagedMap.ContainsKey(__instance))
+                throw new global::System.Exception("No managed instance was found");
+
+            var __target = (IParallelProcessingCallback) NativeToManagedMap[__instance];
+            if (__target.__ownsNativeInstance)
+                __target.SetupVTables();
+            __target.OnWaitIntervalExceeded(Warning, ref *Mode);
+            return 0;
+        }
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;

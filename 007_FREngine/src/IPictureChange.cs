@@ -84,6 +84,8 @@ namespace FREngine
         {
             Dispose(true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         
         /// <summary>
         /// Calls GetApplication on every read and caches nothing.

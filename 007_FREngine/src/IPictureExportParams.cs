@@ -135,6 +135,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Each abstract Get/Put pair below backs one public property further down; subclasses
         /// supply the actual behaviour.

@@ -124,6 +124,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public abstract global::FREngine.IEngine GetApplication();
 
         public abstract global::FREngine.PDFResolutionTypeEnum getType();

@@ -123,6 +123,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public abstract int GetX();
 
         public abstract void PutX(int Value);

@@ -117,6 +117,8 @@ namespace FREngine
         {
             Dispose(true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         
         /// <summary>
         /// Each Get/Put pair backs one property below, while CopyFrom, SaveToFile/LoadFromFile and

@@ -97,6 +97,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Cancel is passed by reference, so whatever value a handler leaves in it is visible to
         /// the caller afterwards.

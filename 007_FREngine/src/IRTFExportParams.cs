@@ -296,6 +296,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Read-only and not cached: every read calls GetApplication again.
         /// </summary>

@@ -112,6 +112,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Implementations return a byte count and hand the buffer back through Data; Count is
         /// passed through unchanged from the native caller.

@@ -140,6 +140,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Each read-only property calls its abstract getter on every access, so nothing is cached
         /// and every read reaches the derived implementation again.

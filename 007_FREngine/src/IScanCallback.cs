@@ -30,12 +30,12 @@ namespace FREngine
 
         internal static IScanCallback __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new IScanCallback.IScanCallbackInternal(native.ToPointer(), skipVTables);
+            return new IScanCallbackInternal(native.ToPointer(), skipVTables);
         }
 
         internal static IScanCallback __CreateInstance(IScanCallback.__Internal native, bool skipVTables = false)
         {
-            return new IScanCallback.IScanCallbackInternal(native, skipVTables);
+            return new IScanCallbackInternal(native, skipVTables);
         }
 
         /// <summary>
@@ -91,6 +91,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
 
         /// <summary>

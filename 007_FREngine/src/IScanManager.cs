@@ -70,12 +70,12 @@ namespace FREngine
         /// </summary>
         internal static IScanManager __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new global::FREngine.IScanManager.IScanManagerInternal((void*) native, skipVTables);
+            return new global::FREngine.IScanManagerInternal((void*) native, skipVTables);
         }
 
         internal static IScanManager __CreateInstance(global::FREngine.IScanManager.__Internal native, bool skipVTables = false)
         {
-            return new global::FREngine.IScanManager.IScanManagerInternal(native, skipVTables);
+            return new global::FREngine.IScanManagerInternal(native, skipVTables);
         }
 
         /// <summary>
@@ -134,6 +134,8 @@ namespace FREngine
                 return GetApplication();
             }
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         /// <summary>
         /// Retrieves the list of scan sources installed on the system that could be successfully accessed.

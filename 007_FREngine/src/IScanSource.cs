@@ -69,7 +69,7 @@ namespace FREngine
         /// </summary>
         internal static IScanSource __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new global::FREngine.IScanSource.IScanSourceInternal((void*) native, skipVTables);
+            return new global::FREngine.IScanSourceInternal((void*) native, skipVTables);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace FREngine
         /// </summary>
         internal static IScanSource __CreateInstance(global::FREngine.IScanSource.__Internal native, bool skipVTables = false)
         {
-            return new global::FREngine.IScanSource.IScanSourceInternal(native, skipVTables);
+            return new global::FREngine.IScanSourceInternal(native, skipVTables);
         }
 
         /// <summary>
@@ -138,6 +138,8 @@ namespace FREngine
                 return GetApplication();
             }
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         /// <summary>
         /// Retrieves the name of the scan source.

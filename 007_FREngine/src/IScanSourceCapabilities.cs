@@ -37,7 +37,7 @@ namespace FREngine
         /// </summary>
         internal static IScanSourceCapabilities __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new IScanSourceCapabilities.IScanSourceCapabilitiesInternal(native.ToPointer(), skipVTables);
+            return new IScanSourceCapabilitiesInternal(native.ToPointer(), skipVTables);
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace FREngine
         /// </summary>
         internal static IScanSourceCapabilities __CreateInstance(IScanSourceCapabilities.__Internal native, bool skipVTables = false)
         {
-            return new IScanSourceCapabilities.IScanSourceCapabilitiesInternal(native, skipVTables);
+            return new IScanSourceCapabilitiesInternal(native, skipVTables);
         }
         
         /// <summary>
@@ -111,6 +111,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         /// <summary>
         /// Static delegate fields keep each hook delegate reachable, so the function pointers taken

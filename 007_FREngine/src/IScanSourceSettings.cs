@@ -12,7 +12,6 @@ namespace FREngine
     using System;
     using System.Runtime.InteropServices;
     using System.Security;
-    using Delegates = FREngine.Delegates;
 
     public abstract unsafe partial class IScanSourceSettings : IDisposable
     {
@@ -1169,6 +1168,8 @@ namespace FREngine
         {
             Dispose(true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         #endregion
 

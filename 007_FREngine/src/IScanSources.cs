@@ -57,12 +57,12 @@ namespace FREngine
         /// </summary>
         internal static unsafe IScanSources __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new global::FREngine.IScanSources.IScanSourcesInternal((void*) native, skipVTables);
+            return new global::FREngine.IScanSourcesInternal((void*) native, skipVTables);
         }
 
         internal static IScanSources __CreateInstance(global::FREngine.IScanSources.__Internal native, bool skipVTables = false)
         {
-            return new global::FREngine.IScanSources.IScanSourcesInternal(native, skipVTables);
+            return new global::FREngine.IScanSourcesInternal(native, skipVTables);
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace FREngine
         /// </summary>
         internal static ISeparatorGroup __CreateInstance(nint native, bool skipVTables = false)
         {
-            return new ISeparatorGroupInternal(native.ToPointer(), skipVTables);
+            return new ISeparatorGroupInternal(((IntPtr) native).ToPointer(), skipVTables);
         }
 
         /// <summary>

@@ -116,6 +116,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public abstract int GetGap();
 
         public abstract void PutGap(int Value);
@@ -317,7 +319,7 @@ namespace FREngine
                 vfptr0[14] = _Thunks[7];
                 vfptr0[15] = _Thunks[8];
             }
-            *(void***) __Instance = __ManagedVTables[0];
+            *(void***) __Instance = (void**) __ManagedVTables[0];
         }
 
         /// <summary>

@@ -169,7 +169,7 @@ namespace FREngine
             // method stores it.
             var __slot = ((void**) __OriginalVTables[0])[1];
             var ___fn = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_uint_IntPtr));
-            var __ret = ___fn((new IntPtr(__Instance)));
+            var __ret = ___fn(((__Instance)));
             return __ret;
         }
 
@@ -181,7 +181,7 @@ namespace FREngine
             // and __Instance must not be used after that.
             var __slot = ((void**) __OriginalVTables[0])[2];
             var ___fn = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_uint_IntPtr));
-            var __ret = ___fn((new IntPtr(__Instance)));
+            var __ret = ___fn(((__Instance)));
             return __ret;
         }
 

@@ -154,6 +154,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Read-only; like every property below, it holds no managed state and simply calls the
         /// matching abstract method, so its behaviour is whatever the subclass supplies.

@@ -200,6 +200,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Read-only. Every read calls the abstract GetApplication, so it returns whatever the
         /// subclass returns now, not a cached value.

@@ -114,6 +114,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public abstract IEngine GetApplication();
 
         public abstract int GetFontNamesFilter();

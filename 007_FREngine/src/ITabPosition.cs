@@ -180,6 +180,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// <para>TECHNICAL NOTES</para>
         /// <para>Return application object that owner of tab.</para>

@@ -147,6 +147,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Each property below calls its Get method on every read and its Put method on every
         /// write; nothing is cached in this class.

@@ -361,6 +361,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Null on both sides is equal and null on one side is unequal; otherwise native addresses
         /// are compared, so separate wrappers around one native object are equal.

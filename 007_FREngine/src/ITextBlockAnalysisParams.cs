@@ -230,6 +230,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Compares native pointers. Two null references are equal, and exactly one null is
         /// unequal. Two distinct managed wrappers over the same native pointer compare equal.

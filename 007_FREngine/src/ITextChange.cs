@@ -107,6 +107,8 @@ namespace FREngine
         {
             Dispose(true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         
         /// <summary>
         /// Each read calls the getter again and caches nothing. The same holds for EditLength,

@@ -155,6 +155,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Abstract members that a concrete subclass must supply. Their order matches _Thunks
         /// indices 0 to 31 in SetupVTables: GetApplication is 0, PutWriteRunningTitles is 18,

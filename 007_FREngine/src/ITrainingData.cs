@@ -98,6 +98,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Supplied by subclasses. Paths reach them unchanged, with no validation at this level.
         /// </summary>

@@ -141,6 +141,8 @@ namespace FREngine
         {
             Dispose(true);
         }
+
+        public virtual void Dispose(bool disposing) { }
         /// <summary>
         /// Each read and write reaches the subclass directly. This class caches nothing, so the
         /// value is always the subclass's current one.

@@ -154,6 +154,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// The steps run in order: record the original, build the thunks once, build the shared
         /// table once, then repoint this block. Example: 72 bytes give 9 eight-byte slots. Slots 0

@@ -127,6 +127,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Each property below forwards to one of these pairs on every access, with no caching:
         /// FoldsCount = 5 becomes PutFoldsCount(5), and each read of FoldsCount calls GetFoldsCount

@@ -13,7 +13,6 @@ using TYPEATTR=System.Runtime.InteropServices.ComTypes.TYPEATTR;
 using FUNCDESC=System.Runtime.InteropServices.ComTypes.FUNCDESC;
 using ELEMDESC=System.Runtime.InteropServices.ComTypes.ELEMDESC;
 using VARDESC=System.Runtime.InteropServices.ComTypes.VARDESC;
-using VARIANT=System.Runtime.InteropServices.ComTypes.VARIANT;
 using VarEnum=System.Runtime.InteropServices.VarEnum;
 using System.Security;
 

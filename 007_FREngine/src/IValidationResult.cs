@@ -122,6 +122,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public abstract double GetAccuracy();
 
         public abstract double GetStandardDeviation();

@@ -237,6 +237,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// <para>Returns the Engine interface.</para>
         /// </summary>

@@ -47,7 +47,7 @@ namespace FREngine
         {
             var __slot = ((void**) __OriginalVTables[0])[1];
             var ___fn = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_uint_IntPtr));
-            var __ret = ___fn((new IntPtr(__Instance)));
+            var __ret = ___fn(((__Instance)));
             return __ret;
         }
 
@@ -57,8 +57,17 @@ namespace FREngine
         {
             var __slot = ((void**) __OriginalVTables[0])[2];
             var ___fn = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_uint_IntPtr));
-            var __ret = ___fn((new IntPtr(__Instance)));
+            var __ret = ___fn(((__Instance)));
             return __ret;
+        }
+
+        /// <unmanaged>Write</unmanaged>
+        /// <unmanaged-short>Write</unmanaged-short>
+        public override unsafe void Write(byte[] Data)
+        {
+            var __slot = ((void**) __OriginalVTables[0])[3];
+            var ___fn = (Delegates.Func_int_IntPtr_bytes) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_bytes));
+            Marshal.ThrowExceptionForHR(___fn(__Instance, Data));
         }
 
         public override void Dispose()

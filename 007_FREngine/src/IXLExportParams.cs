@@ -77,6 +77,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// Abstract, so a derived class decides which engine is returned; the Application property
         /// calls this on every read and keeps no cached copy.

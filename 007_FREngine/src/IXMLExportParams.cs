@@ -106,13 +106,13 @@ namespace FREngine
         /// </summary>
         internal static IXMLExportParams __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new IXMLExportParams.IXMLExportParamsInternal((void*) native, skipVTables);
+            return new IXMLExportParamsInternal((void*) native, skipVTables);
         }
 
         internal static global::FREngine.IXMLExportParams __CreateInstance(global::FREngine.IXMLExportParams.__Internal native,
             bool skipVTables = false)
         {
-            return new global::FREngine.IXMLExportParams.IXMLExportParamsInternal(native, skipVTables);
+            return new global::FREngine.IXMLExportParamsInternal(native, skipVTables);
         }
 
         /// <summary>
@@ -493,6 +493,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         /// <summary>
         /// Read-only; each read calls the subclass's GetApplication.

@@ -85,6 +85,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>
         /// <para>Returns the Engine object this object belongs to.</para>
         /// </summary>

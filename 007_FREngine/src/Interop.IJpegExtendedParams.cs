@@ -254,7 +254,7 @@ namespace FREngine
         /// </summary>
         internal static global::FREngine.IJpegExtendedParams __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new global::FREngine.IJpegExtendedParams.IJpegExtendedParamsInternal((void*) native, skipVTables);
+            return new global::FREngine.IJpegExtendedParamsInternal((void*) native, skipVTables);
         }
 
         /// <summary>
@@ -262,7 +262,7 @@ namespace FREngine
         /// </summary>
         internal static global::FREngine.IJpegExtendedParams __CreateInstance(global::FREngine.IJpegExtendedParams.__Internal native, bool skipVTables = false)
         {
-            return new global::FREngine.IJpegExtendedParams.IJpegExtendedParamsInternal(native, skipVTables);
+            return new global::FREngine.IJpegExtendedParamsInternal(native, skipVTables);
         }
 
         private protected int __PointerAdjustment;
@@ -312,6 +312,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         /// <summary>
         /// Calls GetApplication on every read.

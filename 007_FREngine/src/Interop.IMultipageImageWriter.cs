@@ -154,12 +154,12 @@ namespace FREngine
         /// </summary>
         internal static global::FREngine.IMultipageImageWriter __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new global::FREngine.IMultipageImageWriter.IMultipageImageWriterInternal((void*) native, skipVTables);
+            return new global::FREngine.IMultipageImageWriterInternal((void*) native, skipVTables);
         }
 
         internal static global::FREngine.IMultipageImageWriter __CreateInstance(global::FREngine.IMultipageImageWriter.__Internal native, bool skipVTables = false)
         {
-            return new global::FREngine.IMultipageImageWriter.IMultipageImageWriterInternal(native, skipVTables);
+            return new global::FREngine.IMultipageImageWriterInternal(native, skipVTables);
         }
 
         private protected int __PointerAdjustment;
@@ -209,6 +209,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         /// <summary>
         /// Calls GetApplication on every read; nothing is cached.

@@ -90,6 +90,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public FREngine.IEngine Application
         {
             get

@@ -82,7 +82,7 @@ namespace FREngine
             var __ret = ret is null ? __IntPtr.Zero : ret.__Instance;
             // The address of the local __ret is the out-parameter: the native method writes an
             // interface pointer into it and returns an HRESULT.
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new __IntPtr(&__ret));
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new __IntPtr(&__ret));
             // Throws only for failing (negative) HRESULTs; success codes, including non-zero ones,
             // fall through to the wrapping step.
             Marshal.ThrowExceptionForHR(___ret);
@@ -105,7 +105,7 @@ namespace FREngine
             // The getter sits at entry 8 (64 / 8) and its setter at the next entry, offset 72;
             // every property below keeps this getter-then-setter pairing, 8 bytes apart.
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 64);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFExportScenarioEnumPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFExportScenarioEnumPtr)))(__Instance + __PointerAdjustment, __arg1);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_FREngine_PDFExportScenarioEnumPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_FREngine_PDFExportScenarioEnumPtr)))(__Instance + __PointerAdjustment, __arg1);
             Marshal.ThrowExceptionForHR(___ret);
             return __ret;
         }
@@ -117,7 +117,7 @@ namespace FREngine
         public override void PutScenario(FREngine.PDFExportScenarioEnum Value)
         {
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 72);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFExportScenarioEnum) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFExportScenarioEnum)))(__Instance + __PointerAdjustment, Value);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_FREngine_PDFExportScenarioEnum) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_FREngine_PDFExportScenarioEnum)))(__Instance + __PointerAdjustment, Value);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
@@ -127,7 +127,7 @@ namespace FREngine
             var __arg1 = &__ret;
             // Offsets 80 and 88 form the colour-mode pair.
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 80);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PictureColorityModeEnumPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PictureColorityModeEnumPtr)))(__Instance + __PointerAdjustment, __arg1);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_FREngine_PictureColorityModeEnumPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_FREngine_PictureColorityModeEnumPtr)))(__Instance + __PointerAdjustment, __arg1);
             Marshal.ThrowExceptionForHR(___ret);
             return __ret;
         }
@@ -135,7 +135,7 @@ namespace FREngine
         public override void PutColority(FREngine.PictureColorityModeEnum Value)
         {
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 88);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PictureColorityModeEnum) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PictureColorityModeEnum)))(__Instance + __PointerAdjustment, Value);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_FREngine_PictureColorityModeEnum) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_FREngine_PictureColorityModeEnum)))(__Instance + __PointerAdjustment, Value);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
@@ -146,7 +146,7 @@ namespace FREngine
             int __ret = default(int);
 
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 96);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_intPtr)))(__Instance + __PointerAdjustment, &__ret);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_intPtr)))(__Instance + __PointerAdjustment, &__ret);
             Marshal.ThrowExceptionForHR(___ret);
             return __ret;
         }
@@ -158,7 +158,7 @@ namespace FREngine
         public override void PutResolution(int Value)
         {
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 104);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_int) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_int)))(__Instance + __PointerAdjustment, Value);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_int) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_int)))(__Instance + __PointerAdjustment, Value);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
@@ -168,7 +168,7 @@ namespace FREngine
             var __arg1 = &__ret;
             // Offsets 112 and 120 form the resolution-type pair.
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 112);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFResolutionTypeEnumPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFResolutionTypeEnumPtr)))(__Instance + __PointerAdjustment, __arg1);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_FREngine_PDFResolutionTypeEnumPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_FREngine_PDFResolutionTypeEnumPtr)))(__Instance + __PointerAdjustment, __arg1);
             Marshal.ThrowExceptionForHR(___ret);
             return __ret;
         }
@@ -176,7 +176,7 @@ namespace FREngine
         public override void PutResolutionType(FREngine.PDFResolutionTypeEnum Value)
         {
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 120);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFResolutionTypeEnum) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFResolutionTypeEnum)))(__Instance + __PointerAdjustment, Value);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_FREngine_PDFResolutionTypeEnum) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_FREngine_PDFResolutionTypeEnum)))(__Instance + __PointerAdjustment, Value);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
@@ -186,7 +186,7 @@ namespace FREngine
             var __arg1 = &__ret;
             // Offsets 128 and 136 form the layered-image mode pair.
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 128);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFMRCModeEnumPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFMRCModeEnumPtr)))(__Instance + __PointerAdjustment, __arg1);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_FREngine_PDFMRCModeEnumPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_FREngine_PDFMRCModeEnumPtr)))(__Instance + __PointerAdjustment, __arg1);
             Marshal.ThrowExceptionForHR(___ret);
             return __ret;
         }
@@ -194,7 +194,7 @@ namespace FREngine
         public override void PutMRCMode(FREngine.PDFMRCModeEnum Value)
         {
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 136);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFMRCModeEnum) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFMRCModeEnum)))(__Instance + __PointerAdjustment, Value);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_FREngine_PDFMRCModeEnum) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_FREngine_PDFMRCModeEnum)))(__Instance + __PointerAdjustment, Value);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
@@ -204,7 +204,7 @@ namespace FREngine
             var __arg1 = &__ret;
             // Offsets 144 and 152 form the text export mode pair.
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 144);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFExportModeEnumPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFExportModeEnumPtr)))(__Instance + __PointerAdjustment, __arg1);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_FREngine_PDFExportModeEnumPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_FREngine_PDFExportModeEnumPtr)))(__Instance + __PointerAdjustment, __arg1);
             Marshal.ThrowExceptionForHR(___ret);
             return __ret;
         }
@@ -212,7 +212,7 @@ namespace FREngine
         public override void PutTextExportMode(FREngine.PDFExportModeEnum Value)
         {
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 152);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFExportModeEnum) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFExportModeEnum)))(__Instance + __PointerAdjustment, Value);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_FREngine_PDFExportModeEnum) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_FREngine_PDFExportModeEnum)))(__Instance + __PointerAdjustment, Value);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
@@ -222,7 +222,7 @@ namespace FREngine
             var __arg1 = &__ret;
             // Offsets 160 and 168 form the archival compliance pair.
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 160);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFAComplianceModeEnumPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFAComplianceModeEnumPtr)))(__Instance + __PointerAdjustment, __arg1);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_FREngine_PDFAComplianceModeEnumPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_FREngine_PDFAComplianceModeEnumPtr)))(__Instance + __PointerAdjustment, __arg1);
             Marshal.ThrowExceptionForHR(___ret);
             return __ret;
         }
@@ -230,7 +230,7 @@ namespace FREngine
         public override void PutPDFAComplianceMode(FREngine.PDFAComplianceModeEnum Value)
         {
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 168);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFAComplianceModeEnum) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_FREngine_PDFAComplianceModeEnum)))(__Instance + __PointerAdjustment, Value);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_FREngine_PDFAComplianceModeEnum) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_FREngine_PDFAComplianceModeEnum)))(__Instance + __PointerAdjustment, Value);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
@@ -243,7 +243,7 @@ namespace FREngine
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 176);
             // A null source is sent as a zero pointer instead of being rejected here, so the
             // native method's HRESULT decides the outcome.
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, From is null ? IntPtr.Zero : From.__Instance);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, From is null ? IntPtr.Zero : From.__Instance);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
@@ -254,14 +254,14 @@ namespace FREngine
         public override void SaveToFile(string Path)
         {
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 184);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_charPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_charPtr)))(__Instance + __PointerAdjustment, Path);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_charPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_charPtr)))(__Instance + __PointerAdjustment, Path);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
         public override void LoadFromFile(string Path)
         {
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 192);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_charPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_charPtr)))(__Instance + __PointerAdjustment, Path);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_charPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_charPtr)))(__Instance + __PointerAdjustment, Path);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
@@ -275,7 +275,7 @@ namespace FREngine
 
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 200);
             var __ret = ret is null ? __IntPtr.Zero : ret.__Instance;
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new __IntPtr(&__ret));
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new __IntPtr(&__ret));
             Marshal.ThrowExceptionForHR(___ret);
             ret = __ret == IntPtr.Zero ? null : FREngine.IHandle.__CreateInstance(__ret, false);
             return ret;
@@ -288,7 +288,7 @@ namespace FREngine
         public override void LoadFromMemory(long HGlobal)
         {
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 208);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_long) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_long)))(__Instance + __PointerAdjustment, HGlobal);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_long) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_long)))(__Instance + __PointerAdjustment, HGlobal);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
@@ -298,7 +298,7 @@ namespace FREngine
 
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 216);
             var __ret = ret is null ? __IntPtr.Zero : ret.__Instance;
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new __IntPtr(&__ret));
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new __IntPtr(&__ret));
             Marshal.ThrowExceptionForHR(___ret);
             // The wrapper comes from IPDFExportFeatures.__CreateInstance and is cast to
             // PDFExportFeatures; the cast throws InvalidCastException if that factory returns an
@@ -313,7 +313,7 @@ namespace FREngine
 
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 224);
             var __ret = ret is null ? __IntPtr.Zero : ret.__Instance;
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new __IntPtr(&__ret));
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new __IntPtr(&__ret));
             Marshal.ThrowExceptionForHR(___ret);
             // Same cast rule as GetPDFFeatures: the factory's result must be a
             // PDFPictureCompressionParams, or the cast throws.
@@ -328,7 +328,7 @@ namespace FREngine
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 232);
             // Unlike the other getters, the bool local is passed by ref instead of by raw address,
             // and the delegate type's signature decides how it is marshalled.
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_boolPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_boolPtr)))(__Instance + __PointerAdjustment, ref __ret);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_boolPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_boolPtr)))(__Instance + __PointerAdjustment, ref __ret);
             Marshal.ThrowExceptionForHR(___ret);
             return __ret;
         }
@@ -336,7 +336,7 @@ namespace FREngine
         public override void PutCorrectColorDepth(bool Value)
         {
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 240);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_bool) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_bool)))(__Instance + __PointerAdjustment, Value);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_bool) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_bool)))(__Instance + __PointerAdjustment, Value);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
@@ -345,14 +345,14 @@ namespace FREngine
             // SaveToXML and LoadFromXML, at offsets 248 and 256, follow the same one-delegate,
             // two-slot shape as the file pair.
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 248);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_charPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_charPtr)))(__Instance + __PointerAdjustment, Path);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_charPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_charPtr)))(__Instance + __PointerAdjustment, Path);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
         public override void LoadFromXML(string Path)
         {
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 256);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_charPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_charPtr)))(__Instance + __PointerAdjustment, Path);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_charPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_charPtr)))(__Instance + __PointerAdjustment, Path);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
@@ -362,7 +362,7 @@ namespace FREngine
 
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 264);
             var __ret = ret is null ? __IntPtr.Zero : ret.__Instance;
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new __IntPtr(&__ret));
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new __IntPtr(&__ret));
             Marshal.ThrowExceptionForHR(___ret);
             ret = __ret == IntPtr.Zero ? null : FREngine.IPDFPictures.__CreateInstance(__ret, false);
             return ret;
@@ -373,7 +373,7 @@ namespace FREngine
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 272);
             // A null value is sent as a zero pointer, and the native method's HRESULT decides
             // whether that is accepted.
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, Value is null ? IntPtr.Zero : Value.__Instance);
+            var ___ret = ((FREngine.Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, Value is null ? IntPtr.Zero : Value.__Instance);
             Marshal.ThrowExceptionForHR(___ret);
         }
 
@@ -385,14 +385,14 @@ namespace FREngine
         public virtual uint AddRef()
         {
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 8);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_uint_IntPtr)))(__Instance);
+            var ___ret = ((FREngine.Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_uint_IntPtr)))(__Instance);
             return ___ret;
         }
 
         public virtual uint Release()
         {
             void* __slot = *(void**) ((__IntPtr) __OriginalVTables[0] + 16);
-            var ___ret = ((FREngine.IPDFExportParams.Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.IPDFExportParams.Delegates.Func_uint_IntPtr)))(__Instance);
+            var ___ret = ((FREngine.Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new __IntPtr(__slot), typeof(FREngine.Delegates.Func_uint_IntPtr)))(__Instance);
             return ___ret;
         }
 

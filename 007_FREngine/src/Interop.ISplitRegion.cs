@@ -84,6 +84,8 @@ namespace FREngine
             Dispose(disposing: true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         public int SourcePageIndex
         {
             get

@@ -327,6 +327,8 @@ namespace FREngine
             Dispose(true);
         }
 
+        public virtual void Dispose(bool disposing) { }
+
         /// <summary>A reference to the engine application.</summary>
         public abstract global::FREngine.IEngine GetApplication();
 

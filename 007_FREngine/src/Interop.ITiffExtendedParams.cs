@@ -287,12 +287,12 @@ namespace FREngine
         /// </summary>
         internal static global::FREngine.ITiffExtendedParams __CreateInstance(global::System.IntPtr native, bool skipVTables = false)
         {
-            return new global::FREngine.ITiffExtendedParams.ITiffExtendedParamsInternal((void*) native, skipVTables);
+            return new global::FREngine.ITiffExtendedParamsInternal((void*) native, skipVTables);
         }
 
         internal static global::FREngine.ITiffExtendedParams __CreateInstance(global::FREngine.ITiffExtendedParams.__Internal native, bool skipVTables = false)
         {
-            return new global::FREngine.ITiffExtendedParams.ITiffExtendedParamsInternal(native, skipVTables);
+            return new global::FREngine.ITiffExtendedParamsInternal(native, skipVTables);
         }
 
         private protected int __PointerAdjustment;
@@ -340,6 +340,8 @@ namespace FREngine
         {
             Dispose(disposing: true);
         }
+
+        public virtual void Dispose(bool disposing) { }
 
         public global::FREngine.IEngine Application
         {

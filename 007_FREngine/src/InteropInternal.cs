@@ -53,7 +53,7 @@ namespace FREngine
             // writes the enumerator's address into it through __ptr.
             var __ptr1 = (__result0 is null) ? global::System.IntPtr.Zero : __result0.__Instance;
             var __ptr = new global::System.IntPtr(&__ptr1);
-            var __ret = __call(new global::System.IntPtr(__Instance + __PointerAdjustment), __ptr);
+            var __ret = __call((__Instance + __PointerAdjustment), __ptr);
             // Throws for a failure code before the output is read; success codes, including
             // nonzero ones, fall through.
             Marshal.ThrowExceptionForHR(__ret);
@@ -68,14 +68,14 @@ namespace FREngine
             // same address since this class sets the adjustment to 0.
             var __slot = *((void**) __OriginalVTables[0] + 1);
             var __call = (global::FREngine.Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new global::System.IntPtr(__slot), typeof(global::FREngine.Delegates.Func_uint_IntPtr));
-            var __ret = __call(new global::System.IntPtr(__Instance));
+            var __ret = __call((__Instance));
             return __ret;
         }
         public virtual uint Release()
         {
             var __slot = *((void**) __OriginalVTables[0] + 2);
             var __call = (global::FREngine.Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new global::System.IntPtr(__slot), typeof(global::FREngine.Delegates.Func_uint_IntPtr));
-            var __ret = __call(new global::System.IntPtr(__Instance));
+            var __ret = __call((__Instance));
             return __ret;
         }
         public override void Dispose()
@@ -130,7 +130,7 @@ namespace FREngine
             var __call = (global::FREngine.Delegates.Func_int_IntPtr_IntPtr)Marshal.GetDelegateForFunctionPointer(new global::System.IntPtr(__slot), typeof(global::FREngine.Delegates.Func_int_IntPtr_IntPtr));
             var __ptr1 = (__result0 is null) ? global::System.IntPtr.Zero : __result0.__Instance;
             var __ptr = new global::System.IntPtr(&__ptr1);
-            var __ret = __call(new global::System.IntPtr(__Instance + __PointerAdjustment), __ptr);
+            var __ret = __call((__Instance + __PointerAdjustment), __ptr);
             Marshal.ThrowExceptionForHR(__ret);
             __result0 = __ptr1 == global::System.IntPtr.Zero ? null : global::FREngine.IEngine.__CreateInstance(__ptr1);
             return __result0;
@@ -143,7 +143,7 @@ namespace FREngine
             var __ptr = (void**) &__result0;
             var __slot = *((void**) __OriginalVTables[0] + 8);
             var __call = (global::FREngine.Delegates.Func_int_IntPtr_voidPtrPtr)Marshal.GetDelegateForFunctionPointer(new global::System.IntPtr(__slot), typeof(global::FREngine.Delegates.Func_int_IntPtr_voidPtrPtr));
-            var __ret = __call(new global::System.IntPtr(__Instance + __PointerAdjustment), __ptr);
+            var __ret = __call((__Instance + __PointerAdjustment), __ptr);
             Marshal.ThrowExceptionForHR(__ret);
             return __result0;
         }
@@ -156,7 +156,7 @@ namespace FREngine
             var __call = (global::FREngine.Delegates.Func_int_IntPtr_longPtr)Marshal.GetDelegateForFunctionPointer(new global::System.IntPtr(__slot), typeof(global::FREngine.Delegates.Func_int_IntPtr_longPtr));
             long* __ptr1 = &__result0;
             var __ptr = __ptr1;
-            int __ret = __call(new global::System.IntPtr(__Instance + __PointerAdjustment), __ptr);
+            int __ret = __call((__Instance + __PointerAdjustment), __ptr);
             Marshal.ThrowExceptionForHR(__ret);
             return __result0;
         }
@@ -167,7 +167,7 @@ namespace FREngine
             // Same out-pointer and error sequence as GetHandle, reading slot 10 instead of 8.
             var __slot = *((void**) __OriginalVTables[0] + 10);
             var __call = (global::FREngine.Delegates.Func_int_IntPtr_voidPtrPtr)Marshal.GetDelegateForFunctionPointer(new global::System.IntPtr(__slot), typeof(global::FREngine.Delegates.Func_int_IntPtr_voidPtrPtr));
-            var __ret = __call(new global::System.IntPtr(__Instance + __PointerAdjustment), __ptr);
+            var __ret = __call((__Instance + __PointerAdjustment), __ptr);
             Marshal.ThrowExceptionForHR(__ret);
             return __result0;
         }
@@ -177,21 +177,21 @@ namespace FREngine
             // exception on failure.
             var __slot = *((void**) __OriginalVTables[0] + 11);
             var __call = (global::FREngine.Delegates.Func_int_IntPtr) Marshal.GetDelegateForFunctionPointer(new global::System.IntPtr(__slot), typeof(global::FREngine.Delegates.Func_int_IntPtr));
-            var __ret = __call(new global::System.IntPtr(__Instance + __PointerAdjustment));
+            var __ret = __call((__Instance + __PointerAdjustment));
             Marshal.ThrowExceptionForHR(__ret);
         }
         public virtual uint AddRef()
         {
             var __slot = *((void**) __OriginalVTables[0] + 1);
             var __call = (global::FREngine.Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new global::System.IntPtr(__slot), typeof(global::FREngine.Delegates.Func_uint_IntPtr));
-            var __ret = __call(new global::System.IntPtr(__Instance));
+            var __ret = __call((__Instance));
             return __ret;
         }
         public virtual uint Release()
         {
             var __slot = *((void**) __OriginalVTables[0] + 2);
             var __call = (global::FREngine.Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new global::System.IntPtr(__slot), typeof(global::FREngine.Delegates.Func_uint_IntPtr));
-            var __ret = __call(new global::System.IntPtr(__Instance));
+            var __ret = __call((__Instance));
             return __ret;
         }
         public override void Dispose()

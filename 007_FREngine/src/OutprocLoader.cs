@@ -12,6 +12,17 @@ namespace FREngine
 {
     public unsafe partial class OutprocLoader
     {
+        /// <summary>
+        /// Native layout: one 8-byte function-table pointer at offset 0, the size __CopyValue
+        /// allocates.
+        /// </summary>
+        [StructLayout(LayoutKind.Explicit, Size = 8)]
+        internal struct __Internal
+        {
+            [FieldOffset(0)]
+            internal global::System.IntPtr vfptr_IUnknown;
+        }
+
         private protected int __PointerAdjustment;
         private protected void*[] __OriginalVTables;
         private protected bool __ownsNativeInstance;

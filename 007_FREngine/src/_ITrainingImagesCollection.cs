@@ -27,14 +27,6 @@ namespace FREngine
         internal unsafe delegate int Func_int_IntPtr_int_IntPtr(global::System.IntPtr __instance, int @Index, 
             [System.Runtime.InteropServices.OutAttribute()] global::System.IntPtr @Result);
 
-        /// <summary>
-        /// Callback shape whose only result is an int written through a raw pointer; it is used for
-        /// the count slot.
-        /// </summary>
-        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.ThisCall)]
-        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
-        internal unsafe delegate int Func_int_IntPtr_intPtr(global::System.IntPtr __instance, 
-            [System.Runtime.InteropServices.OutAttribute()] int* @Result);
 
         /// <summary>
         /// Callback shape for insertion: the image pointer comes first and the target index second,
@@ -45,9 +37,6 @@ namespace FREngine
         internal unsafe delegate int Func_int_IntPtr_IntPtr_int(global::System.IntPtr __instance, 
             [System.Runtime.InteropServices.InAttribute()] global::System.IntPtr @Value, int @Index);
 
-        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.ThisCall)]
-        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
-        internal unsafe delegate int Func_int_IntPtr_int(global::System.IntPtr __instance, int @Index);
     }
 
     /// <summary>

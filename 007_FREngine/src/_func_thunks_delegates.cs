@@ -7,31 +7,8 @@ namespace FREngine
 {
     namespace Delegates
     {
-        /// <summary>
-        /// Out-pointer getter shape that IText uses for application, paragraphs and orientation,
-        /// and also for the orientation setter. The collection file's GetEnumerator, GetApplication
-        /// and Add slots use it as well.
-        /// </summary>
-        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.ThisCall)]
-        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
-        internal unsafe delegate int Func_int_IntPtr_IntPtr(global::System.IntPtr __instance, 
-            [System.Runtime.InteropServices.OutAttribute()] global::System.IntPtr @Result);
 
-        /// <summary>
-        /// The result is a by-ref bool marshalled as a 4-byte BOOL.
-        /// </summary>
-        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.ThisCall)]
-        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
-        internal unsafe delegate int Func_int_IntPtr_boolPtr(global::System.IntPtr __instance, 
-            [System.Runtime.InteropServices.Out, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Bool)] ref bool Result);
 
-        /// <summary>
-        /// The flag is passed as a 4-byte BOOL.
-        /// </summary>
-        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.ThisCall)]
-        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
-        internal unsafe delegate int Func_int_IntPtr_bool(global::System.IntPtr __instance, 
-            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Bool)] bool Value);
 
         /// <summary>
         /// The shape takes only the instance pointer. It is used for append-empty-paragraph, both
@@ -41,10 +18,6 @@ namespace FREngine
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
         internal unsafe delegate int Func_int_IntPtr(global::System.IntPtr __instance);
 
-        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.ThisCall)]
-        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
-        internal unsafe delegate int Func_int_IntPtr_int_int_int_int(global::System.IntPtr __instance, int FromParagraph, 
-            int FromPos, int ToParagraph, int ToPos);
 
         /// <summary>
         /// The range shape adds an out pointer after the four span bounds.
