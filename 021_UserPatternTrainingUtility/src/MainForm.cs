@@ -227,6 +227,46 @@ namespace UserPatternTrainingUtility
         #region Window event handlers
 
         /// <summary>
+        /// Process the window's Load event: load the engine, link the viewers through the
+        /// Synchronizer and subscribe the handlers kept in the fields.
+        /// </summary>
+        private void MainForm_Load(object sender, System.EventArgs e)
+        {
+            try
+            {
+                Synchronizer = new ComponentSynchronizer();
+                Synchronizer.ImageViewer = (ImageViewer)imageViewer.GetOcx();
+                Synchronizer.DocumentViewer = (DocumentViewer)documentViewer.GetOcx();
+                Synchronizer.TextEditor = (TextEditor)textEditor.GetOcx();
+
+                imageViewerProgressEventHandler = new DIImageViewerEvents_OnProgressEventHandler(viewers_OnProgress);
+                Synchronizer.ImageViewer.OnProgress += imageViewerProgressEventHandler;
+                imageViewerRecognizeBlocksEventHandler = new DIImageViewerEvents_OnReadBlocksEventHandler(imageViewer_OnRecognizeBlocks);
+                Synchronizer.ImageViewer.OnReadBlocks += imageViewerRecognizeBlocksEventHandler;
+                imageViewerRecognizePageEventHandler = new DIImageViewerEvents_OnReadPageEventHandler(imageViewer_OnRecognizePage);
+                Synchronizer.ImageViewer.OnReadPage += imageViewerRecognizePageEventHandler;
+
+                documentViewerProgressEventHandler = new DIDocumentViewerEvents_OnProgressEventHandler(viewers_OnProgress);
+                Synchronizer.DocumentViewer.OnProgress += documentViewerProgressEventHandler;
+                documentViewerReadPagesEventHandler = new DIDocumentViewerEvents_OnReadPagesEventHandler(documentViewer_OnReadPages);
+                Synchronizer.DocumentViewer.OnReadPages += documentViewerReadPagesEventHandler;
+
+                removeButtonsFromToolbar();
+                enableCommands(false);
+                Application.ApplicationExit += new EventHandler(application_onExit);
+
+                // Without an engine (for instance when it refuses the licence) the utility can do
+                // nothing, so the error is shown and the window closes.
+                LoadEngine();
+            }
+            catch (Exception exception)
+            {
+                showError(exception);
+                Close();
+            }
+        }
+
+        /// <summary>
         /// Process a click on the add files button
         /// </summary>
         private void openDocumentsButton_Click(object sender, System.EventArgs e)
@@ -316,6 +356,26 @@ namespace UserPatternTrainingUtility
         }
 
         /// <summary>
+        /// Process a click on the recognize button: runs the document viewer's read command, which
+        /// asks for the pattern settings through documentViewer_OnReadPages and reports progress
+        /// to viewers_OnProgress.
+        /// </summary>
+        private void recognizeButton_Click(object sender, System.EventArgs e)
+        {
+            enableBasicButtons(false);
+            try
+            {
+                doCancel = false;
+                Synchronizer.DocumentViewer.ReadPages();
+            }
+            catch (Exception exception)
+            {
+                showError(exception);
+            }
+            enableBasicButtons(true);
+        }
+
+        /// <summary>
         /// Process configuration dialog pattern recognition event of image viewer
         /// </summary>
         /// <param name="indices"></param>
@@ -374,7 +434,7 @@ namespace UserPatternTrainingUtility
 
                         // we need to make sure that only one thread is doing text recognition
                         // so that pattern training is done reliable.
-                        EngineLoader.Engine.MultiProcessingParams.MultiProcessingMode = MultiProcessingModeEnum.MPM_NotUse;
+                        EngineLoader.Engine.MultiProcessingParams.MultiProcessingMode = MultiProcessingModeEnum.MPM_Sequential;
 
                         recogParams.UserPatternsFile = saveUserPatternDialog.FileName;
                         recogParams.TrainUserPatterns = true;
