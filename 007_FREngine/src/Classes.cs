@@ -50,7 +50,7 @@ namespace FREngine
         /// Takes the pointer as given, with no copy and no AddRef call.
         /// </summary>
         internal ITableCellsInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             // A zero adjustment means every call passes __Instance unchanged as the native
             // this-pointer.
@@ -309,7 +309,7 @@ namespace FREngine
         /// from the first word.
         /// </summary>
         internal ITableSeparatorInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             __PointerAdjustment = 0;
             __Instance = new global::System.IntPtr(native);
@@ -492,7 +492,7 @@ namespace FREngine
         }
 
         internal ITableSeparatorsInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             __PointerAdjustment = 0;
             __Instance = new global::System.IntPtr(native);

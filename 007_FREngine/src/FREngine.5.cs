@@ -17,7 +17,12 @@ namespace FREngine
 {
     public class FREngineLoader
     {
-        private const string libraryName = "FREngine.dll";
+        /// <summary>
+        /// The engine library is FREngine.dll on Windows and libFREngine.so elsewhere, where the
+        /// DllImport name "FREngine" resolves to it; kernel32 exists only on Windows.
+        /// </summary>
+        private static readonly bool isWindows = RuntimeInformation.IsOSPlatform(OSPlatform.Windows);
+        private static readonly string libraryName = isWindows ? "FREngine.dll" : "libFREngine.so";
         /// <summary>
         /// This Win32 flag makes Windows resolve the library's own dependencies starting from the
         /// library's folder instead of the application's folder.
@@ -38,7 +43,7 @@ namespace FREngine
 
         public static void SetFREnginePath(string path)
         {
-            // Takes a folder and appends FREngine.dll to it. Nothing checks that the file exists
+            // Takes a folder and appends the library's file name to it. Nothing checks that the file exists
             // until InitializeEngine runs.
             frEnginePath = Path.Combine(path, libraryName);
         }
@@ -67,7 +72,8 @@ namespace FREngine
 
             // Loading by full path first lets the DllImport declarations below, which name only
             // "FREngine", find this module that is already loaded.
-            dllHandle = LoadLibraryEx(frEnginePath, IntPtr.Zero, LOAD_WITH_ALTERED_SEARCH_PATH);
+            if (isWindows)
+                dllHandle = LoadLibraryEx(frEnginePath, IntPtr.Zero, LOAD_WITH_ALTERED_SEARCH_PATH);
         }
 
         internal struct __Internal
@@ -110,7 +116,7 @@ namespace FREngine
             // The library is freed only when DllCanUnloadNow returns zero, so objects still alive
             // keep it loaded.
             ret = __Internal.DllCanUnloadNow();
-            if (ret == 0)
+            if (ret == 0 && isWindows)
                 FreeLibrary(dllHandle);
 
             // The DllCanUnloadNow result is the one checked here; a positive result such as

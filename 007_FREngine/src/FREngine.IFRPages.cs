@@ -375,8 +375,8 @@ namespace FREngine
             // Order matters: the provider and the container are disposed before Release drops this
             // wrapper's reference to the native collection, and base cleanup runs last. All of
             // these steps run whatever the disposing flag is.
-            _eventProvider.Dispose();
-            _connectionPointContainer.Dispose();
+            _eventProvider?.Dispose();
+            _connectionPointContainer?.Dispose();
             Release();
             base.Dispose(disposing);
         }

@@ -50,7 +50,7 @@ namespace FREngine
         /// this pointer.
         /// </summary>
         internal IBaseLanguageInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             __PointerAdjustment = 0;
             __Instance = new global::System.IntPtr(native);

@@ -45,7 +45,7 @@ namespace FREngine
         /// below indexes into this snapshot.
         /// </summary>
         internal IBaseLanguagesInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             __PointerAdjustment = 0;
             __Instance = new global::System.IntPtr(native);

@@ -39,7 +39,7 @@ namespace FREngine
         }
 
         internal IBusinessCardFieldComponentInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             __PointerAdjustment = 0;
             __Instance = new global::System.IntPtr(native);

@@ -36,7 +36,7 @@ namespace FREngine
         }
 
         internal IBusinessCardFieldInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             __PointerAdjustment = 0;
             __Instance = new global::System.IntPtr(native);

@@ -35,7 +35,7 @@ namespace FREngine
         }
 
         internal IBusinessCardInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             __PointerAdjustment = 0;
             __Instance = new global::System.IntPtr(native);

@@ -42,7 +42,7 @@ namespace FREngine
         /// lookup below relies on it.
         /// </summary>
         internal ICoordinatesConverterInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             __PointerAdjustment = 0;
             __Instance = new IntPtr(native);

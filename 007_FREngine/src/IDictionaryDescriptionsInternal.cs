@@ -37,7 +37,7 @@ namespace FREngine
         }
 
         internal unsafe IDictionaryDescriptionsInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             __PointerAdjustment = 0;
             __Instance = new IntPtr(native);

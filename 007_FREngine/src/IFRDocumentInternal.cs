@@ -832,8 +832,8 @@ namespace FREngine
             // none. A later updateAllocatedSize would then add the full native size again instead
             // of a difference.
             allocatedSize = 0;
-            _eventProvider.Dispose();
-            _connectionPointContainer.Dispose();
+            _eventProvider?.Dispose();
+            _connectionPointContainer?.Dispose();
             Release();
             base.Dispose(disposing);
         }

@@ -718,8 +718,8 @@ namespace FREngine
         public override void Dispose(bool disposing)
         {
             // The provider goes first because it was built on the container disposed next.
-            _eventProvider.Dispose();
-            _connectionPointContainer.Dispose();
+            _eventProvider?.Dispose();
+            _connectionPointContainer?.Dispose();
 
             // The native reference is dropped only after the event objects built on it are gone.
             Release();

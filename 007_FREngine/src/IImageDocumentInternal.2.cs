@@ -713,8 +713,8 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            _eventProvider.Dispose();
-            _connectionPointContainer.Dispose();
+            _eventProvider?.Dispose();
+            _connectionPointContainer?.Dispose();
             Release();
             base.Dispose(disposing);
         }

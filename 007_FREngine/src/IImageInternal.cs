@@ -46,7 +46,7 @@ namespace FREngine
         /// lookups below use this cached table.
         /// </summary>
         internal IImageInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             __PointerAdjustment = 0;
             __Instance = new IntPtr(native);

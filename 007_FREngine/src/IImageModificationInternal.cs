@@ -51,7 +51,7 @@ namespace FREngine
         /// long as the wrapper is used.
         /// </summary>
         internal IImageModificationInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             __PointerAdjustment = 0;
             __Instance = new IntPtr(native);

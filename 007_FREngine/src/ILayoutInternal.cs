@@ -38,7 +38,7 @@ namespace FREngine
         }
 
         internal unsafe ILayoutInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             __PointerAdjustment = 0;
             __Instance = new global::System.IntPtr(native);

@@ -38,7 +38,7 @@ namespace FREngine
         }
 
         internal ITextOrientationInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             __PointerAdjustment = 0;
             __Instance = new IntPtr(native);

@@ -50,7 +50,7 @@ namespace FREngine
         /// Wraps an existing native pointer as it is, without copying the object it points to.
         /// </summary>
         internal IVectorPictureBlockInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             {
                 // With the adjustment at zero, __Instance + __PointerAdjustment equals __Instance,

@@ -32,7 +32,7 @@ namespace FREngine
         }
 
         internal unsafe IWriteStreamInternal(void* native, bool skipVTables = false)
-            : base(null)
+            : base((void*) null)
         {
             __PointerAdjustment = 0;
             __Instance = new global::System.IntPtr(native);

@@ -326,7 +326,7 @@ namespace RecognizedTextProcessing
 					int _with1 = FRDocument.Pages.Count - 1;
 					for (int i = 0; i <= _with1; i++)
 					{
-						CalculateStatisticsForLayout(FRDocument.Pages.get_Element(i).Layout);
+						CalculateStatisticsForLayout(FRDocument.Pages[i].Layout);
 					}
 				}
 				displayStatistics();
@@ -435,7 +435,7 @@ namespace RecognizedTextProcessing
 				int _with2 = Blocks.Count - 1;
 				for (int i = 0; i <= _with2; i++)
 				{
-				  CalculateStatisticsForBlock(Blocks.get_Element(i));
+				  CalculateStatisticsForBlock(Blocks[i]);
 				}
 		  }
 		}
@@ -475,7 +475,7 @@ namespace RecognizedTextProcessing
 				int _with3 = TableBlockProperties.Cells.Count - 1;
 				for (int i = 0; i <= _with3; i++)
 				{
-				  CalculateStatisticsForBlock(TableBlockProperties.Cells.get_Element(i).Block);
+				  CalculateStatisticsForBlock(TableBlockProperties.Cells[i].Block);
 				}
 		  }
 		}
@@ -487,7 +487,7 @@ namespace RecognizedTextProcessing
 				int _with4 = Paragraphs.Count - 1;
 				for (int i = 0; i <= _with4; i++)
 				{
-				  CalculateStatisticsForParagraph(Paragraphs.get_Element(i));
+				  CalculateStatisticsForParagraph(Paragraphs[i]);
 				}
 		  }
 		}
@@ -540,7 +540,7 @@ namespace RecognizedTextProcessing
 				int _with6 = Paragraph.Words.Count - 1;
 				for (int i = 0; i <= _with6; i++)
 				{
-				  if (! (Paragraph.Words.get_Element(i).IsWordFromDictionary))
+				  if (! (Paragraph.Words[i].IsWordFromDictionary))
 						NotDictionaryWordsCount = NotDictionaryWordsCount + 1;
 				}
 		  }

@@ -1,0 +1,71 @@
+/*
+ * Stand-in for the native OCR engine library (libFREngine.so) that the FREngine binding (part 007)
+ * loads. The real engine cannot be had here; this library answers the vtable slots that the
+ * programs reach, and hands recognition to Tesseract. Every object starts with its vtable pointer,
+ * as the binding expects. A kind lists the slots it answers as {index, function} pairs; every
+ * other slot returns E_NOTIMPL, so a consumer's slots are added by adding pairs (and kinds) in
+ * that consumer's file.
+ */
+#ifndef STANDIN_H
+#define STANDIN_H
+
+#include <stdint.h>
+#include <stdlib.h>
+#include <wchar.h>
+
+typedef int32_t HRESULT;
+#define S_OK 0
+#define S_FALSE 1
+#define E_NOTIMPL ((HRESULT) 0x80004001)
+#define E_NOINTERFACE ((HRESULT) 0x80004002)
+#define E_POINTER ((HRESULT) 0x80004003)
+#define E_FAIL ((HRESULT) 0x80004005)
+#define E_INVALIDARG ((HRESULT) 0x80070057)
+#define E_FILENOTFOUND ((HRESULT) 0x80070002)
+#define CLASS_E_NOTLICENSED ((HRESULT) 0x80040112)
+
+#define MAX_SLOTS 128
+
+typedef struct Obj Obj;
+typedef void (*AnySlot)(void);
+
+typedef struct SlotDef { int index; AnySlot fn; } SlotDef;
+
+typedef struct Kind {
+    const char *name;
+    const SlotDef *slots;          /* ends with {0, NULL} */
+    int hasEvents;                 /* answers QueryInterface for IConnectionPointContainer */
+    void (*destroy)(Obj *self);    /* releases what the object holds; may be NULL */
+    void **vtbl;                   /* built on first use */
+} Kind;
+
+struct Obj {
+    void **vtbl;
+    long refs;
+    Kind *kind;
+};
+
+#define SLOT(i, f) { (i), (AnySlot) (f) }
+#define END_SLOTS { 0, NULL }
+
+void *obj_new(Kind *kind, size_t size);
+void obj_addref(Obj *o);
+void obj_release(Obj *o);
+HRESULT out_obj(Obj *o, Obj **out);            /* AddRefs and writes an object result */
+HRESULT out_string(const wchar_t *s, wchar_t **out);
+wchar_t *wstr_dup(const wchar_t *s);
+wchar_t *wstr_from_utf8(const char *s);
+char *utf8_from_wstr(const wchar_t *s);
+
+/* A list of objects, answering Element (8), Count (10) and GetEnumerator (7). */
+typedef struct Collection { Obj o; Obj **items; int count; } Collection;
+Collection *collection_new(void);
+void collection_add(Collection *c, Obj *item);   /* takes over the caller's reference */
+
+/* Parts of the engine object that live in the consumers' files. */
+HRESULT engine_CreateFRDocument(Obj *self, Obj **out);
+HRESULT engine_CreateCharParams(Obj *self, Obj **out);
+HRESULT engine_GetPredefinedLanguages(Obj *self, Obj **out);
+const char *engine_tesseract_language(void);
+
+#endif
