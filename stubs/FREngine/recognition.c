@@ -91,7 +91,7 @@ static HRESULT text_GetParagraphs(Text *self, Obj **out) { return out_obj(&self-
 static const SlotDef text_slots[] = { SLOT(8, text_GetParagraphs), END_SLOTS };
 static Kind TextKind = { "Text", text_slots, 0, text_destroy, NULL };
 
-enum { BT_Text = 0, BT_RasterPicture = 1, BT_Table = 2, BT_Separator = 7 };
+enum { BT_Text = 0, BT_RasterPicture = 1 };
 
 typedef struct Block { Obj o; int32_t type; Text *text; } Block;
 
@@ -160,7 +160,8 @@ static HRESULT recognize_page(Page *page)
             if (block == NULL || TessPageIteratorIsAtBeginningOf(pi, RIL_BLOCK)) {
                 block = obj_new(&BlockKind, sizeof(Block));
                 TessPolyBlockType t = TessPageIteratorBlockType(pi);
-                block->type = is_text_type(t) ? BT_Text : t == PT_TABLE ? BT_Table : BT_RasterPicture;
+                /* Tesseract gives a table's text but no cells, so a table is read as text. */
+                block->type = is_text_type(t) || t == PT_TABLE ? BT_Text : BT_RasterPicture;
                 block->text = obj_new(&TextKind, sizeof(Text));
                 block->text->paragraphs = collection_new();
                 collection_add(page->layout->blocks, &block->o);
