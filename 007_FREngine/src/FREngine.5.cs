@@ -1,7 +1,8 @@
 /*
  * Loads the native engine library from a chosen or default folder, starts the engine through its
  * exported entry point and later shuts it down. InitializeEngine first loads the library by full
- * path, so the later DllImport calls bind to that module, and then returns the engine interface
+ * path (on Windows; elsewhere the DllImport finds libFREngine.so beside this assembly), so the
+ * later DllImport calls bind to that module, and then returns the engine interface
  * wrapped in IEngine. DeinitializeEngine forces finalizers to release outstanding wrapper
  * references, stops the engine, and frees the library only once the library reports it can be
  * unloaded. SetFREnginePath, if used, must come before InitializeEngine.
