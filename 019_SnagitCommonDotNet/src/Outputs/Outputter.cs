@@ -89,7 +89,7 @@ namespace SnagitCommonDotNet.Outputs
             // Must run before the output calls below, since it creates the token source they read.
             StartOutputProgress(output.CanReportProgress, output.CanCancel);
 
-            TrackEventsForShare(output, isStepCaptureShare, fileInfoList.Any(x => x.Format == FileFormat.SNAGX));
+            TrackEventsForShare(output, isStepCaptureShare, fileInfoList.Any(x => x.Format == FileFormat.Snagx));
 
             // A failed or declined prepare returns without cleaning files or showing a result;
             // progress is still reset by the caller's finally.
@@ -150,7 +150,7 @@ namespace SnagitCommonDotNet.Outputs
 
             switch (result.Result)
             {
-                case OutputResult.eORSucceed:
+                case OutputResult.Success:
                     if (result.ClipboardData != null)
                     {
                         _sharingState.OutputFinishedText = Resources.LinkCopiedText;
@@ -195,7 +195,8 @@ namespace SnagitCommonDotNet.Outputs
                     }
                     _toaster.ShowToaster(titleText, result.Message, result.OutputLocations?.FirstOrDefault(), result.OpenOutputDestinationAction, previewImageHandle);
                     break;
-                case OutputResult.eORFailed:
+                case OutputResult.Failure:
+                case OutputResult.Retry:
                     TrackShareFailed(outputName, result.Message);
                     if (!string.IsNullOrEmpty(result.Message))
                     {
@@ -203,7 +204,7 @@ namespace SnagitCommonDotNet.Outputs
                         _messageBoxFactory.ShowContextualMessageBox(ContextualMessageBoxType.PluginOutputError, result.Message);
                     }
                     break;
-                case OutputResult.eORCanceled:
+                case OutputResult.Canceled:
                     _tracking.TrackEventUnderGroupText(TrackerGroup.Share, TrackerEvent.ShareCancelled, outputName);
                     _sharingState.OutputFinishedText = Resources.ShareCanceledText;
                     _sharingState.OutputFinished = true;

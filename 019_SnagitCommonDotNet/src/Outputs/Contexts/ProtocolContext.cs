@@ -10,7 +10,7 @@ namespace SnagitCommonDotNet.Outputs.Contexts
     /// <summary>
     /// Context for handling protocol activations.
     /// </summary>
-    internal sealed class ProtocolContext : IProtocolContextInterop
+    internal sealed class ProtocolContext : IProtocolContextInterop, IProtocolContext
     {
         /// <summary>
         /// The scheme for this protocol in all lower case (obsadexsnagit).
