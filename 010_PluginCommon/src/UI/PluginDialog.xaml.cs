@@ -13,6 +13,16 @@ namespace PluginCommon.UI
             set => DataContext = value;
         }
 
+        public PluginDialog(PluginDialogContent content)
+        {
+            InitializeComponent();
+            ViewModel = content.ViewModel;
+            ContentHost.Content = content;
+            ViewModel.RequestClose += OnRequestClose;
+            ViewModel.RequestForeground += () => Activate();
+            ViewModel.DialogWindow = this;
+        }
+
         public static PluginDialogResult ShowPluginDialog(PluginDialogContent content, System.IntPtr ownerHwnd)
         {
             if (!Application.Current.CheckAccess())
