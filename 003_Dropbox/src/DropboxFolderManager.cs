@@ -70,11 +70,12 @@ namespace Dropbox
         private void LoadChildItems(DropboxFolder folder)
         {
             folder.IsLoadingChildren = true;
-            folder.Items.Add(new DropboxFolder(CommonManagedRes.PluginResources.LoadingFolders, "")
+            // Items is bound to the UI, and this also runs on pool threads (ChildrenLoaded).
+            System.Windows.Application.Current.Dispatcher.Invoke(() => folder.Items.Add(new DropboxFolder(CommonManagedRes.PluginResources.LoadingFolders, "")
             {
                 IsLoadingPlaceholder = true,
                 Type = FileSystemFolderViewModel.FileType.File
-            });
+            }));
 
             AsyncHelper.Invoke(() =>
             {

@@ -78,10 +78,10 @@ namespace Dropbox
         {
             return new List<IOutputMenuItem>
             {
-                new ButtonOutputMenuItem(PluginResources.Dropbox_UploadingWindowTitle, null, MenuItemOutputTiming.BeforeExecute),
+                new ButtonOutputMenuItem(PluginResources.Dropbox_UploadingWindowTitle, null, MenuItemOutputTiming.AfterOutputEnds),
                 new SeparatorOutputMenuItem(),
-                new ButtonOutputMenuItem(PluginResources.MenuTextAccount, () => ShowAccountWindow(false), MenuItemOutputTiming.AfterExecute),
-                new ButtonOutputMenuItem(PluginResources.MenuTextOptions, ShowOptions, MenuItemOutputTiming.AfterExecute)
+                new ButtonOutputMenuItem(PluginResources.MenuTextAccount, () => ShowAccountWindow(false), MenuItemOutputTiming.BeforeOutput),
+                new ButtonOutputMenuItem(PluginResources.MenuTextOptions, ShowOptions, MenuItemOutputTiming.BeforeOutput)
             };
         }
         
@@ -111,7 +111,7 @@ namespace Dropbox
                     PluginResources.ErrorConnectingToServerBody,
                     MessageBoxImageType.Warning,
                     PluginResources.ButtonTextRetry, PluginResources.ButtonTextCancel);
-                if (result != PluginDialogResult.Ok)
+                if (result != PluginDialogResult.FirstButtonPressed)
                 {
                     return Task.FromResult(false);
                 }
@@ -244,7 +244,7 @@ namespace Dropbox
                 // dialog ends.
                 _uploadSettingsWindow.Closed += (_, _) =>
                 {
-                    result = _uploadSettingsWindow.Result == PluginDialogResult.Ok;
+                    result = _uploadSettingsWindow.Result == PluginDialogResult.FirstButtonPressed;
                     _uploadSettingsWindow = null;
                 };
                 _uploadSettingsWindow.ShowDialog();
@@ -272,8 +272,8 @@ namespace Dropbox
                 preferences.AccessToken3,
                 preferences.RefreshToken,
                 preferences.ExpiresAt ?? DateTime.MaxValue,
-                DropboxOAuth.AppKey,
-                DropboxOAuth.AppSecret);
+                Constants.ApiKey,
+                Constants.AppSecret);
         }
 
         #endregion

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using CommonManagedRes;
 using Dropbox;
 using FileSystemUI;
+using PluginCommon.DataTypes;
 using PluginCommon.UI;
 using PluginCommon.Utils;
 using WPFCommonViewModel.Command;
@@ -25,8 +26,8 @@ namespace Dropbox
             _uploadFolderPath = preferences.UploadFolderPath;
             FileName = defaultName;
             FolderName = PluginResources.LoadingFolders;
-            WindowTitle = ShowFileNamePrompt ? PluginResources.Dropbox_UploadingWindowTitle : PluginResources.Dropbox_UploadSettingsOptionsFormTitle;
             ShowFileNamePrompt = promptForFileName;
+            WindowTitle = ShowFileNamePrompt ? PluginResources.Dropbox_UploadingWindowTitle : PluginResources.Dropbox_UploadSettingsOptionsFormTitle;
             DoneLoadingFolders = false;
             PromptForSettings = preferences.PromptForSettings;
 
@@ -109,11 +110,11 @@ namespace Dropbox
             preferences.PromptForSettings = PromptForSettings;
             preferences.FileName = FileName;
             PreferencesManager.Write();
-            RequestCloseDialog(PluginDialogResult.Ok);
+            RequestCloseDialog(PluginDialogResult.FirstButtonPressed);
         }
 
         private RelayCommand _cancelCommand;
-        protected override RelayCommand CancelCommand => _cancelCommand ?? (_cancelCommand = new RelayCommand(() => RequestCloseDialog(PluginDialogResult.Cancel)));
+        protected override RelayCommand CancelCommand => _cancelCommand ?? (_cancelCommand = new RelayCommand(() => RequestCloseDialog(PluginDialogResult.SecondButtonPressed)));
 
         private RelayCommand _selectFolderCommand;
         public override RelayCommand SelectFolderCommand => _selectFolderCommand ?? (_selectFolderCommand = new RelayCommand(OnSelectFolderCommand));
@@ -131,7 +132,7 @@ namespace Dropbox
 
             fileDialog.ShowDialog();
 
-            if (fileDialog.Result == FileSystemFileDialog.FileDialogResult.Selected)
+            if (fileDialog.Result == FileSystemFileDialog.FileDialogResult.OK)
             {
                 var folder = fileDialog.ViewModel.SelectedItems.First();
                 FolderName = folder.Name;

@@ -158,9 +158,9 @@ namespace Dropbox
                                     global::CommonManagedRes.PluginResources.ErrorConnectingToServerBody,
                                     MessageBoxImageType.Warning, PluginResources.ButtonTextRetry,
                                     PluginResources.ButtonTextCancel ); 
-                                // Retry is the first button, so OKButton means retry; any other
+                                // Retry is the first button, so FirstButtonPressed means retry; any other
                                 // result means cancel.
-                                _shouldRetry = choice == PluginDialogResult.OKButton;
+                                _shouldRetry = choice == PluginDialogResult.FirstButtonPressed;
                             } );
                         }
                         else

@@ -107,7 +107,7 @@ namespace Dropbox
                 if ( !HandleFileNameExists( formatName, uploadPath, out shouldRetry ) )
                 {
                     // Reached when the user does not choose the first (overwrite) button; a
-                    // RetryButton answer returns with shouldRetry true.
+                    // SecondButtonPressed answer returns with shouldRetry true.
                     return new OutputResultInfo { Result = OutputResult.Failure };
                 }
 
@@ -183,16 +183,16 @@ namespace Dropbox
                         PluginResources.ButtonTextCancel
                     ); 
 
-                    // OKButton (overwrite) continues the upload, RetryButton stops it with
+                    // FirstButtonPressed (overwrite) continues the upload, SecondButtonPressed stops it with
                     // shouldRetry true, and any other result cancels.
                     switch ( fileExistsChoice )
                     {
-                        case PluginDialogResult.OKButton:
+                        case PluginDialogResult.FirstButtonPressed:
                         {
                             shouldRetry = false;
                             return true;
                         }
-                        case PluginDialogResult.RetryButton:
+                        case PluginDialogResult.SecondButtonPressed:
                         {
                             shouldRetry = true;
                             return false;
@@ -243,7 +243,7 @@ namespace Dropbox
                         PluginResources.ButtonTextSelectFolder,
                         PluginResources.ButtonTextCancel
                     );
-                    if ( result != PluginDialogResult.OKButton )
+                    if ( result != PluginDialogResult.FirstButtonPressed )
                     {
                         return false;
                     }

@@ -76,6 +76,7 @@ namespace Dropbox.Windows
 				// Resetting the shared settings empties AccessToken3, so the refresh shows the
 				// sign-in state again.
 				PreferencesManager.ClearPreferences();
+				PreferencesManager.Write();
                 SetControlState();
             }
 			else
