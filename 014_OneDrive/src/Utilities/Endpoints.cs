@@ -2,15 +2,19 @@ namespace OneDrive.Utilities
 {
     internal static class Endpoints
     {
-        public static readonly string LoginUrl = AuthenticationEndpoint + "/authorize" +
+        public static string LoginUrl => AuthenticationEndpoint + "/authorize" +
                                                  "?client_id=" + ApiKeys.OneDriveClientId + 
                                                  "&response_type=code" +
                                                  "&redirect_uri=http://localhost" +
                                                  "&response_mode=query" +
                                                  "&prompt=consent";
-        private const string AuthenticationEndpoint = "https://login.microsoftonline.com/common/v2.0";
-        public const string CurrentUserEndpoint = "https://graph.microsoft.com/v1.0/me";
-        public const string RootDriveEndpoint = CurrentUserEndpoint + "/drive/root";
+        // The one setting: ONEDRIVE_SERVICE_URL (e.g. http://127.0.0.1:5000/) sends the sign-in and
+        // Graph requests to that server (the stand-in in stubs/LocalServices) instead.
+        private static readonly string ServiceUrl = System.Environment.GetEnvironmentVariable("ONEDRIVE_SERVICE_URL")?.TrimEnd('/');
+        private static readonly string AuthenticationEndpoint = (ServiceUrl ?? "https://login.microsoftonline.com") + "/common/v2.0";
+        public static readonly string CurrentUserEndpoint = (ServiceUrl ?? "https://graph.microsoft.com") + "/v1.0/me";
+        public static readonly string RootDriveEndpoint = CurrentUserEndpoint + "/drive/root";
+        public static string TokenUrl => AuthenticationEndpoint + "/token";
 
         public static string DriveChildrenByIdEndpoint(string id)
         {

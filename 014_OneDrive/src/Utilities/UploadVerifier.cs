@@ -46,7 +46,7 @@ namespace OneDrive.Utilities
                     MessageBoxImageType.Warning,
                     CommonManagedRes.PluginResources.ButtonTextSelectFolder, CommonManagedRes.PluginResources.ButtonTextCancel);
 
-                if (result != PluginDialogResult.OK)
+                if (result != PluginDialogResult.FirstButtonPressed)
                 {
                     return false;
                 }
