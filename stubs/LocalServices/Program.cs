@@ -12,6 +12,9 @@ namespace LocalServices
             using (var server = new LocalServer(args.Length > 0 ? int.Parse(args[0]) : 0))
             {
                 // Each service file adds itself here as it comes into the build.
+                var drive = Environment.GetEnvironmentVariable("GRAPH_STANDIN_ROOT");
+                server.Add(new GraphService(string.IsNullOrEmpty(drive)
+                    ? System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GraphStandIn") : drive));
                 Console.WriteLine("Listening on " + server.BaseUrl);
                 Console.ReadLine();
             }
