@@ -18,6 +18,9 @@ namespace LocalServices
                 server.Add(storage).Add(new MetadataService(storage)).Add(new ProfileService()).Add(new AssessmentService())
                     .Add(new SurveyService()).Add(new FolderService()).Add(new AssetService());
                 server.Add(new UpdateService("updateResponse.xml"));
+                var drive = Environment.GetEnvironmentVariable("GRAPH_STANDIN_ROOT");
+                server.Add(new GraphService(string.IsNullOrEmpty(drive)
+                    ? System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GraphStandIn") : drive));
                 Console.WriteLine("Listening on " + server.BaseUrl);
                 Console.ReadLine();
             }
