@@ -14,6 +14,8 @@ namespace LocalServices
                 // Each service file adds itself here as it comes into the build.
                 server.Add(new TokenService("client", "secret").AddUser("user@example.com", "password"));
                 Console.WriteLine("Token URL " + server.BaseUrl + "oauth/token (client id 'client', secret 'secret'; user 'user@example.com', password 'password')");
+                server.Add(new IdentityService("identity-client", "identity-secret").AddUser("user@example.com", "password", "Example User"));
+                Console.WriteLine("Identity services " + server.BaseUrl + "identity/ (set IDENTITY_SERVICES_URL to it; client 'identity-client', secret 'identity-secret'; sign-in page signs in 'user@example.com')");
                 Console.WriteLine("Listening on " + server.BaseUrl);
                 Console.ReadLine();
             }

@@ -880,7 +880,7 @@ namespace Identity.Product.Services.Impl
 
         async Task RetrieveAccessTokenAsync(string authcode, Uri redirectUri, string codeVerifier)
 		{
-            var token = await _server.GetAccessTokenAsync(_profile, authcode, redirectUri, codeVerifier);
+            var token = await _server.GetTokenAsync(authcode, redirectUri, codeVerifier);
 			_profile.Token.Copy(token);
 			await OnAccessTokenRetrievedAsync();
 		}
@@ -953,13 +953,14 @@ namespace Identity.Product.Services.Impl
             try
             {
                 // When _keyConveyor is null, awaiting the null task throws NullReferenceException,
-                // which the catch logs; Active stays set in that case.
+                // which the catch logs and counts as a denial.
                 var keys = await _keyConveyor?.RetrieveKeysAsync();
                 OnProductKeysRetrieved(keys);
             }
             catch (Exception e)
             {
                 HandleException(e);
+                InvokeOnMainThread(_keyPollingMonitor.Denied);
             }
 		}
 
@@ -1135,7 +1136,7 @@ namespace Identity.Product.Services.Impl
 
 		async Task RetrieveUserDataAsync()
 		{
-            User user = await _server.GetUserDataAsync(_profile);
+            User user = await _server.GetUserAsync(_profile);
 			OnUserDataRetrieved(user);
 		}
 
@@ -1565,7 +1566,10 @@ namespace Identity.Product.Services.Impl
 				return false;
 			}
 
-			_trialManager.ExtendTrial();
+			if (!_trialManager.ExtendTrial())
+			{
+				return false;
+			}
 			UpdateIdentityWindow();
             _identityWindow.Shutdown(Outcome.Save);
 			return true;
@@ -1573,6 +1577,7 @@ namespace Identity.Product.Services.Impl
 
 		public void OnTrialWelcomeComplete()
 		{
+			_trialManager?.OnTrialWelcomeComplete();
 		}
 
 		public void ContinueLimitedAccess()
@@ -1728,7 +1733,7 @@ namespace Identity.Product.Services.Impl
 		/// </summary>
 		bool UsingOAuthWorkAroundAccessToken()
 		{
-			return Settings.Server == AccountController.ServerEnum.Staging &&
+			return Settings.Server == AccountController.ServerEnum.Stage &&
 				   !String.IsNullOrEmpty(Environment.GetEnvironmentVariable(TokenConstants.Auth0AccessTokenEnvVariable, EnvironmentVariableTarget.User));
 		}
 

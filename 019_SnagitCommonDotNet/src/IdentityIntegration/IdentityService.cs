@@ -328,14 +328,14 @@ namespace SnagitCommonDotNet.IdentityIntegration
 
     public string GetAccessToken()
     {
-      return _accountController?.GetToken(AccountController.TokenEnum.AccessToken) ?? string.Empty;
+      return _accountController?.GetToken(AccountController.TokenEnum.Access) ?? string.Empty;
     }
 
     public string GetSignInToken()
     {
       // Unlike the other token getters, this returns null rather than an empty string when the
       // service is not initialized.
-      return _accountController?.GetToken(AccountController.TokenEnum.SignInToken);
+      return _accountController?.GetToken(AccountController.TokenEnum.SignIn);
     }
 
     public string GetRefreshToken()
@@ -517,7 +517,7 @@ namespace SnagitCommonDotNet.IdentityIntegration
       switch (serverEnvironment)
       {
         case ServerEnvironment.Dev:
-          return AccountController.ServerEnum.Dev;
+          return AccountController.ServerEnum.Development;
         case ServerEnvironment.Stage:
           return AccountController.ServerEnum.Stage;
         case ServerEnvironment.Live:
@@ -550,7 +550,7 @@ namespace SnagitCommonDotNet.IdentityIntegration
         case WindowEnum.SignedInWelcome:
           return Identity.Product.Services.WindowEnum.SignedInWelcome;
         case WindowEnum.LeaseExpiration:
-          return Identity.Product.Services.WindowEnum.LeaseExpiration;
+          return Identity.Product.Services.WindowEnum.LeaseExpired;
         case WindowEnum.SubscriptionExpired:
           return Identity.Product.Services.WindowEnum.SubscriptionExpired;
         default:

@@ -33,7 +33,7 @@ namespace Identity.Product.Services.Impl.ServerUri
         {
             // Follows Settings.Server at each call, so a changed setting takes effect on the next
             // request.
-            return GetUri(Settings.Server);
+            return Settings.Resolve(GetUri(Settings.Server));
         }
 
         private Signout()
