@@ -25,6 +25,7 @@ namespace Identity.Product.Services.Impl
         private readonly UserProfile _profile;
         private readonly WindowAccess<IIdentity> _identityWindow;
         private CancellationTokenSource _cancellation;
+        private bool _checkedDuringWait;
 
         public LicenseChecker(AccountControllerImpl productAction, IUnlocker unlocker, UserProfile profile, WindowAccess<IIdentity> identityWindow)
         {
@@ -35,15 +36,18 @@ namespace Identity.Product.Services.Impl
         }
 
         /// <summary>
-        /// Starts waiting for the licence unless a wait is running; with doPreliminaryCheck the
-        /// first look is at once, else after one interval.
+        /// Starts waiting for the licence unless a wait is running. With doPreliminaryCheck (the
+        /// waiting view) the first look is at once; without it (after the waiting window closed)
+        /// the wait starts after one interval, and only if the view did not wait already.
         /// </summary>
         public void CheckForLicense(bool doPreliminaryCheck)
         {
-            if (_cancellation != null)
+            if (_cancellation != null || (!doPreliminaryCheck && _checkedDuringWait))
             {
+                _checkedDuringWait = false;
                 return;
             }
+            _checkedDuringWait = doPreliminaryCheck;
             var cancellation = _cancellation = new CancellationTokenSource();
             Task.Run(async () =>
             {
