@@ -1416,11 +1416,15 @@ namespace Identity.Product.Services.Impl
             }
             else
             {
+                // Hosts call this from a pool thread; the window is made on the UI thread.
+                InvokeOnMainThread(() =>
+                {
                 SignIn();
                 IdentityViewModel vm = GetIdentityViewModel();
                 vm.InitialViewState = global::UI.ViewModel.LicensingUIViewStates.ViewState.TrialReminderViewTrialState1;
                 vm.CurrentViewState = global::UI.ViewModel.LicensingUIViewStates.ViewState.TrialReminderViewTrialState1;
                 ShowIdentityWindow(vm);
+                });
             }
         }
 

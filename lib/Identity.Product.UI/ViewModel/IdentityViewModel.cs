@@ -240,6 +240,17 @@ namespace Identity.Product.UI.ViewModel
 		}
 
 		/// <summary>
+		/// A window that began with a welcome view ends the trial welcome (the host's onboarding).
+		/// </summary>
+		public void OnWindowClosed()
+		{
+			if (InitialViewState == ViewState.TrialWelcomeView || InitialViewState == ViewState.SignedInWelcomeView)
+			{
+				_trialManager?.OnTrialWelcomeComplete();
+			}
+		}
+
+		/// <summary>
 		/// The signed-in user, as the account controller reports it.
 		/// </summary>
 		public void Update(bool signedIn, bool trialExpired, string name, string email, string pictureUrl)

@@ -42,6 +42,7 @@ namespace Identity.Product.UI.Windows
 		protected override void OnClosed(EventArgs e)
 		{
 			_closed = true;
+			(DataContext as IdentityViewModel)?.OnWindowClosed();
 			base.OnClosed(e);
 		}
 
