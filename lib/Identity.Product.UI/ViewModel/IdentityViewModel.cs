@@ -56,6 +56,9 @@ namespace Identity.Product.UI.ViewModel
 		private bool _onlyFoundOlderKeys;
 		public bool OnlyFoundOlderKeys { get => _onlyFoundOlderKeys; set => SetProperty(ref _onlyFoundOlderKeys, value); }
 
+		private bool _keyRefused;
+		public bool KeyRefused { get => _keyRefused; set => SetProperty(ref _keyRefused, value); }
+
 		private IContent _content;
 		public IContent Content { get => _content; private set => SetProperty(ref _content, value); }
 
@@ -236,7 +239,7 @@ namespace Identity.Product.UI.ViewModel
 				_trialManager.TrialReset();
 				return;
 			}
-			await _productAction.UnlockProductFromKeyAsync(Key.Trim());
+			KeyRefused = !await _productAction.UnlockProductFromKeyAsync(Key.Trim());
 		}
 
 		/// <summary>
