@@ -16,6 +16,13 @@ namespace LocalServices
                 Console.WriteLine("Token URL " + server.BaseUrl + "oauth/token (client id 'client', secret 'secret'; user 'user@example.com', password 'password')");
                 server.Add(new IdentityService("identity-client", "identity-secret").AddUser("user@example.com", "password", "Example User"));
                 Console.WriteLine("Identity services " + server.BaseUrl + "identity/ (set IDENTITY_SERVICES_URL to it; client 'identity-client', secret 'identity-secret'; sign-in page signs in 'user@example.com')");
+                var storage = new StorageService();
+                server.Add(storage).Add(new MetadataService(storage)).Add(new ProfileService()).Add(new AssessmentService())
+                    .Add(new SurveyService()).Add(new FolderService()).Add(new AssetService());
+                server.Add(new UpdateService("updateResponse.xml"));
+                var drive = Environment.GetEnvironmentVariable("GRAPH_STANDIN_ROOT");
+                server.Add(new GraphService(string.IsNullOrEmpty(drive)
+                    ? System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GraphStandIn") : drive));
                 Console.WriteLine("Listening on " + server.BaseUrl);
                 Console.ReadLine();
             }
