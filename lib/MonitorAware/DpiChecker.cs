@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Media;
-using Common.UtilityClasses;
 using MonitorAware.MonitorAware.Models;
 using MonitorAware.MonitorAware.Windows;
 using ObsaDex.DPI;
@@ -55,7 +54,7 @@ namespace MonitorAware.Models
     }
 }
 
-namespace Common.UtilityClasses
+namespace MonitorAware
 {
     /// <summary>Where an element lies on the screen, in pixels.</summary>
     internal static class ScreenCoordinates
