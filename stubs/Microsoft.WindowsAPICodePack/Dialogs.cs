@@ -4,6 +4,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.WindowsAPICodePack.Shell;
 
 namespace Microsoft.WindowsAPICodePack.Dialogs
 {
@@ -53,7 +54,7 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 
         public CommonFileDialogResult ShowDialog(IntPtr ownerWindowHandle)
         {
-            IWin32Window owner = ownerWindowHandle == IntPtr.Zero ? null : new OwnerWindow(ownerWindowHandle);
+            IWin32Window owner = ownerWindowHandle == IntPtr.Zero ? null : new ShellWindow(ownerWindowHandle);
             if (IsFolderPicker)
             {
                 using (var dialog = new FolderBrowserDialog { SelectedPath = InitialDirectory ?? string.Empty, Description = Title ?? string.Empty })
@@ -80,16 +81,6 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 
         public void Dispose()
         {
-        }
-
-        private sealed class OwnerWindow : IWin32Window
-        {
-            public OwnerWindow(IntPtr handle)
-            {
-                Handle = handle;
-            }
-
-            public IntPtr Handle { get; }
         }
     }
 }
