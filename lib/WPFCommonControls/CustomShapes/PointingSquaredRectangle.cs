@@ -24,11 +24,6 @@ namespace WPFCommonControls.CustomShapes
             nameof(PointSize), typeof(double), typeof(PointingSquaredRectangle),
             new FrameworkPropertyMetadata(8.0, FrameworkPropertyMetadataOptions.AffectsRender));
 
-        static PointingSquaredRectangle()
-        {
-            StretchProperty.OverrideMetadata(typeof(PointingSquaredRectangle), new FrameworkPropertyMetadata(Stretch.Fill));
-        }
-
         public double PointDistance
         {
             get => (double)GetValue(PointDistanceProperty);
@@ -47,6 +42,9 @@ namespace WPFCommonControls.CustomShapes
             set => SetValue(PointSizeProperty, value);
         }
 
+        /// <summary>Asks for no room of its own: the shape fills whatever its parent gives it.</summary>
+        protected override Size MeasureOverride(Size constraint) => new Size(0, 0);
+
         protected override Geometry DefiningGeometry
         {
             get
@@ -55,7 +53,7 @@ namespace WPFCommonControls.CustomShapes
                 bool vertical = PointSide == Dock.Left || PointSide == Dock.Right;
                 double along = vertical ? h : w;
                 double d = Math.Max(s, Math.Min(along - s, PointDistance));
-                // The body on the unit square's frame: the pointer's side is inset by its size.
+                // The body is inset by the pointer's size on the pointer's side.
                 double left = PointSide == Dock.Left ? s : 0, top = PointSide == Dock.Top ? s : 0;
                 double right = PointSide == Dock.Right ? w - s : w, bottom = PointSide == Dock.Bottom ? h - s : h;
                 var figure = new PathFigure { IsClosed = true, IsFilled = true };
