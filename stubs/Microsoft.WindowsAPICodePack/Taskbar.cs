@@ -10,9 +10,7 @@ namespace Microsoft.WindowsAPICodePack.Taskbar
     {
         NoProgress = 0,
         Indeterminate = 1,
-        Normal = 2,
-        Error = 4,
-        Paused = 8
+        Normal = 2
     }
 
     public class TaskbarManager
@@ -36,8 +34,6 @@ namespace Microsoft.WindowsAPICodePack.Taskbar
             {
                 case TaskbarProgressBarState.Indeterminate: info.ProgressState = TaskbarItemProgressState.Indeterminate; break;
                 case TaskbarProgressBarState.Normal: info.ProgressState = TaskbarItemProgressState.Normal; break;
-                case TaskbarProgressBarState.Error: info.ProgressState = TaskbarItemProgressState.Error; break;
-                case TaskbarProgressBarState.Paused: info.ProgressState = TaskbarItemProgressState.Paused; break;
                 default: info.ProgressState = TaskbarItemProgressState.None; break;
             }
         }

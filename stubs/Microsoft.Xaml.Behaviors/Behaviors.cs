@@ -87,22 +87,9 @@ namespace Microsoft.Xaml.Behaviors
     /// <summary>An action run by a trigger.</summary>
     public abstract class TriggerAction : AttachedObjectBase
     {
-        public static readonly DependencyProperty IsEnabledProperty =
-            DependencyProperty.Register("IsEnabled", typeof(bool), typeof(TriggerAction), new PropertyMetadata(true));
-
         internal TriggerAction(Type associatedType) : base(associatedType) { }
 
-        public bool IsEnabled
-        {
-            get => (bool)GetValue(IsEnabledProperty);
-            set => SetValue(IsEnabledProperty, value);
-        }
-
-        internal void CallInvoke(object parameter)
-        {
-            if (IsEnabled)
-                Invoke(parameter);
-        }
+        internal void CallInvoke(object parameter) => Invoke(parameter);
 
         protected abstract void Invoke(object parameter);
     }
@@ -193,13 +180,6 @@ namespace Microsoft.Xaml.Behaviors
         private object _hookedSource;
         private EventInfo _hookedEvent;
         private Delegate _handler;
-
-        public EventTrigger() { }
-
-        public EventTrigger(string eventName)
-        {
-            EventName = eventName;
-        }
 
         public string EventName
         {
