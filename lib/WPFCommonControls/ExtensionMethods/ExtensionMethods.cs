@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows;
 using System.Windows.Media;
-using System.Windows.Media.Imaging;
-using Size = System.Windows.Size;
 
 namespace WPFCommonControls.ExtensionMethods
 {
@@ -64,30 +62,6 @@ namespace WPFCommonControls.ExtensionMethods
                 }
             }
             return found;
-        }
-
-        /// <summary>
-        /// Renders the element into a bitmap at the given DPI (anything with X and Y in dots per
-        /// inch), measuring and arranging it first when it has never been laid out.
-        /// </summary>
-        public static BitmapSource RenderAsBitmapWithoutDisplaying(this UIElement element, dynamic dpi)
-        {
-            double dpiX = dpi.X;
-            double dpiY = dpi.Y;
-            if (!element.IsMeasureValid)
-            {
-                element.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
-                element.Arrange(new Rect(element.DesiredSize));
-                element.UpdateLayout();
-            }
-            Size size = element.RenderSize.Width > 0 ? element.RenderSize : element.DesiredSize;
-            var bitmap = new RenderTargetBitmap(
-                Math.Max(1, (int)Math.Ceiling(size.Width * dpiX / 96.0)),
-                Math.Max(1, (int)Math.Ceiling(size.Height * dpiY / 96.0)),
-                dpiX, dpiY, PixelFormats.Pbgra32);
-            bitmap.Render(element);
-            bitmap.Freeze();
-            return bitmap;
         }
 
         private static DependencyObject GetParent(DependencyObject element)
