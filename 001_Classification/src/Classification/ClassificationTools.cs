@@ -17,11 +17,11 @@ namespace Classification
         {
             switch (classifierType)
             {
-                case ClassifierTypeEnum.CT_ImageClassifier:
+                case ClassifierTypeEnum.CT_Image:
                     return "Image";
-                case ClassifierTypeEnum.CT_TextClassifier:
+                case ClassifierTypeEnum.CT_Text:
                     return "Text";
-                case ClassifierTypeEnum.CT_ImageTextClassifier:
+                case ClassifierTypeEnum.CT_Combined:
                     return "Image; Text";
                 default:
                     return "Invalid enum value";
@@ -35,7 +35,7 @@ namespace Classification
         {
             switch (trainingMode)
             {
-                case TrainingModeEnum.TM_Ballanced:
+                case TrainingModeEnum.TM_Balanced:
                     return "Balanced";
                 case TrainingModeEnum.TM_Precision:
                     return "Precision";

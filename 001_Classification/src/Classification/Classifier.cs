@@ -159,7 +159,7 @@ namespace Classification
             {
                 preprocessParams = engineHolder.Engine.CreatePagePreprocessingParams();
             }
-            preprocessParams.CorrectOrientation = Options.CorrectOrientation;
+            preprocessParams.CorrectOrientationMode = Options.CorrectOrientation ? CorrectOrientationModeEnum.COM_Auto : CorrectOrientationModeEnum.COM_No;
             return preprocessParams;
         }
     }

@@ -7,7 +7,6 @@ using System.Windows;
 using System.ComponentModel;
 
 using FREngine;
-using BackgroundProcessor;
 
 using SharedTools;
 

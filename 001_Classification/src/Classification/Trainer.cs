@@ -107,7 +107,7 @@ namespace Classification
             {
                 preprocessParams = engineHolder.Engine.CreatePagePreprocessingParams();
             }
-            this.preprocessParams.CorrectOrientation = this.ProcessingOptions.CorrectOrientation;
+            this.preprocessParams.CorrectOrientationMode = this.ProcessingOptions.CorrectOrientation ? CorrectOrientationModeEnum.COM_Auto : CorrectOrientationModeEnum.COM_No;
 
             if (!this.ProcessingOptions.NeedRecognition)
             {

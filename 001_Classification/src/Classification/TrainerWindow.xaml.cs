@@ -26,7 +26,7 @@ namespace Classification
         private string[] captions = new string[] { "Set up processing parameters", "Set up a training data: categories of documents and sample images for each category", "Set up a model: classification parameters" };
         private string[] descriptions = new string[] { "They will be used to process training data", "You can also load an existing training data", "" };
         private Visibility[] externalLinkVisibility = new Visibility[] { Visibility.Hidden, Visibility.Visible, Visibility.Hidden };
-        private FREngine.TrainingModeEnum[] balanceValues = new FREngine.TrainingModeEnum[] { FREngine.TrainingModeEnum.TM_Balanced, FREngine.TrainingModeEnum.TM_SensitivityBias, FREngine.TrainingModeEnum.TM_PrecisionBias };
+        private FREngine.TrainingModeEnum[] balanceValues = new FREngine.TrainingModeEnum[] { FREngine.TrainingModeEnum.TM_Balanced, FREngine.TrainingModeEnum.TM_Recall, FREngine.TrainingModeEnum.TM_Precision };
 
         public TrainerWindow()
         {
@@ -70,7 +70,7 @@ namespace Classification
             languagesTextBox.Text = trainer.ProcessingOptions.Languages;
             foreach (FREngine.IPredefinedLanguage predefinedLanguage in trainer.AvailableLanguages)
             {
-                if (predefinedLanguage.LanguageCategory == FREngine.LanguageCategoryEnum.LC_Single)
+                if (predefinedLanguage.LanguageCategory == FREngine.LanguageCategoryEnum.LC_CoreLanguage)
                 {
                     int index = languagesListBox.Items.Add(predefinedLanguage.InternalName);
                     if (predefinedLanguage.InternalName == languagesTextBox.Text)
@@ -115,7 +115,8 @@ namespace Classification
                     trainingResults = trainer.GetTrainingResults();
                     System.Windows.Input.Mouse.OverrideCursor = null;
 
-                    this.DialogResult = true;
+                    // a failed training (already shown by the progress window) is no success
+                    this.DialogResult = trainingResults != null;
                     Close();
                 }
                 else

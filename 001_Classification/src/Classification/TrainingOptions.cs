@@ -13,11 +13,11 @@ namespace Classification
         /// <summary>
         /// The classifier type.
         /// </summary>
-        public ClassifierTypeEnum ClassifierType = ClassifierTypeEnum.CT_ImageTextClassifier;
+        public ClassifierTypeEnum ClassifierType = ClassifierTypeEnum.CT_Combined;
         /// <summary>
         /// The training mode.
         /// </summary>
-        public TrainingModeEnum TrainingMode = TrainingModeEnum.TM_Ballanced;
+        public TrainingModeEnum TrainingMode = TrainingModeEnum.TM_Balanced;
         /// <summary>
         /// True if cross-validation should be performed.
         /// </summary>

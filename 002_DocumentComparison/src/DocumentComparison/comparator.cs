@@ -27,7 +27,7 @@ namespace DocumentComparison
         // Result file extension
         private string exportResultFileExtension = ".docx";
         // Result export format
-        ComparatorExportFormatEnum exportFormat = ComparatorExportFormatEnum.CEF_Word;
+        ComparatorExportFormatEnum exportFormat = ComparatorExportFormatEnum.CEF_WordTrackChanges;
 
 
         // Ignore color differense between documents
@@ -94,7 +94,7 @@ namespace DocumentComparison
         static Dictionary<string, ComparatorExportFormatEnum> extensionToExportFormatConverter = new Dictionary<string, ComparatorExportFormatEnum>
         {
             {".xml", ComparatorExportFormatEnum.CEF_Xml},
-            {".docx", ComparatorExportFormatEnum.CEF_Word}
+            {".docx", ComparatorExportFormatEnum.CEF_WordTrackChanges}
         };
 
         // Result export format

@@ -68,9 +68,11 @@ namespace DocumentComparison
         { 
         }
 
-        // Process compare completion
+        // Process compare completion: show why a comparison stopped (an error or a cancel)
         public void OnCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message);
         }
     }
 }

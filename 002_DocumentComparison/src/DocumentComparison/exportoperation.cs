@@ -60,7 +60,7 @@ namespace DocumentComparison
                     string path = Path.Combine(comparatorOptions.ExportResultDirectoryPath, fileName);
 
 
-                    comparisonResult.Export(path, comparatorOptions.ExportFormat);
+                    comparisonResult.Export(path, comparatorOptions.ExportFormat, null);
                     // Open the saved file
                     System.Diagnostics.Process.Start(path);
                 }

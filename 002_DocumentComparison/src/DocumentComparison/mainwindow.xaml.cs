@@ -185,7 +185,7 @@ public partial class MainWindow : Window, IExportCallback
     {
         comparator.Options.ExportResultDirectoryPath = resultDocumentPathTextBox.Text;
         comparator.Options.ExportResultFileName = resultDocumentNameTextBox.Text;
-        comparator.Options.ExportResultFileExtension = exportFormatListBox.Text;
+        comparator.Options.ExportResultFileExtension = "." + exportFormatListBox.Text;
         comparator.Export();
     }
 
