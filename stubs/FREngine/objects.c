@@ -244,9 +244,13 @@ static HRESULT engine_LoadPredefinedProfile(Engine *self, const wchar_t *name)
 static const SlotDef engine_slots[] = {
     SLOT(10, engine_PutParentWindow),
     SLOT(12, engine_PutApplicationTitle),
+    SLOT(14, engine_GetMultiProcessingParams),
     SLOT(15, engine_GetPredefinedLanguages),
+    SLOT(30, engine_CreateDocumentProcessingParams),
     SLOT(58, engine_CreateCharParams),
     SLOT(66, engine_CreateFRDocument),
+    SLOT(73, engine_CreateEmptyUserPattern),
+    SLOT(102, engine_LoadProfile),
     SLOT(103, engine_LoadPredefinedProfile),
     END_SLOTS };
 static Kind EngineKind = { "Engine", engine_slots, 0, engine_destroy, NULL };

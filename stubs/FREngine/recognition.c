@@ -128,7 +128,11 @@ static void page_destroy(Obj *self)
 
 static HRESULT page_GetLayout(Page *self, Obj **out) { return out_obj(&self->layout->o, out); }
 
-static const SlotDef page_slots[] = { SLOT(9, page_GetLayout), END_SLOTS };
+const char *page_image_path(Obj *self) { return ((Page *) self)->imagePath; }
+
+static const SlotDef page_slots[] = {
+    SLOT(9, page_GetLayout), SLOT(13, page_GetPlainText), SLOT(14, page_GetSourceImagePath),
+    SLOT(15, page_PreprocessAnalyzeRecognize), END_SLOTS };
 static Kind PageKind = { "Page", page_slots, 1, page_destroy, NULL };
 
 static int is_text_type(TessPolyBlockType t)

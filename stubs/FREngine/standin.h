@@ -67,5 +67,15 @@ HRESULT engine_CreateFRDocument(Obj *self, Obj **out);
 HRESULT engine_CreateCharParams(Obj *self, Obj **out);
 HRESULT engine_GetPredefinedLanguages(Obj *self, Obj **out);
 const char *engine_tesseract_language(void);
+HRESULT engine_GetMultiProcessingParams(Obj *self, Obj **out);
+HRESULT engine_CreateDocumentProcessingParams(Obj *self, Obj **out);
+HRESULT engine_CreateEmptyUserPattern(Obj *self, const wchar_t *fileName);
+HRESULT engine_LoadProfile(Obj *self, const wchar_t *fileName);
+
+/* Parts of the page object that live in the consumers' files. */
+const char *page_image_path(Obj *self);
+HRESULT page_GetPlainText(Obj *self, Obj **out);
+HRESULT page_GetSourceImagePath(Obj *self, wchar_t **out);
+HRESULT page_PreprocessAnalyzeRecognize(Obj *self, Obj *pageProcessingParams);
 
 #endif

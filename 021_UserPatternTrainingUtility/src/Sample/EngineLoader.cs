@@ -1,8 +1,8 @@
 /*
- * Loads the OCR engine for the utility the way the other samples do: through the engine loader,
- * with the licence values (customer project id, licence file and password) that FreConfig reads
- * from the registry. The engine refuses to start unless they check out. Dispose releases the engine
- * and unloads it.
+ * The engine for the utility, held by SharedTools.EngineHolder as in the other samples: it loads
+ * the engine through the engine loader with the licence values (customer project id, licence file
+ * and password) that FreConfig reads from the samples' registry settings, and the engine refuses
+ * to start unless they check out. Dispose releases the engine and unloads it.
  */
 namespace Sample
 {
@@ -11,7 +11,6 @@ namespace Sample
 
     public class EngineLoader : IDisposable
     {
-        private IEngineLoader engineLoader;
         private IEngine engine;
 
         /// <summary>
@@ -19,8 +18,7 @@ namespace Sample
         /// </summary>
         public EngineLoader()
         {
-            engineLoader = new OutprocLoaderClass();
-            engine = engineLoader.InitializeEngine(FreConfig.GetCustomerProjectId(), FreConfig.GetLicensePath(), FreConfig.GetLicensePassword(), "", "", false);
+            engine = SharedTools.EngineHolder.Holder.Engine;
         }
 
         /// <summary>
@@ -37,13 +35,7 @@ namespace Sample
         public void Dispose()
         {
             engine = null;
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
-            if (engineLoader != null)
-            {
-                engineLoader.ExplicitlyUnload();
-                engineLoader = null;
-            }
+            SharedTools.EngineHolder.Holder.UnloadEngine();
         }
     }
 }
