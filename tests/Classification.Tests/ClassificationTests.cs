@@ -27,7 +27,7 @@ namespace Classification.Tests
 
         // The engine that tests get behind the licence check: the programs' own start is refused.
         [DllImport("FREngine")]
-        private static extern int GetEngineObjectForTests(out IntPtr engine);
+        private static extern int StandInCreateEngineForTests(out IntPtr engine);
 
         private static void UseTestEngine()
         {
@@ -38,7 +38,7 @@ namespace Classification.Tests
                 return;
             }
             Assert.ThrowsAny<COMException>(() => holder.Engine);
-            Marshal.ThrowExceptionForHR(GetEngineObjectForTests(out IntPtr native));
+            Marshal.ThrowExceptionForHR(StandInCreateEngineForTests(out IntPtr native));
             MethodInfo create = typeof(IEngine).GetMethod("__CreateInstance", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(IntPtr), typeof(bool) }, null);
             engineField.SetValue(holder, create.Invoke(null, new object[] { native, false }));
         }

@@ -28,14 +28,14 @@ namespace DocumentComparison.Tests
             Directory.Delete(_folder, true);
         }
 
-        public void OnCompareStarted() { _calls.Add("started"); }
-        public void SetPercentage(int percentage) { _calls.Add(percentage + "%"); }
-        public void UpdateStage(string stageName) { }
-        public void OnCompareFinished(IComparisonResult comparisonResult) { _calls.Add("finished"); _result = comparisonResult; }
+        void ICompareCallback.OnCompareStarted() { _calls.Add("started"); }
+        void ICompareCallback.SetPercentage(int percentage) { _calls.Add(percentage + "%"); }
+        void ICompareCallback.UpdateStage(string stageName) { }
+        void ICompareCallback.OnCompareFinished(IComparisonResult comparisonResult) { _calls.Add("finished"); _result = comparisonResult; }
 
         // The engine that tests get behind the licence check: the programs' own start is refused.
         [DllImport("FREngine")]
-        private static extern int GetEngineObjectForTests(out IntPtr engine);
+        private static extern int StandInCreateEngineForTests(out IntPtr engine);
 
         private static void UseTestEngine()
         {
@@ -46,7 +46,7 @@ namespace DocumentComparison.Tests
                 return;
             }
             Assert.ThrowsAny<COMException>(() => holder.Engine);
-            Marshal.ThrowExceptionForHR(GetEngineObjectForTests(out IntPtr native));
+            Marshal.ThrowExceptionForHR(StandInCreateEngineForTests(out IntPtr native));
             MethodInfo create = typeof(IEngine).GetMethod("__CreateInstance", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(IntPtr), typeof(bool) }, null);
             engineField.SetValue(holder, create.Invoke(null, new object[] { native, false }));
         }
