@@ -70,8 +70,9 @@ HRESULT out_obj(Obj *o, Obj **out)
 }
 
 /* The connection point container that the document, page and page-list wrappers ask for when they
- * are made; it answers only IUnknown, since no consumer subscribes to engine events. */
-static Kind ConnectionPointContainerKind = { "ConnectionPointContainer", NULL, 0, NULL, NULL };
+ * are made; its FindConnectionPoint (samples.c) serves the samples' progress handlers. */
+static const SlotDef container_slots[] = { SLOT(4, container_FindConnectionPoint), END_SLOTS };
+static Kind ConnectionPointContainerKind = { "ConnectionPointContainer", container_slots, 0, NULL, NULL };
 
 static HRESULT unknown_QueryInterface(Obj *self, const unsigned char *iid, Obj **out)
 {
@@ -245,9 +246,14 @@ static const SlotDef engine_slots[] = {
     SLOT(10, engine_PutParentWindow),
     SLOT(12, engine_PutApplicationTitle),
     SLOT(15, engine_GetPredefinedLanguages),
+    SLOT(30, engine_CreateDocumentProcessingParams),
+    SLOT(32, engine_CreatePagePreprocessingParams),
+    SLOT(35, engine_CreateRecognizerParams),
     SLOT(58, engine_CreateCharParams),
     SLOT(66, engine_CreateFRDocument),
     SLOT(103, engine_LoadPredefinedProfile),
+    SLOT(106, engine_CreateClassificationEngine),
+    SLOT(109, engine_CreateComparator),
     END_SLOTS };
 static Kind EngineKind = { "Engine", engine_slots, 0, engine_destroy, NULL };
 

@@ -260,7 +260,7 @@ static HRESULT document_Close(Document *self)
 static HRESULT document_GetAllocatedSize(Document *self, int64_t *out) { *out = self->allocatedSize; return S_OK; }
 
 static const SlotDef document_slots[] = {
-    SLOT(8, document_Process), SLOT(20, document_AddImageFile), SLOT(25, document_GetPages),
+    SLOT(8, document_Process), SLOT(10, document_Preprocess), SLOT(14, document_Process), SLOT(20, document_AddImageFile), SLOT(25, document_GetPages),
     SLOT(33, document_Close), SLOT(49, document_GetAllocatedSize), END_SLOTS };
 static Kind DocumentKind = { "FRDocument", document_slots, 1, document_destroy, NULL };
 

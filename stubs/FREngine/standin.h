@@ -66,6 +66,13 @@ void collection_add(Collection *c, Obj *item);   /* takes over the caller's refe
 HRESULT engine_CreateFRDocument(Obj *self, Obj **out);
 HRESULT engine_CreateCharParams(Obj *self, Obj **out);
 HRESULT engine_GetPredefinedLanguages(Obj *self, Obj **out);
+HRESULT engine_CreateDocumentProcessingParams(Obj *self, Obj **out);   /* params.c (001, 002) */
+HRESULT engine_CreatePagePreprocessingParams(Obj *self, Obj **out);
+HRESULT engine_CreateRecognizerParams(Obj *self, Obj **out);
+HRESULT document_Preprocess(Obj *self, Obj *preprocessing, Obj *extraction, Obj *recognizer);
+HRESULT engine_CreateClassificationEngine(Obj *self, Obj **out);       /* samples.c (001, 002) */
+HRESULT engine_CreateComparator(Obj *self, Obj **out);
+HRESULT container_FindConnectionPoint(Obj *self, const void *iid, Obj **out);
 const char *engine_tesseract_language(void);
 
 #endif

@@ -37,7 +37,7 @@ namespace Classification.Tests
             {
                 return;
             }
-            Assert.ThrowsAny<COMException>(() => holder.Engine);
+            Assert.Equal(unchecked((int) 0x80040112), Assert.ThrowsAny<COMException>(() => holder.Engine).HResult); // not licensed
             Marshal.ThrowExceptionForHR(StandInCreateEngineForTests(out IntPtr native));
             MethodInfo create = typeof(IEngine).GetMethod("__CreateInstance", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(IntPtr), typeof(bool) }, null);
             engineField.SetValue(holder, create.Invoke(null, new object[] { native, false }));
