@@ -128,7 +128,9 @@ static void page_destroy(Obj *self)
 
 static HRESULT page_GetLayout(Page *self, Obj **out) { return out_obj(&self->layout->o, out); }
 
-static const SlotDef page_slots[] = { SLOT(9, page_GetLayout), END_SLOTS };
+char **page_image_path(Obj *page) { return &((Page *) page)->imagePath; }
+
+static const SlotDef page_slots[] = { SLOT(8, page_GetImageDocument), SLOT(9, page_GetLayout), END_SLOTS };
 static Kind PageKind = { "Page", page_slots, 1, page_destroy, NULL };
 
 static int is_text_type(TessPolyBlockType t)

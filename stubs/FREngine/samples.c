@@ -11,10 +11,15 @@
  *    here, so every classifier type classifies by text. Training data and models are saved as text.
  *  - Comparison: a word diff (longest common subsequence) of the two documents' texts, exported
  *    as XML, JSON, or a .docx that carries the changes as tracked insertions and deletions.
+ *  - Connection points for the documents' progress handlers, and a page's image document, whose
+ *    EnhanceLocalContrast normalizes the page image's contrast before recognition.
  */
 #include <stdio.h>
+#include <stdlib.h>
 #include <string.h>
+#include <unistd.h>
 #include <wctype.h>
+#include <leptonica/allheaders.h>
 #include "standin.h"
 
 /* ---- strings collections (labels, languages), enumerated as VARIANTs of VT_BSTR in Mono's
@@ -1139,5 +1144,44 @@ HRESULT container_FindConnectionPoint(Obj *self, const void *iid, Obj **out)
     if (out == NULL)
         return E_POINTER;
     *out = obj_new(&ConnectionPointKind, sizeof(ConnectionPoint));
+    return S_OK;
+}
+
+/* ---- a page's image document: 002's "enhance local contrast" normalizes the contrast of the
+ * page image (in tiles) before recognition, writing the result beside the temporary files ---- */
+
+typedef struct ImageDocument { Obj o; Obj *page; } ImageDocument;
+
+static void image_destroy(Obj *self) { obj_release(((ImageDocument *) self)->page); }
+
+static HRESULT image_EnhanceLocalContrast(ImageDocument *self)
+{
+    char **path = page_image_path(self->page);
+    PIX *pix = pixRead(*path), *gray = pix != NULL ? pixConvertTo8(pix, 0) : NULL;
+    PIX *enhanced = gray != NULL ? pixContrastNorm(NULL, gray, 50, 50, 50, 1, 1) : NULL;
+    char file[] = "/tmp/enhancedXXXXXX.png";
+    int fd = enhanced != NULL ? mkstemps(file, 4) : -1;
+    HRESULT hr = fd >= 0 && pixWrite(file, enhanced, IFF_PNG) == 0 ? S_OK : E_FAIL;
+    if (fd >= 0)
+        close(fd);
+    if (hr == S_OK) {
+        free(*path);
+        *path = strdup(file);
+    }
+    pixDestroy(&enhanced);
+    pixDestroy(&gray);
+    pixDestroy(&pix);
+    return hr;
+}
+
+static const SlotDef image_slots[] = { SLOT(44, image_EnhanceLocalContrast), END_SLOTS };
+static Kind ImageDocumentKind = { "ImageDocument", image_slots, 1, image_destroy, NULL };
+
+HRESULT page_GetImageDocument(Obj *self, Obj **out)
+{
+    ImageDocument *d = obj_new(&ImageDocumentKind, sizeof(ImageDocument));
+    obj_addref(self);
+    d->page = self;
+    *out = &d->o;
     return S_OK;
 }

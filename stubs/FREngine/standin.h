@@ -73,6 +73,8 @@ HRESULT document_Preprocess(Obj *self, Obj *preprocessing, Obj *extraction, Obj 
 HRESULT engine_CreateClassificationEngine(Obj *self, Obj **out);       /* samples.c (001, 002) */
 HRESULT engine_CreateComparator(Obj *self, Obj **out);
 HRESULT container_FindConnectionPoint(Obj *self, const void *iid, Obj **out);
+HRESULT page_GetImageDocument(Obj *self, Obj **out);                 /* samples.c; its image is */
+char **page_image_path(Obj *page);                                    /* this path (recognition.c) */
 const char *engine_tesseract_language(void);
 
 #endif

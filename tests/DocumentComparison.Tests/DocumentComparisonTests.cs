@@ -83,6 +83,7 @@ namespace DocumentComparison.Tests
         {
             UseTestEngine();
             ComparatorOptions options = Options(Image("reference", "The quick brown fox jumps"), Image("user", "The quick brown cat jumps"));
+            options.EnhanceLocalContrast = true;
             Compare(options);
             Assert.Equal(new List<string> { "started", "40%", "80%", "100%", "finished" }, _calls);
 
