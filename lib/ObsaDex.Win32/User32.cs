@@ -18,9 +18,9 @@ namespace ObsaDex.Win32
         private static extern bool EnumChildWindowsNative(IntPtr hWndParent, EnumWindowsProc lpEnumFunc, IntPtr lParam);
 
         /// <summary>Calls lpEnumFunc for each child of hWndParent, passing lParam on to it.</summary>
-        public static bool EnumChildWindows(IntPtr hWndParent, EnumWindowsProc lpEnumFunc, int lParam)
+        public static bool EnumChildWindows(IntPtr hWndParent, EnumWindowsProc lpEnumFunc, IntPtr lParam)
         {
-            return EnumChildWindowsNative(hWndParent, lpEnumFunc, new IntPtr(lParam));
+            return EnumChildWindowsNative(hWndParent, lpEnumFunc, lParam);
         }
 
         [DllImport("user32.dll", CharSet = CharSet.Unicode)]
