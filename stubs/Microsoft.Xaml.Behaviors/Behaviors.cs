@@ -10,6 +10,7 @@ using System.Windows.Markup;
 using System.Windows.Media.Animation;
 
 [assembly: XmlnsDefinition("http://schemas.microsoft.com/xaml/behaviors", "Microsoft.Xaml.Behaviors")]
+[assembly: XmlnsDefinition("http://schemas.microsoft.com/xaml/behaviors", "Microsoft.Xaml.Behaviors.Input")]
 [assembly: XmlnsPrefix("http://schemas.microsoft.com/xaml/behaviors", "i")]
 
 namespace Microsoft.Xaml.Behaviors
