@@ -61,7 +61,7 @@ namespace Selection.State
 
         private void AdjustSelectionAreaForAspectRatioLocking(ref Rect rect, Point anchorPoint, Point pt)
         {
-            if (_viewModel.RegionLockingAspectRatio != AspectRatio.NONE)
+            if (_viewModel.RegionLockingAspectRatio != AspectRatio.AspectRatioNone)
             {
                 if (rect.Width > rect.Height)
                 {
@@ -88,7 +88,7 @@ namespace Selection.State
 
         private void UpdateGuidelines(ref Rect selectionRect, Point anchorPoint, Point pt)
         {
-            if ((!Context.CommonViewModel.IsGuidelinesEnabled && _viewModel.RegionLockingAspectRatio == AspectRatio.NONE) ||
+            if ((!Context.CommonViewModel.IsGuidelinesEnabled && _viewModel.RegionLockingAspectRatio == AspectRatio.AspectRatioNone) ||
                 !Context.SelectionWindowSettings.IsGuidelinesAllowed)
             {
                 _viewModel.Guidelines.ClosestResolution = null;
@@ -97,7 +97,7 @@ namespace Selection.State
 
             GuidelineResolution? guide = null;
             var selectionSizeInScreenCoords = Context.SelectionWindow.WindowToScreen(selectionRect.Size);
-            guide = _viewModel.RegionLockingAspectRatio == AspectRatio.NONE ?
+            guide = _viewModel.RegionLockingAspectRatio == AspectRatio.AspectRatioNone ?
                         _guidelines.FindClosestResolutionByDistance(selectionSizeInScreenCoords, thresholdPercent) :
                         _guidelines.FindClosestResolutionForLockedAspectRatio(selectionSizeInScreenCoords, _viewModel.RegionLockingAspectRatio, _viewModel.Guidelines.IsLocked ? unlockingThreshold : 0);
 

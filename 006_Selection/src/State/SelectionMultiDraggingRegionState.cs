@@ -51,7 +51,7 @@ namespace Selection.State
 
         private void AdjustSelectionAreaForAspectRatioLocking(ref Rect rect, Point anchorPoint, Point pt)
         {
-            if (_viewModel.RegionLockingAspectRatio != AspectRatio.None)
+            if (_viewModel.RegionLockingAspectRatio != AspectRatio.AspectRatioNone)
             {
                 if(rect.Width > rect.Height)
                 {

@@ -82,7 +82,7 @@ namespace Selection.UI
             }
             else if (isShiftDown && !isCtrlDown)
             {
-                InvokeActions(IsVideoLocking ? AspectRatio.AspectRatio4x3 : AspectRatio.AspectRatio16x9);
+                InvokeActions(IsVideoLocking ? AspectRatio.AspectRatio4x3 : AspectRatio.AspectRatio1x1);
             }
             else if (isCtrlDown && !isShiftDown)
             {

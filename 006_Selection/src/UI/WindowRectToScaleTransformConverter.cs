@@ -21,7 +21,7 @@ namespace Selection.UI
 			}
 		    Rect selectionWindowRc = (Rect)values[0];
 		    Rect monitorRect = (Rect)values[1];
-		    int dpi = DpiChecker.GetDpiFromRect(monitorRect);
+		    Dpi dpi = DpiChecker.GetDpiFromRect(monitorRect);
 		    var scale = DpiChecker.GetScaleFromMonitorDpi(dpi);
 
 		    //scale up arrow for high Dpi displays
