@@ -20,6 +20,11 @@ namespace RecorderUI
 		{
 			get { return _hudPositionContext; }
 		}
+
+		private void OnDragMove(object sender, System.Windows.Input.MouseButtonEventArgs e)
+		{
+			DragMove();
+		}
 	}
 
 }

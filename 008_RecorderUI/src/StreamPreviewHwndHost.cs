@@ -48,8 +48,8 @@ namespace RecorderUI
 
         public void MovePreviewWindow(int nLeft, int nTop)
         {
-            if (_hWndParent != IntPtr.Zero)
-                User32.MoveWindow(_hWndParent, nLeft, nTop, _width, _height, false);
+            if (PreviewHwnd != IntPtr.Zero)
+                User32.MoveWindow(PreviewHwnd, nLeft, nTop, _width, _height, false);
         }
 
         private void CreateMyself(IntPtr parentHwnd)

@@ -74,8 +74,10 @@ namespace RecorderUI.Behaviors
       private void MinimizeableChanged()
       {
          ShowingMiniHud = (IsMinimizable && ShowingMiniHud);
+         if (AssociatedObject == null)
+            return;
          AssociatedObject.Positioner.PrimaryHudMinimized = ShowingMiniHud;
-         AssociatedObject?.UpdateLayout();
+         AssociatedObject.UpdateLayout();
          UpdatePosition(true);
       }
 
