@@ -1,4 +1,3 @@
-using System;
 using System.Windows;
 using ObsaDex.Win32;
 using ObsaDex.WinForms;
@@ -6,20 +5,12 @@ using ObsaDex.WinForms;
 namespace RecorderUI.Hud
 {
     /// <summary>
-    /// Places the HUD centred under the recording area, else over it, else inside its bottom edge (to the left when the
-    /// bottom right is kept for the webcam picture), always on the work area of the area's monitor. A HUD that does not
-    /// fit inside the area should be minimized when it may be.
+    /// The positioning context the host hands to <see cref="HudWindow"/>: it reads the HUD's size and the work area of
+    /// the selection's monitor and places the HUD by <see cref="HudLayout"/>; positions come out in points.
     /// </summary>
     public class HudPositioningContext : IHudPositioningContext
     {
-        private const double Gap = 10;
-        private object _hudWindow;
-
-        public HudWindow HudWindow
-        {
-            get { return _hudWindow as HudWindow; }
-            set { _hudWindow = value; }
-        }
+        public HudWindow HudWindow { get; set; }
 
         public bool PrimaryHudMinimized { get; set; }
         public bool PrimaryHudManuallyPositioned { get; set; }
@@ -39,8 +30,34 @@ namespace RecorderUI.Hud
 
         private HudPositions Place(Size hud)
         {
-            Rect selection = Selection;
-            Rect workArea = GetWorkArea(selection);
+            var workArea = ScreenHelper.GetBoundsOfScreenWorkspace(Selection);
+            var positions = HudLayout.Place(Selection, workArea, hud, ReserveBottomRight, PrimaryHudMinimizable && !PrimaryHudManuallyPositioned);
+            var position = new Point(ScaleUI.ConvertPixelToPointX(positions.PrimaryHudPos.X), ScaleUI.ConvertPixelToPointY(positions.PrimaryHudPos.Y));
+            return new HudPositions(position, positions.HudPlacement, positions.ShouldMinimize);
+        }
+
+        /// <summary>The HUD window's size in pixels.</summary>
+        private Size GetHudSize()
+        {
+            return HudWindow == null ? new Size(0, 0)
+                : new Size(ScaleUI.ConvertPointToPixelX(HudWindow.ActualWidth), ScaleUI.ConvertPointToPixelY(HudWindow.ActualHeight));
+        }
+    }
+}
+
+namespace RecorderUI.Hud
+{
+    /// <summary>
+    /// Places the HUD centred under the recording area, else over it, else inside its bottom edge (to the left when the
+    /// bottom right is kept for the webcam picture), always on the work area. A HUD that does not fit inside the area
+    /// should be minimized when it may be. All in pixels.
+    /// </summary>
+    internal static class HudLayout
+    {
+        private const double Gap = 10;
+
+        public static HudPositions Place(Rect selection, Rect workArea, Size hud, bool reserveBottomRight, bool mayMinimize)
+        {
             double x = selection.Left + (selection.Width - hud.Width) / 2;
             double y;
             HudPlacement placement;
@@ -57,32 +74,16 @@ namespace RecorderUI.Hud
             else
             {
                 placement = HudPlacement.Inside;
-                y = Math.Min(selection.Bottom, workArea.Bottom) - Gap - hud.Height;
-                if (ReserveBottomRight)
+                y = System.Math.Min(selection.Bottom, workArea.Bottom) - Gap - hud.Height;
+                if (reserveBottomRight)
                 {
                     x = selection.Left + Gap;
                 }
             }
-            x = Math.Max(workArea.Left, Math.Min(x, workArea.Right - hud.Width));
+            x = System.Math.Max(workArea.Left, System.Math.Min(x, workArea.Right - hud.Width));
 
             bool fitsInside = hud.Width + 2 * Gap <= selection.Width && hud.Height + 2 * Gap <= selection.Height;
-            bool shouldMinimize = placement == HudPlacement.Inside && !fitsInside && PrimaryHudMinimizable && !PrimaryHudManuallyPositioned;
-            var position = new Point(ScaleUI.ConvertPixelToPointX(x), ScaleUI.ConvertPixelToPointY(y));
-            return new HudPositions(position, placement, shouldMinimize);
-        }
-
-        /// <summary>The HUD window's size in pixels.</summary>
-        protected virtual Size GetHudSize()
-        {
-            var hudWindow = HudWindow;
-            return hudWindow == null ? new Size(0, 0)
-                : new Size(ScaleUI.ConvertPointToPixelX(hudWindow.ActualWidth), ScaleUI.ConvertPointToPixelY(hudWindow.ActualHeight));
-        }
-
-        /// <summary>The work area (screen less taskbar) of the monitor that holds most of the selection, in pixels.</summary>
-        protected virtual Rect GetWorkArea(Rect selection)
-        {
-            return ScreenHelper.GetBoundsOfScreenWorkspace(selection);
+            return new HudPositions(new Point(x, y), placement, placement == HudPlacement.Inside && !fitsInside && mayMinimize);
         }
     }
 }
