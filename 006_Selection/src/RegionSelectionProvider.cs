@@ -59,10 +59,8 @@ namespace Selection
             CommonViewModel.IsMagnifierEnabled = settings.IsMagnifierAllowed && settings.IsMagnifierEnabled;
             CommonViewModel.IsGuidelinesEnabled = settings.IsGuidelinesAllowed && settings.IsGuidelinesEnabled;
             CommonViewModel.UpdateSelectionPointCommand = new RelayCommand<Point>(UpdateSelectionPoint);
-            CommonViewModel.ToggleMagnifierCommand = new RelayCommand(() => settings.IsMagnifierEnabled = CommonViewModel.IsMagnifierEnabled = !CommonViewModel.IsMagnifierEnabled,
-                () => settings.IsMagnifierAllowed);
-            CommonViewModel.ToggleGuidelinesCommand = new RelayCommand(() => settings.IsGuidelinesEnabled = CommonViewModel.IsGuidelinesEnabled = !CommonViewModel.IsGuidelinesEnabled,
-                () => settings.IsGuidelinesAllowed);
+            CommonViewModel.ToggleMagnifierCommand = new RelayCommand(() => settings.IsMagnifierEnabled = CommonViewModel.IsMagnifierEnabled = settings.IsMagnifierAllowed && !CommonViewModel.IsMagnifierEnabled);
+            CommonViewModel.ToggleGuidelinesCommand = new RelayCommand(() => settings.IsGuidelinesEnabled = CommonViewModel.IsGuidelinesEnabled = settings.IsGuidelinesAllowed && !CommonViewModel.IsGuidelinesEnabled);
             CommonViewModel.ToggleHelpExpandedCommand = new RelayCommand(() => settings.IsHelpExpanded = CommonViewModel.IsHelpExpanded = !CommonViewModel.IsHelpExpanded);
 
             WindowFinder.Refresh(settings.IsTopLevelWindowsOnly ? 0 : 2);
