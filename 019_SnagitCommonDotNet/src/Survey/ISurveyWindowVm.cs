@@ -2,9 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Input;
-using SnagitCommonDotNet.Logger;
 using SnagitCommonDotNet.Utilities;
-using SurveyWindowMessageBox = SnagitCommonDotNet.Survey.Controller.SurveyWindowMessageBox;
 
 namespace SnagitCommonDotNet.Survey
 {

@@ -1,6 +1,5 @@
 using FREngine;
 using SnagitCommonDotNet.OCR;
-using SnagitCommonDotNet.OperationManager.OcrText;
 using SnagitCommonDotNet.Utilities.Wrappers;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;

@@ -1,5 +1,4 @@
 using ObsaDex.DependencyInjection.Dependency;
-using ObsaDex.Hyperion.Updater;
 
 namespace SnagitCommonDotNet.Updater
 {

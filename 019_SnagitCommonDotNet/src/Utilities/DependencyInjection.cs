@@ -116,7 +116,8 @@ namespace SnagitCommonDotNet.Utilities
          // The concrete type is registered as itself, so ProgramOutputManager is requested by its
          // class rather than through an interface.
          container.RegisterSingleton<ProgramOutputManager, ProgramOutputManager>();
-         container.RegisterSingleton<IAboutDialog, AboutDialogViewModel>();
+         container.RegisterSingleton<AboutDialogViewModel>();
+         container.RegisterMapping<IAboutDialog, AboutDialogViewModel>();
          container.RegisterType<TorroTro.IUpdater, TorroTro.Updater>();
          container.RegisterType<ITask, TaskService>();
          // UpdaterViewModel needs to be a singleton for our component test harness. For some reason two instances

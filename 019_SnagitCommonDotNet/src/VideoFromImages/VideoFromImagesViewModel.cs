@@ -21,12 +21,12 @@ namespace SnagitCommonDotNet.VideoFromImages
 
       public void PreviousImage()
       {
-         _ipcNotifyController?.SendIPCNotify(SnagitProcess.Editor, IPCNotifyWhich.ipcGoPreviousImage);
+         _ipcNotifyController?.SendIPCNotify(SnagitProcess.Editor, IPCNotifyWhich.ipcGoPreviousImage, 0, new SendIPCNotifyParameters());
       }
 
       public void NextImage()
       {
-         _ipcNotifyController?.SendIPCNotify(SnagitProcess.Editor, IPCNotifyWhich.ipcGoNextImage);
+         _ipcNotifyController?.SendIPCNotify(SnagitProcess.Editor, IPCNotifyWhich.ipcGoNextImage, 0, new SendIPCNotifyParameters());
       }
 
       // Windows API uses BGR from least significant bit to most significant
@@ -39,7 +39,7 @@ namespace SnagitCommonDotNet.VideoFromImages
          var b = backgroundColor.B;
          var backgroundColorRef = (b * 0x10000) + (g * 0x100) + r;
 
-         _ipcNotifyController?.SendIPCNotify(SnagitProcess.Editor, IPCNotifyWhich.ipcChangeVfiBackgroundColor, backgroundColorRef);
+         _ipcNotifyController?.SendIPCNotify(SnagitProcess.Editor, IPCNotifyWhich.ipcChangeVfiBackgroundColor, backgroundColorRef, new SendIPCNotifyParameters());
       }
 
       public void OnCurrentStateChanged(VideoFromImagesStates state)

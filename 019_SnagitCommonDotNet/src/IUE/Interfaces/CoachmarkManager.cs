@@ -1,9 +1,6 @@
 using SnagitCommonDotNet.Logging;
 using System.Windows;
 using SnagitCommonDotNet.Utilities;
-using SnagitCommonDotNet.IUE.ViewModels;
-using SnagitCommonDotNet.IUE.ViewModels.CoachmarkOnboardingDefinitions;
-using SnagitCommonDotNet.ViewModels.TourInfo;
 
 namespace SnagitCommonDotNet.IUE.Interfaces
 {

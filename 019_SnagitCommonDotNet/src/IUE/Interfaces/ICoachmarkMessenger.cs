@@ -1,4 +1,3 @@
-using SnagitCommonDotNet.IUE.ViewModels;
 using System;
 
 namespace SnagitCommonDotNet.IUE.Interfaces

@@ -1,4 +1,3 @@
-using SnagitCommonDotNet.ViewModels.TourInfo;
 using System;
 using System.Windows;
 

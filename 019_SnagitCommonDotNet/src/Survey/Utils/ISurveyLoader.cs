@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using SnagitCommonDotNet.Logger;
 using SnagitCommonDotNet.Survey.Model;
 
 namespace SnagitCommonDotNet.Survey.Utils

@@ -19,6 +19,11 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes {
         public MessageBoxCategory Category { get; }
 
         /// <summary>
+        /// The resource keys: the message alone, or the title then the message.
+        /// </summary>
+        public string[] ResourceKeys => _resources;
+
+        /// <summary>
         /// Resource names with no entry in the resource manager yield null, which joins as an empty
         /// string, leaving extra spaces rather than failing.
         /// </summary>

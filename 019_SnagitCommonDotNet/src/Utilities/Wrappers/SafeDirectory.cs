@@ -6,6 +6,7 @@ using System.Windows.Interop;
 using System.Runtime.InteropServices;
 using System;
 using System.Linq;
+using Directory = System.IO.Directory;
 
 namespace SnagitCommonDotNet.Utilities.Wrappers
 {
