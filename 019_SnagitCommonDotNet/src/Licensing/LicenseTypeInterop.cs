@@ -8,6 +8,8 @@ namespace SnagitCommonDotNet.Licensing
         Subscription,
         Trial,
         Inactive,
-        Unknown
+        Unknown,
+        FREE,
+        PerpetualMaintenanceSubscriber
     }
 }

@@ -12,14 +12,14 @@ namespace SnagitCommonDotNet.Licensing
 {
     /// <summary>
     /// Decides whether the reminder may show. It allows each base URL at most once per calendar
-    /// day, and records the showing as a side effect.
+    /// day inside the preset windows around expiry, and records the showing as a side effect.
     /// </summary>
     public static class SubscriptionMessagePermitter
     {
         public static bool CanShowMessage(SnagitLicenseInfo licenseInfo)
         {
             SubscriptionData currentData = GetSubscriptionDataFromLicenseInfo(licenseInfo);
-            if (currentData == null)
+            if (currentData == null || !WithinPresetDateRanges(currentData))
             {
                 return false;
             }

@@ -5,6 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using Directory = System.IO.Directory;
 
 namespace SnagitCommonDotNet.OCR
 {

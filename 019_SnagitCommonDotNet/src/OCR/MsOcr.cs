@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Windows.Globalization;
 using Windows.Media.Ocr;
+using OcrResult = Windows.Media.Ocr.OcrResult;
 using Windows.Graphics.Imaging;
 using Windows.Storage.Streams;
 using System.Collections.Generic;

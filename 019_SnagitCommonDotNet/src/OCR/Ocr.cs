@@ -88,9 +88,9 @@ namespace SnagitCommonDotNet.OCR
             if (!isCaptureOcr || previewInEditor)
             {
                 if (_imageHelper.DocumentHasSelection())
-                    _trackerbird.TrackEventUnderGroup(TrackerGroup.GrabText, TrackerEvent.OcrFromSelectionHitOk);
+                    _trackerbird.TrackEventUnderGroup(TrackerGroup.GrabText, TrackerEvent.EditorOcrSelection);
                 else
-                    _trackerbird.TrackEventUnderGroup(TrackerGroup.GrabText, TrackerEvent.OcrFromDocumentHitOk);
+                    _trackerbird.TrackEventUnderGroup(TrackerGroup.GrabText, TrackerEvent.EditorOcrWholeImage);
             }
 
             // Horizontal resolution in the high 16 bits, vertical in the low 16, e.g. 0x00600048

@@ -112,19 +112,19 @@ namespace SnagitCommonDotNet.OCR
             // as an ordinary plain-text copy.
             if (isTable && !plain)
             {
-                TrackerEvent tbl = isCaptureOcr? TrackerEvent.GrabTextResultTableCopyAllGrabTextInRtf : TrackerEvent.GrabTextResultTableCopyAllOCRInRtf;
+                TrackerEvent tbl = isCaptureOcr? TrackerEvent.CaptureCopyAllRtfTable : TrackerEvent.EditorCopyAllRtfTable;
                 _tracker.TrackEventUnderGroup(TrackerGroup.GrabText, tbl);
                 return;
             }
 
             if (isCaptureOcr)
             {
-                TrackerEvent evnt = plain ? TrackerEvent.GrabTextResultCopyAllGrabTextPlainText : TrackerEvent.GrabTextResultCopyAllGrabTextInRtf;
+                TrackerEvent evnt = plain ? TrackerEvent.CaptureCopyAllPlain : TrackerEvent.CaptureCopyAllRtf;
                 _tracker.TrackEventUnderGroup(TrackerGroup.GrabText, evnt);
                 return;
             }
 
-            TrackerEvent ocrEvent = plain ? TrackerEvent.GrabTextResultCopyAllOCRPlainText : TrackerEvent.GrabTextResultCopyAllOCRInRtf;
+            TrackerEvent ocrEvent = plain ? TrackerEvent.EditorCopyAllPlain : TrackerEvent.EditorCopyAllRtf;
             _tracker.TrackEventUnderGroup(TrackerGroup.GrabText, ocrEvent);
         }
 
@@ -133,7 +133,7 @@ namespace SnagitCommonDotNet.OCR
             // Exit is recorded only when no copy-all happened while the dialog was open.
             if (_tracker == null || copyAllPerformed) return;
 
-            _tracker.TrackEventUnderGroup(TrackerGroup.GrabText, isCaptureOcr ? TrackerEvent.GrabTextResultExitWithoutCopyAllGrabText : TrackerEvent.GrabTextResultExitWithoutCopyAllOCR);
+            _tracker.TrackEventUnderGroup(TrackerGroup.GrabText, isCaptureOcr ? TrackerEvent.CaptureCopyAllEarlyExit : TrackerEvent.EditorCopyAllEarlyExit);
         }
 
         private static void LoadRtfToRichTextBox(string rtf, RichTextBox rtb)

@@ -11,7 +11,7 @@ namespace SnagitCommonDotNet.Registry
 
         public void SetValue(RegistryHive hive, RegistryView view, string path, string name, object value, RegistryValueKind kind)
         {
-            RegistryKey.OpenBaseKey(hive, view).OpenSubKey(path, true)?.SetValue(name, value, kind);
+            RegistryKey.OpenBaseKey(hive, view).CreateSubKey(path)?.SetValue(name, value, kind);
         }
 
         public bool KeyExists(RegistryHive hive, RegistryView view, string path)

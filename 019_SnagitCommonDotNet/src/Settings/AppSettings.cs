@@ -57,7 +57,7 @@ namespace SnagitCommonDotNet.Settings
         {
             // MigrateAndDeserializer can return null on error.
             _settings = _serializer.MigrateAndDeserialize(_appSettingsFileName,
-                OnMigrateOldValues: null, OnMigrateFrom: null, OnMigrateTo: null
+                migrationLogic: null, oldFileNames: null, modifyFileAfterMigrateAction: null
             );
             if (_settings is not null)
             {

@@ -17,6 +17,10 @@ namespace SnagitCommonDotNet.Trackerbird
 		/// <summary>
 		/// Participant has opted out and does not agree to send us any analytics data.
 		/// </summary>
-		DoNotSendUsageData = 2
+		DoNotSendUsageData = 2,
+		/// <summary>
+		/// Participant has not chosen yet.
+		/// </summary>
+		NotSelected = 3
 	}
 }

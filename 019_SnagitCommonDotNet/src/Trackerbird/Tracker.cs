@@ -674,6 +674,9 @@ namespace SnagitCommonDotNet.Trackerbird
         EditorCopyAllRtfTable = 605,
         EditorCopyAllEarlyExit = 606,
 
+        OnboardingStartReplayTourEditor = 607,
+        OnboardingStartReplayTourTray = 608,
+
         Last
     }
 

@@ -95,7 +95,7 @@ namespace SnagitCommonDotNet.Trackerbird
         {
             _trackerbirdController.TrackEventUnderGroup(
                 TrackerGroup.Experiments,
-                showVariantA ? TrackerEvent.AnalyticsATrackingDisclosureShown : TrackerEvent.AnalyticsBTrackingDisclosureShown);
+                showVariantA ? TrackerEvent.AnalyticsDisclosureAShown : TrackerEvent.AnalyticsDisclosureBShown);
             
             _model.ShowingVariantA = showVariantA;
             
@@ -153,13 +153,13 @@ namespace SnagitCommonDotNet.Trackerbird
         }
         
         /// <summary>
-        /// Variant A logs Exited and variant B logs Canceled for the same close button.
+        /// Each variant logs its own close event for the same close button.
         /// </summary>
         private void OnCloseButtonClicked()
         {
             _trackerbirdController.TrackEventUnderGroup(
                 TrackerGroup.Experiments,
-                _model.ShowingVariantA ? TrackerEvent.AnalyticsATrackingDisclosureExited : TrackerEvent.AnalyticsBTrackingDisclosureCanceled);
+                _model.ShowingVariantA ? TrackerEvent.AnalyticsACloseDialog : TrackerEvent.AnalyticsBCloseDialog);
 
             _currentOpenDialog?.Close();
         }
@@ -171,6 +171,7 @@ namespace SnagitCommonDotNet.Trackerbird
         {
             _trackerbirdController.TrackEventUnderGroup(TrackerGroup.Experiments, TrackerEvent.AnalyticsASendData);
             _trackerbirdController.TrackEventUnderGroup(TrackerGroup.Environment, TrackerEvent.OptedForPersonalizedAnalytics);
+            _trackerbirdController.SetOptInStatus(DataAndPrivacyPreference.SendIdUsageData, true);
             _currentOpenDialog?.Close();
         }
         

@@ -64,13 +64,13 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
                     _trackerbirdController?.TrackEventUnderGroup(TrackerGroup.Onboarding, isFromEditor ? TrackerEvent.OnboardingStartReplayTourEditor : TrackerEvent.OnboardingStartReplayTourTray);
                     break;
                 case OnboardingEnum.QuickVideo:
-                    _trackerbirdController?.TrackEventUnderGroup(TrackerGroup.Onboarding, isFromEditor ? TrackerEvent.OnboardingStartQVInEditor : TrackerEvent.OnboardingStartQVInTray);
+                    _trackerbirdController?.TrackEventUnderGroup(TrackerGroup.Onboarding, isFromEditor ? TrackerEvent.OnboardingStartQVWelcomeEdit : TrackerEvent.OnboardingStartQVWelcomeCap);
                     break;
                 case OnboardingEnum.EnhancedScreenshots:
-                    _trackerbirdController?.TrackEventUnderGroup(TrackerGroup.Onboarding, isFromEditor ? TrackerEvent.OnboardingStartESInEditor : TrackerEvent.OnboardingStartESInTray);
+                    _trackerbirdController?.TrackEventUnderGroup(TrackerGroup.Onboarding, isFromEditor ? TrackerEvent.OnboardingStartESWelcomeEdit : TrackerEvent.OnboardingStartESWelcomeCap);
                     break;
                 case OnboardingEnum.VisualDocs:
-                    _trackerbirdController?.TrackEventUnderGroup(TrackerGroup.Onboarding, isFromEditor ? TrackerEvent.OnboardingStartVDInEditor : TrackerEvent.OnboardingStartVDInTray);
+                    _trackerbirdController?.TrackEventUnderGroup(TrackerGroup.Onboarding, isFromEditor ? TrackerEvent.OnboardingStartVDWelcomeEdit : TrackerEvent.OnboardingStartVDWelcomeCap);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(walkthroughMode), walkthroughMode, null);
@@ -86,13 +86,13 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
             switch (walkthroughMode)
             {
                 case OnboardingEnum.QuickVideo:
-                    _trackerbirdController?.TrackEventUnderGroup(TrackerGroup.Onboarding, fromWelcome ? TrackerEvent.OnboardingCompleteQVInFirstRun : TrackerEvent.OnboardingCompleteQVInLearningCenter);
+                    _trackerbirdController?.TrackEventUnderGroup(TrackerGroup.Onboarding, fromWelcome ? TrackerEvent.OnboardingCompletedQVWelcome : TrackerEvent.OnboardingCompletedQVLearningCenter);
                     break;
                 case OnboardingEnum.EnhancedScreenshots:
-                    _trackerbirdController?.TrackEventUnderGroup(TrackerGroup.Onboarding, fromWelcome ? TrackerEvent.OnboardingCompleteESInFirstRun : TrackerEvent.OnboardingCompleteESInLearningCenter);
+                    _trackerbirdController?.TrackEventUnderGroup(TrackerGroup.Onboarding, fromWelcome ? TrackerEvent.OnboardingCompletedESWelcome : TrackerEvent.OnboardingCompletedESLearningCenter);
                     break;
                 case OnboardingEnum.VisualDocs:
-                    _trackerbirdController?.TrackEventUnderGroup(TrackerGroup.Onboarding, fromWelcome ? TrackerEvent.OnboardingCompleteVDInFirstRun : TrackerEvent.OnboardingCompleteVDInLearningCenter);
+                    _trackerbirdController?.TrackEventUnderGroup(TrackerGroup.Onboarding, fromWelcome ? TrackerEvent.OnboardingCompletedVDWelcome : TrackerEvent.OnboardingCompletedVDLearningCenter);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(walkthroughMode), walkthroughMode, null);
@@ -108,14 +108,14 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
         {
             // No exit is reported for a finished tour, for None, or while the tray process is
             // current, so a tray-side tour leaves no exit event.
-            if (walkthroughMode == OnboardingEnum.None || isWorkflowComplete || currentProcess == SnagitProcess.Tray)
+            if (walkthroughMode == OnboardingEnum.None || isWorkflowComplete || currentProcess == SnagitProcess.Capture)
             {
                 return;
             }
 
             // Only editor versus tray is recorded as the origin, so any non-editor start is
             // labelled Tray.
-            var startedFromProcess = workflowStartedFromEditor ? SnagitProcess.Editor : SnagitProcess.Tray;
+            var startedFromProcess = workflowStartedFromEditor ? SnagitProcess.Editor : SnagitProcess.Capture;
 
             // Losing focus is reported under its own event so it can be told apart from a
             // deliberate exit.
@@ -139,7 +139,7 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
 
             // Tray-started tours report one step higher, e.g. step 3 from the tray is sent as
             // "Step Exited: 4" while the same step from the editor stays 3.
-            if (startedFromProcess == SnagitProcess.Tray)
+            if (startedFromProcess == SnagitProcess.Capture)
             {
                 currentStepNumber++;
             }

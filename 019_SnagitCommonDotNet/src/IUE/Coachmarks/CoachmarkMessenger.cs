@@ -5,6 +5,7 @@ using SnagitCommonDotNet.Utilities;
 using System.IO;
 using SnagitCommonDotNet.Utilities.Wrappers;
 using System.Windows;
+using Directory = System.IO.Directory;
 
 namespace SnagitCommonDotNet.IUE.Coachmarks
 {

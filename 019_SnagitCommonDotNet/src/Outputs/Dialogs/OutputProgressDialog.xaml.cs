@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows;
 using SnagitCommonDotNet.Controls;
 using SnagitCommonDotNetRes;
+using Resources = SnagitCommonDotNetRes.Resources;
 
 namespace SnagitCommonDotNet.Outputs.Dialogs
 {
