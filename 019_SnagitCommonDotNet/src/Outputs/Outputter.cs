@@ -25,7 +25,7 @@ using SnagitCommonDotNetRes;
 
 namespace SnagitCommonDotNet.Outputs
 {
-    public sealed class Outputter : IOutputter, IOutputListener, IDisposable
+    public sealed class Outputter : IOutputter, IOutputterInterop, IOutputListener, IDisposable
     {
         public void Dispose()
         {
@@ -34,6 +34,28 @@ namespace SnagitCommonDotNet.Outputs
                 _cancelTokenForOutput.Dispose();
                 _cancelTokenForOutput = null;
             }
+        }
+
+        /// <summary>
+        /// The native host names the output by its id or plug-in id; an unknown id shares nothing.
+        /// </summary>
+        public async void OutputAsync(string id, List<DocumentInfo> docInfoList, bool showProgress)
+        {
+            ObsaDexOutput output = _featureProvider.GetModules<ObsaDexOutput>().FirstOrDefault(x =>
+                x.Id.Equals(id, StringComparison.OrdinalIgnoreCase) || x.PluginId.Equals(id, StringComparison.OrdinalIgnoreCase));
+            if (output == null)
+            {
+                return;
+            }
+
+            OutputProgressDialog progressDialog = null;
+            if (showProgress)
+            {
+                progressDialog = new OutputProgressDialog(output.Name, output.CanReportProgress, output.CanCancel, _sharingState, CancelOutput);
+                progressDialog.Show();
+            }
+            await OutputAsync(output, docInfoList, false);
+            progressDialog?.Close();
         }
 
         public async Task OutputAsync(ObsaDexOutput output, List<DocumentInfo> docInfoList, bool isShareLinkOutput)
@@ -371,6 +393,7 @@ namespace SnagitCommonDotNet.Outputs
         private DispatcherTimer _outputFinishedTimer;
 
         private readonly IOutputController _controller;
+        private readonly IThreadSafeFeatureProvider _featureProvider;
         private readonly SharingStateViewModel _sharingState;
         private readonly IShareHistory _shareHistory;
         private readonly IToaster _toaster;
@@ -386,8 +409,9 @@ namespace SnagitCommonDotNet.Outputs
 
         public Outputter(IOutputController controller, SharingStateViewModel sharingState, IShareHistory shareHistory, IToaster toaster, IMessageBoxFactory messageBoxFactory, 
                          IFileAccessor fileAccessor, ITaskbarManager taskbarManager, IPowerOptions powerOptions, IFeatureSwitch featureSwitch, IParentWindowWrapper parentWindow, 
-                         IRedirect redirect, IRegistryConfig registry, ITrackerbirdController tracking)
+                         IRedirect redirect, IRegistryConfig registry, ITrackerbirdController tracking, IThreadSafeFeatureProvider featureProvider)
         {
+            _featureProvider = featureProvider;
             _controller = controller;
             _sharingState = sharingState;
             _shareHistory = shareHistory;

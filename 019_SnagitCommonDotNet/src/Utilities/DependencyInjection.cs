@@ -140,7 +140,9 @@ namespace SnagitCommonDotNet.Utilities
          container.RegisterSingleton<OutputManager>();
          container.RegisterMapping<IOutputManager, OutputManager>();
          container.RegisterMapping<IOutputManagerInterop, OutputManager>();
-         container.RegisterSingleton<IOutputter, Outputter>();
+         container.RegisterSingleton<Outputter>();
+         container.RegisterMapping<IOutputter, Outputter>();
+         container.RegisterMapping<IOutputterInterop, Outputter>();
          container.RegisterSingleton<ParentWindowWrapper>();
          container.RegisterMapping<IParentWindowWrapper, ParentWindowWrapper>();
          container.RegisterMapping<IParentWindowWrapperInterop, ParentWindowWrapper>();
@@ -153,6 +155,7 @@ namespace SnagitCommonDotNet.Utilities
          // OAuthAuthenticationInfo specifically.
          container.RegisterMapping<ISignInContext<OAuthAuthenticationInfo>, PluginSignInContext>();
          container.RegisterMapping<IPluginSignInContext, PluginSignInContext>();
+         container.RegisterMapping<ISignInContextInterop, PluginSignInContext>();
          container.RegisterSingleton<IdentitySignInContext>();
          container.RegisterMapping<IIdentitySignInContext, IdentitySignInContext>();
          container.RegisterSingleton<ProtocolContext>();

@@ -173,7 +173,7 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
             // first renders, and the tour goes on in the editor.
             Application.Current.MainWindow.WindowState = WindowState.Minimized;
             _coachmarkMessenger?.ForegroundEditor();
-            _coachmarkMessenger?.SendContinueWorkflow(this._walkthroughMode);
+            _coachmarkMessenger?.SendContinueWorkflow(this._walkthroughMode, null);
             // One-shot handler, so it unsubscribes itself.
             Application.Current.MainWindow.ContentRendered -= OnCaptureWindowRenderedOnStart;
         }
@@ -272,7 +272,7 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
             var eventArgs = (CoachmarkEventArgs)e;
             if (eventArgs.IsWorkflowActive)
             {
-                _spotlightVm?.ShowSpotlight();
+                _spotlightVm?.ShowSpotlight(false);
                 // Removing the handler before adding it keeps it attached once, however many
                 // active messages arrive.
                 _spotlightVm.SpotlightActivated -= OnSpotlightActivated;
@@ -402,7 +402,7 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
 
             _workflowStartedFrom = startedFromEnum;
             ResetManager();
-            _spotlightVm?.ShowSpotlight();
+            _spotlightVm?.ShowSpotlight(false);
             _spotlightVm?.MakeSpotlightTopmost();
             // If the other process has to be launched first, a modal "preparing" window blocks
             // until its callback closes the window and finishes the start. ShowDialog is skipped
@@ -484,7 +484,7 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
                 _spotlightVm.MakeSpotlightNotTopmost();
             }
             IsWorkflowActive = true;
-            _coachmarkMessenger?.SendWorkflowActive(true);
+            _coachmarkMessenger?.SendWorkflowActive(true, null);
         }
 
         public void ContinueWorkflow()
@@ -580,7 +580,7 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
                 {
                     ShowFinalCoachmark();
                 }
-                _coachmarkMessenger?.SendWorkflowActive(false);
+                _coachmarkMessenger?.SendWorkflowActive(false, null);
             }
             else if (commandCameFromOtherApp && _snagitProcess == SnagitProcess.Capture)
             {
@@ -605,7 +605,7 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
                     ShowFinalCoachmark();
                 }
 
-                _coachmarkMessenger?.SendEndWorkflow(HasLostFocusDuringTour);
+                _coachmarkMessenger?.SendEndWorkflow(HasLostFocusDuringTour, null);
             }
             else if (_snagitProcess == SnagitProcess.Capture)
             {
@@ -620,7 +620,7 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
                 {
                     _coachmarkMessenger?.ForegroundEditor();
                 }
-                _coachmarkMessenger?.SendEndWorkflow(HasLostFocusDuringTour);
+                _coachmarkMessenger?.SendEndWorkflow(HasLostFocusDuringTour, null);
             }
 
             _advancingStep = false;
@@ -656,7 +656,7 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
                 _currentCoachMark.StepBodyText = Resources.RegainFocusAfterLeavingCoachmarkBody;
             }
 
-            _coachmarkMessenger?.SendWorkflowActive(false);
+            _coachmarkMessenger?.SendWorkflowActive(false, null);
             _currentCoachMark.IsOpen = true;
             // Showing the tip clears the pending flag so the editor does not show it again at
             // startup.
@@ -729,7 +729,7 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
                 {
                     _spotlightVm.SpotlightDeactivated -= OnSpotlightDeactivated;
                     _spotlightVm.MakeSpotlightNotTopmost();
-                    _coachmarkMessenger?.SendContinueWorkflow(_walkthroughMode);
+                    _coachmarkMessenger?.SendContinueWorkflow(_walkthroughMode, null);
                     _advancingStep = false;
                 }
                 else
@@ -790,7 +790,7 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
 
         public void StartOtherAppIfNotRunning()
         {
-            _coachmarkMessenger?.StartOtherAppIfNotRunning();
+            _coachmarkMessenger?.StartOtherAppIfNotRunning(null);
         }
     }
 }

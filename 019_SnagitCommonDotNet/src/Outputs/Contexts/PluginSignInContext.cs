@@ -16,7 +16,7 @@ namespace SnagitCommonDotNet.Outputs.Contexts
     /// <summary>
     /// The context used to sign in.
     /// </summary>
-    public class PluginSignInContext : ISignInContext<OAuthAuthenticationInfo>, IPluginSignInContext
+    public class PluginSignInContext : ISignInContext<OAuthAuthenticationInfo>, IPluginSignInContext, ISignInContextInterop
     {
         /// <summary>
         /// GetSignInUrl picks one of these. Any environment other than Dev or Stage falls back to
