@@ -17,6 +17,7 @@ namespace LocalServices
                 var drive = Environment.GetEnvironmentVariable("GRAPH_STANDIN_ROOT");
                 server.Add(new GraphService(string.IsNullOrEmpty(drive)
                     ? System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GraphStandIn") : drive));
+                server.Add(new UpdateService("updateResponse.xml"));
                 Console.WriteLine("Listening on " + server.BaseUrl);
                 Console.ReadLine();
             }

@@ -1,0 +1,10 @@
+namespace SnagitCommonDotNet.IUE
+{
+    /// <summary>
+    /// Opens the onboarding (welcome tour) window.
+    /// </summary>
+    public interface IOnboardingWindowVm
+    {
+        void ShowWindow();
+    }
+}
