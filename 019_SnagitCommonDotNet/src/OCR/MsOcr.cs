@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Windows.Globalization;
 using Windows.Media.Ocr;
-using OcrResult = Windows.Media.Ocr.OcrResult;
 using Windows.Graphics.Imaging;
 using Windows.Storage.Streams;
 using System.Collections.Generic;
@@ -25,7 +24,7 @@ namespace SnagitCommonDotNet.OCR
         /// Uses the recognizer for the current input language. It returns null when no engine
         /// exists for that language, or when the result contains only whitespace.
         /// </summary>
-        public static OcrResult GetOcrResult(SoftwareBitmap sbitmap)
+        public static Windows.Media.Ocr.OcrResult GetOcrResult(SoftwareBitmap sbitmap)
         {
             var language = new Language(Language.CurrentInputMethodLanguageTag);
             var ocrEngine = OcrEngine.TryCreateFromLanguage(language);
@@ -33,7 +32,7 @@ namespace SnagitCommonDotNet.OCR
             {
                 // RecognizeAsync is awaited on a pool thread and blocked on here. This keeps the
                 // wait off any synchronization context the caller might hold.
-                OcrResult ocrResult = Task.Run(async () => await ocrEngine.RecognizeAsync(sbitmap)).GetAwaiter().GetResult();
+                Windows.Media.Ocr.OcrResult ocrResult = Task.Run(async () => await ocrEngine.RecognizeAsync(sbitmap)).GetAwaiter().GetResult();
                 if ((ocrResult != null) && (!string.IsNullOrWhiteSpace(ocrResult.Text)))
                 {
                     return ocrResult;

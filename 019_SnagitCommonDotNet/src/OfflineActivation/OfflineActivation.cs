@@ -56,8 +56,13 @@ namespace SnagitCommonDotNet.OfflineActivation
         {
             // The request is passed as a delegate, so a deactivation certificate is only produced
             // when the user confirms Generate, not when the dialog opens.
-            OfflineDeactivationDialogContent offlineDeactivationDialogContent = new OfflineDeactivationDialogContent(() => _registrationManager.GetDeactivationCertificateRequest(), _messageBoxFactory);
-            return offlineDeactivationDialogContent.ShowDialog(_parentWindowWrapper.Handle);
+            bool generated = false;
+            UtilityMethods.CallOnUIThread(() =>
+            {
+                OfflineDeactivationDialogContent offlineDeactivationDialogContent = new OfflineDeactivationDialogContent(() => _registrationManager.GetDeactivationCertificateRequest(), _messageBoxFactory);
+                generated = offlineDeactivationDialogContent.ShowDialog(_parentWindowWrapper.Handle);
+            }, true);
+            return generated;
         }
     }
 }

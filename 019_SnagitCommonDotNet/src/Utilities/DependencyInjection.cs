@@ -228,6 +228,7 @@ namespace SnagitCommonDotNet.Utilities
          container.RegisterSingleton<SurveyWindowVm>();
          container.RegisterMapping<ISurveyWindowVm, SurveyWindowVm>();
          container.RegisterType<IRedirectUrl, RedirectUrl>();
+         container.RegisterType<IRedirect, RedirectLauncher>();
          container.RegisterType<IFeatureSwitch, FeatureSwitchManager>();
          container.RegisterType<ISubscriptionViewModelFactory, SubscriptionViewModelFactory>();
          container.RegisterSingleton<IOcr, Ocr>();
