@@ -20,13 +20,13 @@ namespace SnagitCommonDotNet.OCR {
             return String.Empty;
         }
 
-        public void Open(string fileName, ref int bufferSize)
+        public override void Open(string fileName, ref int bufferSize)
         {
             _bytes = null;
             _ms = new MemoryStream();
         }
 
-        public void Write(byte[] data)
+        public override void Write(byte[] data)
         {
             if (data != null && data.Length > 0 && _ms != null)
             {
@@ -34,7 +34,7 @@ namespace SnagitCommonDotNet.OCR {
             }
         }
 
-        public void Close()
+        public override void Close()
         {
             if (_ms == null)
             {
