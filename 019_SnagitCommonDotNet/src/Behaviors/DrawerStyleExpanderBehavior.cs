@@ -67,7 +67,7 @@ namespace SnagitCommonDotNet.Behaviors
          if (ContainingStackPanel != null)
          {
             animation = new DoubleAnimation(IsExpanded ? 0 : AssociatedObject.ActualHeight, IsExpanded ? AssociatedObject.ActualHeight : 0, duration) { EasingFunction = EasingFunction };
-            ContainingStackPanel.BeginAnimation(HeightProperty, animation);
+            ContainingStackPanel.BeginAnimation(FrameworkElement.HeightProperty, animation);
          }
       }
 
@@ -100,7 +100,7 @@ namespace SnagitCommonDotNet.Behaviors
 
             // A zero-length animation snaps the container to the new height. It holds that value,
             // so later height animations start from it.
-            ContainingStackPanel?.BeginAnimation(HeightProperty, new DoubleAnimation(0, IsExpanded ? AssociatedObject.DesiredSize.Height : 0, TimeSpan.Zero));
+            ContainingStackPanel?.BeginAnimation(FrameworkElement.HeightProperty, new DoubleAnimation(0, IsExpanded ? AssociatedObject.DesiredSize.Height : 0, TimeSpan.Zero));
          }
       }
 

@@ -32,7 +32,7 @@ namespace SnagitCommonDotNet.Behaviors
       {
          // The animation keeps holding ToValue after it finishes, so later local Opacity sets are
          // overridden until the animation is removed.
-         AssociatedObject?.BeginAnimation(OpacityProperty, new DoubleAnimation(FromValue, ToValue, FadeInDuration));
+         AssociatedObject?.BeginAnimation(UIElement.OpacityProperty, new DoubleAnimation(FromValue, ToValue, FadeInDuration));
       }
 
       public static readonly DependencyProperty FromValueProperty = DependencyProperty.Register

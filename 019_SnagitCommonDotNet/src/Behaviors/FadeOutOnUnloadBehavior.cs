@@ -105,7 +105,7 @@ namespace SnagitCommonDotNet.Behaviors
             // call finds nothing to close.
             _parentWindow?.Close();
          };
-         _associatedElement?.BeginAnimation(OpacityProperty, animation);
+         _associatedElement?.BeginAnimation(UIElement.OpacityProperty, animation);
       }
 
       private Window? _parentWindow;

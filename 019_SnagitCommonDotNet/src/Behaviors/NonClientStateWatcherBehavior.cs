@@ -62,7 +62,7 @@ namespace SnagitCommonDotNet.Behaviors
          // false.
          if (msg == 134)
          {
-            AssociatedObject.SetValue(IsActiveProperty, wParam.ToInt32() == 1);
+            AssociatedObject.SetValue(IsActiveProperty, ((IntPtr)wParam).ToInt32() == 1);
          }
 
          // The handled flag is never set, so the message still goes on to normal processing.

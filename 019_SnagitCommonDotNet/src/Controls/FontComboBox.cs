@@ -60,7 +60,7 @@ namespace SnagitCommonDotNet.Controls
             SelectionChanged += FontComboBox_SelectionChanged;
 
 			// Weak subscription so the static font service does not keep this control alive.
-			WeakEventManager<FontUtils, EventArgs>.AddHandler(null, nameof(IFontUtils.AvailableFontFamiliesChanged), OnAvailableFontsChanged);
+			WeakEventManager<FontUtils, EventArgs>.AddHandler(null, nameof(FontUtils.AvailableFontFamiliesChanged), OnAvailableFontsChanged);
 
 			PopulateFonts();
 

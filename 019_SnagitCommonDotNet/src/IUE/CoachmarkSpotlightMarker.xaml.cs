@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using SnagitCommonDotNet.IUE.Interfaces;
 using SnagitCommonDotNet.Utilities;
+using WPFCommonControls.ExtensionMethods;
 using static ObsaDex.DependencyInjection.Dependency;
 
 namespace SnagitCommonDotNet.IUE

@@ -121,7 +121,7 @@ namespace SnagitCommonDotNet.OCR
             // progress bar reports a cancel.
             _progressBar.Show(new ProgressBarController(_backgroundWorker.CancelAsync),
                               SnagitCommonDotNetRes.Resources.OcrProgressText, true, "",
-                              disableSysMenu: false, hideAdvanced: true, cancelAvailable: false, showPercentComplete: false);
+                              cancelButton: false);
         }
         #endregion
 

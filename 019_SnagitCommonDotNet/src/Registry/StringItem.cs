@@ -142,5 +142,18 @@ namespace SnagitCommonDotNet.Registry
 		/// </summary>
 		[ConfigItem("PreviousSnagitVersion", RegistryValueKind.String, "", RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion, false)]
 		PreviousSnagitVersion,
+
+		/// <summary>
+		/// The OCR engine's licence, written by the installer: the customer project, the licence
+		/// file and its password. Empty until one is installed, and the engine refuses to start.
+		/// </summary>
+		[ConfigItem("OcrEngineProjectId", RegistryValueKind.String, "", RegistryKeyRoot.HKLM, RegistryKeyPath.SnagitVersion, false)]
+		OcrEngineProjectId,
+
+		[ConfigItem("OcrEngineLicensePath", RegistryValueKind.String, "", RegistryKeyRoot.HKLM, RegistryKeyPath.SnagitVersion, false)]
+		OcrEngineLicensePath,
+
+		[ConfigItem("OcrEngineLicensePassword", RegistryValueKind.String, "", RegistryKeyRoot.HKLM, RegistryKeyPath.SnagitVersion, false)]
+		OcrEngineLicensePassword,
 	}
 }

@@ -154,9 +154,8 @@ namespace SnagitCommonDotNet.Updater
                 if (completedTask == checkForUpdatesTimeoutTask)
                 {
                     _progressBar.Show(progressController, UpdaterWindowTitle, false,
-                        SnagitCommonDotNetRes.Resources.UpdaterCheckingForUpdatesHeader, showHeader: true,
-                        showMessage: true, showCancelButton: true, showPercentProgressBar: true,
-                        isIndeterminate: true);
+                        SnagitCommonDotNetRes.Resources.UpdaterCheckingForUpdatesHeader,
+                        cancelButton: true, indeterminate: true);
                     progressDialogShown = true;
                     await checkForUpdatesTask;
                 }
@@ -185,9 +184,8 @@ namespace SnagitCommonDotNet.Updater
                         else
                         {
                             _progressBar.Show(progressController, UpdaterWindowTitle, false,
-                                SnagitCommonDotNetRes.Resources.UpdaterDownloadingUpdatesHeader, showHeader: true,
-                                showMessage: true, showCancelButton: true, showPercentProgressBar: false,
-                                isIndeterminate: true);
+                                SnagitCommonDotNetRes.Resources.UpdaterDownloadingUpdatesHeader,
+                                cancelButton: true, indeterminate: true);
                         }
                     }
                     else

@@ -103,7 +103,7 @@ namespace SnagitCommonDotNet.Utilities
 						systemFonts = installedFontCollection?.Families.Select((global::System.Drawing.FontFamily family) => family.Name).ToList();
 					}
 					PrivateFontCollection privateFontCollection = new PrivateFontCollection();
-					string[] files = Dependency.DependencyContainer.Resolve<Utilities.Wrappers.IDirectory>().GetFiles(Dependency.DependencyContainer.Resolve<ISnagitPaths>().CustomFontsDirectory, "*", SearchOption.AllDirectories);
+					IEnumerable<string> files = Dependency.DependencyContainer.Resolve<Utilities.Wrappers.IDirectory>().GetFiles(Dependency.DependencyContainer.Resolve<ISnagitPaths>().CustomFontsDirectory, "*", SearchOption.AllDirectories);
 					foreach (string filename in files)
 					{
 						privateFontCollection.AddFontFile(filename);

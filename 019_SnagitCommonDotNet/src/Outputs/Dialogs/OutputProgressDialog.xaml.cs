@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows;
 using SnagitCommonDotNet.Controls;
 using SnagitCommonDotNetRes;
-using Resources = SnagitCommonDotNetRes.Resources;
 
 namespace SnagitCommonDotNet.Outputs.Dialogs
 {
@@ -39,8 +38,8 @@ namespace SnagitCommonDotNet.Outputs.Dialogs
             SharingState = sharingState;
             InitializeComponent();
             _canCancel = canCancel;
-            Title = string.Format(Resources.OutputProgressBarTitle, outputName);
-            ProgressBarBody.Text = string.Format(Resources.OutputProgressBarBody, outputName);
+            Title = string.Format(SnagitCommonDotNetRes.Resources.OutputProgressBarTitle, outputName);
+            ProgressBarBody.Text = string.Format(SnagitCommonDotNetRes.Resources.OutputProgressBarBody, outputName);
             _cancelAction = cancelAction;
             // The cancel button is hidden when canceling is not allowed, which matches the check
             // made in OnClosing.

@@ -6,10 +6,11 @@ using System.Windows.Interop;
 using System.Runtime.InteropServices;
 using System;
 using System.Linq;
-using Directory = System.IO.Directory;
 
 namespace SnagitCommonDotNet.Utilities.Wrappers
 {
+    using Directory = System.IO.Directory;
+
     /// <summary>
     /// Folder helpers that turn exceptions into false, empty or null results, so callers check
     /// return values rather than catching.
