@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows.Media.Imaging;
 
 namespace SnagitCommonDotNet.Utilities.Wrappers
 {
@@ -71,12 +70,11 @@ namespace SnagitCommonDotNet.Utilities.Wrappers
             }
         }
 
-        public bool SaveImageToFile(string path, BitmapEncoder encoder)
+        public bool WriteAllBytes(string path, byte[] bytes)
         {
             try
             {
-                using (var stream = new FileStream(path, FileMode.Create))
-                    encoder.Save(stream);
+                File.WriteAllBytes(path, bytes);
                 return true;
             }
             catch (Exception)

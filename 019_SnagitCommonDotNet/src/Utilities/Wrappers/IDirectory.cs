@@ -1,11 +1,12 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Windows.Media.Imaging;
 
 namespace SnagitCommonDotNet.Utilities.Wrappers
 {
     /// <summary>
     /// Folder operations that report failure through their results; see <see cref="SafeDirectory"/>.
+    /// The folder icon is an extension (<see cref="ImageFileExtensions"/>), so the interface names
+    /// no WPF type.
     /// </summary>
     public interface IDirectory
     {
@@ -19,7 +20,6 @@ namespace SnagitCommonDotNet.Utilities.Wrappers
         bool CanWriteToDirectory(string directoryPath);
         IEnumerable<string> Enumerate(string path, string pattern);
         bool EditAttributesOfFolder(string path, uint attributesToAdd, uint attributesToRemove);
-        BitmapSource GetIcon(string path);
         IEnumerable<string> GetDirectories(string path);
         IEnumerable<string> GetFiles(string path, string searchPattern, SearchOption searchOption);
         IEnumerable<IFileInfo> GetFileInfo(string directoryPath);

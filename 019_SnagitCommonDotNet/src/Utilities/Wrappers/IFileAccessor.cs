@@ -1,9 +1,9 @@
-using System.Windows.Media.Imaging;
-
 namespace SnagitCommonDotNet.Utilities.Wrappers
 {
     /// <summary>
     /// File operations that report failure through their results; see <see cref="FileAccessor"/>.
+    /// Saving an encoded image is an extension (<see cref="ImageFileExtensions"/>), so the
+    /// interface names no WPF type.
     /// </summary>
     public interface IFileAccessor
     {
@@ -13,7 +13,7 @@ namespace SnagitCommonDotNet.Utilities.Wrappers
         string GetParentDirectory(string path);
         string ReadAllText(string path);
         bool WriteAllText(string path, string contents);
-        bool SaveImageToFile(string path, BitmapEncoder encoder);
+        bool WriteAllBytes(string path, byte[] bytes);
         bool EditAttributesOfFile(string path, uint attributesToAdd, uint attributesToRemove);
     }
 }
