@@ -198,6 +198,7 @@ namespace SnagitCommonDotNet.Utilities
          // Requests for IDateTime get DateTimeWrapper, which passes straight through to the system
          // clock.
          container.RegisterType<IDateTime, DateTimeWrapper>();
+         container.RegisterSingleton<IDotNetAppUtils, CommonAppUtils>();
          container.RegisterSingleton<IFile, FileWrap>();
          container.RegisterSingleton<MessageBoxFactory>();
          container.RegisterMapping<IMessageBoxFactory, MessageBoxFactory>();
