@@ -43,7 +43,7 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
             }
             else
             {
-                box.AddButton(GetString("OK"), YesButtonId, true, true);
+                box.AddButton(GetString("Ok"), YesButtonId, true, true);
             }
             if (buttonSelectedEventHandler != null)
             {
@@ -59,7 +59,7 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
             message = string.IsNullOrEmpty(message) ? data
                 : message.Contains("{0}") ? string.Format(message, data) : message + Environment.NewLine + data;
             var box = new CustomMessageBox(message, title);
-            box.AddButton(GetString("OK"), YesButtonId, true, true);
+            box.AddButton(GetString("Ok"), YesButtonId, true, true);
             return Show(box);
         }
 
@@ -71,7 +71,7 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
         public void ShowOkMessageBox(string message, string title, CustomMessageBoxIconType iconType)
         {
             var box = new CustomMessageBox(message, title, null, iconType);
-            box.AddButton(GetString("OK"), YesButtonId, true, true);
+            box.AddButton(GetString("Ok"), YesButtonId, true, true);
             Show(box);
         }
 

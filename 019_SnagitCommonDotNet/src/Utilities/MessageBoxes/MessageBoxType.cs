@@ -6,15 +6,15 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
     /// </summary>
     public enum MessageBoxType
     {
-        [MessageBoxDescription(MessageBoxCategory.Ocr, "OcrTitle", "OcrFailedToPrepareDocument")]
+        [MessageBoxDescription(MessageBoxCategory.Ocr, "IDS_ERROR_TITLE", "OcrFailedToPrepareDocument")]
         OcrFailedToPrepareDocument,
-        [MessageBoxDescription(MessageBoxCategory.Ocr, "OcrTitle", "OcrFailedToGrabText")]
+        [MessageBoxDescription(MessageBoxCategory.Ocr, "IDS_ERROR_TITLE", "OcrFailedToGrabText")]
         OcrFailedToGrabText,
-        [MessageBoxDescription(MessageBoxCategory.Ocr, "OcrTitle", "OcrOutOfMemory")]
+        [MessageBoxDescription(MessageBoxCategory.Ocr, "IDS_ERROR_TITLE", "OcrOutOfMemory")]
         OcrOutOfMemory,
-        [MessageBoxDescription(MessageBoxCategory.Ocr, "OcrTitle", "OcrOutOfDiskSpace")]
+        [MessageBoxDescription(MessageBoxCategory.Ocr, "IDS_ERROR_TITLE", "OcrOutOfDiskSpace")]
         OcrOutOfDiskSpace,
-        [MessageBoxDescription(MessageBoxCategory.Ocr, "OcrTitle", "OcrUnknownError")]
+        [MessageBoxDescription(MessageBoxCategory.Ocr, "IDS_ERROR_TITLE", "OcrUnknownError")]
         OcrUnknownError,
         [MessageBoxDescription(MessageBoxCategory.Uncategorized, "UpdaterTitle", "UpdaterUpToDate")]
         UpdaterUpToDate,
@@ -23,16 +23,16 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
         /// </summary>
         [MessageBoxDescription(MessageBoxCategory.Uncategorized, "UpdaterTitle", "UpdaterUnableToInstall")]
         UpdaterUnableToInstall,
-        [MessageBoxDescription(MessageBoxCategory.Licensing, "LicenseTitle", "LicenseTrialResetFailure")]
+        [MessageBoxDescription(MessageBoxCategory.Licensing, "IDS_ERROR_TITLE", "LicenseTrialResetFailure")]
         LicenseTrialResetFailure,
-        [MessageBoxDescription(MessageBoxCategory.Licensing, "LicenseTitle", "PassiveLicenseInvalid")]
+        [MessageBoxDescription(MessageBoxCategory.Licensing, "IDS_ERROR_TITLE", "PassiveLicenseInvalid")]
         PassiveLicenseInvalid,
         /// <summary>
         /// No opens the support contact page.
         /// </summary>
-        [MessageBoxDescription(MessageBoxCategory.Licensing, "LicenseTitle", "LicenseDisabled")]
+        [MessageBoxDescription(MessageBoxCategory.Licensing, "IDS_ERROR_TITLE", "LicenseDisabled")]
         LicenseDisabled,
-        [MessageBoxDescription(MessageBoxCategory.Licensing, "LicenseTitle", "LicenseSaveAsError")]
+        [MessageBoxDescription(MessageBoxCategory.Licensing, "IDS_ERROR_TITLE", "LicenseSaveAsError")]
         LicenseSaveAsError,
         [MessageBoxDescription(MessageBoxCategory.Licensing, "LicenseTitle", "LicenseOfflineActivationCancelConfirmation")]
         LicenseOfflineActivationCancelConfirmation,
