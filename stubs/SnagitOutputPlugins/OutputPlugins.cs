@@ -2,8 +2,7 @@
  * Stand-ins for fifteen output plug-ins of the maker that are separate products and can't be had
  * (Box, Camtasia, Camtasia Online, Evernote, Excel, Google Drive, Teams, OneNote, PowerPoint,
  * Screencast, SharePoint, Slack, Twitter, Word, YouTube). Each is a plug-in the host can load that
- * offers no output module, so only the plug-ins that are in the project (Dropbox, OneDrive) show
- * as outputs.
+ * offers no module, so only the plug-ins that are in the project (Dropbox, OneDrive) bring any.
  */
 using System.Collections.Generic;
 using System.Drawing;
