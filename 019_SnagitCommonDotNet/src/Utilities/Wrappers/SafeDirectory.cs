@@ -9,6 +9,8 @@ using System.Linq;
 
 namespace SnagitCommonDotNet.Utilities.Wrappers
 {
+    using Directory = System.IO.Directory;
+
     /// <summary>
     /// Folder helpers that turn exceptions into false, empty or null results, so callers check
     /// return values rather than catching.
