@@ -43,6 +43,8 @@ namespace Library
             // Same shape as the store: one LibraryManager instance behind its interface.
             DependencyContainer.RegisterSingleton<LibraryManager>();
             DependencyContainer.RegisterMapping<ILibraryManager, LibraryManager>();
+            // The manager is the store's change notifier, so the tree follows the folder and status.
+            DependencyContainer.RegisterMapping<ILibraryStoreChangeNotifier, LibraryManager>();
 
             DependencyContainer.RegisterType<ILibraryMover, LibraryMover>();
             DependencyContainer.RegisterType<IFileOperationWrapperFactory, FileOperationWrapperFactory>();

@@ -157,7 +157,7 @@ namespace Library.LibraryLocation
 
             // Registry64 is used so a 32-bit process still reads the 64-bit view where the key is
             // written.
-            byte[] blob = (byte[])_registryKeyWrapper.GetValue(RegistryHive.CurrentUser, RegistryView.Registry64, @"Software\Google\DriveFS\Share", "SyncTargets");
+            byte[] blob = (byte[])_registryKeyWrapper.GetValue(RegistryHive.CurrentUser, RegistryView.Registry64, @"Software\Google\DriveFS\Share", "SyncTargets", null);
             if (blob == null || blob.Length == 0)
             {
                 return string.Empty;

@@ -8,6 +8,6 @@ namespace Library.UI
 		public override TagPrefix         Prefix => TagPrefix.App;
 		public override ISearchCriteria   SearchCriteria    => new TagSearchCriteria(Prefix, Name);
 		public override string            ID                => "Application:" + Name;
-		public override TrackerEvent      TrackerEventID    => TrackerEvent.DocumentApplicationCategory;
+		public override TrackerEvent      TrackerEventID    => TrackerEvent.LibraryFilterApplication;
 	}
 }

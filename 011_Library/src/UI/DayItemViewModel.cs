@@ -38,7 +38,7 @@ namespace Library.UI
 			return base.CompareTo(other);
 		}
 
-		public override TrackerEvent TrackerEventID => TrackerEvent.DocumentCalendarCategory;
+		public override TrackerEvent TrackerEventID => TrackerEvent.LibraryFilterDay;
 
 		private int _year;
 		private int _month;

@@ -9,6 +9,6 @@ namespace Library.UI
 			FileType.SNAGX, FileType.PNG, FileType.JPG, FileType.JPEG, FileType.JPE);
 
 		public override string      ID             => "ImageFileType";
-		public override TrackerEvent TrackerEventID => TrackerEvent.DocumentImageCategory;
+		public override TrackerEvent TrackerEventID => TrackerEvent.LibraryFilterImages;
 	}
 }

@@ -303,7 +303,7 @@ namespace Library.UI
         {
             get
             {
-                return LibraryResults.InteropList.Count;
+                return LibraryResults.Count + LibraryResults.InteropList.Count;
             }
         }
 

@@ -33,7 +33,7 @@ namespace Library.UI
 			return base.CompareTo(other);
 		}
 
-		public override TrackerEvent TrackerEventID => TrackerEvent.DocumentMonthCategory;
+		public override TrackerEvent TrackerEventID => TrackerEvent.LibraryFilterMonth;
 
 		private int _year;
 		private int _month;

@@ -12,7 +12,7 @@ namespace Library.UI
 		/// ID uses the name, so two tags with one name share an ID.
 		/// </summary>
 		public override string          ID                => "Tag:" + Name;
-		public override TrackerEvent    TrackerEventID    => TrackerEvent.DocumentTagCategory;
+		public override TrackerEvent    TrackerEventID    => TrackerEvent.LibraryFilterTag;
 
 		/// <summary>
 		/// Carried across CopyUpdatesFrom along with the count.

@@ -7,6 +7,6 @@ namespace Library.UI
 	{
 		public override ISearchCriteria SearchCriteria => new MediaTypeSearchCriteria(FileType.MP4);
 		public override string          ID             => "VideoFileType";
-		public override TrackerEvent     TrackerEventID => TrackerEvent.DocumentVideoCategory;
+		public override TrackerEvent     TrackerEventID => TrackerEvent.LibraryFilterVideos;
 	}
 }

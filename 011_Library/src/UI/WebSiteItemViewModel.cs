@@ -8,6 +8,6 @@ namespace Library.UI
 		public override TagPrefix Prefix => TagPrefix.Web;
 		public override ISearchCriteria SearchCriteria => new TagSearchCriteria(Prefix, Name);
 		public override string ID => "WebSite:" + Name;
-		public override TrackerEvent TrackerEventID => TrackerEvent.DocumentWebsiteCategory;
+		public override TrackerEvent TrackerEventID => TrackerEvent.LibraryFilterWebsite;
 	}
 }

@@ -29,7 +29,7 @@ namespace Library.UI
 			return base.CompareTo(other);
 		}
 
-		public override TrackerEvent TrackerEventID => TrackerEvent.DocumentYearCategory;
+		public override TrackerEvent TrackerEventID => TrackerEvent.LibraryFilterYear;
 
 		private int _year;
 	}

@@ -12,7 +12,7 @@ namespace Library.WindowsSearch
         /// <summary>
         /// Month and day are optional. A day is used only together with a month.
         /// </summary>
-        public DateSearchCriteria(int year, int? month, int? day)
+        public DateSearchCriteria(int year, int? month = null, int? day = null)
         {
             _year = year;
             _month = month;
@@ -58,8 +58,9 @@ namespace Library.WindowsSearch
             whereDateMediaString = "( SYSTEM.MEDIA.DATEENCODED >= " + WindowsSearchSqlHelper.QuoteAndEscapedSqlString(WindowsSearchSqlHelper.ToDateString(from)) + " AND SYSTEM.MEDIA.DATEENCODED < " + WindowsSearchSqlHelper.QuoteAndEscapedSqlString(WindowsSearchSqlHelper.ToDateString(to)) + " ) OR ";
             whereDateMediaString += "( SYSTEM.MEDIA.DATEENCODED IS NULL AND ( SYSTEM.DATECREATED >= " + WindowsSearchSqlHelper.QuoteAndEscapedSqlString(WindowsSearchSqlHelper.ToDateString(from)) + " AND SYSTEM.DATECREATED < " + WindowsSearchSqlHelper.QuoteAndEscapedSqlString(WindowsSearchSqlHelper.ToDateString(to)) + " ))";
 
-            // Restricts the match to the known media types as well.
-            return "(" + whereDateMediaString + " AND " + _allMediaSearchCriteria.GetWhereSql() + ")";
+            // Restricts the match to the known media types as well; the date alternatives are
+            // bracketed so the AND applies to both.
+            return "((" + whereDateMediaString + ") AND " + _allMediaSearchCriteria.GetWhereSql() + ")";
         }
     }
 }

@@ -135,7 +135,7 @@ namespace Library.WindowsSearch
             value = _appSettingsProvider.Settings.LibraryDirectory;
             if (string.IsNullOrEmpty(value))
             {
-                value = _registryConfig.GetValue(StringItem.LibraryDirectory);
+                value = _registryConfig.GetValue(StringItem.LibraryStoreDirectoryCurrentUser);
                 if (string.IsNullOrEmpty(value))
                 {
                     value = _libraryLocation.GetDeployedLibraryLocation();
@@ -170,7 +170,7 @@ namespace Library.WindowsSearch
 
             // The registry holds the last directory that was indexed. When the directory is
             // unchanged, the forced re-index and the registry write are both skipped.
-            string fallbackLibraryDirectory = _registryConfig.GetValue(StringItem.LibraryFolder);
+            string fallbackLibraryDirectory = _registryConfig.GetValue(StringItem.LastLibraryFolderIndexed);
             if (string.IsNullOrEmpty(_libraryDirectory) || _libraryDirectory.Equals(fallbackLibraryDirectory, StringComparison.InvariantCultureIgnoreCase))
             {
                 return;
@@ -194,7 +194,7 @@ namespace Library.WindowsSearch
             }
 
             // Remember the last-added directory
-            _registryConfig.SetValue(StringItem.LibraryFolder, _libraryDirectory);
+            _registryConfig.SetValue(StringItem.LastLibraryFolderIndexed, _libraryDirectory);
 
         }
 

@@ -35,8 +35,10 @@ namespace Library.WindowsSearch
             Dictionary<(int,int),MonthItemViewModel> monthsDict = new Dictionary<(int, int), MonthItemViewModel>();
             Dictionary<(int, int, int), DayItemViewModel> daysDict = new Dictionary<(int, int, int), DayItemViewModel>();
 
-            // A NotEnabled store returns zero counts and an empty year list without querying.
-            if (_libraryStore.Status != LibraryStoreStatus.NotEnabled)
+            // Like the items query, the index is asked only while it is usable; otherwise the
+            // counts stay zero and the year list empty.
+            if (_libraryStore.Status == LibraryStoreStatus.EnabledFullFunctionality ||
+                _libraryStore.Status == LibraryStoreStatus.Indeterminate)
             {
                 // Query returns null when no connection could be opened, so this then throws a
                 // NullReferenceException to the caller.
@@ -139,14 +141,14 @@ namespace Library.WindowsSearch
                         // Add the file type
                         if (validExt)
                         {
-                            SnagitCommonDotNet.FileType fileType = SnagitCommonDotNet.FileType.FromString(fileExt);
+                            FileType fileType = FileType.FromString(fileExt);
                             // MP4 counts as video; SNAGX, PNG and JPG count as images. Any
                             // recognised type, including these, adds to All.
-                            if (fileType == SnagitCommonDotNet.FileType.MP4)
+                            if (fileType == FileType.MP4)
                             {
                                 videoItem.Count += count;
                             }
-                            else if (fileType == SnagitCommonDotNet.FileType.SNAGX || fileType == SnagitCommonDotNet.FileType.PNG || fileType == SnagitCommonDotNet.FileType.JPG)
+                            else if (fileType == FileType.SNAGX || fileType == FileType.PNG || fileType == FileType.JPG)
                             {
                                 imageItem.Count += count;
                             }
@@ -165,7 +167,7 @@ namespace Library.WindowsSearch
 
         private string BuildSqlString()
         {
-            string fileExtString = WindowsSearchSqlHelper.BuildFileTypeString(SnagitCommonDotNet.FileType.All);
+            string fileExtString = WindowsSearchSqlHelper.BuildFileTypeString(FileType.All);
             string locationString = WindowsSearchSqlHelper.BuildDirectoryString(_libraryStore.LibraryDirectory);
             var whereString = WindowsSearchSqlHelper.BuildWhereClause( new[] { fileExtString, locationString } );
 

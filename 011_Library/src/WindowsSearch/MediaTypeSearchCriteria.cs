@@ -7,7 +7,7 @@ namespace Library.WindowsSearch
     /// </summary>
     internal sealed class MediaTypeSearchCriteria : IMediaTypeSearchCriteria
     {
-        public MediaTypeSearchCriteria(FileType[] fileType)
+        public MediaTypeSearchCriteria(params FileType[] fileType)
         {
             _fileTypes = fileType;
         }

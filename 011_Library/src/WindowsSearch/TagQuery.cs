@@ -56,7 +56,8 @@ namespace Library.WindowsSearch
             WebSiteGroupItemViewModel websiteGroup = new WebSiteGroupItemViewModel();
             TagGroupItemViewModel tagGroup = new TagGroupItemViewModel();
 
-            if (_libraryStore.Status != LibraryStoreStatus.NotEnabled)
+            if (_libraryStore.Status == LibraryStoreStatus.EnabledFullFunctionality ||
+                _libraryStore.Status == LibraryStoreStatus.Indeterminate)
             {
                 using (var reader = await _libraryStore.Database.Query(BuildSqlString()).ExecuteReaderAsync(cancellationToken))
                 {
@@ -113,7 +114,7 @@ namespace Library.WindowsSearch
 
         public string BuildSqlString()
         {
-            string fileExtString = WindowsSearchSqlHelper.BuildFileTypeString(SnagitCommonDotNet.FileType.All);
+            string fileExtString = WindowsSearchSqlHelper.BuildFileTypeString(FileType.All);
             string locationString = WindowsSearchSqlHelper.BuildDirectoryString(_libraryStore.LibraryDirectory);
             var whereString = WindowsSearchSqlHelper.BuildWhereClause( new[] { fileExtString, locationString } );
             return $"GROUP ON { Library.WindowsSearch.Properties.Keywords} OVER( SELECT {Library.WindowsSearch.Properties.ItemPathDisplay} FROM {QueryConstants.SystemIndex} {whereString} )";

@@ -1,4 +1,5 @@
 using System;
+using System.Data.Common;
 using System.Data.OleDb;
 
 namespace Library.WindowsSearch
@@ -10,7 +11,7 @@ namespace Library.WindowsSearch
         /// </summary>
         const string _connectionString = "Provider=Search.CollatorDSO;Encrypt=yes;Extended Properties=\"Application=Windows\"";
 
-        public OleDbCommand Query(string sql)
+        public DbCommand Query(string sql)
         {
             // A valid connection can be null
             OleDbConnection connection = _oleDBConnection.Value;

@@ -69,7 +69,7 @@ namespace Library.WindowsSearch
             }
             return output;
         }
-        public static string BuildFileTypeString(SnagitCommonDotNet.FileType[] fileTypes)
+        public static string BuildFileTypeString(FileType[] fileTypes)
         {
             string fileTypeString = "";
             for(int counter = 0; counter < fileTypes.Length; counter++)

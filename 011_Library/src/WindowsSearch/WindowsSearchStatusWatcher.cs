@@ -64,7 +64,7 @@ namespace Library.WindowsSearch
 		{
 			try
 			{
-				_uiThreadDispatcher = Application.Current.Dispatcher;
+				_uiThreadDispatcher = Application.Current?.Dispatcher;
 
 				// The timer is created on this thread so its ticks, and the COM search calls they
 				// make, run on the STA thread's own dispatcher rather than the UI thread.

@@ -1,0 +1,7 @@
+namespace Library.LibraryRestore
+{
+    public interface ILibraryRestore
+    {
+        string PromptForLibraryRestore();
+    }
+}
