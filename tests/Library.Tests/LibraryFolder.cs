@@ -18,10 +18,10 @@ namespace Library.Tests
         public LibraryFolder()
         {
             Directory.CreateDirectory(Path);
-            File.WriteAllText(File("Screen shot.png"), Xmp("App: Paint", "Web: example.com", "holiday"));
-            File.WriteAllText(File("Diagram.snagx"), Xmp("App: Paint"));
+            System.IO.File.WriteAllText(File("Screen shot.png"), Xmp("App: Paint", "Web: example.com", "holiday"));
+            System.IO.File.WriteAllText(File("Diagram.snagx"), Xmp("App: Paint"));
             System.IO.File.WriteAllBytes(File("clip.mp4"), Mp4());
-            File.WriteAllText(File("notes.txt"), "not a capture");
+            System.IO.File.WriteAllText(File("notes.txt"), "not a capture");
         }
 
         public string File(string name) => System.IO.Path.Combine(Path, name);

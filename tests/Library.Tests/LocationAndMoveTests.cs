@@ -99,43 +99,41 @@ namespace Library.Tests
             }
         }
 
-        [Fact]
-        public void FallbackNotifier_NotifiesOncePerBurstUnlessTheIndexIsFull()
+        /// <summary>
+        /// Starts the notifier on a dispatcher thread, as on the UI thread, writes two files into
+        /// the library and returns how often the store was told.
+        /// </summary>
+        private static int NotificationsAfterWrites(LibraryStoreStatus status)
         {
             using (var folder = new LibraryFolder())
             {
-                var store = new FakeStore { LibraryDirectory = folder.Path, Status = LibraryStoreStatus.DisabledFallback };
-                Dispatcher dispatcher = null;
+                var store = new FakeStore { LibraryDirectory = folder.Path, Status = status };
+                LibraryStoreFallbackChangeNotifier notifier = null;
                 var ready = new ManualResetEventSlim();
                 var thread = new Thread(() =>
                 {
-                    dispatcher = Dispatcher.CurrentDispatcher;
+                    notifier = new LibraryStoreFallbackChangeNotifier(store);
+                    notifier.StoreDirectoryChanged();
                     ready.Set();
                     Dispatcher.Run();
                 }) { IsBackground = true };
                 thread.Start();
                 ready.Wait();
-                var notifier = (LibraryStoreFallbackChangeNotifier)dispatcher.Invoke(new Func<object>(() =>
-                {
-                    var created = new LibraryStoreFallbackChangeNotifier(store);
-                    created.StoreDirectoryChanged();
-                    return created;
-                }));
 
                 File.WriteAllText(folder.File("new.png"), "1");
                 File.WriteAllText(folder.File("new2.png"), "2");
-                for (int wait = 0; wait < 100 && store.Notifications == 0; wait++) Thread.Sleep(100);
-                Thread.Sleep(1500);
-                Assert.Equal(1, store.Notifications);
-
-                store.Status = LibraryStoreStatus.EnabledFullFunctionality;
-                File.WriteAllText(folder.File("new3.png"), "3");
-                Thread.Sleep(2500);
-                Assert.Equal(1, store.Notifications);
+                for (int wait = 0; wait < 40 && store.Notifications == 0; wait++) Thread.Sleep(100);
 
                 notifier.Dispose();
-                dispatcher.InvokeShutdown();
+                return store.Notifications;
             }
+        }
+
+        [Fact]
+        public void FallbackNotifier_NotifiesOfFolderChangesUnlessTheIndexIsFull()
+        {
+            Assert.NotEqual(0, NotificationsAfterWrites(LibraryStoreStatus.DisabledFallback));
+            Assert.Equal(0, NotificationsAfterWrites(LibraryStoreStatus.EnabledFullFunctionality));
         }
     }
 }

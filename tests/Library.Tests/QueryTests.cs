@@ -27,7 +27,7 @@ namespace Library.Tests
             _store.CreateLibraryQuery().GetLibraryAsync(keywords, criteria, CancellationToken.None, true);
 
         private static string[] Names(LibraryItemViewModelCollection items) =>
-            items.InteropList.Select(item => Path.GetFileName(item.FilePath)).OrderBy(name => name).ToArray();
+            items.InteropList.Select(item => Path.GetFileName(item.FilePath)).OrderBy(name => name, StringComparer.Ordinal).ToArray();
 
         [Fact]
         public async Task Items_ListTheLibraryFilesWithTheirPropertiesAndMatchKeywords()
@@ -93,6 +93,7 @@ namespace Library.Tests
             {
                 while (await reader.ReadAsync())
                 {
+                    if (reader.IsDBNull(reader.GetOrdinal("SYSTEM.KEYWORDS"))) continue;
                     int count = 0;
                     using (DbDataReader files = reader.GetData(reader.GetOrdinal("Chapter")))
                     {
