@@ -53,7 +53,6 @@ namespace Library.Tests
         public bool CanWriteToDirectory(string directoryPath) => true;
         public IEnumerable<string> Enumerate(string path, string pattern) => Directory.EnumerateFiles(path, pattern);
         public bool EditAttributesOfFolder(string path, uint attributesToAdd, uint attributesToRemove) => false;
-        public System.Windows.Media.Imaging.BitmapSource GetIcon(string path) => null;
         public IEnumerable<string> GetDirectories(string path) => Directory.GetDirectories(path);
         public IEnumerable<string> GetFiles(string path, string searchPattern, SearchOption searchOption) => Directory.GetFiles(path, searchPattern, searchOption);
         public IEnumerable<IFileInfo> GetFileInfo(string directoryPath) => null;
@@ -68,7 +67,7 @@ namespace Library.Tests
         public string GetParentDirectory(string path) => Path.GetDirectoryName(path);
         public string ReadAllText(string path) => Files[path];
         public bool WriteAllText(string path, string contents) => false;
-        public bool SaveImageToFile(string path, System.Windows.Media.Imaging.BitmapEncoder encoder) => false;
+        public bool WriteAllBytes(string path, byte[] bytes) => false;
         public bool EditAttributesOfFile(string path, uint attributesToAdd, uint attributesToRemove) => false;
     }
 

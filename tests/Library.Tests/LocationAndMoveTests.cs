@@ -8,7 +8,6 @@ using Library.Moving;
 using Microsoft.Win32;
 using Moq;
 using SnagitCommonDotNet.Registry;
-using SnagitCommonDotNet.Utilities;
 using SnagitCommonDotNet.Utilities.Wrappers;
 using Xunit;
 
@@ -50,7 +49,7 @@ namespace Library.Tests
             var store = new FakeStore { LibraryDirectory = from };
             var handler = new Mock<IOpenLibraryFileHandler>();
             handler.Setup(h => h.PrepareLibraryMove()).Returns(true);
-            var mover = new LibraryMover(new FakeFileOperationFactory(), handler.Object, store, new FakeDirectory(), new Mock<IParentWindowWrapper>().Object, null);
+            var mover = new LibraryMover(new FakeFileOperationFactory(), handler.Object, store, new FakeDirectory(), new Mock<SnagitCommonDotNet.Utilities.IParentWindowWrapper>().Object, null);
             // MoveLibrary asks through a WPF message box first; the move itself is DoMove.
             MethodInfo doMove = typeof(LibraryMover).GetMethod("DoMove", BindingFlags.Instance | BindingFlags.NonPublic);
             return (store, handler, () => (bool)doMove.Invoke(mover, new object[] { from, to }));

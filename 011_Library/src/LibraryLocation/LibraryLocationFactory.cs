@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using SnagitCommonDotNet.Utilities.Wrappers;
 using static SnagitCommonDotNetRes.Resources;
 
 namespace Library.LibraryLocation
