@@ -1,5 +1,4 @@
 using static ObsaDex.DependencyInjection.Dependency;
-using ObsaDex.Hyperion.Updater;
 
 namespace SnagitCommonDotNet.Updater
 {
