@@ -64,7 +64,11 @@ namespace Library
                 if (_libraryStore == null)
                 {
                     _libraryStore = DependencyContainer.Resolve<ILibraryStore>();
-                    _libraryStore.LibraryStoreChanged += (s, e) => RefreshAsync(!e.DirectoryChanged).FireAndForget();
+                    // A new folder comes through StoreDirectoryChanged; here only new content.
+                    _libraryStore.LibraryStoreChanged += (s, e) =>
+                    {
+                        if (!e.DirectoryChanged) RefreshAsync(true).FireAndForget();
+                    };
                 }
                 return _libraryStore;
             }
