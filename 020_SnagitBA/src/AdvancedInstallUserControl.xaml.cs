@@ -37,9 +37,9 @@ namespace SnagitBA
             InstallLocationTextBox.Text = _bootstrapper.GetInstallDir();
             // Setting IsChecked here raises the Checked handler, which writes the same value back
             // through SetString.
-            StartSnagitWithWindowsCheckBox.IsChecked = _bootstrapper?.GetString("TSC_START_AUTO").Equals("1");
-            FTPAccessoryCheckBox.IsChecked = _bootstrapper?.GetString("TSC_ALLOW_FTP").Equals("1");
-            DisableSQLCECheckbox.IsChecked = _bootstrapper?.GetString("TSC_DISABLE_SQLCE").Equals("1");
+            StartSnagitWithWindowsCheckBox.IsChecked = string.Equals(_bootstrapper?.GetString("TSC_START_AUTO"), "1");
+            FTPAccessoryCheckBox.IsChecked = string.Equals(_bootstrapper?.GetString("TSC_ALLOW_FTP"), "1");
+            DisableSQLCECheckbox.IsChecked = string.Equals(_bootstrapper?.GetString("TSC_DISABLE_SQLCE"), "1");
         }
 
         private void InstallLocationBrowseButton_Click(object sender, RoutedEventArgs e)

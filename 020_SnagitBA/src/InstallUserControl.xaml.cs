@@ -61,7 +61,7 @@ namespace SnagitBA
         {
             // set install manager so that it can set itself correctly
             OptionsPanel.Init(Bootstrapper);
-            Bootstrapper.SetVisualState(MainGrid, "Install_OptionsPanelVisible", transition: true);
+            Bootstrapper.SetVisualState(MainGrid, "Install_OptionsPanelVisible", useTransitions: true);
         }
 
         // back to first
@@ -75,7 +75,7 @@ namespace SnagitBA
             }
             else
             {
-               Bootstrapper.SetVisualState(MainGrid, "Install_InstallPanelVisible", transition: true);
+               Bootstrapper.SetVisualState(MainGrid, "Install_InstallPanelVisible", useTransitions: true);
             }
         }
 
@@ -113,8 +113,8 @@ namespace SnagitBA
             var dialog = new UninstallOldVersionsDialog();
             dialog.Owner = (Window)Bootstrapper.Window; 
             dialog.ShowDialog();
-            // A null result, from closing the dialog, leaves IsChecked null; .Value then throws.
-            UninstallPrevMajorsCheckBox.IsChecked = dialog.DialogResult;
+            // A dialog closed without an answer counts as "keep".
+            UninstallPrevMajorsCheckBox.IsChecked = dialog.DialogResult == true;
             Bootstrapper?.SetString("TSC_UNINSTALL_PREVIOUS_MAJORS", UninstallPrevMajorsCheckBox.IsChecked.Value ? "1" : "2");
         }
 

@@ -32,7 +32,7 @@ namespace SnagitBA
         {
             // The state lives in the engine variable rather than a field, so every panel that
             // reads or writes it sees the same value.
-            get { return string.Compare(this.Bootstrapper.GetString("SOLVOFEN_BOOTSTRAPPER_INTERNAL_STATE"), "Install") == 0; }
+            get { return string.Compare(this.Bootstrapper.GetString("TSC_BOOTSTRAPPER_INTERNAL_STATE"), "Install") == 0; }
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace SnagitBA
         /// </summary>
         private bool StartSnagitNow
         {
-            get { return string.Compare(this.Bootstrapper.GetString("SOLVOFEN_START_NOW"), "1") == 0; }
+            get { return string.Compare(this.Bootstrapper.GetString("TSC_START_NOW"), "1") == 0; }
         }
 
         public InstallerMainWindow()
@@ -69,7 +69,7 @@ namespace SnagitBA
             this.IsBlocked = CleanShutdown.ImmediatelyDetectSnagit();
             // The state is reset to "Install" here; the panels and the close logic read it later
             // to pick their layout.
-            this.Bootstrapper.SetString("SOLVOFEN_BOOTSTRAPPER_INTERNAL_STATE", "Install");
+            this.Bootstrapper.SetString("TSC_BOOTSTRAPPER_INTERNAL_STATE", "Install");
             // These handlers are removed again in OnWindowClosed, so the engine never holds a
             // reference to a closed window.
             this.Bootstrapper.UninstallPreviousMajorsStarted += this.OnUninstallPreviousMajorsStart;
@@ -92,7 +92,7 @@ namespace SnagitBA
 
         public void SetupProgressPanelState()
         {
-            string value = this.Bootstrapper.GetString("SOLVOFEN_BOOTSTRAPPER_INTERNAL_STATE");
+            string value = this.Bootstrapper.GetString("TSC_BOOTSTRAPPER_INTERNAL_STATE");
             switch (value)
             {
                 case "Install":
@@ -121,7 +121,7 @@ namespace SnagitBA
 
         public void SetupFinishedPanelState()
         {
-            string value = this.Bootstrapper.GetString("SOLVOFEN_BOOTSTRAPPER_INTERNAL_STATE");
+            string value = this.Bootstrapper.GetString("TSC_BOOTSTRAPPER_INTERNAL_STATE");
 
 
             switch (value)
@@ -239,7 +239,7 @@ namespace SnagitBA
             // running.
             if (!isSnagitRunning && (string.Compare(this.InstallerStates.CurrentState.Name, "MainPage_FinishedVisible") != 0))
             {
-                string value = this.Bootstrapper.GetString("SOLVOFEN_BOOTSTRAPPER_INTERNAL_STATE");
+                string value = this.Bootstrapper.GetString("TSC_BOOTSTRAPPER_INTERNAL_STATE");
                 switch (value)
                 {
                     case "Install":
@@ -259,7 +259,7 @@ namespace SnagitBA
                 // The remove page is forced only when the engine was launched for uninstall.
                 if (this.Bootstrapper.Action() == LaunchAction.Uninstall)
                 {
-                    this.Bootstrapper.SetString("SOLVOFEN_BOOTSTRAPPER_INTERNAL_STATE", "Uninstall");
+                    this.Bootstrapper.SetString("TSC_BOOTSTRAPPER_INTERNAL_STATE", "Uninstall");
                     this.Bootstrapper.SetVisualState(ModifyRepairUninstallPanel.MainGrid, "ModifyRepairUninstall_RemovePageVisible", true);
                 }
             }
@@ -300,7 +300,7 @@ namespace SnagitBA
                     this.ProgressPanel.ActionTextBlock.Text = SnagitBA.Properties.Resources.ProgressDialog_ActionTextBlock_Cancelling;
                     // Setting the state to "Cancel" makes both the progress and finished panels
                     // choose their cancel layouts.
-                    this.Bootstrapper.SetString("SOLVOFEN_BOOTSTRAPPER_INTERNAL_STATE", "Cancel");
+                    this.Bootstrapper.SetString("TSC_BOOTSTRAPPER_INTERNAL_STATE", "Cancel");
                     cancelWindow.Close();
                     cancelWindow = null;
                     this.ProgressPanel.SetUseActualValue(true);

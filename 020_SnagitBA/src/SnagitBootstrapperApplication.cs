@@ -61,6 +61,7 @@ namespace SnagitBA
             ERROR_INSTALL_USEREXIT = 1602, /* Installation suspended, incomplete. */
             ERROR_INSTALL_FAILURE = 1603,
             ERROR_SUCCESS_REBOOT_INITIATED = 1641,
+            ERROR_INSTALL_ALREADY_RUNNING = 1618,
             ERROR_SUCCESS_REBOOT_REQUIRED = 3010
         };
 
@@ -209,6 +210,10 @@ namespace SnagitBA
                     createnew = true;
                     RunSingleInstance();
                 }
+                else
+                {
+                    Exit((int)ErrorCode.ERROR_INSTALL_FAILURE);
+                }
             }
             finally
             {
@@ -220,6 +225,7 @@ namespace SnagitBA
                     Window.Init(this);
                     var productName = Properties.Resources.ApplicationName;
                     MessageBox.Show(string.Format(Properties.Resources.InstallAlreadyInProgress, productName), productName);
+                    Exit((int)ErrorCode.ERROR_INSTALL_ALREADY_RUNNING);
                 }
             }
         }
@@ -429,9 +435,9 @@ namespace SnagitBA
 
             engine.Log(LogLevel.Verbose, string.Format("#@# OnExecutePackageBegin {0},{1} #@#", args.PackageId, args.ShouldExecute ));
             var state = GetString("TSC_BOOTSTRAPPER_INTERNAL_STATE");
-            if (state.Equals("Install", StringComparison.Ordinal)
-             || state.Equals("Modify", StringComparison.Ordinal)
-             || state.Equals("Repair", StringComparison.Ordinal))
+            if (string.Equals(state, "Install", StringComparison.Ordinal)
+             || string.Equals(state, "Modify", StringComparison.Ordinal)
+             || string.Equals(state, "Repair", StringComparison.Ordinal))
             {
                 _bootstrapperApplicationDispatcher.BeginInvoke(DispatcherPriority.Background, new ThreadStart(delegate
                 {
@@ -485,7 +491,7 @@ namespace SnagitBA
             if (args.PackageId == "NetFx472Redist" && args.Restart == ApplyRestart.RestartRequired)
             {
                 engine.Log(LogLevel.Verbose, "#@# DotNetRestartRequired: Cancel OnExecutePackageComplete for DotNet Package #@#");
-                args.Action = BOOTSTRAPPER_EXECUTEPACKAGECOMPLETE_ACTION.BOOTSTRAPPER_EXECUTEPACKAGECOMPLETE_ACTION_SUSPEND;
+                args.Action = BOOTSTRAPPER_EXECUTEPACKAGECOMPLETE_ACTION.Suspend;
                 DotNetRestartRequired = true;
                 base.OnExecutePackageComplete(args);
                 return;
@@ -513,9 +519,9 @@ namespace SnagitBA
                 }));
             }
 
-            if (bootstrapperInternalState.Equals("Install", StringComparison.Ordinal)
-             || bootstrapperInternalState.Equals("Modify", StringComparison.Ordinal)
-             || bootstrapperInternalState.Equals("Repair", StringComparison.Ordinal))
+            if (string.Equals(bootstrapperInternalState, "Install", StringComparison.Ordinal)
+             || string.Equals(bootstrapperInternalState, "Modify", StringComparison.Ordinal)
+             || string.Equals(bootstrapperInternalState, "Repair", StringComparison.Ordinal))
             {
                 var isDotNet = args.PackageId.Equals("NetFx472Redist", StringComparison.Ordinal);
                 var isWebView2Runtime = args.PackageId.Equals("WebView2Setup", StringComparison.Ordinal);
@@ -627,6 +633,7 @@ namespace SnagitBA
         {
             engine.Log(LogLevel.Verbose, string.Format("#@# OnApplyComplete {0},{1} #@#", args.Restart, args.Status ));
             var exitCode = args.Status;
+            IsRestartRequired = args.Restart == ApplyRestart.RestartRequired;
             // Skips the normal finished or error handling because the apply was deliberately
             // suspended for the .NET reboot.
             if(DotNetRestartRequired)
@@ -648,6 +655,11 @@ namespace SnagitBA
                             Window.CloseCancelWindow();
                             SetVisualState(Window.MainGrid, "MainPage_FinishedVisible", true);
                             Window.SetupFinishedPanelState();
+                            if (IsRestartRequired)
+                            {
+                                // The engine restarts at shutdown only if the user agrees now.
+                                RestartOnClose = new RestartWindow { Owner = Window }.ShowDialog() == true;
+                            }
                         }
                     }));
                 }
@@ -882,6 +894,10 @@ namespace SnagitBA
                             {
                                 this.Install();
                             }
+                            else
+                            {
+                                Exit(0);
+                            }
                         }
                     }
                     else
@@ -947,6 +963,10 @@ namespace SnagitBA
                                 engine.Log(LogLevel.Verbose, "#@# OnDetectPackageComplete: args.State equals Present or Obsolete and Command.Action equals Install, and this is a quiet install. This probably means the version you are trying to install is already installed. Exiting the installation now with exit code 0. #@#");
                                 Exit(0);
                             }
+                            else
+                            {
+                                Exit(0);
+                            }
                         }
                     }
                     else
@@ -973,6 +993,10 @@ namespace SnagitBA
 
                             this.Install();
                         }
+                        else
+                        {
+                            Exit(0);
+                        }
                     }
                 }
             }
@@ -981,9 +1005,9 @@ namespace SnagitBA
             // .NET package gets the download text and the fake progress bar, because the .NET
             // download reports no progress of its own.
             var internalState = GetString("TSC_BOOTSTRAPPER_INTERNAL_STATE");
-            if (internalState.Equals("Install", StringComparison.Ordinal)
-                || internalState.Equals("Modify", StringComparison.Ordinal)
-                || internalState.Equals("Repair", StringComparison.Ordinal))
+            if (string.Equals(internalState, "Install", StringComparison.Ordinal)
+                || string.Equals(internalState, "Modify", StringComparison.Ordinal)
+                || string.Equals(internalState, "Repair", StringComparison.Ordinal))
             {
                 if (args.PackageId.Equals("NetFx472Redist", StringComparison.Ordinal))
                 {
@@ -1072,7 +1096,7 @@ namespace SnagitBA
         }
         /// <summary>
         /// Returns true when the chosen INSTALLDIR equals major 25's directory, compared ignoring
-        /// case. The variable name does not reflect this; it holds that comparison result.
+        /// case and a trailing separator. The variable name does not reflect this; it holds that comparison result.
         /// </summary>
         public bool ShouldShowNonDefaultLocationError()
         {
@@ -1085,7 +1109,7 @@ namespace SnagitBA
 
             var installDir = GetInstallDir();
             var lastSideBySideInstallationPath = _snagitInstallationPathLocator.GetSnagitInstallDirectory(_lastSideBySideMajor);
-            var defaultInstallLocation = string.Equals(lastSideBySideInstallationPath, installDir, StringComparison.OrdinalIgnoreCase);
+            var defaultInstallLocation = _snagitInstallationPathLocator.IsSnagitInstalledAtLocation(_lastSideBySideMajor, installDir);
             engine.Log(LogLevel.Standard, $"#@# ShouldShowNonDefaultLocationError: lastSideBySideInstallationPath='{lastSideBySideInstallationPath}', installDir='{installDir}', result={defaultInstallLocation} #@#");
             return defaultInstallLocation;
         }
@@ -1405,7 +1429,7 @@ namespace SnagitBA
                 }
             }
             // No retry is requested, so the engine's own failure handling continues.
-            args.Action = BOOTSTRAPPER_CACHEACQUIRECOMPLETE_ACTION.BOOTSTRAPPER_CACHEACQUIRECOMPLETE_ACTION_NONE;
+            args.Action = BOOTSTRAPPER_CACHEACQUIRECOMPLETE_ACTION.None;
         }
         protected override void OnCachePackageComplete(CachePackageCompleteEventArgs args)
         {
@@ -1429,12 +1453,13 @@ namespace SnagitBA
                 }
             }
 
-            args.Action = BOOTSTRAPPER_CACHEPACKAGECOMPLETE_ACTION.BOOTSTRAPPER_CACHEPACKAGECOMPLETE_ACTION_NONE;
+            args.Action = BOOTSTRAPPER_CACHEPACKAGECOMPLETE_ACTION.None;
         }
         protected override void OnShutdown(ShutdownEventArgs args)
         {
-            // The engine default is kept unless the user agreed to restart after the .NET install.
-            args.Action = RestartOnClose ? BOOTSTRAPPER_SHUTDOWN_ACTION.BOOTSTRAPPER_SHUTDOWN_ACTION_RESTART : args.Action;
+            // The engine default is kept unless the user agreed to restart, after the .NET install or
+            // after an apply that asked for a restart.
+            args.Action = RestartOnClose ? BOOTSTRAPPER_SHUTDOWN_ACTION.Restart : args.Action;
             base.OnShutdown(args);
         }
 

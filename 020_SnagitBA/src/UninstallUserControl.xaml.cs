@@ -53,7 +53,7 @@ namespace SnagitBA
             InitialSetup = true;
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_PRINTER");
+                string value = Bootstrapper.GetString("TSC_FEATURE_PRINTER");
                 if (string.Equals(value, "0"))
                 {
                     SnagitPrinterCheckBox.IsChecked = false;
@@ -61,7 +61,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_EXPLORERMENU");
+                string value = Bootstrapper.GetString("TSC_FEATURE_EXPLORERMENU");
                 if (string.Equals(value, "0"))
                 {
                     ExplorerMenuCheckBox.IsChecked = false;
@@ -69,7 +69,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_WORDACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_WORDACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     WordAccessoryCheckBox.IsChecked = false;
@@ -77,7 +77,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_EXCELACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_EXCELACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     ExcelAccessoryCheckBox.IsChecked = false;
@@ -85,7 +85,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_POWERPOINTACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_POWERPOINTACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     PowerPointAccessoryCheckBox.IsChecked = false;
@@ -93,7 +93,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_SCREENCASTACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_SCREENCASTACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     ScreencastAccessoryCheckBox.IsChecked = false;
@@ -101,7 +101,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_CAMTASIASTUDIOACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_CAMTASIASTUDIOACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     CamtasiaStudioAccessoryCheckBox.IsChecked = false;
@@ -109,7 +109,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_CAMTASIAONLINEACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_CAMTASIAONLINEACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     CamtasiaOnlineAccessoryCheckBox.IsChecked = false;
@@ -117,7 +117,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_YOUTUBEACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_YOUTUBEACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     YoutubeAccessoryCheckBox.IsChecked = false;
@@ -125,7 +125,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_GOOGLEDRIVEACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_GOOGLEDRIVEACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     GoogleDriveAccessoryCheckBox.IsChecked = false;
@@ -133,7 +133,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_DROPBOXACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_DROPBOXACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     DropboxAccessoryCheckBox.IsChecked = false;
@@ -141,7 +141,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_ONEDRIVEACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_ONEDRIVEACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     OneDriveAccessoryCheckBox.IsChecked = false;
@@ -149,7 +149,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_ONENOTEACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_ONENOTEACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     OneNoteAccessoryCheckBox.IsChecked = false;
@@ -157,7 +157,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_SLACKACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_SLACKACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     SlackAccessoryCheckBox.IsChecked = false;
@@ -165,7 +165,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_BOXACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_BOXACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     BoxAccessoryCheckBox.IsChecked = false;
@@ -173,7 +173,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_EVERNOTEACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_EVERNOTEACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     EvernoteAccessoryCheckBox.IsChecked = false;
@@ -181,7 +181,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_TWITTERACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_TWITTERACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     TwitterAccessoryCheckBox.IsChecked = false;
@@ -189,7 +189,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_SHAREPOINTACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_SHAREPOINTACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     SharePointAccessoryCheckBox.IsChecked = false;
@@ -197,7 +197,7 @@ namespace SnagitBA
             }
 
             {
-                string value = Bootstrapper.GetString("SOLVOFEN_FEATURE_MICROSOFTTEAMSACCESSORY");
+                string value = Bootstrapper.GetString("TSC_FEATURE_MICROSOFTTEAMSACCESSORY");
                 if (string.Equals(value, "0"))
                 {
                     MicrosoftTeamsAccessoryCheckBox.IsChecked = false;
@@ -211,7 +211,7 @@ namespace SnagitBA
 
         private void ModifyButton_Click(object sender, RoutedEventArgs e)
         {
-            Bootstrapper.SetString("SOLVOFEN_BOOTSTRAPPER_INTERNAL_STATE", "Modify");
+            Bootstrapper.SetString("TSC_BOOTSTRAPPER_INTERNAL_STATE", "Modify");
             // The boxes are seeded each time the Modify page opens, so they reflect the current
             // variables, including toggles from an earlier visit.
             SetupCheckBoxStates();
@@ -224,14 +224,14 @@ namespace SnagitBA
         private void RepairButton_Click(object sender, RoutedEventArgs e)
         {
             // The repair flag is set before Repair starts, so the engine sees it when planning.
-            Bootstrapper.SetString("SOLVOFEN_REPAIR", "1");
-            Bootstrapper.SetString("SOLVOFEN_BOOTSTRAPPER_INTERNAL_STATE", "Repair");
+            Bootstrapper.SetString("TSC_REPAIR", "1");
+            Bootstrapper.SetString("TSC_BOOTSTRAPPER_INTERNAL_STATE", "Repair");
             Bootstrapper.Repair();
         }
 
         private void RemoveButton_Click(object sender, RoutedEventArgs e)
         {
-            Bootstrapper.SetString("SOLVOFEN_BOOTSTRAPPER_INTERNAL_STATE", "Uninstall");
+            Bootstrapper.SetString("TSC_BOOTSTRAPPER_INTERNAL_STATE", "Uninstall");
             ModifyUninstallButton.Content = Properties.Resources.UninstallDialog_UninstallButton;
             // No box seeding is needed here. The remove page shows only the keep or delete choice,
             // which defaults to keep.
@@ -249,14 +249,14 @@ namespace SnagitBA
         {
             // The internal state variable, not the visible page, decides the action. It was
             // written by the Modify or Remove button that opened this page.
-            string state = Bootstrapper.GetString("SOLVOFEN_BOOTSTRAPPER_INTERNAL_STATE");
+            string state = Bootstrapper.GetString("TSC_BOOTSTRAPPER_INTERNAL_STATE");
             if (string.Equals(state, "Uninstall"))
             {
                 // The data-store flag is set only when deleting is chosen and is never cleared
                 // here. Keeping customizations relies on the variable not already being "1".
                 if (DeleteCustomizationsButton.IsChecked == true)
                 {
-                    Bootstrapper.SetString("SOLVOFEN_DATA_STORE", "1");
+                    Bootstrapper.SetString("TSC_DATA_STORE", "1");
                 }
 
                 Bootstrapper.Uninstall();
@@ -264,7 +264,7 @@ namespace SnagitBA
 
             // The state is read again after the uninstall branch. Uninstall and Modify are
             // separate string matches, so a state other than these two does nothing.
-            if (string.Equals(Bootstrapper.GetString("SOLVOFEN_BOOTSTRAPPER_INTERNAL_STATE"), "Modify"))
+            if (string.Equals(Bootstrapper.GetString("TSC_BOOTSTRAPPER_INTERNAL_STATE"), "Modify"))
             {
                 Bootstrapper.Modify();
             }
@@ -277,13 +277,13 @@ namespace SnagitBA
             // InitialSetup skips the programmatic changes made while seeding.
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_PRINTER");
+                string state = Bootstrapper.GetString("TSC_FEATURE_PRINTER");
                 // A "0" value means the feature is deselected. Toggling maps "0" to an empty
                 // string and anything else, empty included, to "0", so each Checked or Unchecked
                 // event flips the stored value rather than copying the box's state. This only
                 // stays in step with the box because SetupCheckBoxStates seeds the boxes from the
                 // same variables.
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_PRINTER", string.Equals(state, "0") ? "" : "0");
+                Bootstrapper.SetString("TSC_FEATURE_PRINTER", string.Equals(state, "0") ? "" : "0");
             }
         }
 
@@ -291,11 +291,11 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_EXPLORERMENU");
+                string state = Bootstrapper.GetString("TSC_FEATURE_EXPLORERMENU");
                 // This handler writes "1" instead of an empty string when re-enabling. Only the
                 // "0" comparison matters when the boxes are seeded, so either non-"0" value shows
                 // the Explorer menu box as checked.
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_EXPLORERMENU", string.Equals(state, "0") ? "1" : "0");
+                Bootstrapper.SetString("TSC_FEATURE_EXPLORERMENU", string.Equals(state, "0") ? "1" : "0");
             }
         }
 
@@ -303,8 +303,8 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_WORDACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_WORDACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_WORDACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_WORDACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
 
@@ -312,8 +312,8 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_EXCELACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_EXCELACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_EXCELACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_EXCELACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
 
@@ -321,16 +321,16 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_POWERPOINTACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_POWERPOINTACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_POWERPOINTACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_POWERPOINTACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
         private void OneNoteAccessoryCheckBox_Checked(object sender, RoutedEventArgs e)
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_ONENOTEACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_ONENOTEACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_ONENOTEACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_ONENOTEACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
 
@@ -338,8 +338,8 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_SCREENCASTACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_SCREENCASTACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_SCREENCASTACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_SCREENCASTACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
 
@@ -347,8 +347,8 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_CAMTASIASTUDIOACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_CAMTASIASTUDIOACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_CAMTASIASTUDIOACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_CAMTASIASTUDIOACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
 
@@ -356,8 +356,8 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_CAMTASIAONLINEACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_CAMTASIAONLINEACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_CAMTASIAONLINEACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_CAMTASIAONLINEACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
 
@@ -365,16 +365,16 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_YOUTUBEACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_YOUTUBEACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_YOUTUBEACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_YOUTUBEACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
         private void GoogleDriveAccessoryCheckBox_Checked(object sender, RoutedEventArgs e)
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_GOOGLEDRIVEACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_GOOGLEDRIVEACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_GOOGLEDRIVEACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_GOOGLEDRIVEACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
 
@@ -382,8 +382,8 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_DROPBOXACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_DROPBOXACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_DROPBOXACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_DROPBOXACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
 
@@ -391,16 +391,16 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_ONEDRIVEACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_ONEDRIVEACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_ONEDRIVEACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_ONEDRIVEACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
         private void SlackAccessoryCheckBox_Checked(object sender, RoutedEventArgs e)
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_SLACKACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_SLACKACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_SLACKACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_SLACKACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
 
@@ -408,8 +408,8 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_BOXACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_BOXACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_BOXACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_BOXACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
 
@@ -417,8 +417,8 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_EVERNOTEACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_EVERNOTEACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_EVERNOTEACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_EVERNOTEACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
 
@@ -426,8 +426,8 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_TWITTERACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_TWITTERACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_TWITTERACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_TWITTERACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
 
@@ -435,8 +435,8 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_SHAREPOINTACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_SHAREPOINTACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_SHAREPOINTACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_SHAREPOINTACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
 
@@ -444,8 +444,8 @@ namespace SnagitBA
         {
             if ((null != Bootstrapper) && (!InitialSetup))
             {
-                string state = Bootstrapper.GetString("SOLVOFEN_FEATURE_MICROSOFTTEAMSACCESSORY");
-                Bootstrapper.SetString("SOLVOFEN_FEATURE_MICROSOFTTEAMSACCESSORY", string.Equals(state, "0") ? "" : "0");
+                string state = Bootstrapper.GetString("TSC_FEATURE_MICROSOFTTEAMSACCESSORY");
+                Bootstrapper.SetString("TSC_FEATURE_MICROSOFTTEAMSACCESSORY", string.Equals(state, "0") ? "" : "0");
             }
         }
     }

@@ -1,4 +1,5 @@
 using System.Windows.Input;
+using WPFCommonViewModel.Command;
 using SnagitBA.Helpers;
 using System.Diagnostics;
 using WPFCommonViewModel.ViewModel;

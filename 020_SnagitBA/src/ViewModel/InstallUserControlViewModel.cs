@@ -59,7 +59,7 @@ namespace SnagitBA.ViewModel
                 {
                     // "2" is written only for an interactive install; a command-line uninstall
                     // leaves the variable as the caller set it.
-                    _bootstrapper?.SetString("SOLVOFEN_UNINSTALL_PREVIOUS_MAJORS", "2");
+                    _bootstrapper?.SetString("TSC_UNINSTALL_PREVIOUS_MAJORS", "2");
                 }
 
                 if (previousMajorDetection._keepNewerMajorVersions.Count > 0)
@@ -78,7 +78,7 @@ namespace SnagitBA.ViewModel
             // was found.
             if (!previousMajorDetection._versionWithOldLibraryFound)
             {
-                _bootstrapper?.SetString("SOLVOFEN_DISABLE_SQLCE", "1");
+                _bootstrapper?.SetString("TSC_DISABLE_SQLCE", "1");
             }
             return PublisherWhiteList;
         }

@@ -25,7 +25,7 @@ namespace SnagitBA.ViewModel
             Bootstrapper = bootstrapper;
             // The updater flag is true only when the bundle variable is exactly "1"; empty or any
             // other value means a normal install.
-            IsUpdaterInstallation = string.Equals("1", Bootstrapper.GetString("SOLVOFEN_INSTALLED_BY_UPDATER"));
+            IsUpdaterInstallation = string.Equals("1", Bootstrapper.GetString("TSC_INSTALLED_BY_UPDATER"));
         }
 
         #endregion // Constructors

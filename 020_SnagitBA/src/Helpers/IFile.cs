@@ -1,0 +1,7 @@
+namespace SnagitBA.Helpers
+{
+    public interface IFile
+    {
+        bool Exists(string path);
+    }
+}

@@ -1,0 +1,7 @@
+namespace SnagitBA.Helpers
+{
+    public interface IRegistryKeyWrapper
+    {
+        object GetValue(string name, object defaultValue);
+    }
+}
