@@ -1,5 +1,6 @@
 // Stand-in for the installer engine (a host program that can't be had). It reads the bundle from
-// BootstrapperApplicationData.xml (chain: WixPackageProperties, MSI features: WixPackageFeatureInfo,
+// BootstrapperApplicationData.xml (chain: WixPackageProperties with DetectCondition, InstallCondition and
+// Permanent; MSI features: WixPackageFeatureInfo;
 // declared variables with their values: Variable), keeps what is "installed" in a state file, and raises
 // the Detect, Plan and Apply callbacks in the engine's order on its own thread. It installs nothing: it
 // records each request of the bootstrapper application in Requests and in the log.
@@ -39,6 +40,7 @@ namespace WixToolset.BootstrapperApplicationApi
                 Id = (string)p.Attribute("Package"),
                 DetectCondition = (string)p.Attribute("DetectCondition"),
                 InstallCondition = (string)p.Attribute("InstallCondition"),
+                Permanent = (string)p.Attribute("Permanent") == "yes",
                 Features = data.Root.Elements(ns + "WixPackageFeatureInfo").Where(f => (string)f.Attribute("Package") == (string)p.Attribute("Package"))
                     .Select(f => (string)f.Attribute("Feature")).ToList()
             }).ToList();
@@ -204,8 +206,8 @@ namespace WixToolset.BootstrapperApplicationApi
                     bool local = sameBundle && installedPackage != null && installedPackage.Elements("Feature").Any(f => (string)f.Attribute("Id") == feature);
                     _application.OnDetectMsiFeature(new DetectMsiFeatureEventArgs(package.Id, feature, local ? FeatureState.Local : FeatureState.Absent));
                 }
-                bool present = package.DetectCondition != null ? EvaluateCondition(package.DetectCondition)
-                    : installedPackage != null && (sameBundle || package.Features.Count == 0);
+                bool present = (package.DetectCondition != null && EvaluateCondition(package.DetectCondition))
+                    || installedPackage != null && (sameBundle || package.Features.Count == 0);
                 _application.OnDetectPackageComplete(new DetectPackageCompleteEventArgs(package.Id, 0, present ? PackageState.Present : PackageState.Absent));
             }
         }
@@ -222,7 +224,7 @@ namespace WixToolset.BootstrapperApplicationApi
                 bool detectedPresent = package.DetectCondition != null && EvaluateCondition(package.DetectCondition);
                 RequestState request = package.InstallCondition != null && action != LaunchAction.Uninstall && !EvaluateCondition(package.InstallCondition) ? RequestState.None
                     : detectedPresent && action != LaunchAction.Repair ? RequestState.None
-                    : action == LaunchAction.Uninstall ? (installedPackage != null ? RequestState.Absent : RequestState.None)
+                    : action == LaunchAction.Uninstall ? (installedPackage != null && !package.Permanent ? RequestState.Absent : RequestState.None)
                     : action == LaunchAction.Repair ? RequestState.Repair
                     : installedPackage != null && package.Features.Count == 0 ? RequestState.None : RequestState.Present;
                 var begin = new PlanPackageBeginEventArgs(package.Id, request);
@@ -335,6 +337,7 @@ namespace WixToolset.BootstrapperApplicationApi
             public List<string> Features;
             public string DetectCondition;
             public string InstallCondition;
+            public bool Permanent;
         }
     }
 }

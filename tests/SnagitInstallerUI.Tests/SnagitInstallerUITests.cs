@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Xml.Linq;
+using Microsoft.Win32;
+using SnagitBA;
+using SnagitBA.Helpers;
+using SnagitBA.Localization;
+using SnagitBA.ViewModel;
+using SnagitCommonDotNet.Localization;
+using WixToolset.BootstrapperApplicationApi;
+using Xunit;
+
+namespace SnagitInstallerUI.Tests
+{
+    public class SnagitInstallerUITests
+    {
+        private class FakeBootstrapper : ISnagitBootstrapperApplication
+        {
+            public readonly Dictionary<string, string> Variables = new Dictionary<string, string>();
+            public CultureInfo Language;
+            public string GetString(string stringName) => Variables.TryGetValue(stringName, out var value) ? value : null;
+            public void SetString(string stringName, string value) => Variables[stringName] = value;
+            public void SetLanguage(CultureInfo cultureInfo) => Language = cultureInfo;
+        }
+
+        private class FakeRegistryAccessor : IRegistryAccessor
+        {
+            public readonly Dictionary<string, string> GlobalInstallPaths = new Dictionary<string, string>();
+            public string GetRegistryValue(RegistryHive hive, RegistryView view, string keyPath, string valueName)
+            {
+                Assert.Equal(RegistryHive.LocalMachine, hive);
+                Assert.Equal("GlobalInstallPath", valueName);
+                return GlobalInstallPaths.TryGetValue(keyPath, out var value) ? value : null;
+            }
+        }
+
+        /// <summary>Sends the uninstall lists of HKLM to two keys of a test's own.</summary>
+        private class RedirectedUninstallLists : IRegistryWrapperHelpers
+        {
+            private readonly RegistryKey _root;
+            public RedirectedUninstallLists(RegistryKey root) { _root = root; }
+            public RegistryKey OpenSubKey(RegistryKey key, string name, bool writable) =>
+                key == Registry.LocalMachine ? _root.OpenSubKey(name.Contains("Wow6432Node") ? "Wow6432Node" : "Native", writable) : key.OpenSubKey(name, writable);
+            public string[] GetSubKeyNames(RegistryKey key) => key.GetSubKeyNames();
+        }
+
+        private static readonly string Sep = Path.DirectorySeparatorChar.ToString();
+
+        [Fact]
+        public void InstallPathLocation_ReadsEachMajorsKeyAndValidatesTheChosenFolder()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "ba-location");
+            var accessor = new FakeRegistryAccessor();
+            accessor.GlobalInstallPaths[@"SOFTWARE\ObsaDex\SnagIt\25"] = Path.Combine(root, "Snagit 2025", "SnagitCapture.exe");
+            accessor.GlobalInstallPaths[@"SOFTWARE\ObsaDex\SnagIt"] = Path.Combine(root, "Snagit", "SnagitCapture.exe");
+            var locator = new SnagitInstallationPathLocator(accessor);
+
+            Assert.Equal(Path.Combine(root, "Snagit 2025"), locator.GetSnagitInstallDirectory(25));
+            Assert.Equal(Path.Combine(root, "Snagit"), locator.GetSnagitInstallDirectory(26));
+            Assert.Null(locator.GetSnagitInstallDirectory(24));
+
+            // The folder picker and the location error: the previous major's folder, with or without
+            // a trailing separator, is refused; another folder is not.
+            Assert.True(locator.IsSnagitInstalledAtLocation(25, Path.Combine(root, "Snagit 2025") + Sep));
+            Assert.True(locator.IsSnagitInstalledAtLocation(25, Path.Combine(root, "SNAGIT 2025")));
+            Assert.False(locator.IsSnagitInstalledAtLocation(25, Path.Combine(root, "Other")));
+            Assert.False(locator.IsSnagitInstalledAtLocation(24, Path.Combine(root, "Snagit 2025")));
+
+            // The location warning compares with each major's default folder.
+            string programFiles = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
+            Assert.True(locator.IsDefaultInstallLocation(Path.Combine(programFiles, "ObsaDex", "Snagit") + Sep, 26));
+            Assert.True(locator.IsDefaultInstallLocation(Path.Combine(programFiles, "ObsaDex", "Snagit 2025"), 25));
+            Assert.False(locator.IsDefaultInstallLocation(Path.Combine(root, "Snagit 2025"), 25));
+            Assert.False(locator.IsDefaultInstallLocation(null, 26));
+        }
+
+        [Fact]
+        public void PreviousMajorDetection_SortsTheInstalledVersionsOfBothRegistryViews()
+        {
+            string testKey = @"Software\SnagitInstallerUITests\" + Guid.NewGuid().ToString("N");
+            using (var root = Registry.CurrentUser.CreateSubKey(testKey))
+            {
+                try
+                {
+                    void Entry(string view, string name, string publisher, string displayName, string version)
+                    {
+                        using (var key = root.CreateSubKey(view + "\\" + name))
+                        {
+                            key.SetValue("Publisher", publisher);
+                            key.SetValue("DisplayName", displayName);
+                            key.SetValue("DisplayVersion", version);
+                        }
+                    }
+                    Entry("Wow6432Node", "{A}", "ObsaDex, Inc.", "Snagit 2020", "20.1.0");
+                    Entry("Wow6432Node", "{B}", "Other Corp", "Snagit Viewer", "12.0");
+                    Entry("Native", "{C}", "ObsaDex, Inc.", "Snagit 2025", "25.2.1");
+                    Entry("Native", "{D}", "ObsaDex, Inc.", "Snagit", "27.0.0");
+                    Entry("Native", "{E}", "ObsaDex, Inc.", "Snagit 8", "8.2.0");
+                    Entry("Native", "{F}", "ObsaDex, Inc.", "Paint", "23.0");
+
+                    var bootstrapper = new FakeBootstrapper();
+                    var detection = new PreviousMajorDetection(bootstrapper, new RedirectedUninstallLists(root), new SnagitValidator());
+                    Assert.True(detection.DetectPreviousMajors(out bool rebootRequired));
+                    Assert.False(rebootRequired);
+                    Assert.Equal(new[] { 27 }, detection._keepNewerMajorVersions);
+                    Assert.True(detection._versionWithOldLibraryFound);
+                    Assert.Equal("1", bootstrapper.GetString("LAST_SIDE_BY_SIDE_MAJOR_DETECTED"));
+
+                    // An old version whose removal waits for a restart stops the scan with a reboot request.
+                    root.CreateSubKey(@"Wow6432Node\{A}.RebootRequired").Close();
+                    var again = new PreviousMajorDetection(bootstrapper, new RedirectedUninstallLists(root), new SnagitValidator());
+                    again.DetectPreviousMajors(out rebootRequired);
+                    Assert.True(rebootRequired);
+                }
+                finally
+                {
+                    Registry.CurrentUser.DeleteSubKeyTree(testKey);
+                }
+            }
+        }
+
+        [Fact]
+        public void LanguageProvider_PrefersTheChosenLanguageThenTheUiCultureThenEnglish()
+        {
+            var supported = new SupportedLanguageProvider(null);
+            var provider = new DefaultLanguageProvider(supported);
+            var french = new FixedCulture(CultureInfo.GetCultureInfo("fr-CA"));
+
+            Assert.Equal("de-DE", provider.GetDefaultSupportedLocalCulture("deu", french).Name);
+            Assert.Equal("fr-FR", provider.GetDefaultSupportedLocalCulture("", french).Name);
+            Assert.Equal("fr-FR", provider.GetDefaultSupportedLocalCulture("CHS", french).Name);
+            Assert.Equal("en-US", provider.GetDefaultSupportedLocalCulture(null, new FixedCulture(CultureInfo.GetCultureInfo("zh-CN"))).Name);
+            Assert.Equal("fr-FR", provider.GetDefaultSupportedLocalCulture("FRA", null).Name);
+            Assert.Equal("en-US", provider.GetDefaultSupportedLocalCulture(null, null).Name);
+
+            // The install page's picker shows the language the bundle variable holds.
+            var bootstrapper = new FakeBootstrapper();
+            bootstrapper.SetString("SELECTED_LANGUAGE", "JPN");
+            using (var viewModel = new InstallUserControlViewModel(bootstrapper, supported, provider, french))
+            {
+                Assert.Equal("ja-JP", viewModel.SelectedLanguage.Name);
+                Assert.Contains(viewModel.SelectedLanguage, viewModel.SupportedLanguages);
+            }
+        }
+
+        private class FixedCulture : ICultureRetriever
+        {
+            private readonly CultureInfo _culture;
+            public FixedCulture(CultureInfo culture) { _culture = culture; }
+            public CultureInfo GetLocalMachineCultureInfo() => _culture;
+            public CultureInfo GetCurrentAppUICulture() => _culture;
+        }
+
+        /// <summary>
+        /// A silent install from the start to the engine's quit: detect, the plan with the command
+        /// line's feature choice, apply. The bootstrapper application holds WPF types, so this runs
+        /// where WPF does (Windows) and is skipped under Mono.
+        /// </summary>
+        [WpfFact]
+        public void SilentInstall_DetectsPlansAppliesAndQuitsTheEngine()
+        {
+            string statePath = Path.Combine(Path.GetTempPath(), "ba-state-" + Guid.NewGuid().ToString("N") + ".xml");
+            var data = new WixToolset.BootstrapperApplicationApi.BootstrapperApplicationData();
+            var engine = new StandInEngine(data.Document, statePath);
+            int exitCode = -1;
+            var run = new Thread(() => exitCode = ManagedBootstrapperApplication.Run(new SnagitBootstrapperApplication(), engine,
+                new BootstrapperCommand(new[] { "/quiet", "TSC_FEATURE_PRINTER=0" })));
+            run.Start();
+            Assert.True(run.Join(TimeSpan.FromMinutes(2)), string.Join(", ", engine.Requests));
+
+            Assert.Equal(0, exitCode);
+            Assert.Equal(new[] { "Detect", "Plan Install", "Apply", "Applied Install", "Quit 0" }, engine.Requests.Where(r => !r.StartsWith("SetLocalSource")));
+            var features = XElement.Load(statePath).Elements("Package").Single(p => (string)p.Attribute("Id") == Constants.SnagitInstallerPackageId[0])
+                .Elements("Feature").Select(f => (string)f.Attribute("Id")).ToList();
+            Assert.Contains("Images", features);
+            Assert.Contains("Accessory_Word", features);
+            Assert.DoesNotContain("SnagIt_Printer", features);
+            File.Delete(statePath);
+        }
+
+        private sealed class WpfFactAttribute : FactAttribute
+        {
+            public WpfFactAttribute()
+            {
+                if (Type.GetType("System.Windows.Window, PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") == null)
+                {
+                    Skip = "WPF does not run here";
+                }
+            }
+        }
+
+        [Fact]
+        public void Resources_EveryTextTheCodeNamesIsShipped()
+        {
+            var missing = typeof(SnagitBA.Properties.Resources).GetProperties(BindingFlags.Public | BindingFlags.Static)
+                .Where(p => p.PropertyType == typeof(string) && string.IsNullOrEmpty((string)p.GetValue(null)))
+                .Select(p => p.Name).ToList();
+            Assert.Empty(missing);
+            Assert.Equal("Error code: 1603", string.Format(SnagitBA.Properties.Resources.ErrorPanel_ErrorCode, 1603));
+        }
+    }
+}
