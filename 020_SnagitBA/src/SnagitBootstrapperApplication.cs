@@ -60,8 +60,8 @@ namespace SnagitBA
             ERROR_INVALID_BLOCK = 9,
             ERROR_INSTALL_USEREXIT = 1602, /* Installation suspended, incomplete. */
             ERROR_INSTALL_FAILURE = 1603,
-            ERROR_SUCCESS_REBOOT_INITIATED = 1641,
             ERROR_INSTALL_ALREADY_RUNNING = 1618,
+            ERROR_SUCCESS_REBOOT_INITIATED = 1641,
             ERROR_SUCCESS_REBOOT_REQUIRED = 3010
         };
 
@@ -1096,7 +1096,8 @@ namespace SnagitBA
         }
         /// <summary>
         /// Returns true when the chosen INSTALLDIR equals major 25's directory, compared ignoring
-        /// case and a trailing separator. The variable name does not reflect this; it holds that comparison result.
+        /// case and a trailing separator. The variable name does not reflect this; it holds that
+        /// comparison result.
         /// </summary>
         public bool ShouldShowNonDefaultLocationError()
         {
