@@ -116,7 +116,8 @@ namespace SnagitCommonDotNet.Utilities
          // The concrete type is registered as itself, so ProgramOutputManager is requested by its
          // class rather than through an interface.
          container.RegisterSingleton<ProgramOutputManager, ProgramOutputManager>();
-         container.RegisterSingleton<IAboutDialog, AboutDialogViewModel>();
+         container.RegisterSingleton<AboutDialogViewModel>();
+         container.RegisterMapping<IAboutDialog, AboutDialogViewModel>();
          container.RegisterType<TorroTro.IUpdater, TorroTro.Updater>();
          container.RegisterType<ITask, TaskService>();
          // UpdaterViewModel needs to be a singleton for our component test harness. For some reason two instances
@@ -139,7 +140,9 @@ namespace SnagitCommonDotNet.Utilities
          container.RegisterSingleton<OutputManager>();
          container.RegisterMapping<IOutputManager, OutputManager>();
          container.RegisterMapping<IOutputManagerInterop, OutputManager>();
-         container.RegisterSingleton<IOutputter, Outputter>();
+         container.RegisterSingleton<Outputter>();
+         container.RegisterMapping<IOutputter, Outputter>();
+         container.RegisterMapping<IOutputterInterop, Outputter>();
          container.RegisterSingleton<ParentWindowWrapper>();
          container.RegisterMapping<IParentWindowWrapper, ParentWindowWrapper>();
          container.RegisterMapping<IParentWindowWrapperInterop, ParentWindowWrapper>();
@@ -152,6 +155,7 @@ namespace SnagitCommonDotNet.Utilities
          // OAuthAuthenticationInfo specifically.
          container.RegisterMapping<ISignInContext<OAuthAuthenticationInfo>, PluginSignInContext>();
          container.RegisterMapping<IPluginSignInContext, PluginSignInContext>();
+         container.RegisterMapping<ISignInContextInterop, PluginSignInContext>();
          container.RegisterSingleton<IdentitySignInContext>();
          container.RegisterMapping<IIdentitySignInContext, IdentitySignInContext>();
          container.RegisterSingleton<ProtocolContext>();
@@ -194,6 +198,7 @@ namespace SnagitCommonDotNet.Utilities
          // Requests for IDateTime get DateTimeWrapper, which passes straight through to the system
          // clock.
          container.RegisterType<IDateTime, DateTimeWrapper>();
+         container.RegisterSingleton<IDotNetAppUtils, CommonAppUtils>();
          container.RegisterSingleton<IFile, FileWrap>();
          container.RegisterSingleton<MessageBoxFactory>();
          container.RegisterMapping<IMessageBoxFactory, MessageBoxFactory>();
@@ -224,6 +229,7 @@ namespace SnagitCommonDotNet.Utilities
          container.RegisterSingleton<SurveyWindowVm>();
          container.RegisterMapping<ISurveyWindowVm, SurveyWindowVm>();
          container.RegisterType<IRedirectUrl, RedirectUrl>();
+         container.RegisterType<IRedirect, RedirectLauncher>();
          container.RegisterType<IFeatureSwitch, FeatureSwitchManager>();
          container.RegisterType<ISubscriptionViewModelFactory, SubscriptionViewModelFactory>();
          container.RegisterSingleton<IOcr, Ocr>();
