@@ -8,7 +8,7 @@ namespace SnagitBA
     /// </summary>
     public static class Constants
     {
-        public static readonly IReadOnlyList<string> SnagitInstallerPackageId = new[] { "SnagitMsi" };
+        public static readonly IReadOnlyList<string> SnagitInstallerPackageId = new[] { "ProductMsi" };
 
         public const string TSC_FEATURE_ON = "1";
         public const string TSC_FEATURE_OFF = "0";

@@ -51,7 +51,7 @@ namespace WixToolset.BootstrapperApplicationApi
                 programFiles = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
             }
             _variables["ProgramFiles6432Folder"] = programFiles.TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
-            _variables["WixBundleLog"] = Path.Combine(Path.GetTempPath(), "SnagitInstaller_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".log");
+            _variables["WixBundleLog"] = Path.Combine(Path.GetTempPath(), "Installer_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".log");
             _variables["WixBundleOriginalSource"] = Path.GetFullPath(Environment.GetCommandLineArgs()[0]);
             var release = Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full", "Release", null);
             if (release != null)
