@@ -29,80 +29,14 @@
 #define PATTERN_BYTES (CELLS * CELLS / 8)
 #define PATTERN_HEADER "#user patterns"
 
-/* Recognizer params: the pattern settings (slots 20/21, 24/25, 32/33, 42/43). */
-typedef struct RecognizerParams { Obj o; int32_t useBuiltInPatterns, trainUserPatterns; wchar_t *userPatternsFile; Obj *textLanguage; } RecognizerParams;
-
 static struct { int32_t useBuiltInPatterns, trainUserPatterns; wchar_t *userPatternsFile; } profile = { 1, 0, NULL };
 
-static Kind TextLanguageKind = { "TextLanguage", NULL, 0, NULL, NULL };
-
-static void recognizer_destroy(Obj *self)
+/* New recognizer params (params.c) take the pattern settings of the last profile file read. */
+void recognizer_take_profile(RecognizerParams *recognizer)
 {
-    free(((RecognizerParams *) self)->userPatternsFile);
-    obj_release(((RecognizerParams *) self)->textLanguage);
-}
-
-static HRESULT recognizer_GetUseBuiltInPatterns(RecognizerParams *self, int32_t *out) { *out = self->useBuiltInPatterns; return S_OK; }
-static HRESULT recognizer_PutUseBuiltInPatterns(RecognizerParams *self, int32_t value) { self->useBuiltInPatterns = value != 0; return S_OK; }
-static HRESULT recognizer_GetTextLanguage(RecognizerParams *self, Obj **out) { return out_obj(self->textLanguage, out); }
-
-static HRESULT recognizer_PutTextLanguage(RecognizerParams *self, Obj *value)
-{
-    if (value == NULL)
-        return E_INVALIDARG;
-    obj_addref(value);
-    obj_release(self->textLanguage);
-    self->textLanguage = value;
-    return S_OK;
-}
-
-static HRESULT recognizer_GetUserPatternsFile(RecognizerParams *self, wchar_t **out) { return out_string(self->userPatternsFile, out); }
-
-static HRESULT recognizer_PutUserPatternsFile(RecognizerParams *self, const wchar_t *value)
-{
-    free(self->userPatternsFile);
-    self->userPatternsFile = wstr_dup(value != NULL ? value : L"");
-    return S_OK;
-}
-
-static HRESULT recognizer_GetTrainUserPatterns(RecognizerParams *self, int32_t *out) { *out = self->trainUserPatterns; return S_OK; }
-static HRESULT recognizer_PutTrainUserPatterns(RecognizerParams *self, int32_t value) { self->trainUserPatterns = value != 0; return S_OK; }
-
-static const SlotDef recognizer_slots[] = {
-    SLOT(20, recognizer_GetUseBuiltInPatterns), SLOT(21, recognizer_PutUseBuiltInPatterns),
-    SLOT(24, recognizer_GetTextLanguage), SLOT(25, recognizer_PutTextLanguage),
-    SLOT(32, recognizer_GetUserPatternsFile), SLOT(33, recognizer_PutUserPatternsFile),
-    SLOT(42, recognizer_GetTrainUserPatterns), SLOT(43, recognizer_PutTrainUserPatterns), END_SLOTS };
-static Kind RecognizerParamsKind = { "RecognizerParams", recognizer_slots, 0, recognizer_destroy, NULL };
-
-/* Page processing params: RecognizerParams (10). Document processing params: PageProcessingParams (9). */
-typedef struct PageProcessingParams { Obj o; RecognizerParams *recognizer; } PageProcessingParams;
-typedef struct DocumentProcessingParams { Obj o; PageProcessingParams *page; } DocumentProcessingParams;
-
-static void page_params_destroy(Obj *self) { obj_release(&((PageProcessingParams *) self)->recognizer->o); }
-static HRESULT page_params_GetRecognizerParams(PageProcessingParams *self, Obj **out) { return out_obj(&self->recognizer->o, out); }
-static const SlotDef page_params_slots[] = { SLOT(10, page_params_GetRecognizerParams), END_SLOTS };
-static Kind PageProcessingParamsKind = { "PageProcessingParams", page_params_slots, 0, page_params_destroy, NULL };
-
-static void document_params_destroy(Obj *self) { obj_release(&((DocumentProcessingParams *) self)->page->o); }
-static HRESULT document_params_GetPageProcessingParams(DocumentProcessingParams *self, Obj **out) { return out_obj(&self->page->o, out); }
-static const SlotDef document_params_slots[] = { SLOT(9, document_params_GetPageProcessingParams), END_SLOTS };
-static Kind DocumentProcessingParamsKind = { "DocumentProcessingParams", document_params_slots, 0, document_params_destroy, NULL };
-
-HRESULT engine_CreateDocumentProcessingParams(Obj *self, Obj **out)
-{
-    (void) self;
-    RecognizerParams *recognizer = obj_new(&RecognizerParamsKind, sizeof(RecognizerParams));
     recognizer->useBuiltInPatterns = profile.useBuiltInPatterns;
     recognizer->trainUserPatterns = profile.trainUserPatterns;
     recognizer->userPatternsFile = wstr_dup(profile.userPatternsFile != NULL ? profile.userPatternsFile : L"");
-    recognizer->textLanguage = obj_new(&TextLanguageKind, sizeof(Obj));
-    PageProcessingParams *page = obj_new(&PageProcessingParamsKind, sizeof(PageProcessingParams));
-    page->recognizer = recognizer;
-    DocumentProcessingParams *document = obj_new(&DocumentProcessingParamsKind, sizeof(DocumentProcessingParams));
-    document->page = page;
-    *out = &document->o;
-    return S_OK;
 }
 
 /* A profile file: "[Section]" lines and "Name=Value" lines; the recognizer's pattern settings are read. */
@@ -351,7 +285,7 @@ static int plain_text_count;
 
 static PlainText *plain_text_of(Obj *page)
 {
-    const char *imagePath = page_image_path(page);
+    const char *imagePath = *page_image_path(page);
     for (int i = 0; i < plain_text_count; i++)
         if (plain_texts[i]->page == page && strcmp(plain_texts[i]->imagePath, imagePath) == 0)
             return plain_texts[i];
@@ -377,7 +311,7 @@ HRESULT page_GetPlainText(Obj *self, Obj **out) { return out_obj(&plain_text_of(
 
 HRESULT page_GetSourceImagePath(Obj *self, wchar_t **out)
 {
-    wchar_t *path = wstr_from_utf8(page_image_path(self));
+    wchar_t *path = wstr_from_utf8(*page_image_path(self));
     HRESULT hr = out_string(path, out);
     free(path);
     return hr;
@@ -387,7 +321,7 @@ HRESULT page_PreprocessAnalyzeRecognize(Obj *self, Obj *pageProcessingParams)
 {
     RecognizerParams *recognizer = pageProcessingParams != NULL ? ((PageProcessingParams *) pageProcessingParams)->recognizer : NULL;
     wchar_t *text = NULL;
-    HRESULT hr = read_with_patterns(page_image_path(self), recognizer, &text);
+    HRESULT hr = read_with_patterns(*page_image_path(self), recognizer, &text);
     if (hr != S_OK)
         return hr;
     PlainText *t = plain_text_of(self);

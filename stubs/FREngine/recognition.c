@@ -128,11 +128,11 @@ static void page_destroy(Obj *self)
 
 static HRESULT page_GetLayout(Page *self, Obj **out) { return out_obj(&self->layout->o, out); }
 
-const char *page_image_path(Obj *self) { return ((Page *) self)->imagePath; }
+char **page_image_path(Obj *page) { return &((Page *) page)->imagePath; }
 
 static const SlotDef page_slots[] = {
-    SLOT(9, page_GetLayout), SLOT(13, page_GetPlainText), SLOT(14, page_GetSourceImagePath),
-    SLOT(15, page_PreprocessAnalyzeRecognize), END_SLOTS };
+    SLOT(8, page_GetImageDocument), SLOT(9, page_GetLayout), SLOT(13, page_GetPlainText),
+    SLOT(14, page_GetSourceImagePath), SLOT(15, page_PreprocessAnalyzeRecognize), END_SLOTS };
 static Kind PageKind = { "Page", page_slots, 1, page_destroy, NULL };
 
 static int is_text_type(TessPolyBlockType t)
@@ -265,7 +265,7 @@ static HRESULT document_Close(Document *self)
 static HRESULT document_GetAllocatedSize(Document *self, int64_t *out) { *out = self->allocatedSize; return S_OK; }
 
 static const SlotDef document_slots[] = {
-    SLOT(8, document_Process), SLOT(20, document_AddImageFile), SLOT(25, document_GetPages),
+    SLOT(8, document_Process), SLOT(10, document_Preprocess), SLOT(14, document_Process), SLOT(20, document_AddImageFile), SLOT(25, document_GetPages),
     SLOT(33, document_Close), SLOT(49, document_GetAllocatedSize), END_SLOTS };
 static Kind DocumentKind = { "FRDocument", document_slots, 1, document_destroy, NULL };
 

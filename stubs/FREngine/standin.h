@@ -66,16 +66,30 @@ void collection_add(Collection *c, Obj *item);   /* takes over the caller's refe
 HRESULT engine_CreateFRDocument(Obj *self, Obj **out);
 HRESULT engine_CreateCharParams(Obj *self, Obj **out);
 HRESULT engine_GetPredefinedLanguages(Obj *self, Obj **out);
+HRESULT engine_CreateDocumentProcessingParams(Obj *self, Obj **out);   /* params.c (001, 002) */
+HRESULT engine_CreatePagePreprocessingParams(Obj *self, Obj **out);
+HRESULT engine_CreateRecognizerParams(Obj *self, Obj **out);
+HRESULT document_Preprocess(Obj *self, Obj *preprocessing, Obj *extraction, Obj *recognizer);
+HRESULT engine_CreateClassificationEngine(Obj *self, Obj **out);       /* samples.c (001, 002) */
+HRESULT engine_CreateComparator(Obj *self, Obj **out);
+HRESULT container_FindConnectionPoint(Obj *self, const void *iid, Obj **out);
+HRESULT page_GetImageDocument(Obj *self, Obj **out);                 /* samples.c; its image is */
+char **page_image_path(Obj *page);                                    /* this path (recognition.c) */
 const char *engine_tesseract_language(void);
 HRESULT engine_GetMultiProcessingParams(Obj *self, Obj **out);
-HRESULT engine_CreateDocumentProcessingParams(Obj *self, Obj **out);
 HRESULT engine_CreateEmptyUserPattern(Obj *self, const wchar_t *fileName);
 HRESULT engine_LoadProfile(Obj *self, const wchar_t *fileName);
 
 /* Parts of the page object that live in the consumers' files. */
-const char *page_image_path(Obj *self);
 HRESULT page_GetPlainText(Obj *self, Obj **out);
 HRESULT page_GetSourceImagePath(Obj *self, wchar_t **out);
 HRESULT page_PreprocessAnalyzeRecognize(Obj *self, Obj *pageProcessingParams);
+
+/* The processing parameters (params.c), shared by 001/002's settings and 021's user patterns. */
+typedef struct RecognizerParams {
+    Obj o; wchar_t *language; int32_t useBuiltInPatterns, trainUserPatterns; wchar_t *userPatternsFile; Obj *textLanguage;
+} RecognizerParams;
+typedef struct PageProcessingParams { Obj o; RecognizerParams *recognizer; int32_t prohibitColorObjects; } PageProcessingParams;
+void recognizer_take_profile(RecognizerParams *recognizer);   /* patterns.c: the last profile's pattern settings */
 
 #endif
