@@ -1,31 +1,57 @@
-using System;
+using System.Diagnostics;
 
 namespace Selection
 {
     /// <summary>
-    /// Forwards the timing events of the selection screen to the host's timing controller, when the host set one.
+    /// The timing of a capture: the host creates it with its timing controller and starts, pauses and resumes it
+    /// (<see cref="ICaptureTiming"/>); the selection screen's timing events go to that controller.
     /// </summary>
-    public static class CaptureTiming
+    public class CaptureTiming : ICaptureTiming
     {
         public const string Event_CaptureWindowShow = "CaptureWindowShow";
         public const string Event_CaptureWindowGrayBitmap = "CaptureWindowGrayBitmap";
 
-        public static ICaptureTimingController Controller { get; set; }
+        private static CaptureTiming _current;
+
+        private readonly ICaptureTimingController _controller;
+        private readonly Stopwatch _stopwatch = new Stopwatch();
+
+        public CaptureTiming(ICaptureTimingController controller)
+        {
+            _controller = controller;
+            _current = this;
+        }
+
+        public void StartTiming()
+        {
+            _stopwatch.Restart();
+        }
+
+        public void PauseTiming()
+        {
+            _stopwatch.Stop();
+        }
+
+        public void ResumeTiming()
+        {
+            _stopwatch.Start();
+        }
 
         public static void FireBeginCaptureEvent(string eventName)
         {
-            Controller?.BeginCaptureEvent(eventName);
+            _current?._controller.BeginCaptureEvent(eventName);
         }
 
         public static void FireEndCaptureEvent(string eventName)
         {
-            Controller?.EndCaptureEvent(eventName);
+            _current?._controller.EndCaptureEvent(eventName);
         }
 
-        /// <summary>Tells the host when (milliseconds since the system started) the selection window became visible.</summary>
+        /// <summary>Tells the host how long (milliseconds of timing, pauses left out) the selection window took to become visible.</summary>
         public static void FireCaptureWindowShown()
         {
-            Controller?.CaptureWindowShown(Environment.TickCount);
+            var timing = _current;
+            timing?._controller.CaptureWindowShown((int)timing._stopwatch.ElapsedMilliseconds);
         }
     }
 }

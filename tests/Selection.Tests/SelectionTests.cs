@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Threading;
 using System.Windows;
 using Selection.UI;
 using Xunit;
@@ -6,6 +8,37 @@ namespace Selection.Tests
 {
     public class SelectionTests
     {
+        private class TimingController : ICaptureTimingController
+        {
+            public readonly List<string> Events = new List<string>();
+            public int ShownAfterMs = -1;
+
+            public void CaptureWindowShown(int timeInMs) { ShownAfterMs = timeInMs; }
+            public void BeginCaptureEvent(string eventName) { Events.Add("begin " + eventName); }
+            public void EndCaptureEvent(string eventName) { Events.Add("end " + eventName); }
+        }
+
+        [Fact]
+        public void CaptureTiming_ForwardsTheStepsToTheHostsController_AndLeavesPausesOutOfTheShownTime()
+        {
+            var controller = new TimingController();
+            ICaptureTiming timing = new CaptureTiming(controller);
+
+            timing.StartTiming();
+            timing.PauseTiming();
+            Thread.Sleep(300);
+            CaptureTiming.FireBeginCaptureEvent(CaptureTiming.Event_CaptureWindowShow);
+            CaptureTiming.FireEndCaptureEvent(CaptureTiming.Event_CaptureWindowShow);
+            CaptureTiming.FireCaptureWindowShown();
+            Assert.Equal(new[] { "begin CaptureWindowShow", "end CaptureWindowShow" }, controller.Events);
+            Assert.InRange(controller.ShownAfterMs, 0, 100);
+
+            timing.ResumeTiming();
+            Thread.Sleep(150);
+            CaptureTiming.FireCaptureWindowShown();
+            Assert.InRange(controller.ShownAfterMs, 140, 1000);
+        }
+
         [Fact]
         public void Guidelines_SuggestTheResolutionWithinTwentyPercent()
         {
