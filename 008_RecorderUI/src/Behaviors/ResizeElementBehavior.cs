@@ -232,10 +232,10 @@ namespace RecorderUI.Behaviors
          set
          {
             var pointRect = ObsaDex.Win32.ScaleUI.PixelToPointTransform.TransformBounds(value);
-            AssociatedObject.SetValue(Canvas.LeftProperty, pointRect.Left);
-            AssociatedObject.SetValue(Canvas.TopProperty, pointRect.Top);
-            AssociatedObject.Width = pointRect.Width;
-            AssociatedObject.Height = pointRect.Height;
+            AssociatedObject.SetCurrentValue(Canvas.LeftProperty, pointRect.Left);
+            AssociatedObject.SetCurrentValue(Canvas.TopProperty, pointRect.Top);
+            AssociatedObject.SetCurrentValue(FrameworkElement.WidthProperty, pointRect.Width);
+            AssociatedObject.SetCurrentValue(FrameworkElement.HeightProperty, pointRect.Height);
          }
       }
 

@@ -5,11 +5,19 @@ using ObsaDex.WinForms;
 namespace RecorderUI.Hud
 {
     /// <summary>
-    /// The positioning context the host hands to <see cref="HudWindow"/>: it reads the HUD's size and the work area of
-    /// the selection's monitor and places the HUD by <see cref="HudLayout"/>; positions come out in points.
+    /// The positioning context the host hands to <see cref="HudWindow"/>: it reads the HUD's size (through the
+    /// <see cref="IDPIChecker"/>) and the work area of the selection's monitor and places the HUD by
+    /// <see cref="HudLayout"/>; positions come out in points.
     /// </summary>
     public class HudPositioningContext : IHudPositioningContext
     {
+        private readonly IDPIChecker _dpiChecker;
+
+        public HudPositioningContext(IDPIChecker dpiChecker)
+        {
+            _dpiChecker = dpiChecker;
+        }
+
         public HudWindow HudWindow { get; set; }
 
         public bool PrimaryHudMinimized { get; set; }
@@ -40,7 +48,7 @@ namespace RecorderUI.Hud
         private Size GetHudSize()
         {
             return HudWindow == null ? new Size(0, 0)
-                : new Size(ScaleUI.ConvertPointToPixelX(HudWindow.ActualWidth), ScaleUI.ConvertPointToPixelY(HudWindow.ActualHeight));
+                : _dpiChecker.ScaleUIPointToPixelTransformBounds(new Rect(0, 0, HudWindow.ActualWidth, HudWindow.ActualHeight)).Size;
         }
     }
 }
