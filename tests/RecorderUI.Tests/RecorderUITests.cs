@@ -87,6 +87,16 @@ namespace RecorderUI.Tests
         }
 
         [Fact]
+        public void ForcedRatio_OnTheBottomEdge_SetsTheWidthFromTheHeight_AndShrinksBothToFitTheMonitor()
+        {
+            var element = Drag(new FakeElement { Force1X1Ratio = true }, new Point(300, 400), new Point(300, 600));
+            Assert.Equal(new Rect(100, 100, 500, 500), element.ElementPosition);
+
+            var tooTall = Drag(new FakeElement { Force1X1Ratio = true }, new Point(300, 400), new Point(300, 1400));
+            Assert.Equal(new Rect(100, 100, 980, 980), tooTall.ElementPosition);
+        }
+
+        [Fact]
         public void TheAreaStaysOnItsMonitor_AndWithinTheMaximumWhenScalingIsRestricted()
         {
             var free = Drag(new FakeElement(), new Point(500, 400), new Point(2500, 1500));
