@@ -22,7 +22,8 @@ namespace RecorderUI
     }
 
     /// <summary>
-    /// DPI facts for the recorder (<see cref="DpiCheckerWrapper"/>).
+    /// DPI facts for the recorder (<see cref="DpiCheckerWrapper"/>); <see cref="Hud.HudPositioningContext"/> reads the
+    /// HUD's size in pixels through it.
     /// </summary>
     public interface IDPIChecker
     {
