@@ -48,7 +48,10 @@ namespace SnagitBA
         public bool IsRestartRequired { get; set; }
         public bool RestartOnClose { get; set; }
         public bool DotNetRestartRequired { get; set; }
-        public InstallerMainWindow Window { get; set; }
+        // Held as object so that this class loads where WPF does not (its engine-facing rules are
+        // tested under Mono); the property keeps the window's type.
+        private object _window;
+        public InstallerMainWindow Window { get { return (InstallerMainWindow)_window; } set { _window = value; } }
         public IntPtr InstallerWindowHandle { get; set; }
         protected IBootstrapperCommand Command { get; private set; }
 

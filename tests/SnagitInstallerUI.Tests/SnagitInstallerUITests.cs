@@ -194,6 +194,107 @@ namespace SnagitInstallerUI.Tests
             }
         }
 
+        /// <summary>The bootstrapper application's engine callbacks, as the engine calls them.</summary>
+        private class EngineCallbacks : SnagitBootstrapperApplication
+        {
+            public EngineCallbacks(IEngine engine, IBootstrapperCommand command) { OnCreate(new CreateEventArgs(engine, command)); }
+            public void Raise(DetectRelatedBundleEventArgs args) => OnDetectRelatedBundle(args);
+            public void Raise(DetectMsiFeatureEventArgs args) => OnDetectMsiFeature(args);
+            public void Raise(PlanPackageBeginEventArgs args) => OnPlanPackageBegin(args);
+            public void Raise(PlanMsiFeatureEventArgs args) => OnPlanMsiFeature(args);
+            public void Raise(ExecutePackageBeginEventArgs args) => OnExecutePackageBegin(args);
+            public void Raise(ExecutePackageCompleteEventArgs args) => OnExecutePackageComplete(args);
+            public void Raise(ShutdownEventArgs args) => OnShutdown(args);
+        }
+
+        private static EngineCallbacks NewEngineCallbacks(out StandInEngine engine)
+        {
+            engine = new StandInEngine(new WixToolset.BootstrapperApplicationApi.BootstrapperApplicationData().Document, Path.Combine(Path.GetTempPath(), "ba-unused-state.xml"));
+            return new EngineCallbacks(engine, new BootstrapperCommand(new string[0]));
+        }
+
+        private static FeatureState Planned(EngineCallbacks application, string feature)
+        {
+            var args = new PlanMsiFeatureEventArgs(Constants.SnagitInstallerPackageId[0], feature, FeatureState.Unknown);
+            application.Raise(args);
+            return args.State;
+        }
+
+        /// <summary>
+        /// Upgrade, advanced options and modify: an older bundle is recorded for the upgrade; the
+        /// features that the installed product lacks and those the options switched off are planned
+        /// absent, the rest local; the .NET prerequisite is never repaired.
+        /// </summary>
+        [Fact]
+        public void EngineCallbacks_PlanTheFeaturesThatTheOptionsAndTheInstalledProductChose()
+        {
+            var application = NewEngineCallbacks(out var engine);
+            string product = Constants.SnagitInstallerPackageId[0];
+
+            application.Raise(new DetectRelatedBundleEventArgs("{OLD-BUNDLE}", RelationType.Upgrade, "", true, "25.2.0"));
+            Assert.Equal("{OLD-BUNDLE}", engine.GetVariableString("UPGRADE_1"));
+
+            application.Raise(new DetectMsiFeatureEventArgs(product, "Images", FeatureState.Local));
+            application.Raise(new DetectMsiFeatureEventArgs(product, "Accessory_Word", FeatureState.Local));
+            application.Raise(new DetectMsiFeatureEventArgs(product, "Accessory_Excel", FeatureState.Absent));
+            application.Raise(new DetectMsiFeatureEventArgs(product, "Accessory_Slack", FeatureState.Local));
+            application.SetString("TSC_FEATURE_PRINTER", Constants.TSC_FEATURE_OFF);
+            application.TogglePluginEnabled("TSC_FEATURE_SLACKACCESSORY");
+
+            application.SetString("TSC_BOOTSTRAPPER_INTERNAL_STATE", "Modify");
+            Assert.Equal(FeatureState.Absent, Planned(application, "Accessory_Excel"));
+            Assert.Equal(FeatureState.Local, Planned(application, "Accessory_Word"));
+            Assert.Equal(FeatureState.Absent, Planned(application, "SnagIt_Printer"));
+            Assert.Equal(FeatureState.Absent, Planned(application, "Accessory_Slack"));
+            Assert.Equal("1", engine.GetVariableString("TSC_PLUGIN_STATE_CHANGED"));
+
+            // On install the Explorer menu follows its option; other states leave the engine's plan.
+            application.SetString("TSC_BOOTSTRAPPER_INTERNAL_STATE", "Install");
+            Assert.Equal(FeatureState.Local, Planned(application, "Explorer_Menu_Extension"));
+            application.SetString("TSC_FEATURE_EXPLORERMENU", Constants.TSC_FEATURE_OFF);
+            Assert.Equal(FeatureState.Absent, Planned(application, "Explorer_Menu_Extension"));
+            application.SetString("TSC_BOOTSTRAPPER_INTERNAL_STATE", "Uninstall");
+            Assert.Equal(FeatureState.Unknown, Planned(application, "SnagIt_Printer"));
+
+            var dotNet = new PlanPackageBeginEventArgs("NetFx472Redist", RequestState.Repair);
+            application.Raise(dotNet);
+            Assert.Equal(RequestState.None, dotNet.State);
+        }
+
+        /// <summary>
+        /// Restart prompt: a .NET package that asks for a restart suspends the chain, the packages
+        /// after it are cancelled, and a restart the user agreed to is asked of the engine at shutdown.
+        /// </summary>
+        [Fact]
+        public void EngineCallbacks_DotNetRestartSuspendsTheChainAndAnAgreedRestartIsRequestedAtShutdown()
+        {
+            var application = NewEngineCallbacks(out _);
+            var dotNet = new ExecutePackageCompleteEventArgs("NetFx472Redist", 0, ApplyRestart.RestartRequired);
+            application.Raise(dotNet);
+            Assert.Equal(BOOTSTRAPPER_EXECUTEPACKAGECOMPLETE_ACTION.Suspend, dotNet.Action);
+            var next = new ExecutePackageBeginEventArgs(Constants.SnagitInstallerPackageId[0], true);
+            application.Raise(next);
+            Assert.True(next.Cancel);
+
+            var shutdown = new ShutdownEventArgs();
+            application.Raise(shutdown);
+            Assert.Equal(BOOTSTRAPPER_SHUTDOWN_ACTION.None, shutdown.Action);
+            application.RestartOnClose = true;
+            application.Raise(shutdown);
+            Assert.Equal(BOOTSTRAPPER_SHUTDOWN_ACTION.Restart, shutdown.Action);
+        }
+
+        /// <summary>Error display: the engine's error code and data fill the shown text; an unknown code gives the general text.</summary>
+        [Fact]
+        public void ErrorMessages_FillTheErrorsTextFromTheEnginesData()
+        {
+            var application = NewEngineCallbacks(out _);
+            var retriever = new ErrorMessageRetriever();
+            Assert.Equal("Setup does not have the rights to open the folder C:\\Data.", retriever.GetErrorMessageForErrorCode(1303, new List<string> { "C:\\Data" }, application));
+            Assert.Equal(SnagitBA.Properties.Resources.Unknown_Error, retriever.GetErrorMessageForErrorCode(424242, new List<string>(), application));
+            Assert.Equal(SnagitBA.Properties.Resources.CONDITION_MSG_5, retriever.GetConditionMessage("Condition_64Bit"));
+        }
+
         [Fact]
         public void Resources_EveryTextTheCodeNamesIsShipped()
         {
