@@ -158,8 +158,9 @@ namespace SnagitInstallerUI.Tests
 
         /// <summary>
         /// A silent install from the start to the engine's quit: detect, the plan with the command
-        /// line's feature choice, apply. The bootstrapper application holds WPF types, so this runs
-        /// where WPF does (Windows) and is skipped under Mono.
+        /// line's feature choice, apply. A silent run, too, creates and initialises the WPF main window
+        /// (its Init checks the previous versions) and ends by closing it, so this runs where WPF does
+        /// (Windows) and is skipped under Mono.
         /// </summary>
         [WpfFact]
         public void SilentInstall_DetectsPlansAppliesAndQuitsTheEngine()
