@@ -138,13 +138,26 @@ namespace SnagitInstallerUI.Tests
             Assert.Equal("fr-FR", provider.GetDefaultSupportedLocalCulture("FRA", null).Name);
             Assert.Equal("en-US", provider.GetDefaultSupportedLocalCulture(null, null).Name);
 
-            // The install page's picker shows the language the bundle variable holds.
-            var bootstrapper = new FakeBootstrapper();
-            bootstrapper.SetString("SELECTED_LANGUAGE", "JPN");
-            using (var viewModel = new InstallUserControlViewModel(bootstrapper, supported, provider, french))
+            // The install page's picker: the choice is kept in the bundle variable, which every page reads back.
+            var application = NewEngineCallbacks(out var engine);
+            var culture = Thread.CurrentThread.CurrentCulture;
+            var uiCulture = Thread.CurrentThread.CurrentUICulture;
+            try
             {
-                Assert.Equal("ja-JP", viewModel.SelectedLanguage.Name);
-                Assert.Contains(viewModel.SelectedLanguage, viewModel.SupportedLanguages);
+                using (var viewModel = new InstallUserControlViewModel(application, supported, provider, french))
+                {
+                    Assert.Equal("fr-FR", viewModel.SelectedLanguage.Name);
+                    viewModel.SelectedLanguage = CultureInfo.GetCultureInfo("ja-JP");
+                    Assert.Equal("JPN", engine.GetVariableString("SELECTED_LANGUAGE"));
+                    Assert.Equal("ja-JP", viewModel.SelectedLanguage.Name);
+                    Assert.Contains(viewModel.SelectedLanguage, viewModel.SupportedLanguages);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                Thread.CurrentThread.CurrentUICulture = uiCulture;
+                SnagitBA.Properties.Resources.Culture = null;
             }
         }
 
