@@ -26,9 +26,6 @@ namespace Classification.Tests
         }
 
         // The engine that tests get behind the licence check: the programs' own start is refused.
-        [DllImport("FREngine")]
-        private static extern int StandInCreateEngineForTests(out IntPtr engine);
-
         private static void UseTestEngine()
         {
             EngineHolder holder = EngineHolder.Holder;
@@ -38,9 +35,7 @@ namespace Classification.Tests
                 return;
             }
             Assert.Equal(unchecked((int) 0x80040112), Assert.ThrowsAny<COMException>(() => holder.Engine).HResult); // not licensed
-            Marshal.ThrowExceptionForHR(StandInCreateEngineForTests(out IntPtr native));
-            MethodInfo create = typeof(IEngine).GetMethod("__CreateInstance", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(IntPtr), typeof(bool) }, null);
-            engineField.SetValue(holder, create.Invoke(null, new object[] { native, false }));
+            engineField.SetValue(holder, FREngine.Tests.StandInEngine.Create());
         }
 
         private string Image(string name, string text)
