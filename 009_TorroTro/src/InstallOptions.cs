@@ -20,7 +20,7 @@ namespace TorroTro
         private readonly string _options;
         private const string _quietFlag = "/q";
         private const string _noRestartFlag = "/norestart";
-        private const string _installedByUpdaterVariable = "SOLVOFEN_INSTALLED_BY_UPDATER=1";
+        private const string _installedByUpdaterVariable = "TSC_INSTALLED_BY_UPDATER=1";
 
         public static InstallOptions None { get; } = new InstallOptions();
         public static InstallOptions Quiet { get; } = new InstallOptions(
