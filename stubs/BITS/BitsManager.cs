@@ -124,6 +124,7 @@ namespace TorroTro.DownloadUpdates.BITS
             {
                 try
                 {
+                    if (link.IsFile) File.Copy(link.LocalPath, target, true); // the source file's mode, which File.Create keeps
                     using (source)
                     using (var output = File.Create(target))
                     {

@@ -203,12 +203,13 @@ namespace TorroTro.Tests
             var installer = Installer("echo \"$@\" > " + arguments + "\nexit 3");
             var exited = new TaskCompletionSource<int>();
             _updater.InstallExit += (s, e) => exited.TrySetResult(e.ExitCode);
+            _updater.DownloadCompleted += (s, e) => _updater.InstallUpdate(e.Result, InstallOptions.Quiet);
 
-            await _updater.InstallUpdateAsync(new DownloadResult(installer, Sha256(installer)), InstallOptions.Quiet);
+            await DownloadAsync(await CheckAsync(installer, Sha256(installer)));
 
             Assert.Same(exited.Task, await Task.WhenAny(exited.Task, Task.Delay(10000)));
             Assert.Equal(3, await exited.Task);
-            Assert.Equal("/q /norestart SOLVOFEN_INSTALLED_BY_UPDATER=1", System.IO.File.ReadAllText(arguments).Trim());
+            Assert.Equal("/q /norestart TSC_INSTALLED_BY_UPDATER=1", System.IO.File.ReadAllText(arguments).Trim());
         }
 
         [Fact]
