@@ -262,6 +262,7 @@ namespace WixToolset.BootstrapperApplicationApi
             }
 
             var packages = _chain.Where(p => _plannedPackages[p.Id] != RequestState.None).ToList();
+            var applied = new List<Package>();
             var restart = ApplyRestart.None;
             int status = 0;
             for (int i = 0; i < packages.Count && status == 0; i++)
@@ -294,6 +295,7 @@ namespace WixToolset.BootstrapperApplicationApi
                 }
                 var complete = new ExecutePackageCompleteEventArgs(package.Id, status, packageRestart);
                 _application.OnExecutePackageComplete(complete);
+                applied.Add(package);
                 if (packageRestart == ApplyRestart.RestartRequired)
                 {
                     restart = ApplyRestart.RestartRequired;
@@ -303,13 +305,13 @@ namespace WixToolset.BootstrapperApplicationApi
 
             if (status == 0)
             {
-                SaveState();
+                SaveState(applied);
             }
             Record(status == 0 ? "Applied " + _plannedAction : "Rolled back " + _plannedAction);
             _application.OnApplyComplete(new ApplyCompleteEventArgs(status, restart));
         }
 
-        private void SaveState()
+        private void SaveState(List<Package> applied)
         {
             var state = LoadState();
             if (_plannedAction == LaunchAction.Uninstall)
@@ -320,7 +322,7 @@ namespace WixToolset.BootstrapperApplicationApi
             {
                 state.SetAttributeValue("BundleVersion", ContainsVariable("WixBundleVersion") ? GetVariableString("WixBundleVersion") : null);
                 state.SetAttributeValue("BundleId", ContainsVariable("WixBundleProviderKey") ? GetVariableString("WixBundleProviderKey") : null);
-                foreach (var package in _chain.Where(p => _plannedPackages[p.Id] != RequestState.None))
+                foreach (var package in applied)
                 {
                     state.Elements("Package").Where(p => (string)p.Attribute("Id") == package.Id).Remove();
                     state.Add(new XElement("Package", new XAttribute("Id", package.Id),
