@@ -8,6 +8,9 @@ using Identity.Product.Services.Model;
 using Moq;
 using ObsaDex.DependencyInjection;
 using ObsaDex.DependencyInjection.DryIoc;
+using ObsaDex.ExtensibilityFramework;
+using ObsaDex.ExtensibilityFramework.Plugins;
+using ObsaDex.ExtensibilityFramework.Plugins.Import;
 using SnagitBA.Localization;
 using SnagitCommonDotNet.FeatureSwitch;
 using SnagitCommonDotNet.IdentityIntegration;
@@ -15,6 +18,7 @@ using SnagitCommonDotNet.Licensing;
 using SnagitCommonDotNet.Localization;
 using SnagitCommonDotNet.OCR;
 using SnagitCommonDotNet.ObsaDexServerEnvironment;
+using SnagitCommonDotNet.Outputs;
 using SnagitCommonDotNet.Redirect;
 using SnagitCommonDotNet.Registry;
 using SnagitCommonDotNet.Settings;
@@ -362,6 +366,57 @@ namespace SnagitCommonDotNet.Tests
             _messageBoxes.Verify(m => m.ShowMessageBox(MessageBoxType.LicenseDisabled, false));
             _licensing.Verify(l => l.ReturnLicense());
             _licensing.Verify(l => l.DeleteLicensingFiles());
+        }
+    }
+
+    /// <summary>
+    /// OneDrive's import module holds WPF windows (its file dialog, the download progress) and
+    /// OutputManager WPF view models, so neither loads under Mono: a plug-in of the test's own goes
+    /// from AddFeatures (as LoadPlugins hands them on) to the host, as OutputManager.ImportAsync
+    /// starts it.
+    /// </summary>
+    public class ImportTests
+    {
+        [PluginMetadata("{6E1C7A55-0F1B-4D8E-9A39-2B7C5D1E0F42}", "1.0")]
+        private sealed class Plugin : ObsaDexPlugin
+        {
+            public override string Name => "Import";
+            public override System.Drawing.Icon PluginIcon => null;
+            protected override IEnumerable<IFeatureModule> CreateModules(string moduleId) => new[] { new Import(this, ContextProvider, moduleId) };
+        }
+
+        private sealed class Import : ObsaDexImport
+        {
+            public Import(ObsaDexPlugin plugin, IAppContextProvider provider, string moduleId) : base(plugin, provider, moduleId) { }
+            public Exception Failure { get; set; }
+
+            public override Task ImportFilesAsync(IImportListener listener)
+            {
+                if (Failure != null)
+                    throw Failure;
+                listener.ImportComplete(new[] { "/tmp/1.png" }, new[] { "beach.png" }, true, new[] { "notes.txt" });
+                return Task.CompletedTask;
+            }
+        }
+
+        [Fact]
+        public async Task TheFilesReachTheHostAndErrorsAreShown()
+        {
+            var provider = new ThreadSafeFeatureProvider(Mock.Of<IPluginContext>(), null, null);
+            provider.AddFeatures(new[] { new Plugin() });
+            var import = (Import)provider.GetModules<ObsaDexImport>().Single();
+            var host = new Mock<IImportController>();
+            var messageBoxes = new Mock<IMessageBoxFactory>();
+            var listener = new ImportListener(import, host.Object, messageBoxes.Object);
+
+            await listener.ImportAsync();
+            host.Verify(h => h.ImportComplete(new List<string> { "/tmp/1.png" }, new List<string> { "beach.png" }, "{6E1C7A55-0F1B-4D8E-9A39-2B7C5D1E0F42}"));
+            messageBoxes.Verify(m => m.ShowContextualMessageBox(ContextualMessageBoxType.PluginOutputError, new List<string> { "notes.txt" }));
+
+            import.Failure = new InvalidOperationException("Signed out");
+            await listener.ImportAsync();
+            messageBoxes.Verify(m => m.ShowContextualMessageBox(ContextualMessageBoxType.PluginOutputError, new List<string> { "Signed out" }));
+            host.Verify(h => h.ImportComplete(It.IsAny<List<string>>(), It.IsAny<List<string>>(), It.IsAny<string>()), Times.Once);
         }
     }
 }

@@ -13,6 +13,10 @@ namespace SnagitCommonDotNet.Outputs
         /// </summary>
         void LoadBuiltInOutput(string id, string title, string description, IntPtr iconHandle, DocumentShareType shareTypes);
         void LoadPlugins();
+        /// <summary>
+        /// Starts the import module with that id; its files reach IImportController.ImportComplete.
+        /// </summary>
+        void ImportAsync(string id);
 
         List<string> GetSupportedImageExtensions(string pluginId);
 

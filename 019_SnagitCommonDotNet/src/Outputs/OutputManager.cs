@@ -22,11 +22,13 @@ using SharePoint;
 using Slack;
 using static ObsaDex.DependencyInjection.Dependency;
 using ObsaDex.ExtensibilityFramework.Plugins;
+using ObsaDex.ExtensibilityFramework.Plugins.Import;
 using ObsaDex.ExtensibilityFramework.Plugins.Output;
 using Twitter;
 using SnagitCommonDotNet.Registry;
 using SnagitCommonDotNet.Trackerbird;
 using SnagitCommonDotNet.Utilities;
+using SnagitCommonDotNet.Utilities.MessageBoxes;
 using Teams;
 using WPFCommonViewModel.Command;
 using Word;
@@ -99,6 +101,20 @@ namespace SnagitCommonDotNet.Outputs
                 // checks see the loaded outputs.
                 TrackInitialPluginState();
             });
+        }
+
+        /// <summary>
+        /// The native host names the import module by its id; an unknown id imports nothing.
+        /// </summary>
+        public async void ImportAsync(string id)
+        {
+            ObsaDexImport import = _featureProvider.GetModules<ObsaDexImport>().FirstOrDefault(x =>
+                x.Id.Equals(id, StringComparison.OrdinalIgnoreCase));
+            if (import != null)
+            {
+                await new ImportListener(import, DependencyContainer.Resolve<IImportController>(),
+                    DependencyContainer.Resolve<IMessageBoxFactory>()).ImportAsync();
+            }
         }
 
         private void OnModulesAdded(object sender, ModulesAddedEventArgs args)

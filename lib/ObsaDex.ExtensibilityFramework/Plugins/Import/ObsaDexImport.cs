@@ -9,9 +9,12 @@ namespace ObsaDex.ExtensibilityFramework.Plugins.Import
     {
         protected ObsaDexImport(ObsaDexPlugin plugin, IAppContextProvider appContextProvider, string moduleId)
         {
+            Id = moduleId;
             PluginContext = appContextProvider.GetContext<IPluginContext>();
             SettingsDirectory = PluginContext.GetPreferencesDirectory(plugin.Id, moduleId);
         }
+
+        public string Id { get; }
 
         protected IPluginContext PluginContext { get; }
 
