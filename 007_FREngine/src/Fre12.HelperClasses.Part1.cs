@@ -494,7 +494,7 @@ namespace FREngine
 		}
 
 		private static InvokeDelegates.Func_int_IntPtr_int_Guid_uint_ushort_dispParams_IntPtr_IntPtr_UInt32Ptr _InvokeDelegateInstance;
-		private static unsafe int _InvokeDelegateHook(global::System.IntPtr __instance, int dispIdMember, [MarshalAs(UnmanagedType.LPStruct)] global::System.Guid riid, uint lcid, ushort wFlags, ref global::System.Runtime.InteropServices.ComTypes.DISPPARAMS pDispParams, global::System.IntPtr pVarResult, global::System.IntPtr pExcepInfo, uint* pArgErr)
+		private static unsafe int _InvokeDelegateHook(global::System.IntPtr __instance, int dispIdMember, ref global::System.Guid riid, uint lcid, ushort wFlags, ref global::System.Runtime.InteropServices.ComTypes.DISPPARAMS pDispParams, global::System.IntPtr pVarResult, global::System.IntPtr pExcepInfo, uint* pArgErr)
 		{
 			// Converts cArgs native variants, still in last-first order, into managed objects;
 			// interface pointers become runtime callable wrappers.

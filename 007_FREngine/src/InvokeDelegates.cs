@@ -20,7 +20,7 @@ namespace FREngine{
     internal unsafe delegate int Func_int_IntPtr_int_Guid_uint_ushort_dispParams_IntPtr_IntPtr_UInt32Ptr(
         IntPtr __instance,
         int dispId,
-        [MarshalAs(UnmanagedType.LPStruct)] Guid riid,
+        ref Guid riid,
         uint lcid,
         ushort wFlags,
         ref ComTypes.DISPPARAMS pDispParams,

@@ -5,6 +5,7 @@
  * can be checked here; StandInCreateEngineForTests is the one extra export, called only by tests
  * and tries, and hands back an engine object.
  */
+#include <stddef.h>
 #include <string.h>
 #include "standin.h"
 
@@ -21,6 +22,13 @@ static const unsigned char IID_IConnectionPointContainer[16] = {
 static HRESULT unknown_QueryInterface(Obj *self, const unsigned char *iid, Obj **out);
 static long unknown_AddRef(Obj *self) { return ++self->refs; }
 static long unknown_Release(Obj *self) { long r = self->refs - 1; obj_release(self); return r; }
+
+/* The IUnknown at Obj.unknown answers for the object it lies in. */
+#define OWNER(itf) ((Obj *) ((char *) (itf) - offsetof(Obj, unknown)))
+static HRESULT standard_QueryInterface(void *itf, const unsigned char *iid, Obj **out) { return unknown_QueryInterface(OWNER(itf), iid, out); }
+static long standard_AddRef(void *itf) { return unknown_AddRef(OWNER(itf)); }
+static long standard_Release(void *itf) { return unknown_Release(OWNER(itf)); }
+static void *standard_vtbl[] = { (void *) standard_QueryInterface, (void *) standard_AddRef, (void *) standard_Release };
 
 static void **build_vtbl(Kind *kind)
 {
@@ -44,6 +52,7 @@ void *obj_new(Kind *kind, size_t size)
     o->vtbl = build_vtbl(kind);
     o->refs = 1;
     o->kind = kind;
+    o->unknown = standard_vtbl;
     live_objects++;
     return o;
 }
@@ -56,6 +65,7 @@ void obj_release(Obj *o)
         return;
     if (o->kind->destroy != NULL)
         o->kind->destroy(o);
+    obj_release(o->events);
     live_objects--;
     free(o);
 }
@@ -70,9 +80,18 @@ HRESULT out_obj(Obj *o, Obj **out)
 }
 
 /* The connection point container that the document, page and page-list wrappers ask for when they
- * are made; its FindConnectionPoint (samples.c) serves the samples' progress handlers. */
-static const SlotDef container_slots[] = { SLOT(4, container_FindConnectionPoint), END_SLOTS };
-static Kind ConnectionPointContainerKind = { "ConnectionPointContainer", container_slots, 0, NULL, NULL };
+ * are made; its FindConnectionPoint (samples.c) hands out the owner's connection point. */
+typedef struct Container { Obj o; Obj *owner; } Container;
+
+static void container_destroy(Obj *self) { obj_release(((Container *) self)->owner); }
+
+static HRESULT container_Find(Container *self, const void *iid, Obj **out)
+{
+    return container_FindConnectionPoint(self->owner, iid, out);
+}
+
+static const SlotDef container_slots[] = { SLOT(4, container_Find), END_SLOTS };
+static Kind ConnectionPointContainerKind = { "ConnectionPointContainer", container_slots, 0, container_destroy, NULL };
 
 static HRESULT unknown_QueryInterface(Obj *self, const unsigned char *iid, Obj **out)
 {
@@ -81,10 +100,16 @@ static HRESULT unknown_QueryInterface(Obj *self, const unsigned char *iid, Obj *
     *out = NULL;
     if (iid == NULL)
         return E_INVALIDARG;
-    if (memcmp(iid, IID_IUnknown, 16) == 0)
-        return out_obj(self, out);
+    if (memcmp(iid, IID_IUnknown, 16) == 0) {
+        obj_addref(self);
+        *out = self->kind->standardUnknown ? (Obj *) &self->unknown : self;
+        return S_OK;
+    }
     if (self->kind->hasEvents && memcmp(iid, IID_IConnectionPointContainer, 16) == 0) {
-        *out = obj_new(&ConnectionPointContainerKind, sizeof(Obj));
+        Container *c = obj_new(&ConnectionPointContainerKind, sizeof(Container));
+        obj_addref(self);
+        c->owner = self;
+        *out = &c->o;
         return S_OK;
     }
     return E_NOINTERFACE;
@@ -139,7 +164,8 @@ char *utf8_from_wstr(const wchar_t *s)
 }
 
 /* Collections and enumerators. The enumerator hands each element out as a VARIANT of type
- * VT_UNKNOWN, which the binding's IEnumerator wrapper turns back into the element's wrapper. */
+ * VT_UNKNOWN, which the binding's IEnumerator wrapper turns back into the element's wrapper from
+ * the element's IUnknown, less the offset that the wrapper declares (4 pointers for pages). */
 typedef struct Variant { uint16_t vt; uint16_t reserved[3]; void *value; void *extra; } Variant;
 #define VT_UNKNOWN 13
 

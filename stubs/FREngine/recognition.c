@@ -6,6 +6,7 @@
  * with its dictionary flags, and marks a symbol suspicious when Tesseract's confidence is low.
  */
 #include <string.h>
+#include <unistd.h>
 #include <tesseract/capi.h>
 #include <leptonica/allheaders.h>
 #include "standin.h"
@@ -118,22 +119,24 @@ static HRESULT layout_GetBlocks(Layout *self, Obj **out) { return out_obj(&self-
 static const SlotDef layout_slots[] = { SLOT(8, layout_GetBlocks), END_SLOTS };
 static Kind LayoutKind = { "Layout", layout_slots, 0, layout_destroy, NULL };
 
-typedef struct Page { Obj o; char *imagePath; Layout *layout; int recognized; } Page;
+typedef struct Page { Obj o; char *imagePath; Layout *layout; int recognized; char *enhancedImagePath; } Page;
 
 static void page_destroy(Obj *self)
 {
     free(((Page *) self)->imagePath);
+    free(((Page *) self)->enhancedImagePath);
     obj_release(&((Page *) self)->layout->o);
 }
 
 static HRESULT page_GetLayout(Page *self, Obj **out) { return out_obj(&self->layout->o, out); }
 
 char **page_image_path(Obj *page) { return &((Page *) page)->imagePath; }
+char **page_enhanced_image_path(Obj *page) { return &((Page *) page)->enhancedImagePath; }
 
 static const SlotDef page_slots[] = {
     SLOT(8, page_GetImageDocument), SLOT(9, page_GetLayout), SLOT(13, page_GetPlainText),
     SLOT(14, page_GetSourceImagePath), SLOT(15, page_PreprocessAnalyzeRecognize), END_SLOTS };
-static Kind PageKind = { "Page", page_slots, 1, page_destroy, NULL };
+static Kind PageKind = { "Page", page_slots, 1, page_destroy, NULL, 1 };
 
 static int is_text_type(TessPolyBlockType t)
 {
@@ -141,10 +144,16 @@ static int is_text_type(TessPolyBlockType t)
         || t == PT_VERTICAL_TEXT || t == PT_CAPTION_TEXT;
 }
 
-/* Maps Tesseract's result for one page image onto the page's layout. */
+/* Maps Tesseract's result for one page image onto the page's layout; a temporary image that
+ * EnhanceLocalContrast wrote is read instead, and removed. */
 static HRESULT recognize_page(Page *page)
 {
-    PIX *pix = pixRead(page->imagePath);
+    PIX *pix = pixRead(page->enhancedImagePath != NULL ? page->enhancedImagePath : page->imagePath);
+    if (page->enhancedImagePath != NULL) {
+        unlink(page->enhancedImagePath);
+        free(page->enhancedImagePath);
+        page->enhancedImagePath = NULL;
+    }
     if (pix == NULL)
         return E_FAIL;
     TessBaseAPI *api = TessBaseAPICreate();
@@ -238,16 +247,23 @@ static HRESULT document_AddImageFile(Document *self, const wchar_t *path, Obj *p
     return S_OK;
 }
 
+/* Raises the document's events per page: page processed (its recognition stage) and progress in
+ * percent; a handler that sets cancel stops the work after that page, and the call succeeds. */
+enum { DISPID_OnProgress = 1, DISPID_OnPageProcessed = 3, PPS_Recognition = 3 };
+
 static HRESULT document_Process(Document *self, Obj *processingParams)
 {
     (void) processingParams;
-    for (int i = 0; i < self->pages->count; i++) {
+    int16_t cancel = 0;
+    for (int i = 0; i < self->pages->count && !cancel; i++) {
         Page *page = (Page *) self->pages->items[i];
         if (!page->recognized) {
             HRESULT hr = recognize_page(page);
             if (hr != S_OK)
                 return hr;
+            events_raise(&self->o, DISPID_OnPageProcessed, i, PPS_Recognition, NULL);
         }
+        events_raise(&self->o, DISPID_OnProgress, (i + 1) * 100 / self->pages->count, 0, &cancel);
     }
     return S_OK;
 }
@@ -267,7 +283,7 @@ static HRESULT document_GetAllocatedSize(Document *self, int64_t *out) { *out = 
 static const SlotDef document_slots[] = {
     SLOT(8, document_Process), SLOT(10, document_Preprocess), SLOT(14, document_Process), SLOT(20, document_AddImageFile), SLOT(25, document_GetPages),
     SLOT(33, document_Close), SLOT(49, document_GetAllocatedSize), END_SLOTS };
-static Kind DocumentKind = { "FRDocument", document_slots, 1, document_destroy, NULL };
+static Kind DocumentKind = { "FRDocument", document_slots, 1, document_destroy, NULL, 1 };
 
 HRESULT engine_CreateFRDocument(Obj *self, Obj **out)
 {

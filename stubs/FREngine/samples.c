@@ -11,8 +11,9 @@
  *    here, so every classifier type classifies by text. Training data and models are saved as text.
  *  - Comparison: a word diff (longest common subsequence) of the two documents' texts, exported
  *    as XML, JSON, or a .docx that carries the changes as tracked insertions and deletions.
- *  - Connection points for the documents' progress handlers, and a page's image document, whose
- *    EnhanceLocalContrast normalizes the page image's contrast before recognition.
+ *  - Connection points for the documents' event handlers, which recognition raises, and a page's
+ *    image document, whose EnhanceLocalContrast normalizes the page image's contrast before
+ *    recognition.
  */
 #include <stdio.h>
 #include <stdlib.h>
@@ -29,6 +30,10 @@ typedef struct Strings { Obj o; int count; wchar_t **items; } Strings;
 typedef struct StringsEnumerator { Obj o; Strings *list; int position; } StringsEnumerator;
 typedef struct Variant { uint16_t vt; uint16_t reserved[3]; void *value; void *extra; } Variant;
 #define VT_BSTR 8
+#define VT_I4 3
+#define VT_BOOL 11
+#define VT_UNKNOWN 13
+#define VT_BYREF 0x4000
 
 static void strings_destroy(Obj *self)
 {
@@ -1097,11 +1102,13 @@ HRESULT engine_CreateComparator(Obj *self, Obj **out)
 }
 
 /* ---- connection points, which the samples' documents are asked for when a handler subscribes
- * to their progress events: sinks are kept until Unadvise; the stand-in's recognition raises no
- * progress events ---- */
+ * to their events: each object keeps one, whose sinks are kept until Unadvise and are called
+ * through IDispatch Invoke when recognition raises an event ---- */
 
 #define MAX_SINKS 8
 typedef HRESULT (*SinkSlot)(void *);
+typedef struct DispParams { Variant *args; int32_t *namedArgs; uint32_t count, namedCount; } DispParams;
+typedef HRESULT (*InvokeSlot)(void *, int32_t, const unsigned char *, uint32_t, uint16_t, DispParams *, void *, void *, uint32_t *);
 typedef struct ConnectionPoint { Obj o; void *sinks[MAX_SINKS]; } ConnectionPoint;
 
 static void connection_point_destroy(Obj *self)
@@ -1138,17 +1145,36 @@ static const SlotDef connection_point_slots[] = {
     SLOT(5, connection_point_Advise), SLOT(6, connection_point_Unadvise), END_SLOTS };
 static Kind ConnectionPointKind = { "ConnectionPoint", connection_point_slots, 0, connection_point_destroy, NULL };
 
-HRESULT container_FindConnectionPoint(Obj *self, const void *iid, Obj **out)
+HRESULT container_FindConnectionPoint(Obj *owner, const void *iid, Obj **out)
 {
-    (void) self; (void) iid;
+    (void) iid;
     if (out == NULL)
         return E_POINTER;
-    *out = obj_new(&ConnectionPointKind, sizeof(ConnectionPoint));
-    return S_OK;
+    if (owner->events == NULL)
+        owner->events = obj_new(&ConnectionPointKind, sizeof(ConnectionPoint));
+    return out_obj(owner->events, out);
+}
+
+/* Calls each sink of the source with (source, number, last), or (source, number, cancel) where
+ * cancel is given: a VARIANT_BOOL by reference that a sink may set. Dispatch arguments go last
+ * first. */
+void events_raise(Obj *source, int32_t dispId, int32_t number, int32_t last, int16_t *cancel)
+{
+    static const unsigned char IID_NULL[16];
+    ConnectionPoint *cp = (ConnectionPoint *) source->events;
+    Variant args[3] = {
+        { cancel != NULL ? VT_BYREF | VT_BOOL : VT_I4, { 0 }, cancel != NULL ? (void *) cancel : (void *) (intptr_t) last, NULL },
+        { VT_I4, { 0 }, (void *) (intptr_t) number, NULL },
+        { VT_UNKNOWN, { 0 }, source, NULL } };
+    DispParams params = { args, NULL, 3, 0 };
+    for (int i = 0; cp != NULL && i < MAX_SINKS; i++)
+        if (cp->sinks[i] != NULL)
+            ((InvokeSlot) (*(void ***) cp->sinks[i])[6])(cp->sinks[i], dispId, IID_NULL, 0, 1 /* DISPATCH_METHOD */, &params, NULL, NULL, NULL);
 }
 
 /* ---- a page's image document: 002's "enhance local contrast" normalizes the contrast of the
- * page image (in tiles) before recognition, writing the result beside the temporary files ---- */
+ * page image (in tiles) before recognition, writing the result beside the temporary files, where
+ * recognition reads it and removes it ---- */
 
 typedef struct ImageDocument { Obj o; Obj *page; } ImageDocument;
 
@@ -1156,8 +1182,9 @@ static void image_destroy(Obj *self) { obj_release(((ImageDocument *) self)->pag
 
 static HRESULT image_EnhanceLocalContrast(ImageDocument *self)
 {
-    char **path = page_image_path(self->page);
-    PIX *pix = pixRead(*path), *gray = pix != NULL ? pixConvertTo8(pix, 0) : NULL;
+    char **path = page_enhanced_image_path(self->page);
+    PIX *pix = pixRead(*path != NULL ? *path : *page_image_path(self->page));
+    PIX *gray = pix != NULL ? pixConvertTo8(pix, 0) : NULL;
     PIX *enhanced = gray != NULL ? pixContrastNorm(NULL, gray, 50, 50, 50, 1, 1) : NULL;
     char file[] = "/tmp/enhancedXXXXXX.png";
     int fd = enhanced != NULL ? mkstemps(file, 4) : -1;
@@ -1165,6 +1192,8 @@ static HRESULT image_EnhanceLocalContrast(ImageDocument *self)
     if (fd >= 0)
         close(fd);
     if (hr == S_OK) {
+        if (*path != NULL)
+            unlink(*path);
         free(*path);
         *path = strdup(file);
     }

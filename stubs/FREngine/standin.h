@@ -2,9 +2,10 @@
  * Stand-in for the native OCR engine library (libFREngine.so) that the FREngine binding (part 007)
  * loads. The real engine cannot be had here; this library answers the vtable slots that the
  * programs reach, and hands recognition to Tesseract. Every object starts with its vtable pointer,
- * as the binding expects. A kind lists the slots it answers as {index, function} pairs; every
- * other slot returns E_NOTIMPL, so a consumer's slots are added by adding pairs (and kinds) in
- * that consumer's file.
+ * as the binding expects; documents and pages also hand out, from QueryInterface(IUnknown), an
+ * IUnknown 4 pointers in, where the binding's enumerators and event sinks read them back. A kind
+ * lists the slots it answers as {index, function} pairs; every other slot returns E_NOTIMPL, so a
+ * consumer's slots are added by adding pairs (and kinds) in that consumer's file.
  */
 #ifndef STANDIN_H
 #define STANDIN_H
@@ -37,12 +38,15 @@ typedef struct Kind {
     int hasEvents;                 /* answers QueryInterface for IConnectionPointContainer */
     void (*destroy)(Obj *self);    /* releases what the object holds; may be NULL */
     void **vtbl;                   /* built on first use */
+    int standardUnknown;           /* QueryInterface(IUnknown) hands out Obj.unknown */
 } Kind;
 
 struct Obj {
     void **vtbl;
     long refs;
     Kind *kind;
+    Obj *events;                   /* the connection point that keeps the event sinks, once asked for */
+    void **unknown;                /* 4 pointers in: an IUnknown that stands for the object */
 };
 
 #define SLOT(i, f) { (i), (AnySlot) (f) }
@@ -72,9 +76,11 @@ HRESULT engine_CreateRecognizerParams(Obj *self, Obj **out);
 HRESULT document_Preprocess(Obj *self, Obj *preprocessing, Obj *extraction, Obj *recognizer);
 HRESULT engine_CreateClassificationEngine(Obj *self, Obj **out);       /* samples.c (001, 002) */
 HRESULT engine_CreateComparator(Obj *self, Obj **out);
-HRESULT container_FindConnectionPoint(Obj *self, const void *iid, Obj **out);
+HRESULT container_FindConnectionPoint(Obj *owner, const void *iid, Obj **out);
+void events_raise(Obj *source, int32_t dispId, int32_t number, int32_t last, int16_t *cancel);
 HRESULT page_GetImageDocument(Obj *self, Obj **out);                 /* samples.c; its image is */
 char **page_image_path(Obj *page);                                    /* this path (recognition.c) */
+char **page_enhanced_image_path(Obj *page);     /* a temporary image that recognition reads instead */
 const char *engine_tesseract_language(void);
 HRESULT engine_GetMultiProcessingParams(Obj *self, Obj **out);
 HRESULT engine_CreateEmptyUserPattern(Obj *self, const wchar_t *fileName);
