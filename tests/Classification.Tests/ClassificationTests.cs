@@ -64,10 +64,14 @@ namespace Classification.Tests
             new AddImagesOperation(data).Process(Worker(), new DoWorkEventArgs(data));
         }
 
+        // Classifier.Process can't run under Mono (a ClassifiedImage holds a WPF image), so one
+        // document is classified as Process does it, with the worker the progress handler reports to.
         private string Classify(string file)
         {
+            var classifier = new Classifier(null);
+            typeof(Classifier).GetField("curWorker", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(classifier, Worker());
             MethodInfo classify = typeof(Classifier).GetMethod("classifyDocument", BindingFlags.NonPublic | BindingFlags.Instance);
-            return (string)classify.Invoke(new Classifier(null), new object[] { EngineHolder.Holder, file });
+            return (string)classify.Invoke(classifier, new object[] { EngineHolder.Holder, file });
         }
 
         [Fact]
@@ -96,6 +100,28 @@ namespace Classification.Tests
 
             Assert.Equal("Invoices", Classify(Image("new", "Amount due on this invoice")));
             Assert.Null(Classify(Image("unknown", "Weather forecast")));
+        }
+
+        [Fact]
+        public void AddingImagesReportsRecognitionProgressAndACancelStopsTheWork()
+        {
+            UseTestEngine();
+            var trainer = new Trainer();
+            trainer.UpdateProcessingParams();
+            trainer.AddCategory("Invoices");
+            string[] invoices = { Image("invoice1", "Invoice total"), Image("invoice2", "Invoice tax") };
+            var data = new AddImagesOperationData(trainer, invoices, "Invoices");
+            BackgroundWorker worker = Worker();
+            var reports = new List<int>();
+            worker.ProgressChanged += (sender, e) => { reports.Add(e.ProgressPercentage); worker.CancelAsync(); };
+            var work = new DoWorkEventArgs(data);
+
+            new AddImagesOperation(data).Process(worker, work);
+
+            // 0: the recognition progress handler's report during the first image, then the image itself
+            Assert.Equal(new List<int> { 0, 1 }, reports);
+            Assert.True(work.Cancel);
+            Assert.Equal(new List<string> { invoices[0] }, trainer.GetImageFilesForCategory("Invoices"));
         }
 
         [Fact]

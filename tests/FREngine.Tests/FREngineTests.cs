@@ -36,7 +36,7 @@ namespace FREngine.Tests
         }
 
         [Fact]
-        public void Document_OpensAnImageByANonAsciiPathAndGivesItsTextBack()
+        public void Document_ReadsTwoPagesByANonAsciiPathRaisingItsEventsAndForeachGivesTheirText()
         {
             IEngine engine = StandInEngine.Create();
             string path = Path.Combine(Path.GetTempPath(), "Démo ü " + Guid.NewGuid() + ".tif");
@@ -45,10 +45,20 @@ namespace FREngine.Tests
             try
             {
                 document.AddImageFile(path, null, null);
+                document.AddImageFile(path, null, null);
+                var events = new List<string>();
+                document.OnPageProcessed += (FRDocument sender, int index, PageProcessingStageEnum stage) => events.Add(stage + " " + index);
+                document.OnProgress += (FRDocument sender, int percentage, ref bool cancel) => events.Add(percentage + "%");
                 document.Process(null);
+                Assert.Equal(new List<string> { "PPS_Recognition 0", "50%", "PPS_Recognition 1", "100%" }, events);
 
-                IParagraph first = document.Pages[0].Layout.Blocks[0].GetAsTextBlock().Text.Paragraphs[0];
-                Assert.Equal("Recognized text processing The quick brown fox jumps over the lazy dog Zqxvw Jkrmtb", first.Text);
+                var texts = new List<string>();
+                foreach (FRPage page in document.Pages)
+                {
+                    texts.Add(page.Layout.Blocks[0].GetAsTextBlock().Text.Paragraphs[0].Text);
+                }
+                string text = "Recognized text processing The quick brown fox jumps over the lazy dog Zqxvw Jkrmtb";
+                Assert.Equal(new List<string> { text, text }, texts);
             }
             finally
             {
