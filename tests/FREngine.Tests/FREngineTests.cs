@@ -36,7 +36,7 @@ namespace FREngine.Tests
         }
 
         [Fact]
-        public void Document_ReadsTwoPagesByANonAsciiPathRaisingItsEventsAndForeachGivesTheirText()
+        public void Document_ReadsTwoPagesByANonAsciiPathRaisingItsEventsStoppingOnCancelAndForeachGivesTheirText()
         {
             IEngine engine = StandInEngine.Create();
             string path = Path.Combine(Path.GetTempPath(), "Démo ü " + Guid.NewGuid() + ".tif");
@@ -48,9 +48,11 @@ namespace FREngine.Tests
                 document.AddImageFile(path, null, null);
                 var events = new List<string>();
                 document.OnPageProcessed += (FRDocument sender, int index, PageProcessingStageEnum stage) => events.Add(stage + " " + index);
-                document.OnProgress += (FRDocument sender, int percentage, ref bool cancel) => events.Add(percentage + "%");
-                document.Process(null);
-                Assert.Equal(new List<string> { "PPS_Recognition 0", "50%", "PPS_Recognition 1", "100%" }, events);
+                document.OnProgress += (FRDocument sender, int percentage, ref bool cancel) => { events.Add(percentage + "%"); cancel = events.Count == 2; };
+                document.Process(null);                      // cancelled after the first page
+                Assert.Equal(new List<string> { "PPS_Recognition 0", "50%" }, events);
+                document.Process(null);                      // goes on with the page not yet read
+                Assert.Equal(new List<string> { "PPS_Recognition 0", "50%", "50%", "PPS_Recognition 1", "100%" }, events);
 
                 var texts = new List<string>();
                 foreach (FRPage page in document.Pages)
