@@ -122,6 +122,8 @@ namespace Classification
             }
             catch (Exception ex)
             {
+                trainerWizard = null;
+                changeProcessingState(ProcessingState.NotStarted);
                 showError(ex);
             }
                     
