@@ -111,6 +111,7 @@ namespace Classification
 
             if (!this.ProcessingOptions.NeedRecognition)
             {
+                recognizerParams = null;
                 return;
             }
 
