@@ -15,6 +15,7 @@ class FreConfig {
         }
 
         object value = key.GetValue(valueName);
+        key.Close();
         if (value == null) {
             return "";
         }
