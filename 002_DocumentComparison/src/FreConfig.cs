@@ -9,6 +9,7 @@ class FreConfig
 			return "";
 
 		object val = key.GetValue(valueName);
+		key.Close();
 		if (val == null)
 			return "";
 		return val.ToString();
