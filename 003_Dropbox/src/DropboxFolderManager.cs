@@ -70,7 +70,7 @@ namespace Dropbox
         private void LoadChildItems(DropboxFolder folder)
         {
             folder.IsLoadingChildren = true;
-            // Items is bound to the UI, and this also runs on pool threads (ChildrenLoaded).
+            // Items is bound to the UI, and this also runs on a pool thread (GetFolderHierarchy).
             System.Windows.Application.Current.Dispatcher.Invoke(() => folder.Items.Add(new DropboxFolder(CommonManagedRes.PluginResources.LoadingFolders, "")
             {
                 IsLoadingPlaceholder = true,
@@ -85,8 +85,11 @@ namespace Dropbox
                 if (folderMetaData != null)
                 {
                     AddChildrenToFolder(folder, folderMetaData);
-                    folder.IsLoadingChildren = false;
-                    folder.OnChildrenLoaded();
+                    System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                    {
+                        folder.IsLoadingChildren = false;
+                        folder.OnChildrenLoaded();
+                    });
                 }
             });
         }
