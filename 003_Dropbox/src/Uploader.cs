@@ -114,12 +114,13 @@ namespace Dropbox
                 // TryUpload turns any exception into false with an empty link, so the outcome is
                 // judged from success and cancelToken, not from an exception.
                 bool success = TryUpload( filePath, uploadPath, cancelToken, out string captureLink );
-                // The delete runs whenever cancellation was requested, whatever value success has.
-                if ( cancelToken.IsCancellationRequested )
+                // The delete runs only when the file was committed and cancellation was requested.
+                if ( success && cancelToken.IsCancellationRequested )
                 {
                     // The user cancelled midway through the upload, which can potentially leave the file in an inconsitent state.
                     // Since there's no simple rollback-logic available, we'll simply delete the resulting file.
                     DropboxApi.DeleteItem( uploadPath );
+                    success = false;
                 }
 
                 if ( !success )
