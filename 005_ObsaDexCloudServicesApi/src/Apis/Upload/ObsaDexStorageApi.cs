@@ -252,7 +252,8 @@ namespace ObsaDex.CloudServices.Api.Apis.Upload
 			if(expiryTime != null)
 			{
 				const string timeFormat = "yyyy'-'MM'-'dd'T'HH':'mm':'ss'Z'";
-				uri = uri.AddQueryString("expiryTime", expiryTime.Value.ToString(timeFormat));
+				var expiryUtc = expiryTime.Value.Kind == DateTimeKind.Local ? expiryTime.Value.ToUniversalTime() : expiryTime.Value;
+				uri = uri.AddQueryString("expiryTime", expiryUtc.ToString(timeFormat));
 			}
 
 			using var result = await HttpClient.ExecuteRequestAsync<FileMetadata>(
@@ -342,6 +343,10 @@ namespace ObsaDex.CloudServices.Api.Apis.Upload
 			{
 				case HttpStatusCode.Conflict:
 					var missingChunksResponse = SafeJsonConvert.DeserializeObject<MissingChunksResponse>(ex.Response.Content);
+					if (missingChunksResponse?.MissingChunks == null)
+					{
+						return new StorageApiException(ex.Response.Content, ex);
+					}
 					throw new MissingChunksException(ex.Message, ex, missingChunksResponse.MissingChunks);
 				case HttpStatusCode.Unauthorized:
 					return new UnauthorizedException(ex.Response.Content, ex);
