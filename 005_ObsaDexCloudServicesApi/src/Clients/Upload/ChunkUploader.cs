@@ -40,6 +40,7 @@ namespace ObsaDex.CloudServices.Api.Clients.Upload
         {
             _uploadRetries = _defaultUploadRetries;
             _userCancelled = false;
+            _promptingBatchIndex = -1;
         }
 
         public async Task UploadChunkAsync(IChunkBatch batch, int batchIndex, CancellationToken token)
