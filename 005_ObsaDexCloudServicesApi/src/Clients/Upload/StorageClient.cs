@@ -422,6 +422,7 @@ namespace ObsaDex.CloudServices.Api.Clients.Upload
                 chunks.Select(chunkMetaData => ReadChunkFromStream(fileId, stream, chunkMetaData)));
 
             var throttlingSemaphore = new SemaphoreSlim(MaxConcurrentRequestsPerUpload);
+            var tasks = new List<Task>();
 
             try
             {
@@ -430,7 +431,6 @@ namespace ObsaDex.CloudServices.Api.Clients.Upload
                 bool userCancelledUpload = false;
                 Exception uploadException = null;
 
-                var tasks = new List<Task>();
                 var bytesSent = 0L;
                 var batchIndex = -1;
 
@@ -493,7 +493,8 @@ namespace ObsaDex.CloudServices.Api.Clients.Upload
             }
             finally
             {
-                throttlingSemaphore.Dispose();
+                // Dispose only once every started batch task has released the semaphore
+                Task.WhenAll(tasks).ContinueWith(_ => throttlingSemaphore.Dispose());
             }
         }
 
