@@ -4,6 +4,7 @@
 namespace ObsaDex.CloudServices.Api.Models.AssetService
 {
     using System;
+    using System.Globalization;
     using Newtonsoft.Json;
 
     public class CreateAssetRequest
@@ -16,20 +17,20 @@ namespace ObsaDex.CloudServices.Api.Models.AssetService
         public bool IsTextContent { get; set; }
 
         /// <summary>
-        /// The getter formats StartDate using the current culture's date separator, and the setter
-        /// uses DateTime.Parse under the current culture, so text that culture can't read throws
+        /// The getter formats StartDate using the invariant culture's date separator, and the setter
+        /// uses DateTime.Parse under the invariant culture, so text that culture can't read throws
         /// FormatException.
         /// </summary>
         public string Start
         {
-            get { return string.Format("{0:MM/dd/yyyy}", StartDate); }
-            set { StartDate = DateTime.Parse(value); }
+            get { return string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy}", StartDate); }
+            set { StartDate = DateTime.Parse(value, CultureInfo.InvariantCulture); }
         }
 
         public string End
         {
-            get { return string.Format("{0:MM/dd/yyyy}", EndDate); }
-            set { EndDate = DateTime.Parse(value); }
+            get { return string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy}", EndDate); }
+            set { EndDate = DateTime.Parse(value, CultureInfo.InvariantCulture); }
         }
 
         /// <summary>
