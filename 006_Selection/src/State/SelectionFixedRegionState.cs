@@ -27,6 +27,7 @@ namespace Selection.State
                 FinishRegionSelectionCommand = new RelayCommand(FinishRegionSelection),
                 CancelRegionSelectionCommand = new RelayCommand(CancelRegionSelection)
             };
+            UpdateSelectionArea(Context.CommonViewModel.SelectionPoint);
         }
         
         public override void EnterState()
