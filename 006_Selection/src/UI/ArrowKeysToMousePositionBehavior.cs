@@ -59,6 +59,9 @@ namespace Selection.UI
 
             AssociatedObject.PreviewKeyDown -= AssociatedObject_PreviewKeyDown;
             AssociatedObject.PreviewKeyUp -= AssociatedObject_PreviewKeyUp;
+
+            _timer.Stop();
+            _timer.Tick -= _timer_Tick;
         }
 
         private bool isAnyArrowKeyDown()
