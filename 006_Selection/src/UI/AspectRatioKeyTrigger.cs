@@ -106,6 +106,19 @@ namespace Selection.UI
                 return;
             }
 
+            if (_associatedElement != null)
+            {
+                _associatedElement.Loaded -= _associatedElement_Loaded;
+                _associatedElement.Unloaded -= _associatedElement_Unloaded;
+            }
+
+            if (_associatedElementRoot != null)
+            {
+                _associatedElementRoot.PreviewKeyDown -= _associatedElement_PreviewKeyPress;
+                _associatedElementRoot.PreviewKeyUp -= _associatedElement_PreviewKeyPress;
+                _associatedElementRoot = null;
+            }
+
             base.OnDetaching();
         }
     }
