@@ -30,9 +30,15 @@ namespace Selection.UI
 				Size rect = screenBounds.Aggregate(Rect.Union).Size;
                 IDirect3D9 d3d9 = Direct3DCreate9(SdkVersion);
                 var caps = new D3DCAPS9();
-                d3d9.GetDeviceCaps(D3DADAPTER_DEFAULT, D3DDEVTYPE.D3DDEVTYPE_HAL, ref caps);
-                int adapterCount = d3d9.GetAdapterCount();
-                Marshal.ReleaseComObject(d3d9);
+                try
+                {
+                    d3d9.GetDeviceCaps(D3DADAPTER_DEFAULT, D3DDEVTYPE.D3DDEVTYPE_HAL, ref caps);
+                    int adapterCount = d3d9.GetAdapterCount();
+                }
+                finally
+                {
+                    Marshal.ReleaseComObject(d3d9);
+                }
 
                 return rect.Width > caps.MaxTextureWidth ||
 				       rect.Height > caps.MaxTextureHeight;
