@@ -47,9 +47,12 @@ namespace Selection.UI
 				return;
 			}
 			// Remove the event handlers from the associated object
-			_associatedElement.MouseDown -= AssociatedObject_MouseDown;
-			_associatedElement.MouseMove -= AssociatedObject_MouseMove;
-			_associatedElement.MouseUp -= AssociatedObject_MouseUp;
+			if (_associatedElement != null)
+			{
+				_associatedElement.MouseDown -= AssociatedObject_MouseDown;
+				_associatedElement.MouseMove -= AssociatedObject_MouseMove;
+				_associatedElement.MouseUp -= AssociatedObject_MouseUp;
+			}
 			base.OnDetaching();
 		}
 
