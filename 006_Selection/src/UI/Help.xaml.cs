@@ -61,7 +61,7 @@ namespace Selection.UI
                 return;
             }
 
-            var helpControl = VisualTreeHelper.GetChild(this, 0) as FrameworkElement;
+            var helpControl = VisualTreeHelper.GetChildrenCount(this) > 0 ? VisualTreeHelper.GetChild(this, 0) as FrameworkElement : null;
             if (helpControl == null)
             {
                 return;
@@ -79,7 +79,7 @@ namespace Selection.UI
                 position = HelpPosition.UpperRight;
             }
 
-            if (screenChanged || Width == 0 || Height == 0)
+            if (screenChanged || double.IsNaN(Width) || double.IsNaN(Height) || Width == 0 || Height == 0)
             {
                 Canvas.SetLeft(this, Screen.Left);
                 Canvas.SetTop(this, Screen.Top);
