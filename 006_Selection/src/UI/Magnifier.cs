@@ -143,6 +143,7 @@ namespace Selection.UI
 		private readonly MagnifierPositioner _magnifierPositioner = new MagnifierPositioner();
 		private MagnifierOrientation? _oldOrientation;
 		private readonly DispatcherTimer _fadeSpeedTimer = new DispatcherTimer();
+		private Color _oldPrimaryColor;
 
 		public Magnifier()
 		{
@@ -170,6 +171,17 @@ namespace Selection.UI
 
 		private void Magnifier_Loaded(object sender, RoutedEventArgs e)
 		{
+			if (_magnifierImage == null)
+			{
+				_magnifierImage = new DrawingVisualEx { BitmapScalingMode = BitmapScalingMode.NearestNeighbor, EdgeMode = EdgeMode.Unspecified };
+				_children.Add(_magnifierUnderlay);
+				_children.Add(_magnifierImage);
+				_children.Add(_magnifierOverlay);
+				_children.Add(_magnifierMiniCrosshairs);
+				_children.Add(_dimensionsText);
+				_children.Add(_helpText);
+			}
+
 			_fadeSpeedTimer.Interval = TimeSpan.FromMilliseconds(50);
 			_fadeSpeedTimer.Tick += _fadeSpeedTimer_Tick;
 			_fadeSpeedTimer.Start();
@@ -214,6 +226,8 @@ namespace Selection.UI
 			}
 			else if (Opacity != 1.0)
 			{
+				_storyboardFade?.Stop(this);
+				_fadingIn = null;
 				Opacity = 1.0;
 			}
 		}
@@ -453,7 +467,7 @@ namespace Selection.UI
 			_magnifierImage.Offset = new Vector(magnifierRect.Left, magnifierRect.Top);
 
 			//Draw the overlay and mini-crosshairs
-			if (scaleNeedsUpdate)
+			if (scaleNeedsUpdate || _oldPrimaryColor != PrimaryColor)
 			{
 				drawingContext = _magnifierOverlay.RenderOpen();
 				var borderThickness = 2 * scale.X;
@@ -484,6 +498,7 @@ namespace Selection.UI
 				//Draw the mini-crosshairs
 				drawingContext = _magnifierMiniCrosshairs.RenderOpen();
 				var crosshairColor = PrimaryColor;
+				_oldPrimaryColor = crosshairColor;
 				var borderPenMiniCrosshairs = new Pen(new SolidColorBrush(crosshairColor), 1 * scale.Y);
 				drawingContext.PushClip(magnifierRectOtherGeometry);
 				drawingContext.DrawLine(borderPenMiniCrosshairs, new Point((magnifierSize.Width / 2), 0), new Point((magnifierSize.Width / 2), magnifierSize.Height));
