@@ -68,7 +68,7 @@ namespace Selection.UI
 
 					outDimensionsTextRect = new Rect(crosshairsPoint.X - magnifierPadding.Width - magnifierSize.Width + (magnifierSize.Width - magnifierTextSize.Width) / 2,
 													 crosshairsPoint.Y + helpTextSize.Height + helpPadding.Height + magnifierPadding.Height + magnifierSize.Height + (magnifierTextContainerHeight - magnifierTextSize.Height) / 2,
-													 magnifierTextSize.Width, magnifierTextSize.Width);
+													 magnifierTextSize.Width, magnifierTextSize.Height);
 
 					outOrientation = MagnifierOrientation.TopDown;
 
@@ -93,7 +93,7 @@ namespace Selection.UI
 
 					outDimensionsTextRect = new Rect(crosshairsPoint.X + magnifierPadding.Width + (magnifierSize.Width - magnifierTextSize.Width) / 2,
 													 crosshairsPoint.Y + helpTextSize.Height + helpPadding.Height + magnifierPadding.Height + magnifierSize.Height + (magnifierTextContainerHeight - magnifierTextSize.Height) / 2,
-													 magnifierTextSize.Width, magnifierTextSize.Width);
+													 magnifierTextSize.Width, magnifierTextSize.Height);
 
 					outOrientation = MagnifierOrientation.TopDown;
 
@@ -118,7 +118,7 @@ namespace Selection.UI
 
 					outDimensionsTextRect = new Rect(crosshairsPoint.X + magnifierPadding.Width + (magnifierSize.Width - magnifierTextSize.Width) / 2,
 													 crosshairsPoint.Y - helpTextSize.Height - helpPadding.Height - magnifierPadding.Height - magnifierSize.Height - magnifierTextContainerHeight + (magnifierTextContainerHeight - magnifierTextSize.Height) / 2,
-													 magnifierTextSize.Width, magnifierTextSize.Width);
+													 magnifierTextSize.Width, magnifierTextSize.Height);
 
 					outOrientation = MagnifierOrientation.BottomUp;
 
@@ -140,7 +140,7 @@ namespace Selection.UI
 
 			outDimensionsTextRect = new Rect(crosshairsPoint.X - magnifierPadding.Width - magnifierSize.Width + ((magnifierSize.Width - magnifierTextSize.Width) / 2),
 											 crosshairsPoint.Y - helpTextSize.Height - helpPadding.Height - magnifierPadding.Height - magnifierSize.Height - magnifierTextContainerHeight + (magnifierTextContainerHeight - magnifierTextSize.Height) / 2,
-											 magnifierTextSize.Width, (magnifierTextSize.Height + magnifierTextSize.Width));
+											 magnifierTextSize.Width, magnifierTextSize.Height);
 
 			outOrientation = MagnifierOrientation.BottomUp;
 
