@@ -14,7 +14,7 @@ namespace Selection.UI
     {
         /// <summary> Identifies the <see cref="Image"/> dependency property. </summary>
         public static readonly DependencyProperty ImageProperty = DependencyProperty.Register("Image", typeof(System.Windows.Media.Imaging.BitmapSource), typeof(RectangleSelection),
-             new PropertyMetadata(null));
+             new PropertyMetadata(null, OnImageChanged));
 
         /// <summary> Identifies the <see cref="AnimateChanges"/> dependency property. </summary>
         public static readonly DependencyProperty AnimateChangesProperty = DependencyProperty.Register("AnimateChanges", typeof(bool), typeof(RectangleSelection),
@@ -82,7 +82,7 @@ namespace Selection.UI
 
         private void RectangleSelection_Unloaded(object sender, RoutedEventArgs e)
         {
-            _selectionImage?.Clear();
+            ResetSelectionImage();
             _storyboardAnts.Stop();
             _storyboardAnts.Remove();
         }
@@ -90,6 +90,24 @@ namespace Selection.UI
         private void RectangleSelection_Loaded(object sender, RoutedEventArgs e)
         {
             CreateMarchingAntsStoryboard();
+            AnimatedRectangleChanged(AnimatedRectangle, AnimatedRectangle);
+        }
+
+        private static void OnImageChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var control = (RectangleSelection)d;
+            control.ResetSelectionImage();
+            control.AnimatedRectangleChanged(control.AnimatedRectangle, control.AnimatedRectangle);
+        }
+
+        private void ResetSelectionImage()
+        {
+            if (_selectionImage != null)
+            {
+                _selectionImage.Clear();
+                _children.Remove(_selectionImage);
+                _selectionImage = null;
+            }
         }
 
         /// <summary>Create the animation that is used to make the border to Rectangle animate ("Marching Ants style")</summary>
@@ -104,8 +122,11 @@ namespace Selection.UI
                 var maTo = new DoubleAnimation(0, 8, new Duration(TimeSpan.FromSeconds(1)), FillBehavior.HoldEnd) { RepeatBehavior = RepeatBehavior.Forever };
                 Storyboard.SetTarget(maTo, this);
                 Storyboard.SetTargetProperty(maTo, new PropertyPath(AnimatedOffsetProperty));
-                _storyboardAnts.Children.Add(maTo);
-                _storyboardAnts.Freeze();
+                if (!_storyboardAnts.IsFrozen)
+                {
+                    _storyboardAnts.Children.Add(maTo);
+                    _storyboardAnts.Freeze();
+                }
                 _storyboardAnts.Begin();
                 _storyboardAntsBegun = true;
             }
@@ -304,7 +325,7 @@ namespace Selection.UI
                 _children.Add(_selectionImage);
             }
 
-            if (newRect != oldRect && _selectionImage != null)
+            if (_selectionImage != null && (newRect != oldRect || _selectionImage.Clip is null))
             {
                 _selectionImage.Clip = new RectangleGeometry(newRect);
             }
