@@ -22,6 +22,13 @@ namespace Selection.UI
             AssociatedObject.LayoutUpdated += OnLayoutUpdated;
         }
 
+        protected override void OnDetaching()
+        {
+            AssociatedObject.CustomPopupPlacementCallback -= placePopup;
+            AssociatedObject.LayoutUpdated -= OnLayoutUpdated;
+            base.OnDetaching();
+        }
+
         private void OnLayoutUpdated(object sender, EventArgs e)
         {
             if (AssociatedObject.IsOpen && _popupNeedsRefresh)
