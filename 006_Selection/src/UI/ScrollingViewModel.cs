@@ -39,6 +39,7 @@ namespace Selection.UI
                     OnPropertyChanged("IsBothScrollable");
                     OnPropertyChanged("IsHorizontalScrollable");
                     OnPropertyChanged("IsScrollable");
+                    OnPropertyChanged("BestAvailableScrollDirection");
                 }
             }
         }
