@@ -32,7 +32,11 @@ namespace Selection.UI
 
         private void AssociatedObject_Initialized(object sender, EventArgs e)
         {
-            int.TryParse(Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Avalon.Graphics")?.GetValue("DisableHWAcceleration", (object)0)?.ToString(), out var disableAcceleration);
+            int disableAcceleration;
+            using (var graphicsKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Avalon.Graphics"))
+            {
+                int.TryParse(graphicsKey?.GetValue("DisableHWAcceleration", (object)0)?.ToString(), out disableAcceleration);
+            }
             bool hardwareDisabled = disableAcceleration != 0;
             bool usingRemoteDesktop = RemoteDesktopDetection.IsRemoteDesktop();
             bool lowDisplayCapabilities = RenderCapability.Tier < (2 << 16);
