@@ -42,10 +42,12 @@ namespace Selection
             User32.GetWindowThreadProcessId(hWnd, out var processId);
             if (processId != 0)
             {
-                var process = System.Diagnostics.Process.GetProcessById((int)processId);
-                if (process?.ProcessName.Equals(processName, StringComparison.OrdinalIgnoreCase) == true)
+                using (var process = System.Diagnostics.Process.GetProcessById((int)processId))
                 {
-                    return true;
+                    if (process?.ProcessName.Equals(processName, StringComparison.OrdinalIgnoreCase) == true)
+                    {
+                        return true;
+                    }
                 }
             }
             return false;
