@@ -119,14 +119,17 @@ namespace FREngine
             }
             remove
             {
-                if (m_aEventSinkHelpers != null)
+                lock (this)
                 {
-                    foreach (DIFRPageEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                    if (m_aEventSinkHelpers != null)
                     {
-                        if (sinkHelper.m_OnRegionProcessedDelegate != null && sinkHelper.m_OnRegionProcessedDelegate.Equals(value))
+                        foreach (DIFRPageEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
                         {
-                            DeleleSinkHelper(sinkHelper);
-                            break;
+                            if (sinkHelper.m_OnRegionProcessedDelegate != null && sinkHelper.m_OnRegionProcessedDelegate.Equals(value))
+                            {
+                                DeleleSinkHelper(sinkHelper);
+                                break;
+                            }
                         }
                     }
                 }
@@ -145,14 +148,17 @@ namespace FREngine
             }
             remove
             {
-                if (m_aEventSinkHelpers != null)
+                lock (this)
                 {
-                    foreach (DIFRPageEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                    if (m_aEventSinkHelpers != null)
                     {
-                        if (sinkHelper.m_OnWarningDelegate != null && sinkHelper.m_OnWarningDelegate.Equals(value))
+                        foreach (DIFRPageEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
                         {
-                            DeleleSinkHelper(sinkHelper);
-                            break;
+                            if (sinkHelper.m_OnWarningDelegate != null && sinkHelper.m_OnWarningDelegate.Equals(value))
+                            {
+                                DeleleSinkHelper(sinkHelper);
+                                break;
+                            }
                         }
                     }
                 }
