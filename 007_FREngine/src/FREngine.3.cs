@@ -82,6 +82,8 @@ namespace FREngine
                     
                 // Setup the delegate thunks
                             
+                lock (NativeToManagedMap)
+                {
                 if (_Thunks == null)
                 {    
                     // Five thunks, one for each managed getter, which follow the seven copied
@@ -140,6 +142,7 @@ namespace FREngine
 
                     *(void**)(vfptr0 + 88) = (void*) _Thunks[4];
                  }
+                }
              
                 ((void**)__Instance)[0] = __ManagedVTables[0];
                 }
@@ -431,6 +434,8 @@ namespace FREngine
                     
                 // Setup the delegate thunks
                             
+                lock (NativeToManagedMap)
+                {
                 if (_Thunks == null)
                 {    
                     // Four thunks, for the application, start position, end position and
@@ -481,6 +486,7 @@ namespace FREngine
 
                     *(void**)(vfptr0 + 80) = (void*) _Thunks[3];
                  }
+                }
              
                 ((void**)__Instance)[0] = __ManagedVTables[0];
                 }
