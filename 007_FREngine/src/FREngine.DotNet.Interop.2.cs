@@ -121,10 +121,10 @@ namespace FREngine
         /// </summary>
         private protected ITextLanguage(ITextLanguage _0)
         {
+            if (ReferenceEquals(_0, null)) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null)) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ITextLanguage");
         }
@@ -369,6 +369,8 @@ namespace FREngine
         /// </summary>
         private static void*[] _Thunks;
 
+        private static readonly object __VTablesLock = new object();
+
         /// <summary>
         /// Skips all work if __OriginalVTables is already set. Otherwise it records the current
         /// table pointer, builds the shared thunks and table on first use, and finally writes the
@@ -385,6 +387,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
             // The thunks are built only once per process, whichever instance gets here first.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[15];
@@ -460,6 +464,7 @@ namespace FREngine
                 vfptr0[21] = _Thunks[12];
                 vfptr0[22] = _Thunks[13];
                 vfptr0[23] = _Thunks[14];
+            }
             }
             ((void**) __Instance)[0] = __ManagedVTables[0];
         }
