@@ -1120,6 +1120,8 @@ namespace FREngine
             // When true, the original table is recorded but the instance keeps pointing at it.
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // _Thunks is static, so only the first instance to reach this point builds it. Later
             // instances reuse the same 57 pointers.
             if (_Thunks == null)
@@ -1273,6 +1275,7 @@ namespace FREngine
                     vfptr0[j + 7] = _Thunks[j];
             }
 
+            }
             *(void**) __Instance = __ManagedVTables[0];
         }
 
@@ -1286,6 +1289,7 @@ namespace FREngine
         /// as the hook delegates.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         /// <summary>
         /// Two nulls are equal, and a null and a non-null are not. Otherwise two wrappers are equal
         /// when they point at the same native address, even if they are different managed objects.
