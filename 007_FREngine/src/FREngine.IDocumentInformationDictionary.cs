@@ -319,8 +319,8 @@ namespace FREngine
         [SecuritySafeCritical]
         public virtual uint Release()
         {
-            // Dispose(bool) calls this once per call to Dispose, so a wrapper must be disposed
-            // only once.
+            // Dispose(bool) calls this only on the first call to Dispose, however many times the
+            // wrapper is disposed.
             var ___retval = (void*) (*(nint*)((nint)__OriginalVTables[0] + 16));
             var ___del = (global::FREngine.Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(___retval), typeof(global::FREngine.Delegates.Func_uint_IntPtr));
             var __ret = ___del(__Instance);
@@ -340,12 +340,18 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         [SecuritySafeCritical]
         public override void Dispose(bool disposing)
         {
-            // Release runs whatever the disposing flag is, so the finalizer path also drops the
-            // reference; base cleanup follows it.
-            Release();
+            // Release runs once whatever the disposing flag is, so the finalizer path also drops
+            // the reference; base cleanup follows it.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
