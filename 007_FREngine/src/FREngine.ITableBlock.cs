@@ -493,13 +493,13 @@ public unsafe abstract class ITableBlock : IBlock, IDisposable
 
     private protected ITableBlock(ITableBlock _0) : this((void*) null)
     {
-        __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-        __ownsNativeInstance = true;
-        NativeToManagedMap[__Instance] = this;
         // The source must be non-null because it stands for a C++ reference; the null case throws
         // ArgumentNullException naming _0.
         if (ReferenceEquals(_0, null))
             throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+        __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+        __ownsNativeInstance = true;
+        NativeToManagedMap[__Instance] = this;
         var __arg0 = _0.__Instance;
         SetupVTables(GetType().FullName == "FREngine.ITableBlock");
     }
