@@ -116,6 +116,7 @@ namespace FREngine
 		{
 			m_aEventSinkHelpers.Remove(sinkHelper);
 			m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+			sinkHelper.Dispose();
 
 			// When the last sink is gone, both fields are nulled, so the next add runs Init again
 			// and finds a fresh connection point.
@@ -299,6 +300,7 @@ namespace FREngine
 		{
 			m_aEventSinkHelpers.Remove(sinkHelper);
 			m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+			sinkHelper.Dispose();
 
 			if (m_aEventSinkHelpers.Count == 0)
 			{
@@ -515,6 +517,10 @@ namespace FREngine
 					*__ref = (bool)paramsArray[0];
 				}
 			}
+			catch (Exception ex)
+			{
+				return Marshal.GetHRForException(ex);
+			}
 			finally
 			{
 				foreach (object paramObject in paramsArray)
@@ -526,7 +532,7 @@ namespace FREngine
 				}
 			}
 
-			// There is no catch, so an exception from InvokeMethod propagates after the finally;
+			// An exception from InvokeMethod is returned as its HRESULT once the finally has run;
 			// pVarResult, pExcepInfo and pArgErr are never written here.
 			return 0;
 		}
