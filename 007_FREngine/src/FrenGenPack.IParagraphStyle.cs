@@ -107,17 +107,17 @@ namespace FREngine
         
         
         /// <summary>
-        /// Allocates and registers like the default constructor. The null check runs after
-        /// registration, so a null argument throws with the new block already in
+        /// Allocates and registers like the default constructor. The null check runs before
+        /// allocation, so a null argument throws before any block is added to
         /// NativeToManagedMap.
         /// </summary>
         private protected unsafe IParagraphStyle(IParagraphStyle _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(IParagraphStyle.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IParagraphStyle");
 
@@ -304,6 +304,7 @@ namespace FREngine
         /// heading level, name.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Records the original vtable, then, unless destructorOnly, builds the thunks and the
@@ -321,6 +322,8 @@ namespace FREngine
                 return;
 
             // The thunks are created on the first call in the process and reused afterwards.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[5];
@@ -363,6 +366,7 @@ namespace FREngine
                 vfptrs0[0 + 9] = _Thunks[2];
                 vfptrs0[0 + 10] = _Thunks[3];
                 vfptrs0[0 + 11] = _Thunks[4];
+            }
             }
             
             *(void**) __Instance = __ManagedVTables[0];
