@@ -94,6 +94,7 @@ namespace FREngine
         /// abstract methods from GetApplication to PutAltoVersion.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Wraps an existing native pointer without allocating anything; the address is handed on
@@ -143,13 +144,13 @@ namespace FREngine
 
         private protected IAltoExportParams(IAltoExportParams _0)
         {
-            // The block is allocated and registered before the argument is checked, so a null
-            // argument throws only after the new address is already in NativeToManagedMap.
+            // The argument is checked before the block is allocated and registered, so a null
+            // argument throws before any address is added to NativeToManagedMap.
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IAltoExportParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IAltoExportParams");
         }
@@ -369,6 +370,8 @@ namespace FREngine
 
             // Thunks are built once per process; every later instance reuses the same fourteen
             // pointers.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[14];
@@ -472,6 +475,7 @@ namespace FREngine
                 ((void**) vfptr0 + 19)[0] = _Thunks[12];
 
                 ((void**) vfptr0 + 20)[0] = _Thunks[13];
+            }
             }
 
             *(void**)__Instance = __ManagedVTables[0];
