@@ -268,9 +268,15 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
+
+        private bool __released;
 
         ~IAltoExportParamsInternal()
         {
