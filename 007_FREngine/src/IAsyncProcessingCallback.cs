@@ -182,6 +182,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// The order of steps matters. The original pointer is recorded first, so repeat calls
@@ -195,6 +196,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**) __Instance };
             if (destructorOnly) return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Thunk order differs from table order: thunks 0 and 1 are OnError and OnProgress,
@@ -227,6 +230,7 @@ namespace FREngine
                 ((void**) __managedVTable)[3] = _Thunks[0];
                 ((void**) __managedVTable)[4] = _Thunks[1];
                 __ManagedVTables[0] = __managedVTable.ToPointer();
+            }
             }
 
             *(void**) __Instance = __ManagedVTables[0];
