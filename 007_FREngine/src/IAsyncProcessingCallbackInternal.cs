@@ -117,10 +117,16 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Always drops one native reference before the base class disposes its own state.
-            Release();
+            // Drops one native reference, on the first call only, before the base class disposes its own state.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
