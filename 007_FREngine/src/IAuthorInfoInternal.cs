@@ -255,11 +255,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Release runs on both dispose paths, so the native reference is dropped before the
+            // Release runs once on either dispose path, so the native reference is dropped before the
             // base class does its own cleanup.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
     
