@@ -232,11 +232,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Release runs whether or not disposing is true, so both paths give up the native
+            // Release runs once, whether or not disposing is true, so both paths give up the native
             // reference before base cleanup.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
     
