@@ -350,6 +350,8 @@ namespace FREngine
 
         #endregion
 
+        private bool __releasedOnce;
+
         public override void Dispose()
         {
             // Runs the release path, and SuppressFinalize then stops the finalizer from calling
@@ -360,8 +362,10 @@ namespace FREngine
 
         public override void Dispose(bool disposing)
         {
-            // Release runs on every path, whether disposing is true or false, and it runs before
-            // the base class's own cleanup.
+            // Release runs once, on the first call, whether disposing is true or false, and it runs
+            // before the base class's own cleanup.
+            if (__releasedOnce) return;
+            __releasedOnce = true;
             Release();
             base.Dispose(disposing);
         }
