@@ -630,11 +630,11 @@ namespace FREngine
         /// </summary>
         private protected unsafe IBarcodeBlock(FREngine.IBarcodeBlock _0) : this((void*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(FREngine.IBarcodeBlock.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var ___0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IBarcodeBlock");
         }
