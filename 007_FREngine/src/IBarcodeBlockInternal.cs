@@ -497,11 +497,18 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
         
+        private bool __referenceReleased;
+        
         public override void Dispose(bool disposing)
         {
             // Release runs whether disposing is true or false, so both explicit disposal and
             // finalization give up one native reference before the base class's disposal runs.
-            Release();
+            // The native reference is given up only once, however often Dispose is called.
+            if (!__referenceReleased)
+            {
+                __referenceReleased = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         
