@@ -353,11 +353,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Gives up this wrapper's native reference before the base class cleanup runs. The
             // order means the base sees the object after its count has already been reduced.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
