@@ -182,6 +182,7 @@ namespace FREngine
     /// GetIsBinaryZero.
     /// </summary>
     private static void*[] _Thunks;
+    private static readonly object __VTablesLock = new object();
 
     /// <summary>Gets the IEngine object for this barcode symbol.</summary>
     public abstract IEngine GetApplication();
@@ -387,12 +388,12 @@ namespace FREngine
 
     private protected IBarcodeSymbol(IBarcodeSymbol _0)
     {
-      __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-      __ownsNativeInstance = true;
-      NativeToManagedMap[__Instance] = this;
       // _0 maps a C++ reference, so null is rejected.
       if (ReferenceEquals(_0, null))
         throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+      __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+      __ownsNativeInstance = true;
+      NativeToManagedMap[__Instance] = this;
       var ___0 = _0.__Instance;
       SetupVTables(GetType().FullName == "FREngine.IBarcodeSymbol");
     }
@@ -426,6 +427,8 @@ namespace FREngine
       if (destructorOnly)
         return;
 
+      lock (__VTablesLock)
+      {
       // Hook pointers are created once per class and shared by every later instance.
       if (_Thunks == null)
       {
@@ -481,6 +484,7 @@ namespace FREngine
         // Publishing the table here lets later instances skip the build; each instance is then
         // switched to it by writing its offset 0.
         __ManagedVTables[0] = vfptr0.ToPointer();
+      }
       }
 
       *(void**)((long)__Instance + 0) = __ManagedVTables[0];
