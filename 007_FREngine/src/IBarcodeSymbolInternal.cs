@@ -175,12 +175,16 @@ namespace FREngine {
       GC.SuppressFinalize(this);
     }
 
+    private bool __released;
+
     /// <summary>
-    /// Releases one native reference each time it runs, then lets the base class finish; Dispose
+    /// Releases one native reference the first time it runs, then lets the base class finish; Dispose
     /// suppresses finalization so an explicitly disposed wrapper is not released again by the
     /// finalizer.
     /// </summary>
     public override void Dispose(bool disposing) {
+      if (__released) return;
+      __released = true;
       Release();
       base.Dispose(disposing);
     }
