@@ -103,6 +103,7 @@ namespace FREngine
     /// </summary>
     private static void*[] __ManagedVTables;
     private static void*[] _Thunks;
+    private static readonly object __VTablesLock = new object();
 
     /// <summary>Retrieves a barcode symbol.</summary>
     /// <param name="Index">The index of the object.</param>
@@ -267,6 +268,9 @@ namespace FREngine
       if (destructorOnly)
         return;
 
+      lock (__VTablesLock)
+      {
+
       // Five hook pointers, made once per class in declaration order.
       if (_Thunks == null)
       {
@@ -308,6 +312,7 @@ namespace FREngine
         // Saved for reuse; the following line then points this instance's offset 0 at the shared
         // table.
         __ManagedVTables[0] = vfptr0.ToPointer();
+      }
       }
 
       *(void**)((long)__Instance + 0) = __ManagedVTables[0];
