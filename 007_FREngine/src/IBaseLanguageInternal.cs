@@ -5,7 +5,7 @@
  * table pointer is read once at construction, and every later call indexes into that saved copy,
  * so each slot number must match the native layout exactly. Methods that return another object
  * receive a raw pointer and wrap it through __CreateInstance, returning null for a zero pointer.
- * Lifetime follows the native reference count: each Dispose, and the finalizer, calls Release.
+ * Lifetime follows the native reference count: the first Dispose, or the finalizer, calls Release.
  */
 #pragma warning disable CS0108 // hides inherited member
 #pragma warning disable CS0169 // The private field '...' is never used
@@ -316,9 +316,16 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
+
+        private bool __released;
+
         /// <summary>
         /// Runs only when Dispose was not called, and it takes the disposing-false path.
         /// </summary>
