@@ -242,6 +242,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object _VTablesLock = new object();
 
         /// <summary>
         /// The order of steps matters. The original pointer is recorded first as the done-marker,
@@ -255,6 +256,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**) __Instance };
             if (destructorOnly) return;
 
+            lock (_VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Thunk order matches the table slots 7 to 12: GetApplication,
@@ -298,6 +301,7 @@ namespace FREngine
                 ((void**) __managedVTable)[11] = _Thunks[4];
                 ((void**) __managedVTable)[12] = _Thunks[5];
                 __ManagedVTables[0] = __managedVTable.ToPointer();
+            }
             }
 
             *(void**) __Instance = __ManagedVTables[0];
