@@ -189,11 +189,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Release runs on each Dispose(bool) call, whether from Dispose or the finalizer, and
+            // Release runs on the first Dispose(bool) call, whether from Dispose or the finalizer, and
             // comes before the base cleanup.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
