@@ -124,13 +124,13 @@ namespace FREngine
         /// </summary>
         private protected IBlock(IBlock _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // The argument mirrors a C++ reference parameter, so null is rejected with
             // ArgumentNullException.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             SetupVTables(GetType().FullName == "FREngine.IBlock");
         }
 
@@ -448,6 +448,8 @@ namespace FREngine
         /// </summary>
         private static void*[] _Thunks;
 
+        private static readonly object __VTablesLock = new object();
+
         /// <summary>
         /// Records the instance's original vtable, builds the shared thunks and managed vtable on
         /// first use, and then makes the instance use the managed table.
@@ -467,6 +469,7 @@ namespace FREngine
 
             // The thunk array is static, so this branch runs once per process, not once per
             // instance.
+            lock (__VTablesLock)
             if (_Thunks == null)
             {
                 _Thunks = new void*[21];
@@ -539,6 +542,7 @@ namespace FREngine
 
             // The managed vtable is also built only once; later instances reuse it, together with
             // the native slots copied from the first instance.
+            lock (__VTablesLock)
             if (__ManagedVTables == null)
             {
                 __ManagedVTables = new void*[1];
