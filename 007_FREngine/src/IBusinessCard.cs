@@ -128,6 +128,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Gets the Application object.
@@ -210,11 +211,11 @@ namespace FREngine
         /// </summary>
         private protected IBusinessCard(FREngine.IBusinessCard _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IBusinessCard.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IBusinessCard");
         }
@@ -277,6 +278,7 @@ namespace FREngine
             // Seven thunks in the order GetApplication, GetFieldsCount, get_FieldsCountByType,
             // get_Field, get_FieldByType, ExportToVCard, GetRegion, which is the order of the
             // abstract methods.
+            lock (__VTablesLock)
             if (_Thunks == null)
             {
                 _Thunks = new void*[7];
@@ -299,6 +301,7 @@ namespace FREngine
             // the instance's current table, and slots 7 to 13 (offsets 56 to 104) get _Thunks[0]
             // to _Thunks[6]. It is built once, so the copied slots come from the first instance
             // set up.
+            lock (__VTablesLock)
             if (__ManagedVTables == null)
             {
                 __ManagedVTables = new void*[1];
