@@ -216,6 +216,8 @@ namespace FREngine
 
         private static void*[] _Thunks;
 
+        private static readonly object __VTablesLock = new object();
+
         /// <summary>
         /// Records the current vtable, creates the 5 thunks and the shared 12-slot table on first
         /// use, and then writes that table's address into the instance's first 8 bytes. Returns
@@ -228,6 +230,8 @@ namespace FREngine
             __OriginalVTables = new void*[]{*(void**) (__Instance + 0)};
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[5];
@@ -263,6 +267,7 @@ namespace FREngine
                 ((void**) vfptr0)[9] = _Thunks[2];
                 ((void**) vfptr0)[10] = _Thunks[3];
                 ((void**) vfptr0)[11] = _Thunks[4];
+            }
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
