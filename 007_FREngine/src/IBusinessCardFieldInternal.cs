@@ -211,8 +211,13 @@ namespace FREngine
             System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
+            if (__released)
+                return;
+            __released = true;
             // Drops the native reference before the base class disposes, while the instance
             // pointer and vtable snapshot are still usable.
             Release();
