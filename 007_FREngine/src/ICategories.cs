@@ -67,16 +67,16 @@ namespace FREngine
 
         /// <summary>
         /// Same sequence as the parameterless constructor. A null source raises
-        /// ArgumentNullException after the allocation, and only the source's native address is read
-        /// from it.
+        /// ArgumentNullException before the allocation, and only the source's native address is
+        /// read from it.
         /// </summary>
         private protected ICategories(ICategories _0) : this(null, false)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(ICategories.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ICategories");
         }
