@@ -176,11 +176,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Each disposal, explicit or from the finalizer, drops one native reference before the
+            // The first disposal, explicit or from the finalizer, drops one native reference before the
             // base class cleans up.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
