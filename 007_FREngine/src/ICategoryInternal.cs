@@ -95,7 +95,7 @@ namespace FREngine
 
         public virtual unsafe uint Release()
         {
-            // Index 2 is the COM Release entry, which Dispose calls once for each disposal.
+            // Index 2 is the COM Release entry, which Dispose calls once per wrapper.
             var __slot = (void *) *(IntPtr*) ((IntPtr) __OriginalVTables[0] + 2 * 8);
             var __call = (Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_uint_IntPtr));
             var __ret = __call(__Instance);
@@ -110,9 +110,15 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             // Releases one native reference on both the explicit path and the finalizer path
             // before the base class cleans up.
             base.Dispose(disposing);
