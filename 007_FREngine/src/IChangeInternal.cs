@@ -177,8 +177,8 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Slot 2 lowers the native reference count. Dispose(bool) calls it, so each disposal gives
-        /// up one reference.
+        /// Slot 2 lowers the native reference count. Dispose(bool) calls it, so the first disposal
+        /// gives up the one reference.
         /// </summary>
         public virtual uint Release()
         {
@@ -198,13 +198,19 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Release runs first, while __Instance still holds the pointer, and on both paths:
         /// disposing is true from Dispose() and false from the finalizer.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
