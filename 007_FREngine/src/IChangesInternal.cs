@@ -127,7 +127,7 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Slot 2 lowers the native reference count; Dispose(bool) calls it once per disposal.
+        /// Slot 2 lowers the native reference count; Dispose(bool) calls it once per wrapper.
         /// </summary>
         public virtual uint Release()
         {
@@ -146,13 +146,19 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Release is called before the base class disposes, on both the explicit and the finalizer
         /// path.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
