@@ -1165,6 +1165,8 @@ namespace FREngine
         /// </summary>
         private static void*[] _Thunks;
 
+        private static readonly object __vtablesLock = new object();
+
         /// <summary>
         /// Replaces the instance's table pointer with the shared managed table so that native calls
         /// on the object enter the thunks. It runs at most once per instance, guarded by
@@ -1183,6 +1185,8 @@ namespace FREngine
             if (destructorOnly) return;
 
             // The thunks are built only once per process; later instances reuse the same pointers.
+            lock (__vtablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[56];
@@ -1387,6 +1391,7 @@ namespace FREngine
                 ((void**) vfptr0)[62] = _Thunks[55];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
