@@ -930,11 +930,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Release runs first on both paths, whatever disposing says, and only then does the
-            // base class do its own cleanup.
-            Release();
+            // Release runs first on both paths, at most once per wrapper, whatever disposing says,
+            // and only then does the base class do its own cleanup.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
