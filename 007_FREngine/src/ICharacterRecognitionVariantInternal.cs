@@ -178,10 +178,16 @@ namespace FREngine
       GC.SuppressFinalize(this);
     }
 
+    private bool __released;
+
     public override void Dispose(bool disposing)
     {
       // Release runs on both the disposing and the finalizer paths, before base cleanup.
-      Release();
+      if (!__released)
+      {
+        __released = true;
+        Release();
+      }
       base.Dispose(disposing);
     }
 
