@@ -648,12 +648,19 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        // Set once this wrapper has given back its native reference.
+        private bool __released;
+
         // Base to call to release this object, i.e. decrease the reference count.
         public override void Dispose(bool disposing)
         {
             // Release runs whatever the value of disposing, so both the explicit path and the
-            // finalizer path decrement the native count before the base cleanup.
-            Release();
+            // finalizer path decrement the native count before the base cleanup, once per wrapper.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
     }
