@@ -569,8 +569,8 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Entry 16 drops one native reference and returns the remaining count; each Dispose path
-        /// below calls it once per run.
+        /// Entry 16 drops one native reference and returns the remaining count; Dispose(bool) below
+        /// calls it once per wrapper.
         /// </summary>
         public virtual unsafe uint Release()
         {
@@ -596,9 +596,15 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
+
+        private bool __released;
 
         /// <summary>
         /// Runs only if Dispose was never called, since Dispose suppresses finalization; passing
