@@ -92,6 +92,8 @@ namespace FREngine
         /// </summary>
         private static void*[] _Thunks;
         
+        private static readonly object __VTablesLock = new object();
+        
         internal global::System.IntPtr __Instance { get; private protected set; }
         
         /// <summary>
@@ -136,11 +138,11 @@ namespace FREngine
         
         private protected ICheckmarkTrainingData(global::FREngine.ICheckmarkTrainingData _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ICheckmarkTrainingData.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ICheckmarkTrainingData");
         }
@@ -224,6 +226,8 @@ namespace FREngine
             __OriginalVTables = new void*[]{*(void**) (this.__Instance + 0)};
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Built only once; every later instance reuses the same six function pointers.
             if (_Thunks == null)
             {
@@ -266,6 +270,7 @@ namespace FREngine
                 *(void**) ((global::System.IntPtr) __ManagedVTables[0] + 80).ToPointer() = _Thunks[3];
                 *(void**) ((global::System.IntPtr) __ManagedVTables[0] + 88).ToPointer() = _Thunks[4];
                 *(void**) ((global::System.IntPtr) __ManagedVTables[0] + 96).ToPointer() = _Thunks[5];
+            }
             }
             *(void**) this.__Instance = __ManagedVTables[0];
         }
