@@ -145,12 +145,18 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
-        /// Release runs first, and then disposal continues in the base type with the same flag.
+        /// Release runs first, and only once, and then disposal continues in the base type with the same flag.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing: disposing);
         }
 
