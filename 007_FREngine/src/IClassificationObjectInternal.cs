@@ -107,11 +107,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Runs on both the explicit and the finalizer path, so each disposal drops one native
+            // Runs on both the explicit and the finalizer path; the first disposal drops one native
             // reference before the base class cleans up.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
