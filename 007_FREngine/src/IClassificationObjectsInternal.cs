@@ -174,11 +174,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Each call drops one native reference, whether it comes from Dispose or from the
-            // finalizer.
-            Release();
+            // The first call drops one native reference, whether it comes from Dispose or from the
+            // finalizer; later calls do not.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
