@@ -108,12 +108,17 @@ var __call_result = __delegate(__Instance + __PointerAdjustment, __ptrRetval);
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Release runs on every disposal path, including the finalizer, and Dispose() suppresses
         /// finalization afterwards, so an explicitly disposed wrapper calls Release once.
         /// </summary>
         public override void Dispose(bool disposing)
         {
+            if (__released)
+                return;
+            __released = true;
             Release();
             base.Dispose(disposing);
         }
