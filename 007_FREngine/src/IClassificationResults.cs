@@ -153,13 +153,13 @@ namespace FREngine
         private protected IClassificationResults(IClassificationResults _0)
             : this(null, false)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-            __ownsNativeInstance = true;
-            global::FREngine.IEnumerable.NativeToManagedMap[__Instance] = this;
             // The native copy constructor takes a C++ reference, so a null source throws
             // ArgumentNullException.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+            __ownsNativeInstance = true;
+            global::FREngine.IEnumerable.NativeToManagedMap[__Instance] = this;
             SetupVTables(GetType().FullName == "FREngine.IClassificationResults");
         }
 
