@@ -156,9 +156,15 @@ var __call_result = __delegate(__Instance + __PointerAdjustment, __ptrRetval);
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
+
+        private bool __released;
 
         ~IClassificationResultsInternal()
         {
