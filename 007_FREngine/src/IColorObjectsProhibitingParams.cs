@@ -122,13 +122,13 @@ namespace FREngine
 
         private protected IColorObjectsProhibitingParams(FREngine.IColorObjectsProhibitingParams _0)
         {
+            // The null check comes before allocation and registration, so a null source throws
+            // with nothing allocated or mapped.
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IColorObjectsProhibitingParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            // The null check comes after allocation and registration, so a null source throws with
-            // the block already allocated and mapped.
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IColorObjectsProhibitingParams");
         }
