@@ -160,11 +160,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Release runs on both Dispose and finalization. Dispose suppresses the finalizer, so
             // a wrapper disposed once releases its reference only once.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
