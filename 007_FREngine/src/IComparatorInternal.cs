@@ -130,7 +130,7 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Slot 2 lowers it; Dispose(bool) calls this once per disposal.
+        /// Slot 2 lowers it; Dispose(bool) calls this once per wrapper.
         /// </summary>
         public virtual uint Release()
         {
@@ -149,11 +149,16 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Release is called before the base class disposes, on both paths.
         /// </summary>
         public override void Dispose(bool disposing)
         {
+            if (__released)
+                return;
+            __released = true;
             Release();
             base.Dispose(disposing);
         }
