@@ -141,11 +141,11 @@ namespace FREngine
         /// </summary>
         private protected IComparisonParams(IComparisonParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __ptr__0 = (__IntPtr) _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IComparisonParams");
         }
@@ -439,6 +439,7 @@ namespace FREngine
         /// slots 7 to 19; reordering this array moves a hook into a different slot.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         #endregion
 
         /// <summary>
@@ -455,6 +456,8 @@ namespace FREngine
                 return;
             // The first time through, += on a null static field yields the hook delegate itself.
             // The resulting pointers are cached statically, so later instances reuse them.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[]{
@@ -505,6 +508,7 @@ namespace FREngine
                 *(void**)(vfptr0 + 152) = _Thunks[12];
             }
             *(void**)(__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
