@@ -216,6 +216,8 @@ namespace FREngine
             return __ret;
         }
 
+        private bool __released;
+
         public override void Dispose()
         {
             Dispose(disposing: true);
@@ -231,7 +233,11 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         /// <summary>
