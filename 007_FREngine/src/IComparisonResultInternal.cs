@@ -143,7 +143,7 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Slot 2 lowers it; each call to Dispose(bool) gives up one reference this way.
+        /// Slot 2 lowers it; the first call to Dispose(bool) gives up one reference this way.
         /// </summary>
         public virtual uint Release()
         {
@@ -168,9 +168,15 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
+
+        private bool __released;
 
         /// <summary>
         /// Runs only if the object was never disposed explicitly.
