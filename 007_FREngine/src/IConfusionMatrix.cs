@@ -161,25 +161,26 @@ namespace FREngine
             if (_Thunks == null)
             {
                 // One thunk per abstract getter, in declaration order: axis labels, size, element.
-                _Thunks = new void*[3];
+                var thunks = new void*[3];
                 // The static delegate fields keep the delegates reachable, so the garbage
                 // collector cannot free them while native code holds their function pointers.
                 _GetAxisLabelsDelegateInstance += _GetAxisLabelsDelegateHook;
-                _Thunks[0] = Marshal.GetFunctionPointerForDelegate(_GetAxisLabelsDelegateInstance).ToPointer();
+                thunks[0] = Marshal.GetFunctionPointerForDelegate(_GetAxisLabelsDelegateInstance).ToPointer();
                 _GetSizeDelegateInstance += _GetSizeDelegateHook;
-                _Thunks[1] = Marshal.GetFunctionPointerForDelegate(_GetSizeDelegateInstance).ToPointer();
+                thunks[1] = Marshal.GetFunctionPointerForDelegate(_GetSizeDelegateInstance).ToPointer();
                 _GetElementDelegateInstance += _GetElementDelegateHook;
-                _Thunks[2] = Marshal.GetFunctionPointerForDelegate(_GetElementDelegateInstance).ToPointer();
+                thunks[2] = Marshal.GetFunctionPointerForDelegate(_GetElementDelegateInstance).ToPointer();
+                _Thunks = thunks;
             }
 
             if (__ManagedVTables == null)
             {
-                __ManagedVTables = new void*[1];
+                var managedVTables = new void*[1];
                 // Ten 8-byte slots. Entries 0 to 6 (offsets 0 to 48) are copied from the native
                 // table, and entries 7 to 9 receive thunks 0, 1 and 2. For example, slot 8 at
                 // offset 64 = 8 × 8 routes to the size hook.
                 var vfptr0 = Marshal.AllocHGlobal(10 * 8);
-                __ManagedVTables[0] = vfptr0.ToPointer();
+                managedVTables[0] = vfptr0.ToPointer();
                 // Reads the table pointer from this instance's first word; the seven leading
                 // entries are copied from there.
                 var native0 = new global::System.IntPtr((__Internal*) Marshal.ReadIntPtr(__Instance + 0));
@@ -193,6 +194,7 @@ namespace FREngine
                 *(void**)(vfptr0 + 56) = (void*) _Thunks[0];
                 *(void**)(vfptr0 + 64) = (void*) _Thunks[1];
                 *(void**)(vfptr0 + 72) = (void*) _Thunks[2];
+                __ManagedVTables = managedVTables;
             }
 
             // Points this instance at the shared managed table, while __OriginalVTables keeps the
