@@ -127,10 +127,16 @@ var __call_result = __delegate(__Instance + __PointerAdjustment, ((int) RowNumbe
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Both Dispose() and the finalizer reach this Release call.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
