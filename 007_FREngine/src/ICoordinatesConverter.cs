@@ -89,11 +89,11 @@ namespace FREngine
         /// </summary>
         private protected ICoordinatesConverter(FREngine.ICoordinatesConverter _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var native_0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ICoordinatesConverter");
         }
@@ -196,19 +196,20 @@ namespace FREngine
             // Six thunks in declaration order, from GetApplication to ConvertCoordinates.
             if (_Thunks is null)
             {
-                _Thunks = new void*[6];
+                var thunks = new void*[6];
                 _GetApplicationDelegateInstance += _GetApplicationDelegateHook;
-                _Thunks[0] = Marshal.GetFunctionPointerForDelegate(_GetApplicationDelegateInstance).ToPointer();
+                thunks[0] = Marshal.GetFunctionPointerForDelegate(_GetApplicationDelegateInstance).ToPointer();
                 _SaveToFileDelegateInstance += _SaveToFileDelegateHook;
-                _Thunks[1] = Marshal.GetFunctionPointerForDelegate(_SaveToFileDelegateInstance).ToPointer();
+                thunks[1] = Marshal.GetFunctionPointerForDelegate(_SaveToFileDelegateInstance).ToPointer();
                 _LoadFromFileDelegateInstance += _LoadFromFileDelegateHook;
-                _Thunks[2] = Marshal.GetFunctionPointerForDelegate(_LoadFromFileDelegateInstance).ToPointer();
+                thunks[2] = Marshal.GetFunctionPointerForDelegate(_LoadFromFileDelegateInstance).ToPointer();
                 _SaveToMemoryDelegateInstance += _SaveToMemoryDelegateHook;
-                _Thunks[3] = Marshal.GetFunctionPointerForDelegate(_SaveToMemoryDelegateInstance).ToPointer();
+                thunks[3] = Marshal.GetFunctionPointerForDelegate(_SaveToMemoryDelegateInstance).ToPointer();
                 _LoadFromMemoryDelegateInstance += _LoadFromMemoryDelegateHook;
-                _Thunks[4] = Marshal.GetFunctionPointerForDelegate(_LoadFromMemoryDelegateInstance).ToPointer();
+                thunks[4] = Marshal.GetFunctionPointerForDelegate(_LoadFromMemoryDelegateInstance).ToPointer();
                 _ConvertCoordinatesDelegateInstance += _ConvertCoordinatesDelegateHook;
-                _Thunks[5] = Marshal.GetFunctionPointerForDelegate(_ConvertCoordinatesDelegateInstance).ToPointer();
+                thunks[5] = Marshal.GetFunctionPointerForDelegate(_ConvertCoordinatesDelegateInstance).ToPointer();
+                _Thunks = thunks;
             }
 
             // 104 bytes are 13 eight-byte slots: 0 to 6 are copied from the native table and 7 to
@@ -217,9 +218,9 @@ namespace FREngine
             // set to this table.
             if (__ManagedVTables is null)
             {
-                __ManagedVTables = new void*[1];
+                var vtables = new void*[1];
                 var vfptr0 = Marshal.AllocHGlobal(104);
-                __ManagedVTables[0] = vfptr0.ToPointer();
+                vtables[0] = vfptr0.ToPointer();
                 ((void**)vfptr0)[0] = ((void**)(*(void**)((long)((((ICoordinatesConverter.__Internal*)__Instance))))))[0];
                 ((void**)vfptr0)[1] = ((void**)(*(void**)((long)((((ICoordinatesConverter.__Internal*)__Instance))))))[1];
                 ((void**)vfptr0)[2] = ((void**)(*(void**)((long)((((ICoordinatesConverter.__Internal*)__Instance))))))[2];
@@ -233,6 +234,7 @@ namespace FREngine
                 ((void**)vfptr0)[10] = _Thunks[3];
                 ((void**)vfptr0)[11] = _Thunks[4];
                 ((void**)vfptr0)[12] = _Thunks[5];
+                __ManagedVTables = vtables;
             }
 
             *(void**)((long)(__Instance)) = __ManagedVTables[0];
