@@ -149,11 +149,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+        
         public override void Dispose(bool disposing)
         {
             // Release runs on both the explicit and the finalizer path, giving up one native
             // reference before the base class cleanup.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         
