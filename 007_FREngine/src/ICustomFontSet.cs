@@ -107,11 +107,11 @@ namespace FREngine
         /// </summary>
         private protected ICustomFontSet(ICustomFontSet _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __ptr0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ICustomFontSet");
         }
@@ -248,6 +248,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Guarded by __OriginalVTables, so each instance is set up only once. With destructorOnly
@@ -260,6 +261,8 @@ namespace FREngine
                 return;
             __OriginalVTables = new void*[]{ *(void**) (__Instance + 0) };
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Seven thunks in slot order: GetApplication, GetFolder, PutFolder,
@@ -303,6 +306,7 @@ namespace FREngine
                 *(void**)(vfptrHGlobal + 88) = _Thunks[4];
                 *(void**)(vfptrHGlobal + 96) = _Thunks[5];
                 *(void**)(vfptrHGlobal + 104) = _Thunks[6];
+            }
             }
             *((void**) (__Instance + 0)) = __ManagedVTables[0];
         }
