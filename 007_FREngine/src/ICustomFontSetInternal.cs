@@ -15,6 +15,8 @@ namespace FREngine
         : CustomFontSet
         , IDisposable
     {
+        private Boolean __released;
+
         private static void* __CopyValue(ICustomFontSet.__Internal native)
         {
             var ret = Marshal.AllocHGlobal(sizeof(ICustomFontSet.__Internal));
@@ -147,7 +149,11 @@ namespace FREngine
         {
             // The native reference is released before base cleanup runs, for both explicit
             // disposal and finalization.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
