@@ -263,9 +263,15 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
+
+        private bool __released;
 
         /// <summary>
         /// The finalizer reaches Release only through Dispose(false), and this path runs only for
@@ -384,9 +390,15 @@ namespace FREngine
 
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
+
+        private bool __released;
 
         ~IFuzzyStringInternal()
         {
@@ -557,9 +569,15 @@ namespace FREngine
 
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
+
+        private bool __released;
 
         ~IFuzzyStringsInternal()
         {
@@ -640,9 +658,15 @@ namespace FREngine
 
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
+
+        private bool __released;
 
         ~IExternalDictionaryCallbackInternal()
         {
@@ -753,9 +777,15 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
+
+        private bool __released;
 
         ~IExternalDictionaryInternal()
         {
