@@ -184,10 +184,16 @@ namespace FREngine
             System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Each call releases the native object once before the base cleanup runs.
-            this.Release();
+            // The first call releases the native object once before the base cleanup runs.
+            if (!__released)
+            {
+                __released = true;
+                this.Release();
+            }
             base.Dispose(disposing);
         }
 
