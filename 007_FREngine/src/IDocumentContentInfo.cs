@@ -133,13 +133,13 @@ namespace FREngine
         /// </summary>
         private protected IDocumentContentInfo(global::FREngine.IDocumentContentInfo _0)
         {
+            // The check comes before allocation and registration, so a null argument throws with
+            // nothing allocated and nothing in the map.
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IDocumentContentInfo.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            // The check comes after allocation and registration, so a null argument throws with
-            // the block already allocated and already in the map.
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IDocumentContentInfo");
         }
@@ -501,6 +501,10 @@ namespace FREngine
         /// for every instance.
         /// </summary>
         private static void*[] _Thunks;
+        /// <summary>
+        /// Guards the one-time building of the thunks and the shared table.
+        /// </summary>
+        private static readonly object __vtablesLock = new object();
         
         /// <summary>
         /// Swaps the instance's function-table pointer for the shared managed table, building the
@@ -520,6 +524,8 @@ namespace FREngine
                 return;
             // First call only: each hook is wrapped in its delegate field and turned into a raw
             // function pointer; array index equals position after the preserved native slots.
+            lock (__vtablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[20];
@@ -585,6 +591,7 @@ namespace FREngine
                 // bytes 208 to 215, the end of the 216-byte block.
                 for (int thunk = 0; thunk < 20; thunk++)
                     *(IntPtr*)(vfptr0 + 56 + thunk * 8) = (IntPtr)_Thunks[thunk];
+            }
             }
         
             *(void**) native = __ManagedVTables[0];
