@@ -436,9 +436,15 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
+
+        private bool __released;
 
         /// <summary>
         /// Runs only when Dispose was never called, and releases the native reference with
