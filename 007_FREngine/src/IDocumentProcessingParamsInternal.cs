@@ -297,12 +297,18 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Release runs before the base class disposes, while __Instance and the method table
             // snapshot are still in place, and it runs for both explicit disposal and
-            // finalization.
-            Release();
+            // finalization, at most once per wrapper.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
