@@ -408,12 +408,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Release runs before the base cleanup for both values of disposing, so the finalizer path
         /// also drops the native reference.
         /// </summary>
         public override void Dispose(bool disposing)
         {
+            if (__released)
+                return;
+            __released = true;
             Release();
             base.Dispose(disposing);
         }
