@@ -257,16 +257,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocation and registration happen before the null check. A null _0 therefore leaves an
-        /// allocated, registered block behind when ArgumentNullException is thrown.
+        /// The null check happens before allocation and registration, so a null _0 throws
+        /// ArgumentNullException without leaving an allocated, registered block behind.
         /// </summary>
         private protected unsafe IEBookExportParams(global::FREngine.IEBookExportParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IEBookExportParams");
         }
