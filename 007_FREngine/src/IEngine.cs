@@ -1635,6 +1635,8 @@ namespace FREngine
         /// </summary>
         private static void*[] _Thunks;
         
+        private static readonly object __VTablesLock = new object();
+        
         /// <summary>
         /// Installs the shared managed table on this instance. The steps run in a fixed order: the
         /// original table pointer is saved first, the thunks are built before the table that copies
@@ -1653,6 +1655,8 @@ namespace FREngine
             // With destructorOnly, the original pointer is saved but no thunks or table are built,
             // and offset 0 is left unchanged.
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             // _Thunks is static, so the delegates and their function pointers are created only by
             // the first instance to reach this line; later instances reuse them.
             if (_Thunks is null)
@@ -2049,6 +2053,7 @@ namespace FREngine
                 vfptr0[123] = _Thunks[113];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
         
         /// <summary>
