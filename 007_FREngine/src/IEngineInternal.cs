@@ -72,15 +72,15 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Creates a multipage image writer through table index 77 and hands it back through the
+        /// Creates a multipage image writer through table index 75 and hands it back through the
         /// ref parameter. The int result is the native status code, which is always zero or
         /// positive when the method returns, because failures throw first.
         /// </summary>
         public override int CreateMultipageImageWriter(string FileName, FREngine.ImageFileFormatEnum FileFormat, object ExtendedParams, ref FREngine.IMultipageImageWriter Result)
         {
             // The object's first word points to its function table: [0] fetches the table, and
-            // [77] fetches the function pointer stored at that position.
-            var __slot = (void*) ((void***) __Instance + __PointerAdjustment)[0][77];
+            // [75] fetches the function pointer stored at that position.
+            var __slot = (void*) ((void***) __Instance + __PointerAdjustment)[0][75];
             // Seeds the out-slot with the caller's current wrapper pointer, or zero if Result is
             // null. The native call gets an in-out pointer it may keep or overwrite.
             IntPtr __result = Result == null ? IntPtr.Zero : (IntPtr) Result.__Instance;
@@ -100,13 +100,13 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Creates an export file writer for FileName in ExportFormat through table index 80. It
+        /// Creates an export file writer for FileName in ExportFormat through table index 78. It
         /// follows the same in-out Result pattern as CreateMultipageImageWriter and returns the
         /// non-negative status code.
         /// </summary>
         public override int CreateExportFileWriter(string FileName, FREngine.FileExportFormatEnum ExportFormat, object Params, ref FREngine.IExportFileWriter Result)
         {
-            var __slot = (void*) ((void***) __Instance + __PointerAdjustment)[0][80];
+            var __slot = (void*) ((void***) __Instance + __PointerAdjustment)[0][78];
             // Passes the caller's existing writer pointer in, or zero when Result is null, so the
             // native side sees either a prior object or an empty slot.
             IntPtr __result = Result == null ? IntPtr.Zero : (IntPtr) Result.__Instance;
@@ -123,14 +123,14 @@ namespace FREngine
 
         /// <summary>
         /// Recognizes one image file and writes the output to OutputFileName in a single native
-        /// call at index 96. Only the status code comes back, and it is non-negative whenever the
+        /// call at index 94. Only the status code comes back, and it is non-negative whenever the
         /// method returns.
         /// </summary>
         public override int RecognizeImageFile(string ImageFileName, FREngine.IPrepareImageMode PrepareMode, FREngine.IDocumentProcessingParams DocumentProcessingParams, FREngine.FileExportFormatEnum ExportFormat, object ExportParams, FREngine.IImagePasswordCallback PasswordCallback, string OutputFileName)
         {
-            // Index 96 is read from the table at call time, so the delegate always reflects the
+            // Index 94 is read from the table at call time, so the delegate always reflects the
             // table the native object currently points to.
-            var __slot = (void*) ((void***) __Instance + __PointerAdjustment)[0][96];
+            var __slot = (void*) ((void***) __Instance + __PointerAdjustment)[0][94];
             // Every object argument is optional on the managed side: PrepareMode,
             // DocumentProcessingParams, PasswordCallback and ExportParams each become a zero
             // pointer when null. Only a non-null ExportParams goes through the reflective
@@ -1581,6 +1581,8 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Calls Release before handing off to the base class. This runs both when disposing is
         /// true and when it is false, so it also executes on the finalizer thread.
@@ -1589,7 +1591,11 @@ namespace FREngine
         {
             // Drops this wrapper's reference on the native object; when the count reaches zero
             // under the IUnknown convention, the native side frees the object.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
