@@ -76,7 +76,7 @@ namespace FREngine
             }
             // Builds a new wrapper of the same type as Result around the pointer the call wrote
             // back, by invoking that type's __CreateInstance through reflection.
-            Result = (object) Result.GetType().GetMethod("__CreateInstance").Invoke(Result, new object[] { __Result });
+            Result = Result == null ? (object) __Result : (object) Result.GetType().GetMethod("__CreateInstance").Invoke(Result, new object[] { __Result });
             // Only zero or a positive success code reaches this point, because ThrowExceptionForHR
             // throws for every failure code.
             return __ret;
@@ -151,10 +151,16 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Drops this wrapper's native reference before the base class cleans up its own state.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
