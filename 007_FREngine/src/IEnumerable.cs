@@ -86,16 +86,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocation and registration happen before the null check, which throws
+        /// The null check comes before allocation and registration, and throws
         /// ArgumentNullException on a null source.
         /// </summary>
         private protected IEnumerable(global::FREngine.IEnumerable _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IEnumerable.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IEnumerable");
         }
@@ -125,6 +125,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         /// <summary>
         /// The single thunk is built once per process. The 64-byte table holds 8 slots of 8 bytes:
         /// slots 0 to 6 are copied from byte offsets 0 to 48 of the object's current table, and
@@ -137,25 +138,28 @@ namespace FREngine
             __OriginalVTables = new void*[] { (*(void***) __Instance)[0] };
             if (destructorOnly)
                 return;
-            if (_Thunks == null)
+            lock (__VTablesLock)
             {
-                _Thunks = new void*[1];
-                _GetEnumeratorDelegateInstance += _GetEnumeratorDelegateHook;
-                _Thunks[0] = Marshal.GetFunctionPointerForDelegate(_GetEnumeratorDelegateInstance).ToPointer();
-            }
-            if (__ManagedVTables == null)
-            {
-                __ManagedVTables = new void*[1];
-                var vfptrUnmanaged0 = Marshal.AllocHGlobal(64);
-                __ManagedVTables[0] = vfptrUnmanaged0.ToPointer();
-                ((void**) vfptrUnmanaged0)[0] = *(void**) (new IntPtr(*(void**) __Instance) + 0 + 0);
-                ((void**) vfptrUnmanaged0)[1] = *(void**) (new IntPtr(*(void**) __Instance) + 0 + 8);
-                ((void**) vfptrUnmanaged0)[2] = *(void**) (new IntPtr(*(void**) __Instance) + 0 + 16);
-                ((void**) vfptrUnmanaged0)[3] = *(void**) (new IntPtr(*(void**) __Instance) + 0 + 24);
-                ((void**) vfptrUnmanaged0)[4] = *(void**) (new IntPtr(*(void**) __Instance) + 0 + 32);
-                ((void**) vfptrUnmanaged0)[5] = *(void**) (new IntPtr(*(void**) __Instance) + 0 + 40);
-                ((void**) vfptrUnmanaged0)[6] = *(void**) (new IntPtr(*(void**) __Instance) + 0 + 48);
-                ((void**) vfptrUnmanaged0)[7] = _Thunks[0];
+                if (_Thunks == null)
+                {
+                    _Thunks = new void*[1];
+                    _GetEnumeratorDelegateInstance += _GetEnumeratorDelegateHook;
+                    _Thunks[0] = Marshal.GetFunctionPointerForDelegate(_GetEnumeratorDelegateInstance).ToPointer();
+                }
+                if (__ManagedVTables == null)
+                {
+                    __ManagedVTables = new void*[1];
+                    var vfptrUnmanaged0 = Marshal.AllocHGlobal(64);
+                    __ManagedVTables[0] = vfptrUnmanaged0.ToPointer();
+                    ((void**) vfptrUnmanaged0)[0] = *(void**) (new IntPtr(*(void**) __Instance) + 0 + 0);
+                    ((void**) vfptrUnmanaged0)[1] = *(void**) (new IntPtr(*(void**) __Instance) + 0 + 8);
+                    ((void**) vfptrUnmanaged0)[2] = *(void**) (new IntPtr(*(void**) __Instance) + 0 + 16);
+                    ((void**) vfptrUnmanaged0)[3] = *(void**) (new IntPtr(*(void**) __Instance) + 0 + 24);
+                    ((void**) vfptrUnmanaged0)[4] = *(void**) (new IntPtr(*(void**) __Instance) + 0 + 32);
+                    ((void**) vfptrUnmanaged0)[5] = *(void**) (new IntPtr(*(void**) __Instance) + 0 + 40);
+                    ((void**) vfptrUnmanaged0)[6] = *(void**) (new IntPtr(*(void**) __Instance) + 0 + 48);
+                    ((void**) vfptrUnmanaged0)[7] = _Thunks[0];
+                }
             }
             *(void**) __Instance = __ManagedVTables[0];
         }
