@@ -103,11 +103,11 @@ namespace FREngine
 
         private protected IExportFileWriter(global::FREngine.IExportFileWriter _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IExportFileWriter.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
             // The new object gets the same substituted table as one built by the default
             // constructor.
@@ -191,6 +191,8 @@ namespace FREngine
         /// </summary>
         private static void*[] _Thunks;
 
+        private static readonly object __VTablesLock = new object();
+
         private unsafe void SetupVTables(bool destructorOnly = false)
         {
             // Only the first call for an instance captures and replaces the table; a repeat call
@@ -200,6 +202,8 @@ namespace FREngine
             __OriginalVTables = new void*[]{(void*)*(IntPtr*) ((IntPtr) __Instance + 0)};
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Built once, so later instances reuse the same delegates and pointers.
@@ -232,6 +236,7 @@ namespace FREngine
                 ((IntPtr*)vfptr0)[0 + 8] = (IntPtr) _Thunks[1];
                 ((IntPtr*)vfptr0)[0 + 9] = (IntPtr) _Thunks[2];
                 ((IntPtr*)vfptr0)[0 + 10] = (IntPtr) _Thunks[3];
+            }
             }
             *(void**) (__Instance + 0) = __ManagedVTables[0];
         }
