@@ -118,6 +118,8 @@ namespace FREngine
     /// </summary>
     private static void*[] _Thunks;
 
+    private static readonly object __VTablesLock = new object();
+
     /// <summary>Returns true if the given prefix leads to words in the dictionary.</summary>
     /// <param name="Prefix">The prefix to check.</param>
     /// <returns>Whether the given prefix leads to words in the dictionary.</returns>
@@ -272,12 +274,12 @@ namespace FREngine
 
     private protected IExternalDictionary(IExternalDictionary _0)
     {
-      __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-      __ownsNativeInstance = true;
-      NativeToManagedMap[__Instance] = this;
       // _0 stands for a C++ reference, so null is not accepted.
       if (ReferenceEquals(_0, null))
         throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+      __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+      __ownsNativeInstance = true;
+      NativeToManagedMap[__Instance] = this;
       var ___0 = _0.__Instance;
       SetupVTables(GetType().FullName == "FREngine.IExternalDictionary");
     }
@@ -303,40 +305,43 @@ namespace FREngine
 
       // Thunks are built once for the whole class; += on a null delegate field simply stores the
       // hook.
-      if (_Thunks == null)
+      lock (__VTablesLock)
       {
-        _Thunks = new void*[5];
+        if (_Thunks == null)
+        {
+          _Thunks = new void*[5];
 
-        _CheckWordsDelegateInstance += _CheckWordsDelegateHook;
-        _Thunks[0] = Marshal.GetFunctionPointerForDelegate(_CheckWordsDelegateInstance).ToPointer();
-        _CheckPrefixDelegateInstance += _CheckPrefixDelegateHook;
-        _Thunks[1] = Marshal.GetFunctionPointerForDelegate(_CheckPrefixDelegateInstance).ToPointer();
-        _QueryInterfaceDelegateInstance += _QueryInterfaceDelegateHook;
-        _Thunks[2] = Marshal.GetFunctionPointerForDelegate(_QueryInterfaceDelegateInstance).ToPointer();
-        _AddRefDelegateInstance += _AddRefDelegateHook;
-        _Thunks[3] = Marshal.GetFunctionPointerForDelegate(_AddRefDelegateInstance).ToPointer();
-        _ReleaseDelegateInstance += _ReleaseDelegateHook;
-        _Thunks[4] = Marshal.GetFunctionPointerForDelegate(_ReleaseDelegateInstance).ToPointer();
-      }
+          _CheckWordsDelegateInstance += _CheckWordsDelegateHook;
+          _Thunks[0] = Marshal.GetFunctionPointerForDelegate(_CheckWordsDelegateInstance).ToPointer();
+          _CheckPrefixDelegateInstance += _CheckPrefixDelegateHook;
+          _Thunks[1] = Marshal.GetFunctionPointerForDelegate(_CheckPrefixDelegateInstance).ToPointer();
+          _QueryInterfaceDelegateInstance += _QueryInterfaceDelegateHook;
+          _Thunks[2] = Marshal.GetFunctionPointerForDelegate(_QueryInterfaceDelegateInstance).ToPointer();
+          _AddRefDelegateInstance += _AddRefDelegateHook;
+          _Thunks[3] = Marshal.GetFunctionPointerForDelegate(_AddRefDelegateInstance).ToPointer();
+          _ReleaseDelegateInstance += _ReleaseDelegateHook;
+          _Thunks[4] = Marshal.GetFunctionPointerForDelegate(_ReleaseDelegateInstance).ToPointer();
+        }
 
-      if (__ManagedVTables == null)
-      {
-        __ManagedVTables = new void*[1];
+        if (__ManagedVTables == null)
+        {
+          __ManagedVTables = new void*[1];
 
-        // Five slots: 0 to 2 hold QueryInterface, AddRef and Release in IUnknown order, and 3 and
-        // 4 hold CheckWords and CheckPrefix; swapping entries would route native calls to the
-        // wrong hook.
-        var vfptr0 = Marshal.AllocHGlobal(5 * sizeof(IntPtr));
+          // Five slots: 0 to 2 hold QueryInterface, AddRef and Release in IUnknown order, and 3 and
+          // 4 hold CheckWords and CheckPrefix; swapping entries would route native calls to the
+          // wrong hook.
+          var vfptr0 = Marshal.AllocHGlobal(5 * sizeof(IntPtr));
 
-        ((void**) vfptr0)[0] = _Thunks[2];
-        ((void**) vfptr0)[1] = _Thunks[3];
-        ((void**) vfptr0)[2] = _Thunks[4];
-        ((void**) vfptr0)[3] = _Thunks[0];
-        ((void**) vfptr0)[4] = _Thunks[1];
+          ((void**) vfptr0)[0] = _Thunks[2];
+          ((void**) vfptr0)[1] = _Thunks[3];
+          ((void**) vfptr0)[2] = _Thunks[4];
+          ((void**) vfptr0)[3] = _Thunks[0];
+          ((void**) vfptr0)[4] = _Thunks[1];
 
-        // After this, the instance's offset 0 is set to the shared table, so every native virtual
-        // call on it lands in the hooks above.
-        __ManagedVTables[0] = vfptr0.ToPointer();
+          // After this, the instance's offset 0 is set to the shared table, so every native virtual
+          // call on it lands in the hooks above.
+          __ManagedVTables[0] = vfptr0.ToPointer();
+        }
       }
 
       *(void**)((long)__Instance + 0) = __ManagedVTables[0];
