@@ -162,6 +162,7 @@ namespace FREngine
         
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTableLock = new object();
         
         private void SetupVTables(bool destructorOnly = false)
         {
@@ -170,6 +171,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**)__Instance};
             if (destructorOnly)
                 return;
+            lock (__VTableLock)
+            {
             if (_Thunks == null)
             {
                 // Index 0 is the result callback and indexes 1 to 3 are the query, add-reference
@@ -204,6 +207,7 @@ namespace FREngine
                 *(IntPtr*) (vfptr0 + 40) = (IntPtr) 0;
                 *(IntPtr*) (vfptr0 + 48) = (IntPtr) 0;
                 *(IntPtr*) (vfptr0 + 56) = (IntPtr) _Thunks[0];
+            }
             }
             *(IntPtr*) (__Instance + 0) = (IntPtr) __ManagedVTables[0];
         }
