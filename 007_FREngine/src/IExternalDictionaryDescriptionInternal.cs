@@ -250,11 +250,17 @@ namespace FREngine
             System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Every call releases the native object once, whether it comes from Dispose or from
+            // The first call releases the native object once, whether it comes from Dispose or from
             // the finalizer, before the base cleanup runs.
-            this.Release();
+            if (!__released)
+            {
+                __released = true;
+                this.Release();
+            }
             base.Dispose(disposing);
         }
 
