@@ -103,16 +103,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Reserves and registers exactly like the parameterless constructor, then throws
-        /// ArgumentNullException on a null source before any table setup.
+        /// Throws ArgumentNullException on a null source, then reserves and registers exactly
+        /// like the parameterless constructor before any table setup.
         /// </summary>
         private protected IFRRectangle(global::FREngine.IFRRectangle _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IFRRectangle.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IFRRectangle");
         }
@@ -368,6 +368,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         /// <summary>
         /// Runs once per instance, because a set __OriginalVTables ends it, and does the shared
         /// work once per process. The first call that gets past destructorOnly builds the 14
@@ -382,6 +383,7 @@ namespace FREngine
             __OriginalVTables = new void*[] { (*(void***) __Instance)[0] };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
             if (_Thunks == null)
             {
                 // One thunk per abstract member, 14 in all, indexed in the order the hooks are
@@ -416,6 +418,7 @@ namespace FREngine
                 _SetRectangleFromLTRBDelegateInstance += _SetRectangleFromLTRBDelegateHook;
                 _Thunks[13] = Marshal.GetFunctionPointerForDelegate(_SetRectangleFromLTRBDelegateInstance).ToPointer();
             }
+            lock (__VTablesLock)
             if (__ManagedVTables == null)
             {
                 __ManagedVTables = new void*[1];
