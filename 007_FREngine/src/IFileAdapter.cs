@@ -105,16 +105,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// _0 is checked after the block is allocated and registered, so a null argument throws
-        /// with the new address already mapped.
+        /// _0 is checked before the block is allocated and registered, so a null argument throws
+        /// with nothing allocated or mapped.
         /// </summary>
         private protected IFileAdapter(global::FREngine.IFileAdapter _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IFileAdapter.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IFileAdapter");
         }
@@ -215,6 +215,7 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
             if (_Thunks == null)
             {
                 // Thunks 0 to 2 are GetFileName, GetPassword and GetPagesToProcess, and thunks 3
@@ -241,6 +242,7 @@ namespace FREngine
 
             }
 
+            lock (__VTablesLock)
             if (__ManagedVTables == null)
             {
                 const int NUM_BASE_TYPES = 1;
@@ -264,6 +266,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         private static Delegates.Func_uint_IntPtr _AddRefDelegateInstance;
 
         /// <summary>
