@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using ObsaDex.CloudServices.Api.Clients.AssetService;
@@ -37,6 +38,19 @@ namespace ObsaDex.CloudServices.Api.Tests
 
             await client.DeleteAssetAsync("tips", first.AssetKey);
             Assert.Single(await client.GetAssetsInCollectionAsync("tips"));
+
+            // The dates go out as month/day/year whatever the user's culture.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var german = await client.CreateAssetAsync("tips", "wednesday", new DateTime(2026, 1, 7), new DateTime(2026, 1, 14), "Use hotkeys");
+                Assert.Equal(new DateTime(2026, 1, 7), german.StartDate);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
             await client.DeleteCollectionAsync("tips");
             Assert.DoesNotContain(await client.GetAllCollectionsAsync(), c => c.Name == "tips");
         }
