@@ -199,6 +199,7 @@ namespace FREngine
             // advised.
             m_aEventSinkHelpers.Remove(sinkHelper);
             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+            sinkHelper.Dispose();
             // When the last helper goes, the connection point is disposed and both fields are
             // reset, so the next add runs Init again.
             if (m_aEventSinkHelpers.Count == 0)
