@@ -402,6 +402,7 @@ namespace FREngine
         {
             m_aEventSinkHelpers.Remove(sinkHelper);      
             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+            sinkHelper.Dispose();
             
             // When the last subscription goes, the connection point is released and both fields
             // reset, so the next add calls Init again.
