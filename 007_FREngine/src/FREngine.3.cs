@@ -207,10 +207,10 @@ namespace FREngine
                 /// </summary>
                 private protected IChangePosition(global::FREngine.IChangePosition _0)
                 {
+                    if ((object)_0 == null) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                     __Instance = Marshal.AllocHGlobal(8);
                     __ownsNativeInstance = true;
                     NativeToManagedMap[__Instance] = this;
-                    if ((object)_0 == null) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                     var __arg0 = _0.__Instance;
                     SetupVTables(GetType().FullName == "FREngine.IChangePosition");
                 }
@@ -540,10 +540,10 @@ namespace FREngine
                 /// </summary>
                 private protected IChangeLocation(global::FREngine.IChangeLocation _0)
                 {
+                    if ((object)_0 == null) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                     __Instance = Marshal.AllocHGlobal(8);
                     __ownsNativeInstance = true;
                     NativeToManagedMap[__Instance] = this;
-                    if ((object)_0 == null) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                     var __arg0 = _0.__Instance;
                     SetupVTables(GetType().FullName == "FREngine.IChangeLocation");
                 }
