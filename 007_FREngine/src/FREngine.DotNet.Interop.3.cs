@@ -138,16 +138,16 @@ namespace FREngine
 
         /// <summary>
         /// Takes another wrapper as the source and allocates and registers a fresh block like the
-        /// default constructor. The null check runs after allocation and registration, so both have
-        /// already happened when ArgumentNullException is thrown.
+        /// default constructor. The null check runs first, so ArgumentNullException is thrown
+        /// before anything is allocated or registered.
         /// </summary>
         private protected IRecognizerParams(IRecognizerParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             IntPtr __arg0 = _0.__Instance;
             // Same table setup as the default constructor, applied to the newly allocated block.
             SetupVTables(GetType().FullName == "FREngine.IRecognizerParams");
