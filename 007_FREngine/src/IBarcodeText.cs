@@ -241,12 +241,12 @@ namespace FREngine
 
     private protected IBarcodeText(IBarcodeText _0) : this(null, false)
     {
-      __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-      __ownsNativeInstance = true;
-      NativeToManagedMap[__Instance] = this;
       // Rejects null because _0 stands for a C++ reference.
       if (ReferenceEquals(_0, null))
         throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+      __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+      __ownsNativeInstance = true;
+      NativeToManagedMap[__Instance] = this;
       var ___0 = _0.__Instance;
       SetupVTables(GetType().FullName == "FREngine.IBarcodeText");
     }
