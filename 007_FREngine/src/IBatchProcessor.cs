@@ -107,11 +107,11 @@ namespace FREngine
         /// </summary>
         private protected IBatchProcessor(FREngine.IBatchProcessor _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IBatchProcessor.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IBatchProcessor");
         }
