@@ -99,11 +99,11 @@ namespace FREngine
         /// </summary>
         private protected IBusinessCardFieldComponent(global::FREngine.IBusinessCardFieldComponent _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IBusinessCardFieldComponent");
         }
