@@ -239,6 +239,7 @@ public unsafe abstract class ITableBlock : IBlock, IDisposable
     /// InitializeGrid, GetCells, GetVSeparators, GetHSeparators and FindBaseCellFromPoint.
     /// </summary>
     private static void*[] _Thunks;
+    private static readonly object __VTablesLock = new object();
 
     /// <summary>
     /// Runs at most once per instance, because the first run sets __OriginalVTables and later runs
@@ -261,6 +262,8 @@ public unsafe abstract class ITableBlock : IBlock, IDisposable
         if (destructorOnly)
             return;
 
+        lock (__VTablesLock)
+        {
         // Thunks are built only for the first instance set up in the process; later instances
         // reuse the same pointers.
         if (_Thunks is null)
@@ -393,6 +396,7 @@ public unsafe abstract class ITableBlock : IBlock, IDisposable
             ((void**) vfptr0)[32] = _Thunks[23];
             ((void**) vfptr0)[33] = _Thunks[24];
             ((void**) vfptr0)[34] = _Thunks[25];
+        }
         }
 
         *(void**) __Instance = __ManagedVTables[0];
