@@ -522,6 +522,7 @@ namespace FREngine
         /// built once and shared.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// The property wrappers only forward: a get calls the Get method and a set calls the Put
@@ -658,6 +659,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Only the first instance that reaches this point builds the thunks; later instances
             // reuse the same 36 pointers.
             if (_Thunks == null)
@@ -800,6 +803,7 @@ namespace FREngine
                 ((IntPtr*) vfptr0)[42] = (IntPtr) _Thunks[33];
                 ((IntPtr*) vfptr0)[43] = (IntPtr) _Thunks[34];
                 ((IntPtr*) vfptr0)[44] = (IntPtr) _Thunks[35];
+            }
             }
             *(void**) __Instance = __ManagedVTables[0];
         }
