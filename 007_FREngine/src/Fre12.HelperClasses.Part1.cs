@@ -551,6 +551,8 @@ namespace FREngine
 
 		private unsafe void SetupVTables()
 		{
+			lock (__VTablesLock)
+			{
 			// The thunks are built once and shared; the static delegate fields keep each delegate
 			// reachable, because a pointer from GetFunctionPointerForDelegate stays valid only
 			// while its delegate is alive.
@@ -600,6 +602,7 @@ namespace FREngine
 				*(void**)(vTablePtr + 6 * global::System.IntPtr.Size) = _Thunks[6];
 			}
 
+			}
 			((__Internal*)__Instance)->vfptr_IUnknown = (global::System.IntPtr) __ManagedVTables[0];
 		}
 
@@ -637,6 +640,7 @@ namespace FREngine
 
 		private static unsafe void*[] __ManagedVTables;
 		private static unsafe void*[] _Thunks;
+		private static readonly object __VTablesLock = new object();
 
 		private bool isDisposed = false;
 	}
