@@ -68,5 +68,24 @@ namespace FREngine.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void Document_AHandlerThatThrowsLeavesProcessingAndTheOtherHandlersRunning()
+        {
+            FRDocument document = StandInEngine.Create().CreateFRDocument();
+            try
+            {
+                document.AddImageFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Demo.tif"), null, null);
+                var stages = new List<string>();
+                document.OnProgress += (FRDocument sender, int percentage, ref bool cancel) => throw new InvalidOperationException();
+                document.OnPageProcessed += (FRDocument sender, int index, PageProcessingStageEnum stage) => stages.Add(stage + " " + index);
+                document.Process(null);
+                Assert.Equal(new List<string> { "PPS_Recognition 0" }, stages);
+            }
+            finally
+            {
+                document.Close();
+            }
+        }
     }
 }
