@@ -69,11 +69,11 @@ namespace FREngine
         /// </summary>
         private protected IBusinessCards(global::FREngine.IBusinessCards _0) : this((void*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IBusinessCards.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = (global::FREngine.IBusinessCards) this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var ___arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IBusinessCards");
         }
