@@ -96,13 +96,13 @@ namespace FREngine
 
         private protected IChange(global::FREngine.IChange _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IChange.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // The source must be non-null because the native parameter is a reference; the new
             // wrapper still gets its own block and vtable instead of sharing the source's.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IChange.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
             SetupVTables((this.GetType().FullName == "FREngine.IChange"));
         }
