@@ -140,13 +140,13 @@ namespace FREngine
         private protected IChanges(global::FREngine.IChanges _0)
             : this((void*) null, false)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IChanges.__Internal));
-            __ownsNativeInstance = true;
-            IEnumerable.NativeToManagedMap[__Instance] = this;
             // A null source is rejected because the native copy constructor takes its argument by
             // reference.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IChanges.__Internal));
+            __ownsNativeInstance = true;
+            IEnumerable.NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IChanges");
         }
