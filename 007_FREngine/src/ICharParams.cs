@@ -235,17 +235,17 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates, takes ownership and registers in the same way as the parameterless
-        /// constructor. A null source then raises ArgumentNullException naming _0, because the
-        /// parameter mirrors a C++ reference.
+        /// A null source first raises ArgumentNullException naming _0, because the parameter
+        /// mirrors a C++ reference. Then it allocates, takes ownership and registers in the same
+        /// way as the parameterless constructor.
         /// </summary>
         private protected unsafe ICharParams(ICharParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             global::System.IntPtr ptr0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ICharParams");
         }
