@@ -66,11 +66,11 @@ namespace FREngine
         private protected ICharacterRecognitionVariant(FREngine.ICharacterRecognitionVariant _0)
         {
             {
+                if (ReferenceEquals(_0, null))
+                    throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                 __Instance = Marshal.AllocHGlobal(sizeof(ICharacterRecognitionVariant.__Internal));
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
-                if (ReferenceEquals(_0, null))
-                    throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = _0.__Instance;
                 SetupVTables(GetType().FullName == "FREngine.ICharacterRecognitionVariant");
             }
