@@ -71,11 +71,11 @@ namespace FREngine
             : this((void*) null)
         {
             {
+                if (ReferenceEquals(_0, null))
+                    throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                 __Instance = Marshal.AllocHGlobal(sizeof(ICharacterRecognitionVariants.__Internal));
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
-                if (ReferenceEquals(_0, null))
-                    throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = _0.__Instance;
                 SetupVTables(GetType().FullName == "FREngine.ICharacterRecognitionVariants");
             }
