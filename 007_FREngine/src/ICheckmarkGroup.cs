@@ -84,12 +84,12 @@ namespace FREngine
         private protected ICheckmarkGroup(ICheckmarkGroup _0)
             : this((void*) null, false)
         {
+            // A null argument throws ArgumentNullException before any native memory is reserved
+            // or registered.
+            var ____arg0_ptr = _0 is null ? throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).") : _0.__Instance;
             __Instance = Marshal.AllocHGlobal(sizeof(ICheckmarkGroup.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            // A null argument throws ArgumentNullException before any table setup runs; the native
-            // memory reserved two lines above stays registered in that case.
-            var ____arg0_ptr = _0 is null ? throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).") : _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ICheckmarkGroup");
         }
 
