@@ -95,11 +95,11 @@ namespace FREngine
         /// </summary>
         private protected IClassificationObject(IClassificationObject _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IClassificationObject.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IClassificationObject");
         }
