@@ -78,16 +78,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers a new block, throws for a null source, then runs the same table
-        /// setup.
+        /// Throws for a null source, then allocates and registers a new block and runs the same
+        /// table setup.
         /// </summary>
         private protected IClassificationObjects(IClassificationObjects _0) : this(null, false)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IClassificationObjects.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IClassificationObjects");
         }
