@@ -82,15 +82,15 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Performs the same allocation and registration, then rejects a null _0 with
-        /// ArgumentNullException.
+        /// Rejects a null _0 with ArgumentNullException, then performs the same allocation and
+        /// registration.
         /// </summary>
         private protected IClassificationResult(global::FREngine.IClassificationResult _0)
         {
+            if ((object) _0 == null) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IClassificationResult.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if ((object) _0 == null) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IClassificationResult");
         }
