@@ -116,11 +116,11 @@ namespace FREngine
         /// </summary>
         private protected IComparator(IComparator _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __ptr__0 = (__IntPtr) _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IComparator");
         }
