@@ -154,11 +154,17 @@ namespace FREngine
             System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Drops the native reference before the base class disposes, while the instance
             // pointer is still set.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
