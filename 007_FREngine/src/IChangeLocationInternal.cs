@@ -135,13 +135,19 @@ namespace FREngine
             System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Releases the native reference held by this wrapper before the base class cleans up,
         /// whether the call comes from Dispose() or the finalizer.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         ~IChangeLocationInternal()
