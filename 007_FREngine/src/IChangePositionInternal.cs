@@ -135,13 +135,19 @@ namespace FREngine
             System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Releases one native reference and then runs the base cleanup. This path is taken from
         /// both Dispose() and the finalizer.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         /// <summary>
