@@ -60,6 +60,7 @@ namespace FREngine
         private static Delegates.Func_int_IntPtr_charPtr _PutLanguagesDelegateInstance;
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         internal IntPtr __Instance { get; private protected set; }
 
@@ -166,6 +167,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
             // Three thunks, one per hook, in the order GetApplication, GetLanguages, PutLanguages.
+            lock (__VTablesLock)
+            {
             if (_Thunks is null)
             {
                 _Thunks = new void*[3];
@@ -196,6 +199,7 @@ namespace FREngine
                 *(void**)(vfptr0 + 72) = _Thunks[2];
             }
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
