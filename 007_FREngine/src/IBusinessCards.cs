@@ -189,6 +189,7 @@ namespace FREngine
         /// Function pointers for the five hooks, in managed-table slot order.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Same sequence as the field wrapper: record the original vtable, build the five thunks
@@ -201,6 +202,8 @@ namespace FREngine
             __OriginalVTables = new void*[] {*(void**) __Instance};
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[5];
@@ -237,6 +240,7 @@ namespace FREngine
                 *(void**)(vfptr0 + 88) = _Thunks[4];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
