@@ -187,6 +187,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// The __OriginalVTables guard patches an instance at most once, and destructorOnly stops
@@ -199,6 +200,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { (void*) *((IntPtr*) __Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Eight thunks are created. Their order (enumerator, element, add, delete at,
@@ -249,6 +252,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
