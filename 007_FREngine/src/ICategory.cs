@@ -177,6 +177,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Runs at most once per instance because of the __OriginalVTables check. The thunks and
@@ -190,6 +191,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { (void*) *((IntPtr*) __Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // The order here, label read, label write, objects read, fixes which table slot
@@ -223,6 +226,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
