@@ -184,6 +184,7 @@ namespace FREngine
         /// valid only while its delegate is not collected.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         private void SetupVTables(bool destructorOnly = false)
         {
             if (__OriginalVTables != null)
@@ -193,6 +194,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**)(__Instance + 0).ToPointer() };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Built once per process; later wrappers reuse the same pointers.
@@ -241,6 +244,7 @@ namespace FREngine
                 vfptr0[13] = (void*) _Thunks[6];
             }
             *((void**) __Instance.ToPointer() + 0) = __ManagedVTables[0];
+            }
         }
 
         // <summary>
