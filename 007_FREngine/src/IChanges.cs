@@ -99,6 +99,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         public abstract global::FREngine.IChange GetElement(int Index);
 
@@ -191,6 +192,8 @@ namespace FREngine
 
             // Built once per process; each hook delegate becomes a native-callable function
             // pointer, in slot order GetEnumerator, GetElement, Item, GetCount.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[4];
@@ -229,6 +232,7 @@ namespace FREngine
             }
 
             *(void**)__Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
