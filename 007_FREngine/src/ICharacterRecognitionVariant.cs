@@ -182,6 +182,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         private void SetupVTables(bool destructorOnly = false)
         {
@@ -190,6 +191,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { ((void**)__Instance)[0] };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[6];
@@ -227,6 +230,7 @@ namespace FREngine
                 *(void**)(native + 96) = _Thunks[5];
             }
             ((void**)__Instance)[0] = (void*)__ManagedVTables[0];
+            }
         }
 
 
