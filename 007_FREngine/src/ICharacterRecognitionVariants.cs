@@ -139,6 +139,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         private void SetupVTables(bool destructorOnly = false)
         {
@@ -147,6 +148,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { ((void**)__Instance)[0] };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[5];
@@ -181,6 +184,7 @@ namespace FREngine
                 *(void**)(native + 88) = _Thunks[4];
             }
             ((void**)__Instance)[0] = (void*)__ManagedVTables[0];
+            }
         }
 
 
