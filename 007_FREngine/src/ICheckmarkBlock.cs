@@ -115,6 +115,7 @@ namespace FREngine
         /// native.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Abstract accessors that a derived type implements. The properties below call only these,
@@ -520,6 +521,8 @@ namespace FREngine
 
             // The thunks and delegate fields are built once per process, and every later object
             // reuses them.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Local helper that turns a delegate into a raw function pointer that native code
@@ -600,6 +603,7 @@ namespace FREngine
             }
 
             *(nint*) (__Instance + 0) = (nint) __ManagedVTables[0];
+            }
         }
 
         /// <summary>
