@@ -428,6 +428,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Order matters: the original table pointer must be saved before the instance's first
@@ -447,6 +448,7 @@ namespace FREngine
                 return;
             // Thunks are built once, on the first instance that gets this far, and reused
             // afterwards.
+            lock (__VTablesLock) {
             if (_Thunks == null) {
                 // One entry for each of the 32 hook methods, in the order they are declared above.
                 _Thunks = new void*[32];
@@ -574,6 +576,7 @@ namespace FREngine
                 vfptr0[40] = _Thunks[31];
             }
             ((__Internal*) __Instance)->vfptr_IUnknown = (IntPtr) __ManagedVTables[0];
+            }
         }
 
         /// <summary>
