@@ -173,6 +173,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Runs at most once per instance because of the __OriginalVTables guard; the
@@ -189,6 +190,8 @@ namespace FREngine
                 return;
             }
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Three thunks map to slots 7, 8 and 9; for example _Thunks[2], the
@@ -222,6 +225,7 @@ namespace FREngine
             }
 
             ((void**) __Instance)[0] = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
