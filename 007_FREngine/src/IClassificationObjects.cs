@@ -202,6 +202,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Guarded by __OriginalVTables, so a second call on the same instance returns at once.
@@ -217,6 +218,8 @@ namespace FREngine
                 return;
             }
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // _Thunks[i] lands in slot 7 + i: GetEnumerator goes in slot 7, Find (index 6) in
@@ -265,6 +268,7 @@ namespace FREngine
             }
 
             ((void**) __Instance)[0] = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
