@@ -145,6 +145,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Two thunks: index 0 for the category label, index 1 for the probability.
@@ -180,6 +182,7 @@ namespace FREngine
             // Switches this instance to the shared managed table, with the old pointer kept in
             // __OriginalVTables.
             Marshal.WriteIntPtr(__Instance + 0, new IntPtr(__ManagedVTables[0]));
+            }
         }
 
         private static Delegates.Func_int_IntPtr_charPtrPtr _GetCategoryLabelDelegateInstance;
@@ -202,6 +205,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Equal when both are null, unequal when only one is, and otherwise equal exactly when the
