@@ -99,6 +99,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Wraps an existing native object without allocating memory and without adding it to the
@@ -182,6 +183,8 @@ namespace FREngine
                 return;
             // Each += on a still-null field yields the hook delegate alone. The null check on
             // _Thunks keeps this block from running a second time.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[4];
@@ -212,6 +215,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
