@@ -82,6 +82,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Does nothing when a table pointer was already recorded. With destructorOnly set, it
@@ -98,6 +99,8 @@ namespace FREngine
                 return;
             // Built once; index k is the hook for the k-th abstract method, so reordering the
             // methods or these lines without the other sends calls to the wrong hook.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[7];
@@ -142,6 +145,7 @@ namespace FREngine
                 *(void**)(vfptr0 + 104) = _Thunks[6];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
