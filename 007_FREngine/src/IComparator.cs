@@ -242,6 +242,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         #endregion
 
         /// <summary>
@@ -256,6 +257,8 @@ namespace FREngine
             __OriginalVTables = new void*[]{*(void**)(__Instance + 0)};
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[]{
@@ -285,6 +288,7 @@ namespace FREngine
                 *(void**)(vfptr0 + 80) = _Thunks[3];
             }
             *(void**)(__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
