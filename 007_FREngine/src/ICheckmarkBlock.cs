@@ -221,11 +221,11 @@ namespace FREngine
         private protected unsafe ICheckmarkBlock(global::FREngine.ICheckmarkBlock _0)
             : this(native: null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ICheckmarkBlock.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var _0_arg = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ICheckmarkBlock");
         }
