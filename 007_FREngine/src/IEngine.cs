@@ -138,16 +138,16 @@ namespace FREngine
         }
         
         /// <summary>
-        /// Allocates and registers exactly as the parameterless constructor does, then refuses a
-        /// null _0 before installing the managed table.
+        /// Refuses a null _0, then allocates and registers exactly as the parameterless constructor
+        /// does before installing the managed table.
         /// </summary>
         private protected IEngine(global::FREngine.IEngine _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new ArgumentNullException(nameof(_0), "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new ArgumentNullException(nameof(_0), "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.IEngine");
         }
         
