@@ -89,15 +89,15 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers a fresh block exactly as the parameterless constructor does,
-        /// then throws ArgumentNullException when _0 is null.
+        /// Throws ArgumentNullException when _0 is null, then allocates and registers a fresh block
+        /// exactly as the parameterless constructor does.
         /// </summary>
         private protected IConfusionMatrix(global::FREngine.IConfusionMatrix _0)
         {
+            if ((object) _0 == null) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IConfusionMatrix.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if ((object) _0 == null) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IConfusionMatrix");
         }
