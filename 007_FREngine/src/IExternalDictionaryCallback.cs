@@ -96,11 +96,11 @@ namespace FREngine
 
         private protected IExternalDictionaryCallback(global::FREngine.IExternalDictionaryCallback _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var ___arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IExternalDictionaryCallback");
         }
