@@ -163,13 +163,13 @@ namespace FREngine
 
         private protected IComparisonResult(global::FREngine.IComparisonResult _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IComparisonResult.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // The native copy constructor takes its argument by reference, so a null source throws
             // ArgumentNullException.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IComparisonResult.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IComparisonResult");
         }
