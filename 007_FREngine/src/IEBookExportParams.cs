@@ -228,6 +228,7 @@ namespace FREngine
         /// Sixteen native-callable pointers; entry i is written to table slot 7 + i.
         /// </summary>
         private unsafe static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// With null, it returns leaving __Instance zero and nothing recorded. Otherwise it stores
@@ -409,6 +410,7 @@ namespace FREngine
                 return;
             // Built once per process. Using += on a null delegate field yields a delegate for the
             // hook alone.
+            lock (__VTablesLock)
             if (_Thunks == null)
             {
                 // Sixteen entries, one per abstract method and hook, in the same order.
@@ -452,6 +454,7 @@ namespace FREngine
             // to _Thunks[15], so thunk i lands at 56 + 8·i. After this block, every instance is
             // pointed at the shared table, including instances that arrive once the table already
             // exists.
+            lock (__VTablesLock)
             if (__ManagedVTables == null)
             {
                 __ManagedVTables = new void*[1];
