@@ -521,6 +521,7 @@ namespace FREngine
         /// GetApplication to CopyFrom.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         /// <summary>
         /// Records the object's current table, then, unless destructorOnly, builds the shared
@@ -542,6 +543,7 @@ namespace FREngine
                 return;
             
             // Built once per process; later instances reuse the same pointers.
+            lock (__VTablesLock)
             if (_Thunks == null)
             {
                 // Index i here later lands at table offset 56 + 8 * i, so _Thunks[0] goes to
@@ -603,6 +605,7 @@ namespace FREngine
             
             // The table is filled once, from whichever instance first reaches this point, and
             // reused by all later instances.
+            lock (__VTablesLock)
             if (__ManagedVTables == null)
             {
                 __ManagedVTables = new void*[1];
