@@ -121,6 +121,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         public abstract int Export(string FileName, global::FREngine.ComparatorExportFormatEnum Format, object ExportParams);
 
@@ -221,6 +222,7 @@ namespace FREngine
             // Thunk order is GetApplication, GetChanges, GetChangesForUserPage,
             // GetChangesForReferencePage; the delegate fields start null, so += stores just the
             // hook.
+            lock (__VTablesLock)
             if (_Thunks == null)
             {
                 _Thunks = new void*[4];
@@ -239,6 +241,7 @@ namespace FREngine
             }
 
 
+            lock (__VTablesLock)
             if (__ManagedVTables == null)
             {
                 __ManagedVTables = new void*[1];
