@@ -6,27 +6,46 @@ namespace SnagitCommonDotNet.Registry
     {
         public object GetValue(RegistryHive hive, RegistryView view, string path, string name, object defaultValue)
         {
-            return RegistryKey.OpenBaseKey(hive, view).OpenSubKey(path)?.GetValue(name, defaultValue) ?? defaultValue;
+            using (var baseKey = RegistryKey.OpenBaseKey(hive, view))
+            using (var key = baseKey.OpenSubKey(path))
+            {
+                return key?.GetValue(name, defaultValue) ?? defaultValue;
+            }
         }
 
         public void SetValue(RegistryHive hive, RegistryView view, string path, string name, object value, RegistryValueKind kind)
         {
-            RegistryKey.OpenBaseKey(hive, view).CreateSubKey(path)?.SetValue(name, value, kind);
+            using (var baseKey = RegistryKey.OpenBaseKey(hive, view))
+            using (var key = baseKey.CreateSubKey(path))
+            {
+                key?.SetValue(name, value, kind);
+            }
         }
 
         public bool KeyExists(RegistryHive hive, RegistryView view, string path)
         {
-            return RegistryKey.OpenBaseKey(hive, view)?.OpenSubKey(path) != null;
+            using (var baseKey = RegistryKey.OpenBaseKey(hive, view))
+            using (var key = baseKey?.OpenSubKey(path))
+            {
+                return key != null;
+            }
         }
 
         public string[] GetSubKeyNames(RegistryHive hive, RegistryView view, string path)
         {
-            return RegistryKey.OpenBaseKey(hive, view).OpenSubKey(path)?.GetSubKeyNames();
+            using (var baseKey = RegistryKey.OpenBaseKey(hive, view))
+            using (var key = baseKey.OpenSubKey(path))
+            {
+                return key?.GetSubKeyNames();
+            }
         }
 
         public void CreateKey(RegistryHive hive, RegistryView view, string path)
         {
-            RegistryKey.OpenBaseKey(hive, view).CreateSubKey(path);
+            using (var baseKey = RegistryKey.OpenBaseKey(hive, view))
+            {
+                baseKey.CreateSubKey(path)?.Close();
+            }
         }
     }
 }
