@@ -59,9 +59,13 @@ namespace SnagitCommonDotNet.Registry
 
         public bool Export(RegistryKeyPath keyPath, string filePath)
         {
-            var registryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(GetRegistryPath(keyPath));
-            if (registryKey == null)
-                return false;
+            string keyName;
+            using (var registryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(GetRegistryPath(keyPath)))
+            {
+                if (registryKey == null)
+                    return false;
+                keyName = registryKey.Name;
+            }
             if (filePath != null && filePath.Contains("\""))
                 return false;
             using (var proc = new Process())
@@ -69,7 +73,7 @@ namespace SnagitCommonDotNet.Registry
                 proc.StartInfo.FileName = "reg.exe";
                 proc.StartInfo.UseShellExecute = false;
                 proc.StartInfo.CreateNoWindow = true;
-                proc.StartInfo.Arguments = "export \"" + registryKey.Name + "\" \"" + filePath + "\" /y";
+                proc.StartInfo.Arguments = "export \"" + keyName + "\" \"" + filePath + "\" /y";
                 proc.Start();
                 proc.WaitForExit();
 
