@@ -113,8 +113,11 @@ namespace OneDrive.FileManagement
             if (!string.IsNullOrEmpty(rootChildrenJson))
             {
                 AddChildrenToFolder(folder, rootChildrenJson);
-                folder.IsLoadingChildren = false;
-                folder.OnChildrenLoaded();
+                Application.Current.Dispatcher.Invoke(() =>
+                {
+                    folder.IsLoadingChildren = false;
+                    folder.OnChildrenLoaded();
+                });
             }
         }
 
