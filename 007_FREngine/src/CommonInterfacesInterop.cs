@@ -120,12 +120,18 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+
         /// <summary>
         /// Release is called whatever the value of disposing, and always before base.Dispose runs.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
@@ -304,7 +310,7 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Release at slot 2, reached once per Dispose(bool) call.
+        /// Release at slot 2, reached once per wrapper.
         /// </summary>
         public virtual uint Release()
         {
@@ -323,12 +329,18 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+
         /// <summary>
         /// Release is called whether or not disposing is true, before base.Dispose runs.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
@@ -423,12 +435,18 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+
         /// <summary>
         /// Release always runs before base.Dispose, whatever the value of disposing.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
@@ -563,12 +581,18 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+
         /// <summary>
-        /// Release runs on every pass, whatever the value of disposing, and before base.Dispose.
+        /// Release runs once, whatever the value of disposing, and before base.Dispose.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
