@@ -357,14 +357,20 @@ namespace FREngine
             System.GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+
         /// <summary>
         /// Releases the native reference before base cleanup on both the disposing and the
         /// finalizer path, because the disposing flag is not checked here; calling Dispose twice
-        /// also calls Release twice.
+        /// still calls Release once.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         
@@ -521,12 +527,18 @@ namespace FREngine
             System.GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+
         /// <summary>
         /// Release always runs first, whether or not disposing is true, and base cleanup follows.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         
