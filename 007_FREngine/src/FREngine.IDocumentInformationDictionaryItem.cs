@@ -225,12 +225,18 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         [SecuritySafeCritical]
         public override void Dispose(bool disposing)
         {
             // Release runs whatever the disposing flag is, so the finalizer path also drops the
             // native reference; base cleanup comes after it.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
