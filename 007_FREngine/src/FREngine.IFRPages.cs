@@ -348,8 +348,8 @@ namespace FREngine
         [SecuritySafeCritical]
         public virtual uint Release()
         {
-            // Dispose(bool) calls this once per call to Dispose, and each call lowers the engine's
-            // count again, so a wrapper must be disposed only once.
+            // Dispose(bool) calls this once per wrapper, however often it is disposed, and the call
+            // lowers the engine's count.
             var ___retval = (void*) (*(nint*)((nint)__OriginalVTables[0] + 16));
             var ___del = (global::FREngine.Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(___retval), typeof(global::FREngine.Delegates.Func_uint_IntPtr));
             var __ret = ___del(__Instance);
@@ -369,6 +369,8 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         [SecuritySafeCritical]
         public override void Dispose(bool disposing)
         {
@@ -377,7 +379,11 @@ namespace FREngine
             // these steps run whatever the disposing flag is.
             _eventProvider?.Dispose();
             _connectionPointContainer?.Dispose();
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
