@@ -128,12 +128,17 @@ namespace FREngine {
       GC.SuppressFinalize(this);
     }
 
+    private bool __released;
+
     /// <summary>
     /// Drops one native reference and then runs the base cleanup; the finalizer reaches here with
     /// disposing false when Dispose was never called.
     /// </summary>
     public override void Dispose(bool disposing) {
-      Release();
+      if (!__released) {
+        __released = true;
+        Release();
+      }
       base.Dispose(disposing);
     }
 
