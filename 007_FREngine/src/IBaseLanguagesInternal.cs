@@ -212,12 +212,18 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+
         /// <summary>
         /// Release runs on both the disposing and the finalizer path, before base cleanup.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         /// <summary>
