@@ -431,13 +431,19 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+
         /// <summary>
-        /// Each call issues exactly one Release before handing over to the base class, whether
+        /// The first call issues the one Release before handing over to the base class, whether
         /// disposing is true or false.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         
