@@ -149,11 +149,17 @@ namespace FREngine
             System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Release runs first, while __Instance and the vtable snapshot are still set, and only
             // then does the base class dispose.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
