@@ -48,6 +48,7 @@ namespace FREngine
         /// after the copied entries.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Maps a native block's address to the managed wrapper that allocated it. The allocating
@@ -130,11 +131,11 @@ namespace FREngine
         /// </summary>
         private protected IEnumDictionaryWords(IEnumDictionaryWords _0)
         {
+            if ((object)_0 == null)
+                throw new ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if ((object)_0 == null)
-                throw new ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.IEnumDictionaryWords");
         }
 
@@ -177,6 +178,8 @@ namespace FREngine
 
             // Thunks are built once per class, and later instances reuse the same function
             // pointers.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[3];
@@ -209,6 +212,7 @@ namespace FREngine
             }
 
             *(nint*)__Instance = (nint)__ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -316,6 +320,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         internal static readonly ConcurrentDictionary<nint, IDictionary> NativeToManagedMap = new ConcurrentDictionary<nint, IDictionary>();
 
@@ -408,11 +413,11 @@ namespace FREngine
 
         private protected IDictionary(IDictionary _0)
         {
+            if ((object)_0 == null)
+                throw new ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if ((object)_0 == null)
-                throw new ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.IDictionary");
         }
 
@@ -490,6 +495,8 @@ namespace FREngine
 
             // The thunk order differs from the declaration order above: Edit sits at index 3,
             // right after PutName. The table layout follows these indices.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[11];
@@ -534,6 +541,7 @@ namespace FREngine
             }
 
             *(nint*)__Instance = (nint)__ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -623,6 +631,7 @@ namespace FREngine
         private static Delegates.Func_int_IntPtr_FREngine_DictionaryTypeEnum_IntPtr _AddNewDelegateInstance;
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         public abstract IDictionaryDescription GetElement(int Index);
 
@@ -709,11 +718,11 @@ namespace FREngine
         private protected IDictionaryDescriptions(IDictionaryDescriptions _0)
             : this(null, false)
         {
+            if ((object)_0 == null)
+                throw new ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             IEnumerable.NativeToManagedMap[__Instance] = this;
-            if ((object)_0 == null)
-                throw new ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.IDictionaryDescriptions");
         }
 
@@ -773,6 +782,8 @@ namespace FREngine
 
             // Eight thunks, with GetEnumerator first. A subclass's own hooks therefore start at
             // slot 7 with GetEnumerator and end with AddNew at slot 14.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[8];
@@ -810,6 +821,7 @@ namespace FREngine
             }
 
             *(nint*)__Instance = (nint)__ManagedVTables[0];
+            }
         }
 
         /// <summary>
