@@ -128,13 +128,13 @@ namespace FREngine
         /// </summary>
         private protected IBaseLanguage(global::FREngine.IBaseLanguage _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IBaseLanguage.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
-            // The block is already allocated and in NativeToManagedMap when this throws for a null
+            // The block is not yet allocated nor in NativeToManagedMap when this throws for a null
             // argument.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IBaseLanguage.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             SetupVTables(GetType().FullName == "FREngine.IBaseLanguage");
         }
         
@@ -408,6 +408,7 @@ namespace FREngine
         /// Native entry points for the 17 hooks, created once and reused by every instance.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         /// <summary>
         /// Runs once per instance and in this order: record the current table, build the callbacks
@@ -426,6 +427,8 @@ namespace FREngine
                 return;
             // Null checks make the callback array and the table process-wide singletons, so a
             // second instance reuses them instead of allocating again.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[17];
@@ -506,6 +509,7 @@ namespace FREngine
                 ((void**) vfptr1)[18 + 7] = _Thunks[16];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -626,15 +630,15 @@ namespace FREngine
         
         /// <summary>
         /// Allocates and registers like the parameterless constructor; _0 is only null-checked, and
-        /// it throws after allocation if _0 is null.
+        /// it throws before allocation if _0 is null.
         /// </summary>
         private protected IBaseLanguages(global::FREngine.IBaseLanguages _0) : this(null, false)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IBaseLanguages.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.IBaseLanguages");
         }
         
@@ -760,6 +764,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         /// <summary>
         /// Same sequence as IBaseLanguage.SetupVTables: an early return if the table is already
@@ -773,6 +778,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**) this.__Instance };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Eight callbacks in declaration order: GetEnumerator, GetElement, GetApplication,
@@ -820,6 +827,7 @@ namespace FREngine
                 ((void**) vfptr1)[7 + 7] = _Thunks[7];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
