@@ -311,6 +311,7 @@ namespace FREngine
         /// the table slots expect, not in method declaration order.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         /// <summary>
         /// Replaces the object's first word, its table pointer, with the shared managed table so
@@ -331,6 +332,8 @@ namespace FREngine
 
             // Thunks are made only once per class because the array is static; later objects reuse
             // the same function pointers.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // 18 entries, one for each hook from GetApplication through LoadFromMemory.
@@ -413,6 +416,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -430,17 +434,17 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers its own native object just as the default constructor does, and
-        /// only then checks the argument. A null source therefore throws after the map already
+        /// Checks the argument first, and only then allocates and registers its own native object
+        /// just as the default constructor does. A null source therefore throws before the map
         /// holds an entry for the new pointer.
         /// </summary>
         private protected IImageModification(global::FREngine.IImageModification _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IImageModification");
         }
@@ -731,6 +735,7 @@ namespace FREngine
         /// WriteToFile.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         /// <summary>
         /// Works like the image modification version: save the table pointer, stop if
@@ -748,6 +753,8 @@ namespace FREngine
 
             // The thunk array is created once per class; later calls reuse the cached function
             // pointers.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Indices 0 to 7 match the hook order GetApplication, width, height, X and Y
@@ -796,6 +803,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -813,16 +821,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers its own native object before the null check, so a null source
-        /// throws after the map already holds an entry for this object.
+        /// Allocates and registers its own native object after the null check, so a null source
+        /// throws before the map holds an entry for this object.
         /// </summary>
         private protected IImage(global::FREngine.IImage _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IImage");
         }
