@@ -64,11 +64,11 @@ namespace FREngine
 
         private protected IPagePreprocessingParams(IPagePreprocessingParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPagePreprocessingParams");
         }
@@ -677,6 +677,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         private void SetupVTables(bool destructorOnly = false)
         {
@@ -685,6 +686,8 @@ namespace FREngine
             __OriginalVTables = new void*[]{((void**)__Instance)[0]};
             if (destructorOnly) return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[36];
@@ -811,6 +814,7 @@ namespace FREngine
                 ((void**)vfptr0)[42] = _Thunks[35];
             }
             ((void**)__Instance)[0] = __ManagedVTables[0];
+            }
         }
 
         public static bool operator ==(IPagePreprocessingParams obj1, IPagePreprocessingParams obj2)
