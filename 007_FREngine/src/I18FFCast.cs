@@ -133,11 +133,11 @@ namespace FREngine
         /// </summary>
         private protected IEnumerator(global::FREngine.IEnumerator _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IEnumerator");
         }
@@ -205,6 +205,7 @@ namespace FREngine
         /// is Reset.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Installs the managed vtable on an owned instance. It records the original table, or
@@ -225,6 +226,8 @@ namespace FREngine
 
             // Thunks are created once per class, not per instance, because the hooks are static
             // and receive the instance address as their first argument.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[2];
@@ -260,6 +263,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -375,11 +379,11 @@ namespace FREngine
 
         private protected IStringsCollection(global::FREngine.IStringsCollection _0) : this((void*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IStringsCollection");
         }
@@ -531,6 +535,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         private void SetupVTables(bool destructorOnly = false)
         {
@@ -543,6 +548,8 @@ namespace FREngine
             // Thunk index follows vtable order: 0 GetEnumerator, 1 GetElement, 2 PutElement, 3
             // GetApplication, 4 GetCount, 5 Item, 6 InsertAt, 7 Add, 8 DeleteAt, 9 DeleteAll, 10
             // CopyFrom. Reordering these assignments changes which method native code calls.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[11];
@@ -600,6 +607,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -708,11 +716,11 @@ namespace FREngine
         /// </summary>
         private protected IFuzzyStrings(global::FREngine.IFuzzyStrings _0) : this((void*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IFuzzyStrings");
         }
@@ -795,6 +803,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         private void SetupVTables(bool destructorOnly = false)
         {
@@ -805,6 +814,8 @@ namespace FREngine
                 return;
 
             // Thunk order: 0 GetEnumerator, 1 GetElement, 2 GetApplication, 3 GetCount, 4 Item.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[5];
@@ -842,6 +853,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
