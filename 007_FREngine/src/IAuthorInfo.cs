@@ -168,6 +168,7 @@ namespace FREngine
         /// Holds function pointers for the eleven hooks; index i lands in vtable slot 7 + i.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Order matters here. The current vtable pointer is saved first, which also makes any
@@ -184,6 +185,8 @@ namespace FREngine
 
             // Thunks are created once per type, not per instance. Adding a hook with += to a null
             // delegate field yields a delegate for that hook alone.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[11];
@@ -247,6 +250,7 @@ namespace FREngine
             }
 
             *(IntPtr*) (__Instance + 0) = (IntPtr) __ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -312,11 +316,11 @@ namespace FREngine
         /// </summary>
         private protected IAuthorInfo(global::FREngine.IAuthorInfo _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IAuthorInfo.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.IAuthorInfo");
         }
 
