@@ -117,6 +117,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Follows the same scheme as the author wrapper. It saves the current vtable pointer,
@@ -132,6 +133,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[8];
@@ -183,6 +186,7 @@ namespace FREngine
             }
 
             *(IntPtr*) (__Instance + 0) = (IntPtr) __ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -235,11 +239,11 @@ namespace FREngine
         private protected IAuthorsList(global::FREngine.IAuthorsList _0)
             : this((void*) null, false)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IAuthorsList.__Internal));
             __ownsNativeInstance = true;
             global::FREngine.IEnumerable.NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.IAuthorsList");
         }
 
