@@ -72,6 +72,7 @@ namespace FREngine
         /// so _Thunks[0] lands in slot 7 and _Thunks[21] in slot 28.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         /// <summary>
         /// Set to true by the two constructors that allocate their own native block; it stays false
         /// for wrappers created around an existing pointer.
@@ -131,17 +132,17 @@ namespace FREngine
         }
         
         /// <summary>
-        /// Copy constructor: it allocates and registers its own block the same way the
-        /// parameterless constructor does, then throws ArgumentNullException when the source is
-        /// null.
+        /// Copy constructor: it throws ArgumentNullException when the source is null, then
+        /// allocates and registers its own block the same way the parameterless constructor
+        /// does.
         /// </summary>
         private protected IBarcodeParams(IBarcodeParams _0) : this((void*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IBarcodeParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IBarcodeParams");
         }
@@ -522,6 +523,8 @@ namespace FREngine
                 // Built once for the whole process. Using += on a null delegate field creates the
                 // delegate from the hook method group, and that delegate's function pointer is
                 // stored at the matching index.
+                lock (__VTablesLock)
+                {
                 if (_Thunks == null)
                 {
                     _Thunks = new void*[22];
@@ -618,6 +621,7 @@ namespace FREngine
                     *(void**)(native + 28 * 8) = _Thunks[21];
                 }
                 *(void**)(__Instance + 0) = __ManagedVTables[0];
+                }
             }
         }
         /// <summary>
