@@ -95,16 +95,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers a fresh native block, as the parameterless constructor does,
-        /// then requires a non-null source; a null _0 throws ArgumentNullException.
+        /// Requires a non-null source, then allocates and registers a fresh native block, as the
+        /// parameterless constructor does; a null _0 throws ArgumentNullException.
         /// </summary>
         private protected IBusinessCardField(global::FREngine.IBusinessCardField _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IBusinessCardField.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var ___arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IBusinessCardField");
         }
@@ -303,6 +303,7 @@ namespace FREngine
         /// table.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Installs the managed vtable on a wrapper that allocated its own block. The order
@@ -320,6 +321,8 @@ namespace FREngine
                 return;
             // _Thunks is static, so the delegates are wired and converted only on the first call
             // across all instances. Using += on a null delegate field simply assigns the hook.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[9];
@@ -369,6 +372,7 @@ namespace FREngine
                 *(void**)(vfptr0 + 120) = _Thunks[8];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
