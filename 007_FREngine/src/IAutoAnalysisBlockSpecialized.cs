@@ -186,6 +186,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Returns at once if the original vtable is already recorded, so each wrapper swaps its
@@ -204,6 +205,8 @@ namespace FREngine
 
             // Thunk indexes follow the order of the delegates in this block, not the vtable slots;
             // the mapping to slots happens below.
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[21];
@@ -304,6 +307,7 @@ namespace FREngine
                 vfptr0[29] = _Thunks[20];
             }
             *(void***) __Instance = (void**) __ManagedVTables[0];
+            }
         }
 
         /// <summary>
