@@ -133,12 +133,12 @@ namespace FREngine
         /// </param>
         private protected ITrainer(global::FREngine.ITrainer _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(ITrainer.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // _0 is only checked for null; none of its state is copied into the new instance.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(ITrainer.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             SetupVTables(GetType().FullName == "FREngine.ITrainer");
         }
 
@@ -216,6 +216,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Works in three stages: record the original vtable once, optionally stop there, and
@@ -231,6 +232,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { ((void**) __Instance)[0] };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Index order matters: _Thunks[0..2] go into vtable slots 7, 8 and 9 below.
@@ -264,6 +267,7 @@ namespace FREngine
                 __ManagedVTables[0] = vfptr0.ToPointer();
             }
             *(IntPtr*) __Instance = (IntPtr) (__ManagedVTables[0]);
+            }
         }
 
         #endregion
@@ -406,11 +410,11 @@ namespace FREngine
         /// </param>
         private protected IClassificationEngine(global::FREngine.IClassificationEngine _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IClassificationEngine.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.IClassificationEngine");
         }
 
@@ -468,6 +472,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         private void SetupVTables(bool destructorOnly = false)
         {
@@ -476,6 +481,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { ((void**) __Instance)[0] };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Five thunks in the order of the abstract methods; they become slots 7 through 11.
             if (_Thunks == null)
             {
@@ -513,6 +520,7 @@ namespace FREngine
                 __ManagedVTables[0] = vfptr0.ToPointer();
             }
             *(IntPtr*) __Instance = (IntPtr) (__ManagedVTables[0]);
+            }
         }
 
         #endregion
