@@ -108,6 +108,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Runs at most once per object: a non-null __OriginalVTables means the object was already
@@ -126,6 +127,8 @@ namespace FREngine
 
             if (destructorOnly) return;
 
+            lock (__VTablesLock)
+            {
             // Thunks are built on first use only; later instances reuse the same function
             // pointers.
             if (_Thunks == null)
@@ -158,6 +161,7 @@ namespace FREngine
             }
 
             *(void**)__Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -220,11 +224,11 @@ namespace FREngine
         /// </summary>
         private protected IDetectedLanguage(IDetectedLanguage _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IDetectedLanguage");
         }
