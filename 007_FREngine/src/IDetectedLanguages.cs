@@ -137,6 +137,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Same once-per-object rule: returns at once if __OriginalVTables is set, and with
@@ -151,6 +152,8 @@ namespace FREngine
 
             if (destructorOnly) return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Five thunks in declaration order, so _Thunks[k] lands in table slot 7 + k:
@@ -189,6 +192,7 @@ namespace FREngine
             }
 
             *(void**)__Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -237,11 +241,11 @@ namespace FREngine
         /// </summary>
         private protected IDetectedLanguages(IDetectedLanguages _0) : this((void*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IDetectedLanguages");
         }
