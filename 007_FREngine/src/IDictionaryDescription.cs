@@ -119,11 +119,11 @@ namespace FREngine
         /// </summary>
         private protected IDictionaryDescription(IDictionaryDescription _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IDictionaryDescription.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IDictionaryDescription");
         }
@@ -239,6 +239,7 @@ namespace FREngine
         /// </summary>
         static void*[] __ManagedVTables;
         static void*[] _Thunks;
+        static readonly object __VTablesLock = new object();
         /// <summary>
         /// Steps run in order: record the current table, stop there if destructorOnly is set, build
         /// the thunks once, build the shared table once, then point this object's header at it.
@@ -250,6 +251,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**)((global::System.IntPtr) __Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // _Thunks[i] lands in table slot i + 7, so the order here must match the native method
             // order after the first seven slots.
             if (_Thunks == null)
@@ -298,6 +301,7 @@ namespace FREngine
                 vfptr0[14] = _Thunks[7];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
