@@ -187,11 +187,17 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Drops this wrapper's native reference before the base cleanup. It runs on both the
             // Dispose and finalizer paths, and the returned count is ignored.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
