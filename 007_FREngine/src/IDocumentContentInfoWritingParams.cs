@@ -110,6 +110,7 @@ namespace FREngine
         /// methods; entry i later fills vtable slot 7 + i.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Wraps an existing native pointer in the concrete
@@ -169,13 +170,13 @@ namespace FREngine
         /// </summary>
         private protected IDocumentContentInfoWritingParams(IDocumentContentInfoWritingParams _0)
         {
-            __Instance = Marshal.AllocHGlobal(8);
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // A null _0 throws ArgumentNullException, since the matching C++ parameter is a
             // reference and has no null form.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(8);
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IDocumentContentInfoWritingParams");
         }
@@ -478,6 +479,8 @@ namespace FREngine
             // With destructorOnly, the instance keeps its original vtable and no thunks or shared
             // table are built.
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             // These null checks on the static arrays mean the thunks and the table are built only
             // on the first call, and every later instance shares them.
             if (_Thunks == null)
@@ -562,6 +565,7 @@ namespace FREngine
                 vfptr0[23] = _Thunks[16];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
         
         /// <summary>
