@@ -285,11 +285,17 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // The native reference is released before base.Dispose runs, so the native object is
             // released while the managed base state still exists.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
