@@ -177,12 +177,12 @@ namespace FREngine
 
         private protected IDocumentInformationDictionary(IDocumentInformationDictionary _0) : this((void*)0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(IDocumentInformationDictionary.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // The argument models a C++ reference, so null is rejected with ArgumentNullException.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(IDocumentInformationDictionary.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IDocumentInformationDictionary");
         }
@@ -210,6 +210,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Runs at most once per instance: a recorded table pointer, including one set when
@@ -225,6 +226,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // The thunk order is GetEnumerator, get value, put value, GetApplication, GetCount,
             // Item, DeleteAt, DeleteAll, AddNew, and the table below relies on it.
             if (_Thunks == null)
@@ -286,6 +289,7 @@ namespace FREngine
             }
 
             *(void**)(__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
