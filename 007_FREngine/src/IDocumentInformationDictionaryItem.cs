@@ -108,12 +108,12 @@ namespace FREngine
 
         private protected IDocumentInformationDictionaryItem(IDocumentInformationDictionaryItem _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(IDocumentInformationDictionaryItem.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // The argument models a C++ reference, so null is rejected with ArgumentNullException.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(IDocumentInformationDictionaryItem.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IDocumentInformationDictionaryItem");
         }
@@ -217,6 +217,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Installs the managed table on this instance. It returns early when a table pointer is
@@ -233,6 +234,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // The _Thunks order is GetApplication, GetName, PutName, GetValue, PutValue, and it
             // must match the order in which the thunks are written into the table below.
             if (_Thunks == null)
@@ -278,6 +281,7 @@ namespace FREngine
             }
 
             *(void**)(__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
