@@ -151,11 +151,11 @@ namespace FREngine
         /// </summary>
         private protected unsafe IDocumentProcessingParams(IDocumentProcessingParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IDocumentProcessingParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IDocumentProcessingParams");
         }
@@ -265,6 +265,7 @@ namespace FREngine
         /// </summary>
         private static unsafe void*[] __ManagedVTables;
         private static unsafe void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Steps in order: return if a table is already recorded, record the current table pointer,
@@ -278,6 +279,8 @@ namespace FREngine
             __OriginalVTables = new void*[]{*(void**) (__Instance)};
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Index order here becomes slot order 7 to 18 in the managed table, with each
@@ -341,6 +344,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
