@@ -127,6 +127,7 @@ namespace FREngine
         /// GetApplication to PutClassifySeparators; entry n goes into table slot n+7.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Reads the first word at __Instance as a method-table pointer, so __Instance must already
@@ -145,6 +146,8 @@ namespace FREngine
             // When true, the method stops after recording and leaves the native table in place.
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Built once per process: the first instance to get here fills _Thunks, and every
             // later instance skips this block.
             if (_Thunks == null)
@@ -268,6 +271,7 @@ namespace FREngine
             }
 
             ((void**) __Instance)[0] = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
