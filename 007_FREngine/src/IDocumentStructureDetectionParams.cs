@@ -100,11 +100,11 @@ namespace FREngine
         /// </summary>
         private protected IDocumentStructureDetectionParams(global::FREngine.IDocumentStructureDetectionParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IDocumentStructureDetectionParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __ptr0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IDocumentStructureDetectionParams");
         }
