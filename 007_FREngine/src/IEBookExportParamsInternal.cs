@@ -410,11 +410,17 @@ namespace FREngine
       GC.SuppressFinalize(this);
     }
 
+    private bool __released;
+
     public override void Dispose(bool disposing)
     {
       // Release runs before base cleanup on both the Dispose path and the finalizer path, so the
       // native reference is dropped even when disposing is false.
-      Release();
+      if (!__released)
+      {
+        __released = true;
+        Release();
+      }
       base.Dispose(disposing);
     }
 
