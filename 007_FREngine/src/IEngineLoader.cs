@@ -98,11 +98,11 @@ namespace FREngine
         
         private protected IEngineLoader(IEngineLoader _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var ___arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IEngineLoader");
         }
@@ -140,6 +140,7 @@ namespace FREngine
         
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         private void SetupVTables(bool destructorOnly = false)
         {
@@ -153,6 +154,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
             
+            lock (__VTablesLock)
+            {
             // Thunk 0 wraps the ExplicitlyUnload hook and goes into slot 7. Thunk 1 wraps the
             // InitializeEngine hook and goes into slot 9. Both are created once and shared.
             if (_Thunks == null)
@@ -186,6 +189,7 @@ namespace FREngine
                 }
             }
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
