@@ -100,13 +100,13 @@ namespace FREngine
 
         private protected IExternalDictionaryDescription(global::FREngine.IExternalDictionaryDescription _0) : this((void*) 0)
         {
-            __Instance = Marshal.AllocHGlobal(8);
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // A null source throws ArgumentNullException, matching the native reference parameter,
             // which cannot be null.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(8);
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var ___arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IExternalDictionaryDescription");
         }
@@ -289,6 +289,7 @@ namespace FREngine
         /// onward.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         /// <summary>
         /// Installs the managed vtable on __Instance and finally writes the table's address into
@@ -303,6 +304,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**)__Instance};
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Thunk index k ends up in vtable slot 7 + k, so this order must match the native
@@ -365,6 +368,7 @@ namespace FREngine
                 *(IntPtr*) (vfptr0 + 152) = (IntPtr) _Thunks[12];
             }
             *(IntPtr*) (__Instance + 0) = (IntPtr) __ManagedVTables[0];
+            }
         }
     }
 }
