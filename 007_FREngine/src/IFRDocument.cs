@@ -128,15 +128,15 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers exactly like the parameterless constructor, then requires _0 to
-        /// be non-null before it installs the table. _0 is not read in any other way here.
+        /// Requires _0 to be non-null, then allocates and registers exactly like the parameterless
+        /// constructor and installs the table. _0 is not read in any other way here.
         /// </summary>
         private protected IFRDocument(FREngine.IFRDocument _0)
         {
+            if (ReferenceEquals(_0, null)) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null)) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.IFRDocument");
         }
 
@@ -924,6 +924,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Installs the managed table into this instance. The order matters: the original pointer
@@ -941,6 +942,8 @@ namespace FREngine
             // With destructorOnly the instance keeps its native table, and only the original
             // pointer is recorded.
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             // Runs once per process; every later instance reuses the same thunks.
             if (_Thunks == null)
             {
@@ -1101,6 +1104,7 @@ namespace FREngine
             }
 
             *(void**)((IntPtr)__Instance + 0) = __ManagedVTables[0];
+            }
         }
         #endregion
 
