@@ -816,6 +816,8 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// The steps run in a fixed order: remove reported pressure, dispose the event provider,
         /// dispose the container, release the native reference, then call the base. The disposing
@@ -834,7 +836,11 @@ namespace FREngine
             allocatedSize = 0;
             _eventProvider?.Dispose();
             _connectionPointContainer?.Dispose();
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
