@@ -507,6 +507,7 @@ namespace FREngine
         /// are built once and reused by every later setup.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Order matters here. The original table pointer is saved first. The thunks must exist
@@ -528,6 +529,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // One entry per hook, indices 0 to 40, in the same order as the hook declarations
@@ -726,6 +729,7 @@ namespace FREngine
             }
 
             *((void**) (__Instance + 0)) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -807,16 +811,16 @@ namespace FREngine
 
         /// <summary>
         /// Performs the same allocation, ownership flag and registration as the parameterless
-        /// constructor before _0 is checked. A null _0 therefore throws ArgumentNullException after
-        /// those steps have run.
+        /// constructor after _0 is checked. A null _0 therefore throws ArgumentNullException before
+        /// those steps run.
         /// </summary>
         private protected IFRPage(IFRPage _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IFRPage");
         }
