@@ -691,7 +691,7 @@ namespace FREngine
 
         /// <summary>
         /// Slot 2 returns the remaining reference count, again without an HRESULT check.
-        /// Dispose(bool) calls it once per disposal.
+        /// Dispose(bool) calls it once per wrapper.
         /// </summary>
         public virtual uint Release()
         {
@@ -711,6 +711,8 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Both the explicit and the finalizer path do the same teardown here. The disposing flag
         /// is only forwarded to the base, so the order below applies on both paths.
@@ -722,7 +724,11 @@ namespace FREngine
             _connectionPointContainer?.Dispose();
 
             // The native reference is dropped only after the event objects built on it are gone.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
