@@ -55,6 +55,7 @@ namespace FREngine
         private static Delegates.Func_int_IntPtr_IntPtr_intPtr _IndexOfDelegateInstance;
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         /// <summary>
         /// Implemented by the subclass. The indexer, Application and Count forward to GetElement,
         /// GetApplication and GetCount. GetElement and Item take the same Index but occupy separate
@@ -124,11 +125,11 @@ namespace FREngine
         /// </summary>
         private protected unsafe IFRPages(global::FREngine.IFRPages _0) : this((global::FREngine.IFRPages.__Internal*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IFRPages.__Internal));
             __ownsNativeInstance = true;
             global::FREngine.IEnumerable.NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IFRPages");
         }
@@ -233,6 +234,8 @@ namespace FREngine
             if (destructorOnly) {
                 return;
             }
+            lock (__VTablesLock)
+            {
             // Built only by the first instance, since _Thunks is static. Slot order follows the
             // delegate fields: 0 GetEnumerator, 1 GetElement, 2 GetApplication, 3 GetCount, 4
             // Item, 5 DeleteAt, 6 Renumber, 7 Swap, 8 IndexOf.
@@ -284,6 +287,7 @@ namespace FREngine
                 ((void**)vfptr0)[15] = _Thunks[8];
             }
             ((void**) __Instance)[__PointerAdjustment / 8] = (void*)__ManagedVTables[0];
+            }
         }
 
         /// <summary>
