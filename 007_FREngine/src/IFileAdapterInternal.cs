@@ -122,11 +122,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Release runs on every call, from Dispose or from the finalizer, before the base
+            // Release runs on the first call, from Dispose or from the finalizer, before the base
             // class does its own cleanup.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
