@@ -269,17 +269,17 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Copy-style constructor. It allocates and registers its own block first and checks _0
-        /// afterwards, so a null _0 throws ArgumentNullException after the allocation and map entry
-        /// already exist. The source's address is read into __arg0 before the tables are set up.
+        /// Copy-style constructor. It checks _0 first and then allocates and registers its own
+        /// block, so a null _0 throws ArgumentNullException before the allocation and map entry
+        /// exist. The source's address is read into __arg0 before the tables are set up.
         /// </summary>
         private protected IFontFormattingDetectionParams(FREngine.IFontFormattingDetectionParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IFontFormattingDetectionParams");
         }
@@ -630,6 +630,7 @@ namespace FREngine
         /// reused.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Replaces the native block's vtable pointer with a pointer to the managed table. With
@@ -646,6 +647,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // The thunks are static, so only the first instance to get here creates the delegates
             // and their function pointers; later instances reuse them.
             if (_Thunks == null)
@@ -769,6 +772,7 @@ namespace FREngine
                 ((void**) vfptr0)[36] = _Thunks[29];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
