@@ -462,15 +462,21 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
-        /// Both the explicit and finalizer paths come here, so each run drops exactly one native
+        /// Both the explicit and finalizer paths come here, and only the first run drops one native
         /// reference before the base cleanup.
         /// </summary>
         public override void Dispose(bool disposing)
         {
             // Release runs first, while __Instance and the captured function table are still read
             // by the call.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
