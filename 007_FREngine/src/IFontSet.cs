@@ -96,12 +96,12 @@ namespace FREngine
 
         private protected IFontSet(IFontSet _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // A null argument throws ArgumentNullException naming _0.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __ptr0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IFontSet");
         }
@@ -209,6 +209,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Returns at once if the instance is already set up. With destructorOnly it only snapshots
@@ -221,6 +222,8 @@ namespace FREngine
                 return;
             __OriginalVTables = new void*[]{ *(void**) (__Instance + 0) };
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // The slot order is GetApplication, GetSystemFontSet, GetCustomFontSet,
@@ -259,6 +262,7 @@ namespace FREngine
                 *(void**)(vfptrHGlobal + 88) = _Thunks[4];
             }
             *((void**) (__Instance + 0)) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
