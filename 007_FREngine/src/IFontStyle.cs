@@ -83,6 +83,7 @@ namespace FREngine
         /// + i.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Each abstract method backs one property below; a derived type supplies the actual reads
@@ -163,16 +164,15 @@ namespace FREngine
 
         /// <summary>
         /// Allocates and registers its own 8 bytes like the default constructor. A null source
-        /// throws ArgumentNullException, but only after the allocation and map entry have been
-        /// made.
+        /// throws ArgumentNullException before the allocation and map entry are made.
         /// </summary>
         private protected unsafe IFontStyle(IFontStyle _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IFontStyle.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IFontStyle");
         }
@@ -615,7 +615,9 @@ namespace FREngine
             // table are created.
             if (destructorOnly)
                 return;
-            // Uses no lock; two first calls racing on separate threads could both build the
+            lock (__VTablesLock)
+            {
+            // The lock keeps two first calls racing on separate threads from both building the
             // arrays.
             if (_Thunks == null)
             {
@@ -723,6 +725,7 @@ namespace FREngine
                 ((void**)vfptr0)[32] = _Thunks[25];
             }
             *(void**)__Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
