@@ -369,6 +369,8 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Release runs before base.Dispose, so __Instance and the saved method table are still in
         /// place when the native count is lowered. The same sequence runs whether disposing is true
@@ -376,7 +378,11 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
