@@ -84,6 +84,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         public abstract int GetLength();
 
@@ -129,11 +130,11 @@ namespace FREngine
         /// </summary>
         private protected IFuzzyString(FREngine.IFuzzyString _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IFuzzyString.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IFuzzyString");
         }
@@ -166,6 +167,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[2];
@@ -192,6 +195,7 @@ namespace FREngine
                 *(void**) (vfptr0 + 64) = (void*)_Thunks[1];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
