@@ -86,11 +86,11 @@ namespace FREngine
         /// </summary>
         private protected IGlobalProcessingParams(global::FREngine.IGlobalProcessingParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IGlobalProcessingParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IGlobalProcessingParams");
         }
@@ -161,6 +161,7 @@ namespace FREngine
         
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         /// <summary>
         /// Same sequence as in the blank-page settings type: record the current table, build thunks
@@ -176,6 +177,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
             
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Three thunks, in the order GetApplication, GetLowMemoryMode, PutLowMemoryMode.
@@ -207,6 +210,7 @@ namespace FREngine
                 *(void**)(vfptr0 + 72) = _Thunks[2];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
         
         /// <summary>
