@@ -398,6 +398,7 @@ namespace FREngine
         /// methods. An entry's slot in the table is its index plus 7.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Must run only once __Instance points at memory whose first word is a table pointer,
@@ -412,6 +413,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { ((IntPtr*) __Instance)[0].ToPointer() };
             // With destructorOnly the original table is recorded, but the instance keeps it.
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             // Thunks are built only on the first call across all instances. The guard also keeps
             // += from combining the same hook into a delegate twice.
             if (_Thunks == null)
@@ -542,6 +545,7 @@ namespace FREngine
                 ((IntPtr*) vfptr0)[40] = (IntPtr) _Thunks[33];
             }
             ((IntPtr*) __Instance)[0] = (IntPtr) __ManagedVTables[0];
+            }
         }
 
         /// <summary>
