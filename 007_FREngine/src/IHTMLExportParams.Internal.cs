@@ -448,6 +448,8 @@ namespace FREngine {
 			global::System.GC.SuppressFinalize(this);
 		}
 
+		private bool __released;
+
 		/// <summary>
 		/// Release runs on both the disposing and finalizer paths before the base class cleans up
 		/// its own state. The native reference is therefore dropped while __Instance and the cached
@@ -455,7 +457,11 @@ namespace FREngine {
 		/// </summary>
 		public override void Dispose(bool disposing)
 		{
-			Release();
+			if (!__released)
+			{
+				__released = true;
+				Release();
+			}
 
 			base.Dispose(disposing);
 		}
