@@ -97,11 +97,11 @@ namespace FREngine
         /// </summary>
         private protected IHandle(global::FREngine.IHandle _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IHandle.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IHandle");
         }
@@ -211,6 +211,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Records the instance's current table first. Unless destructorOnly is set, it then
@@ -227,6 +228,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[5];
@@ -269,6 +272,7 @@ namespace FREngine
                }
 
             *(void**)(__Instance + __PointerAdjustment) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
