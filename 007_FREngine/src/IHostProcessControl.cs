@@ -68,6 +68,7 @@ namespace FREngine
         /// instances.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         internal IntPtr __Instance { get; private protected set; }
 
@@ -109,12 +110,12 @@ namespace FREngine
 
         private protected IHostProcessControl(FREngine.IHostProcessControl _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IHostProcessControl.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0",
                     "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IHostProcessControl.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IHostProcessControl");
         }
@@ -189,6 +190,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // The thunks are shared, so they are created only on the first call, and each +=
             // therefore runs once per delegate field.
             if (_Thunks == null)
@@ -227,6 +230,7 @@ namespace FREngine
             }
 
             *(void**)(__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
