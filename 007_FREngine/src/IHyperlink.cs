@@ -66,11 +66,11 @@ namespace FREngine
         private protected IHyperlink(FREngine.IHyperlink _0)
         {
             {
+                if (ReferenceEquals(_0, null))
+                    throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                 __Instance = Marshal.AllocHGlobal(sizeof(IHyperlink.__Internal));
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
-                if (ReferenceEquals(_0, null))
-                    throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
                 var __arg0 = _0.__Instance;
                 SetupVTables(GetType().FullName == "FREngine.IHyperlink");
             }
@@ -166,6 +166,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         private void SetupVTables(bool destructorOnly = false)
         {
@@ -174,6 +175,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { ((void**)__Instance)[0] };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[6];
@@ -211,6 +214,7 @@ namespace FREngine
                 *(void**)(native + 96) = _Thunks[5];
             }
             ((void**)__Instance)[0] = (void*)__ManagedVTables[0];
+            }
         }
 
 
