@@ -136,11 +136,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Every Dispose call, and the finalizer through Dispose(false), releases one native
+            // The first Dispose call, or the finalizer through Dispose(false), releases one native
             // reference before the base cleanup runs.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
