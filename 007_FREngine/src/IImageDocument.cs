@@ -98,11 +98,11 @@ namespace FREngine
         /// </summary>
         private protected IImageDocument(global::FREngine.IImageDocument _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IImageDocument.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.IImageDocument");
         }
 
