@@ -687,7 +687,7 @@ namespace FREngine
 
         /// <summary>
         /// Calls entry 2 (offset 16) to give up a reference on the native object and returns the
-        /// remaining count. Dispose(bool) calls this once per run.
+        /// remaining count. Dispose(bool) calls this once per wrapper.
         /// </summary>
         public virtual uint Release()
         {
@@ -706,6 +706,8 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Teardown runs in reverse order of construction: first the provider built over the
         /// container, then the container, then this wrapper's native reference, and finally the
@@ -715,7 +717,11 @@ namespace FREngine
         {
             _eventProvider?.Dispose();
             _connectionPointContainer?.Dispose();
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
