@@ -497,6 +497,7 @@ namespace FREngine
         /// copied into table slot i + 7.
         /// </summary>
         private static void*[] __Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Holds one table per saved table pointer; this class saves only one, so the array has
@@ -526,6 +527,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Thunks are built per process, not per instance: the first instance to get here
             // creates all 51, and every later instance reuses the same function pointers.
             if (__Thunks == null)
@@ -725,6 +728,7 @@ namespace FREngine
             }
 
             ((void**) __Instance)[0] = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
