@@ -196,10 +196,16 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+        
         public override void Dispose(bool disposing)
         {
             // Each disposal path gives up one native reference before the base class cleanup runs.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         
