@@ -284,11 +284,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+        
         public override void Dispose(bool disposing)
         {
             // Release runs on both the explicit and the finalizer path, so each disposed wrapper
             // gives up one native reference before the base class does its own cleanup.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         
