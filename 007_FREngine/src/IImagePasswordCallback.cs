@@ -64,6 +64,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         /// <summary>
         /// Static delegates for the three IUnknown entries, held for the same lifetime reason as
         /// the GetPassword delegate.
@@ -85,6 +86,8 @@ namespace FREngine
 
             if (destructorOnly) return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // _Thunks is filled in declaration order, which differs from table order: index 0
@@ -116,6 +119,7 @@ namespace FREngine
             }
 
             *(void**)__Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -199,11 +203,11 @@ namespace FREngine
         /// </summary>
         private protected IImagePasswordCallback(IImagePasswordCallback _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IImagePasswordCallback");
         }
