@@ -72,11 +72,17 @@ namespace FREngine
             System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Release runs before base disposal on every Dispose(bool) call, including the call
+            // Release runs before base disposal on the first Dispose(bool) call, including the call
             // from the finalizer.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
