@@ -95,11 +95,11 @@ namespace FREngine
 
         private protected IImageProcessingParams(global::FREngine.IImageProcessingParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IImageProcessingParams");
         }
@@ -238,6 +238,7 @@ namespace FREngine
         /// </summary>
         static void*[] __ManagedVTables;
         static void*[] _Thunks;
+        static readonly object __VTablesLock = new object();
         /// <summary>
         /// Captures the native table pointer and, unless destructorOnly is set, builds the shared
         /// thunks and managed table on first use. It then writes that table's address into the
@@ -255,6 +256,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**) ((IntPtr) __Instance + 0) };
             if (destructorOnly) return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Index k holds the pointer for the k-th hook, in declaration order from
@@ -324,6 +327,7 @@ namespace FREngine
                 *(void**)(vfptr0 + 160) = _Thunks[13];
             }
             *(void**)(__Instance + 0) = __ManagedVTables[0];
+            }
 
         }
         /// <summary>
