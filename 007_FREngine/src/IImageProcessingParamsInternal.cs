@@ -217,11 +217,17 @@ internal unsafe class IImageProcessingParamsInternal : ImageProcessingParams, ID
         GC.SuppressFinalize(this);
     }
 
+    private bool __released;
+
     public override void Dispose(bool disposing)
     {
         // Release runs before the base cleanup, while __Instance and the saved table are still in
         // place.
-        Release();
+        if (!__released)
+        {
+            __released = true;
+            Release();
+        }
         base.Dispose(disposing);
     }
 
