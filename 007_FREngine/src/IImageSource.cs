@@ -106,16 +106,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// _0 is checked only after allocation and registration, so a null argument throws with the
-        /// new address already mapped.
+        /// _0 is checked before allocation and registration, so a null argument throws with nothing
+        /// allocated or mapped.
         /// </summary>
         private protected IImageSource(global::FREngine.IImageSource _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IImageSource.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IImageSource");
         }
@@ -226,6 +226,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Thunks 0 to 2 are GetNextImageFile, IsEmpty and GetNextImageDocument, and thunks
@@ -270,10 +272,12 @@ namespace FREngine
             }
 
             *(void**)(__Instance + __PointerAdjustment) = __ManagedVTables[0];
+            }
         }
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         private static Delegates.Func_uint_IntPtr _AddRefDelegateInstance;
 
         /// <summary>
