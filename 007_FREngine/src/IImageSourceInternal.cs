@@ -118,10 +118,16 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Releases one native reference every time it runs, then hands off to the base class.
-            Release();
+            // Releases the native reference on its first run, then hands off to the base class.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
