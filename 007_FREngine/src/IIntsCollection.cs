@@ -176,6 +176,7 @@ namespace FREngine
         /// entry i goes into table slot 7 + i.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         /// <summary>
         /// An access to the element belonging to the specified index
@@ -275,16 +276,16 @@ namespace FREngine
         }
         
         /// <summary>
-        /// Allocates and registers just as the parameterless constructor does, then rejects a null
-        /// source with ArgumentNullException.
+        /// Rejects a null source with ArgumentNullException, then allocates and registers just as
+        /// the parameterless constructor does.
         /// </summary>
         private protected IIntsCollection(IIntsCollection _0) : this(null, false)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IIntsCollection.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IIntsCollection");
         }
@@ -305,6 +306,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
             
+            lock (__VTablesLock)
+            {
             // Built once per process; each += adds its hook to a still-null static delegate,
             // giving a delegate that calls just that hook.
             if (_Thunks == null)
@@ -366,6 +369,7 @@ namespace FREngine
             }
             
             *(void**)(__Instance + 0) = __ManagedVTables[0];
+            }
         }
         
         /// <summary>
