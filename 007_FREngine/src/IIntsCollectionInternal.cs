@@ -224,12 +224,18 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Drops one native reference before the base class disposes its own state. The
             // finalizer reaches this too, so a wrapper that was never disposed still releases its
             // reference when collected.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
