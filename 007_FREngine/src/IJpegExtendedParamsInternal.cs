@@ -156,10 +156,16 @@ internal unsafe class IJpegExtendedParamsInternal : JpegExtendedParams, IDisposa
         GC.SuppressFinalize(this);
     }
 
+    private bool __released;
+
     public override void Dispose(bool disposing)
     {
         // Release is called before the base disposal so the saved method table is still usable.
-        Release();
+        if (!__released)
+        {
+            __released = true;
+            Release();
+        }
         base.Dispose(disposing);
     }
 
