@@ -182,11 +182,17 @@ namespace FREngine
              GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Drops this wrapper's native reference before the base class finishes its own
             // cleanup.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose( disposing);
         }
 
