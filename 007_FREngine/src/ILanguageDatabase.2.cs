@@ -46,6 +46,7 @@ namespace FREngine
         /// Nine hook pointers whose order fixes the managed table's slots 7 to 15.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// A new ILanguageDatabaseInternal is made on every call; no lookup in NativeToManagedMap
@@ -104,11 +105,11 @@ namespace FREngine
         /// </summary>
         private protected ILanguageDatabase(ILanguageDatabase _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ILanguageDatabase");
         }
@@ -249,6 +250,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Built once per process. Using += on a null delegate field stores the hook alone, and
             // the order GetApplication through OpenExistingDictionary gives _Thunks[0] to
             // _Thunks[8].
@@ -303,6 +306,7 @@ namespace FREngine
             }
 
             *(void**) native = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
