@@ -122,6 +122,7 @@ namespace FREngine
         /// Eighteen hook pointers, indexed 0 to 17 in the order the table assignment uses them.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         internal global::System.IntPtr __Instance { get; private protected set; }
         
@@ -169,11 +170,11 @@ namespace FREngine
         /// </summary>
         private protected ILayout(global::FREngine.ILayout _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ILayout.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ILayout");
         }
@@ -441,6 +442,8 @@ namespace FREngine
             __OriginalVTables = new void*[]{*(void**) (this.__Instance + 0)};
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Built only once for the whole class; later instances reuse these eighteen pointers.
             if (_Thunks == null)
             {
@@ -526,6 +529,7 @@ namespace FREngine
                 *(void**) ((global::System.IntPtr) __ManagedVTables[0] + 216).ToPointer() = *(void**) (new global::System.IntPtr(*(void**) this.__Instance) + 216);
             }
             *(void**) this.__Instance = __ManagedVTables[0];
+            }
         }
         
         /// <summary>
