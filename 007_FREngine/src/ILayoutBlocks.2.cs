@@ -79,12 +79,12 @@ namespace FREngine
         private protected ILayoutBlocks(global::FREngine.ILayoutBlocks _0)
             : this((void*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ILayoutBlocks.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // The argument stands for a C++ reference, so null is refused.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ILayoutBlocks.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             SetupVTables(GetType().FullName == "FREngine.ILayoutBlocks");
         }
 
