@@ -42,6 +42,7 @@ namespace FREngine
         /// Nine native-callable entry points, in the order of the slots 7 to 15 they fill.
         /// </summary>
         static void*[] _Thunks = null;
+        private static readonly object __VTablesLock = new object();
 
         public abstract IBlock GetElement(int Index);
 
@@ -151,6 +152,8 @@ namespace FREngine
             // original pointer is saved.
             if (destructorOnly) return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[9];
@@ -206,6 +209,7 @@ namespace FREngine
                 vfptr0[15] = (void*)_Thunks[8];
             }
             *((void**)native) = __ManagedVTables[0];
+            }
         }
         #endregion
 
