@@ -218,12 +218,18 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+
         /// <summary>
-        /// Issues one Release per call, then the base class finishes disposal.
+        /// Issues one Release per wrapper, then the base class finishes disposal.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         
