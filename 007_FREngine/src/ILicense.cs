@@ -255,6 +255,7 @@ namespace FREngine
         /// Sixteen native-callable pointers, one per hook, in the order of slots 7 through 22.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Installs the managed vtable on this instance in three steps: it records the original
@@ -270,6 +271,8 @@ namespace FREngine
                 return;
             __OriginalVTables = new void*[]{((void**) __Instance)[0]};
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             // Built once per process; the hooks are static, so one set of pointers serves every
             // instance, and the object is told apart by the __instance argument.
             if (_Thunks == null)
@@ -346,6 +349,7 @@ namespace FREngine
                 *(void**)(vfptr0 + 176) = _Thunks[15];
             }
             *((void**)__Instance + 0) = __ManagedVTables[0];
+            }
         }
     }
 
@@ -366,16 +370,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers a fresh block the same way as the parameterless constructor,
-        /// then requires a non-null source.
+        /// Requires a non-null source, then allocates and registers a fresh block the same way as
+        /// the parameterless constructor.
         /// </summary>
         private protected ILicense(ILicense _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ILicense");
         }
