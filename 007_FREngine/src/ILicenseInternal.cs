@@ -303,11 +303,17 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Release runs before the base dispose, while __Instance and the saved table are still
             // in place, and it runs whether disposing is true or false.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
