@@ -102,6 +102,7 @@ namespace FREngine
         /// GetApplication, GetCount, Item, Find. Index i goes to vtable slot 7 + i.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         /// <summary>
         /// Records the instance's current vtable pointer, then points the instance at the shared
@@ -124,6 +125,8 @@ namespace FREngine
                 return;
             }
             
+            lock (__VTablesLock)
+            {
             // Filled once per process, and every later instance reuses the same pointers.
             if (_Thunks == null)
             {
@@ -166,6 +169,7 @@ namespace FREngine
             }
             
             *(void**) ((IntPtr) __Instance + 0) = __ManagedVTables[0];
+            }
         }
         
         /// <summary>
@@ -238,11 +242,11 @@ namespace FREngine
         
         private protected ILicenses(FREngine.ILicenses _0) : this((void*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(4 * 2);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ILicenses");
         }
