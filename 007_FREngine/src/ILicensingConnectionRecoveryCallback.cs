@@ -88,11 +88,11 @@ namespace FREngine
         
         private protected ILicensingConnectionRecoveryCallback(FREngine.ILicensingConnectionRecoveryCallback _0) : this((void*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(4 * 2);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ILicensingConnectionRecoveryCallback");
         }
@@ -133,6 +133,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         private void SetupVTables(bool destructorOnly = false)
         {
@@ -146,6 +147,8 @@ namespace FREngine
                 return;
             }
             
+            lock (__VTablesLock)
+            {
             // Thunk indexes differ from slot positions: _Thunks[0] is OnDisconnect but goes in
             // slot 3, after the three IUnknown entries.
             if (_Thunks == null)
@@ -176,6 +179,7 @@ namespace FREngine
             }
             
             *(void**) ((IntPtr) __Instance + 0) = __ManagedVTables[0];
+            }
         }
         
         /// <summary>
