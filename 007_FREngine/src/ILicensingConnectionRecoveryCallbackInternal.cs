@@ -85,11 +85,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Releases the native reference first and then lets the base class clean up, on both
             // the explicit and the finalizer path.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
