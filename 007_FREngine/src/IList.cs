@@ -54,6 +54,7 @@ namespace FREngine
         /// Seven hook pointers, in the order of the delegate fields.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         #pragma warning restore CS0169
 
         #endregion
@@ -156,13 +157,13 @@ namespace FREngine
         private protected IList(IList _0)
             : this((void*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IList.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // Throws ArgumentNullException for a null source, since the parameter stands for a C++
             // reference.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IList.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __ptr_0 = (_0 as global::FREngine.IList)?.__Instance ?? global::System.IntPtr.Zero;
             SetupVTables(GetType().FullName == "FREngine.IList");
         }
@@ -281,6 +282,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // The first full run creates the thunks; every later instance reuses them.
             if (_Thunks is null)
             {
@@ -337,6 +340,7 @@ namespace FREngine
 
             }
             *(void**)__Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
