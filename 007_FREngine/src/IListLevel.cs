@@ -95,18 +95,18 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers a new owned block like the parameterless constructor, then
-        /// requires a non-null source.
+        /// Requires a non-null source, then allocates and registers a new owned block like the
+        /// parameterless constructor.
         /// </summary>
         private protected IListLevel(global::FREngine.IListLevel _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IListLevel.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // A null argument raises ArgumentNullException, because the native parameter is a C++
             // reference that cannot be null.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IListLevel.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var ___arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IListLevel");
         }
@@ -282,6 +282,7 @@ namespace FREngine
         /// slots 7 to 18.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Every hook below returns 0 and leaves its arguments untouched; native calls through the
@@ -364,6 +365,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Thunks are created lazily on the first full setup and then reused, because the array
             // is static.
             if (_Thunks == null)
@@ -463,6 +466,7 @@ namespace FREngine
             }
 
             ((IntPtr*) __Instance)[0] = (IntPtr) __ManagedVTables[0];
+            }
         }
 
         /// <summary>
