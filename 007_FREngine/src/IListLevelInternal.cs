@@ -198,11 +198,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Each call releases one native reference before base.Dispose, whether it comes from
-            // Dispose() or from the finalizer.
-            Release();
+            // The first call releases the native reference before base.Dispose, whether it comes
+            // from Dispose() or from the finalizer.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
