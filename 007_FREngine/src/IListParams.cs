@@ -87,6 +87,7 @@ namespace FREngine
         /// while native code holds these pointers.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         /// <summary>
         /// True when this wrapper allocated the native block itself; false when it wraps a pointer
         /// it was given.
@@ -196,11 +197,11 @@ namespace FREngine
         /// </summary>
         private protected IListParams(IListParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __ptr0 = (_0 is null) ? global::System.IntPtr.Zero : _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IListParams");
         }
@@ -304,6 +305,8 @@ namespace FREngine
             if (__OriginalVTables != null) return;
             __OriginalVTables = new void*[]{((void**) __Instance)[0]};
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             // Thunk order is GetApplication, AddToList, RemoveFromList, GetList, GetListLevel,
             // PutListLevel, GetOrdinalNumber. Note that RemoveFromList is third here even though
             // it is declared last above.
@@ -353,6 +356,7 @@ namespace FREngine
                 vfptr0[13] = (void*) _Thunks[6];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
