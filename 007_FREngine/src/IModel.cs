@@ -132,6 +132,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Wraps an existing native object without allocating and without touching
@@ -179,13 +180,13 @@ namespace FREngine
 
         private protected IModel(IModel _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // A null source throws ArgumentNullException because the native copy constructor takes
             // a C++ reference.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             SetupVTables(GetType().FullName == "FREngine.IModel");
         }
 
@@ -214,6 +215,8 @@ namespace FREngine
 
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Runs once per type. Each += on a null delegate field yields just the hook.
             if (_Thunks == null)
             {
@@ -248,6 +251,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
