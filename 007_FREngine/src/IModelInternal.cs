@@ -162,11 +162,17 @@ var __call_result = __delegate(__Instance + __PointerAdjustment, __ptrRetval);
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Explicit Dispose and the finalizer both reach this point; GC.SuppressFinalize in
             // Dispose() stops one wrapper from reaching it twice through both paths.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
