@@ -107,6 +107,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         public abstract int ExportToFileEx(string FileName, MrzExportFormatEnum Format, object ExportParams);
 
@@ -165,11 +166,11 @@ namespace FREngine
         /// </summary>
         private protected IMrzData(IMrzData _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.IMrzData");
         }
 
@@ -326,6 +327,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Thunks are created once per process; += on a still-null delegate field simply stores
             // the hook.
             if (_Thunks == null)
@@ -379,6 +382,7 @@ namespace FREngine
             }
 
             *(IntPtr*) (__Instance + 0) = (IntPtr) __ManagedVTables[0];
+            }
         }
 
         /// <summary>
