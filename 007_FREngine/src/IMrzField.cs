@@ -95,16 +95,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers a fresh 8-byte block like the default constructor, and only then
-        /// rejects a null source with ArgumentNullException.
+        /// Rejects a null source with ArgumentNullException, and only then allocates and registers
+        /// a fresh 8-byte block like the default constructor.
         /// </summary>
         private protected unsafe IMrzField(global::FREngine.IMrzField _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IMrzField.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var ____arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IMrzField");
         }
@@ -303,6 +303,7 @@ namespace FREngine
         /// </summary>
         static void*[] __ManagedVTables;
         static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Returns at once if an original table is already recorded, so a second call changes
@@ -317,6 +318,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**)((IntPtr) __Instance + 0).ToPointer() };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Thunk index plus 7 gives the table slot, so thunk 5, PutChecksum, lands in slot
@@ -374,6 +377,7 @@ namespace FREngine
                 *(void**)(____managedVTable + 17 * 8) = _Thunks[10];        // Remove
             }
             *(void**)((IntPtr) __Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
