@@ -219,13 +219,19 @@ namespace FREngine
             System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// One native reference is dropped before the base type runs its own cleanup, whether or
         /// not disposing is true.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
