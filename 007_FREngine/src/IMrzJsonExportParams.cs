@@ -114,11 +114,11 @@ namespace FREngine
         /// </summary>
         private protected unsafe IMrzJsonExportParams(IMrzJsonExportParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IMrzJsonExportParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IMrzJsonExportParams");
         }
@@ -172,6 +172,7 @@ namespace FREngine
         private protected unsafe void*[] __OriginalVTables;
 
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         private protected int __PointerAdjustment;
         private protected bool __ownsNativeInstance;
 
@@ -194,6 +195,7 @@ namespace FREngine
             if (destructorOnly) {
                 return;
             }
+            lock (__VTablesLock) {
             // Executed only by the first instance in the process, because _Thunks is static; the
             // delegates and function pointers are shared from then on.
             if (_Thunks == null) {
@@ -225,6 +227,7 @@ namespace FREngine
                 ((void**)vfptr0)[9] = _Thunks[2];
             }
             ((void**) __Instance)[__PointerAdjustment / 8] = (void*)__ManagedVTables[0];
+            }
         }
 
         /// <summary>
