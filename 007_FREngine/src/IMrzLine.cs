@@ -84,16 +84,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers like the default constructor before checking the source; a null
+        /// Allocates and registers like the default constructor after checking the source; a null
         /// source throws ArgumentNullException.
         /// </summary>
         private protected unsafe IMrzLine(global::FREngine.IMrzLine _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IMrzLine.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var ____arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IMrzLine");
         }
@@ -190,6 +190,7 @@ namespace FREngine
         /// </summary>
         static void*[] __ManagedVTables;
         static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Returns if the original table is already recorded, and records it then stops when
@@ -203,6 +204,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**)((IntPtr) __Instance + 0).ToPointer() };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[3];
@@ -233,6 +236,7 @@ namespace FREngine
                 *(void**)(____managedVTable + 9 * 8) = _Thunks[2];        // GetRegion
             }
             *(void**)((IntPtr) __Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
