@@ -89,6 +89,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         public abstract IEngine GetApplication();
 
@@ -130,11 +131,11 @@ namespace FREngine
         /// </summary>
         private protected IMrzProcessingParams(IMrzProcessingParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.IMrzProcessingParams");
         }
 
@@ -227,6 +228,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // The five thunks are created on first use; later instances reuse the same function
             // pointers.
             if (_Thunks == null)
@@ -261,6 +264,7 @@ namespace FREngine
             }
 
             *(IntPtr*) (__Instance + 0) = (IntPtr) __ManagedVTables[0];
+            }
         }
 
         /// <summary>
