@@ -123,11 +123,11 @@ namespace FREngine
         /// </summary>
         private protected unsafe IMrzXmlExportParams(IMrzXmlExportParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IMrzXmlExportParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IMrzXmlExportParams");
         }
@@ -181,6 +181,7 @@ namespace FREngine
         private protected unsafe void*[] __OriginalVTables;
 
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         private protected int __PointerAdjustment;
         private protected bool __ownsNativeInstance;
 
@@ -202,6 +203,7 @@ namespace FREngine
             if (destructorOnly) {
                 return;
             }
+            lock (__VTablesLock) {
             // _Thunks is static, so the first instance to get here creates the three delegates and
             // their function pointers, and all later instances share them.
             if (_Thunks == null) {
@@ -233,6 +235,7 @@ namespace FREngine
                 ((void**)vfptr0)[9] = _Thunks[2];
             }
             ((void**) __Instance)[__PointerAdjustment / 8] = (void*)__ManagedVTables[0];
+            }
         }
 
         /// <summary>
