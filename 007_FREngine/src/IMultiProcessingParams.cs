@@ -118,11 +118,11 @@ namespace FREngine
         /// </summary>
         private protected IMultiProcessingParams(global::FREngine.IMultiProcessingParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IMultiProcessingParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IMultiProcessingParams");
         }
@@ -389,6 +389,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Steps run in a fixed order: record the original table pointer, stop if destructorOnly,
@@ -408,6 +409,8 @@ namespace FREngine
                 return;
 
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Fifteen thunks, one per Get/Put method in declaration order from GetApplication
@@ -505,6 +508,7 @@ namespace FREngine
             }
 
             *(void**) ((byte*) __Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
