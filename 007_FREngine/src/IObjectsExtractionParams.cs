@@ -119,16 +119,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Copy-style constructor: it allocates and registers a fresh block just like the
-        /// parameterless one, then checks the source argument.
+        /// Copy-style constructor: it checks the source argument, then allocates and registers a
+        /// fresh block just like the parameterless one.
         /// </summary>
         private protected unsafe IObjectsExtractionParams(global::FREngine.IObjectsExtractionParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(global::FREngine.IObjectsExtractionParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IObjectsExtractionParams");
         }
@@ -595,6 +595,7 @@ namespace FREngine
         /// accessors.
         /// </summary>
         private static unsafe void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         /// <summary>
         /// Must run after __Instance points at a block whose first word is a table pointer, because
         /// it reads and then replaces that word.
@@ -610,6 +611,8 @@ namespace FREngine
             // With destructorOnly, the instance keeps its current table and only the snapshot is
             // taken.
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             // The thunks are created once per process and reused by every later instance.
             if (_Thunks == null)
             {
@@ -720,6 +723,7 @@ namespace FREngine
                 *((void**) vfptr0 + 32) = _Thunks[25];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
