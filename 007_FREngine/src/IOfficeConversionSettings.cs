@@ -83,6 +83,7 @@ namespace FREngine
         /// they fill slots 7 to 14 of the managed table.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         // <summary>
         //   Retrieves the Application.
         // </summary>
@@ -175,11 +176,11 @@ namespace FREngine
         /// </summary>
         private protected IOfficeConversionSettings(IOfficeConversionSettings _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IOfficeConversionSettings");
         }
@@ -312,6 +313,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // The thunks are built only for the first instance in the process; += on a null
             // delegate field yields a single-target delegate wrapping the hook.
             if (_Thunks == null)
@@ -362,6 +365,7 @@ namespace FREngine
             }
 
             *(void**)(__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
