@@ -214,10 +214,16 @@ namespace FREngine
 
         #pragma warning restore CS0108
         #pragma warning disable CS0108
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // One native reference is dropped before the base class's disposal runs.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
