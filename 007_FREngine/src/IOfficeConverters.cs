@@ -140,6 +140,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// The abstract members below are implemented by the concrete derived class, and their
@@ -214,11 +215,11 @@ namespace FREngine
         /// </summary>
         private protected IOfficeConverters(IOfficeConverters _0) : this(null, false)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IOfficeConverters.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IOfficeConverters");
         }
@@ -273,6 +274,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // The thunks are created once per process, in the same order as managed slots 7 to 17.
             if (_Thunks == null)
             {
@@ -329,6 +332,7 @@ namespace FREngine
                 *(void**) (vfptr0 + 136) = (void*)_Thunks[10];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
