@@ -276,13 +276,19 @@ namespace FREngine
 
         #pragma warning restore CS0108
         #pragma warning disable CS0108
+        private bool __released;
+
         /// <summary>
-        /// Each call drops one native reference before the base class's disposal runs. Both
+        /// The first call drops the native reference before the base class's disposal runs. Both
         /// Dispose() and the finalizer reach this method.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
