@@ -111,17 +111,17 @@ namespace FREngine
         }
 
         /// <summary>
-        /// _0 is checked only after the block is allocated and registered, so a null argument
-        /// throws with the new address already in NativeToManagedMap.
+        /// _0 is checked before the block is allocated and registered, so a null argument throws
+        /// with nothing added to NativeToManagedMap.
         /// </summary>
         private protected IPDFAttachments(global::FREngine.IPDFAttachments _0)
             : this(null, false)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IPDFAttachments.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPDFAttachments");
         }
@@ -244,6 +244,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         private void SetupVTables(bool destructorOnly = false)
         {
@@ -259,6 +260,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Thunk i ends up in table slot i + 7, in the order GetEnumerator, GetElement,
@@ -324,6 +327,7 @@ namespace FREngine
             }
 
             *(void**)(__Instance + __PointerAdjustment) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
