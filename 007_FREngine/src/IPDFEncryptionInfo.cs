@@ -149,11 +149,11 @@ namespace FREngine
         /// </summary>
         private protected IPDFEncryptionInfo(IPDFEncryptionInfo _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IPDFEncryptionInfo.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPDFEncryptionInfo");
         }
@@ -942,6 +942,7 @@ namespace FREngine
         /// ends up at byte offset 56 + 8k of the managed table.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         /// <summary>
         /// Replaces the object's vtable pointer with the shared managed table, at most once per
@@ -963,6 +964,8 @@ namespace FREngine
             // built and the object keeps its own vtable.
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // The null check means the delegates are created and converted only once; += on a null
             // delegate field simply stores the new delegate.
             if (_Thunks == null)
@@ -1108,6 +1111,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
         
         /// <summary>
