@@ -142,11 +142,11 @@ namespace FREngine
         /// </summary>
         private protected IPDFExportFeatures(IPDFExportFeatures _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IPDFExportFeatures.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPDFExportFeatures");
         }
@@ -798,6 +798,7 @@ namespace FREngine
         /// up at byte offset 56 + 8 * i in the managed vtable.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Points the native block's vtable at the shared managed table. The order matters: the
@@ -820,6 +821,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Built once per process, on the first call that gets past the destructorOnly check;
             // the delegates then stay in static fields for the life of the process.
             if (_Thunks == null)
@@ -957,6 +960,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
