@@ -565,6 +565,8 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Runs for both explicit disposal and finalization. Release is called whatever the value
         /// of disposing, so the native count drops on both paths, and the count it returns is
@@ -572,7 +574,11 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
