@@ -128,11 +128,11 @@ namespace FREngine
         /// </summary>
         private protected IPDFExportParams(global::FREngine.IPDFExportParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPDFExportParams");
         }
@@ -389,6 +389,7 @@ namespace FREngine
         /// table.
         /// </summary>
         private static unsafe void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Each hook matches the shape of its native slot: the instance address comes first, then
@@ -636,6 +637,8 @@ namespace FREngine
                 // the 'IPDFExportParams' class is still abstract, so we don't need its VTable
                 return;
 
+            lock (__VTablesLock)
+            {
             // Built only when _Thunks is still null; later instances reuse the same pointers.
             if (_Thunks == null)
             {
@@ -780,6 +783,7 @@ namespace FREngine
                 *(vfptr0 + 27 + VTableSize) = _Thunks[27];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
