@@ -227,6 +227,7 @@ namespace FREngine
         /// object set up.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Fills the managed table: copies the first baseClassVTableSize native slots, then writes
@@ -322,11 +323,11 @@ namespace FREngine
         /// </summary>
         private protected IPDFMRCParams(IPDFMRCParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IPDFMRCParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.IPDFMRCParams");
         }
 
@@ -353,6 +354,8 @@ namespace FREngine
             // below, even when _Thunks is already set.
             var vfptr0 = new void*[21];
 
+            lock (__VTablesLock)
+            {
             // Runs only for the first object set up. Later objects reuse _Thunks and the delegates
             // held in the static fields.
             if (_Thunks == null)
@@ -441,6 +444,7 @@ namespace FREngine
             }
 
             *(void**)(__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
