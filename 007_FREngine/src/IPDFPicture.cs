@@ -117,11 +117,11 @@ namespace FREngine
         /// </summary>
         private protected IPDFPicture(global::FREngine.IPDFPicture _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __ptr_0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPDFPicture");
         }
@@ -188,6 +188,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Steps must stay in this order: record the original pointer, create the thunks, build the
@@ -204,6 +205,8 @@ namespace FREngine
                 return;
             }
 
+            lock (__VTablesLock)
+            {
             // _Thunks[k] becomes the slot at byte offset 56 + 8k, so this assignment order fixes
             // which native slot reaches which hook.
             if (_Thunks == null)
@@ -253,6 +256,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
         
         /// <summary>
