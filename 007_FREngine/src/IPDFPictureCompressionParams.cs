@@ -93,12 +93,12 @@ namespace FREngine
 
         private protected IPDFPictureCompressionParams(global::FREngine.IPDFPictureCompressionParams _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IPDFPictureCompressionParams.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // A null source throws ArgumentNullException.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IPDFPictureCompressionParams.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var ___0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPDFPictureCompressionParams");
         }
@@ -454,6 +454,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// The steps run in this order: the current table pointer is saved, then the shared thunks
@@ -470,6 +471,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Seventeen thunks, one per abstract accessor; thunk i goes into table slot 7 + i.
@@ -548,6 +551,7 @@ namespace FREngine
             }
 
             ((void**) __Instance)[0] = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
