@@ -293,12 +293,18 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Release runs before the base cleanup, while __Instance and the captured table still
             // reach the native object. The explicit path and the finalizer path both drop one
             // reference this way.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
