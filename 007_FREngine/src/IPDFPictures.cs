@@ -44,6 +44,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Always returns a new wrapper and looks nothing up in the map, so identity is by address
@@ -95,12 +96,12 @@ namespace FREngine
         private protected IPDFPictures(IPDFPictures _0)
             : this(null, false)
         {
-            __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof (__Internal));
-            __ownsNativeInstance = true;
-            IEnumerable.NativeToManagedMap[__Instance] = this;
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0",
                     "Cannot be null because it is a C++ reference (&).");
+            __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof (__Internal));
+            __ownsNativeInstance = true;
+            IEnumerable.NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
             SetupVTables(this.GetType().FullName == "FREngine.IPDFPictures");
         }
@@ -236,6 +237,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Eight hooks, one per entry; _Thunks[i] is placed at table slot 7 + i.
@@ -294,6 +297,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
