@@ -130,13 +130,13 @@ namespace FREngine
         /// </summary>
         private protected IPPTExportParams(FREngine.IPPTExportParams _0)
         {
-            __Instance = Marshal.AllocHGlobal(8);
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // A null source throws ArgumentNullException, because the parameter is a C++ reference
             // and a reference cannot be null.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(8);
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPPTExportParams");
         }
@@ -645,6 +645,7 @@ namespace FREngine
         /// order must match the declared order of the abstract methods.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Replaces the instance's table pointer with the shared managed table; both the thunks and
@@ -663,6 +664,8 @@ namespace FREngine
             // built.
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Thunks are built once per process; later instances reuse them.
             if (_Thunks == null)
             {
@@ -771,6 +774,7 @@ namespace FREngine
                 ((void**)vfptr_0)[32] = (void*)_Thunks[25];
             }
             *(void**)(__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
