@@ -421,6 +421,8 @@ namespace FREngine
             System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Releases this wrapper's native reference before the base class cleanup. Both the
         /// explicit path and the finalizer path run this step, because disposing is only forwarded
@@ -428,7 +430,11 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
