@@ -129,11 +129,11 @@ namespace FREngine
         /// </summary>
         private protected IPageAnalysisParams(FREngine.IPageAnalysisParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPageAnalysisParams");
         }
@@ -978,6 +978,7 @@ namespace FREngine
         /// managed table.
         /// </summary>
         private static void* [] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Points the instance at the shared managed table. It returns early if a table was already
@@ -999,6 +1000,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // 48 = 1 for GetApplication, 26 for the thirteen Get/Put pairs that follow it, 5
@@ -1184,6 +1187,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
