@@ -60,6 +60,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         /// <summary>
         /// True only when this wrapper allocated __Instance itself with AllocHGlobal, and false
         /// when it adopted a pointer from outside.
@@ -112,12 +113,12 @@ namespace FREngine
         /// </summary>
         private protected IPageMargins(IPageMargins _0)
         {
-            __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof (__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0",
                     "Cannot be null because it is a C++ reference (&).");
+            __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof (__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
             SetupVTables(this.GetType().FullName == "FREngine.IPageMargins");
         }
@@ -298,6 +299,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // One entry per hook; the += on a still-null delegate field simply creates the
@@ -361,6 +364,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
