@@ -599,14 +599,20 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Release runs before base.Dispose so that it reads __Instance and the captured table
         /// before the base class does its own cleanup. It runs on both the disposing and the
-        /// finalizer path, and each call to this method gives up one reference.
+        /// finalizer path, and only the first call to this method gives up the reference.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
