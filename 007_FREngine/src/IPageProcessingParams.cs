@@ -137,13 +137,13 @@ namespace FREngine
         /// </summary>
         private protected IPageProcessingParams(FREngine.IPageProcessingParams _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(IPageProcessingParams.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // A null source throws ArgumentNullException, because the parameter stands for a
             // reference that cannot be empty.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(IPageProcessingParams.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPageProcessingParams");
         }
@@ -576,6 +576,7 @@ namespace FREngine
         /// slot i + 7.
         /// </summary>
         static void*[] _Thunks = null;
+        private static readonly object __VTablesLock = new object();
         /// <summary>
         /// Replaces the object's method-table pointer with the shared managed table. Steps: save
         /// the original pointer, stop early if only that is wanted, build the thunks and the table
@@ -596,8 +597,10 @@ namespace FREngine
             // when the type name equals that exact string.
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Thunk creation is shared static state, so only the first instance to get here builds
-            // it. The null check is the only guard, and there is no lock.
+            // it. The null check runs under the lock.
             if (_Thunks == null)
             {
                 // 25 entries, one per abstract method in declaration order from GetApplication to
@@ -702,6 +705,7 @@ namespace FREngine
                 ((void**) vfptr0)[31] = _Thunks[24];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
