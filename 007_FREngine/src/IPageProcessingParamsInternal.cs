@@ -424,6 +424,8 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Drops this wrapper's native reference first, using __Instance and the captured vtable,
         /// then lets the base class finish its own disposal. The count that Release returns is
@@ -431,7 +433,11 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
