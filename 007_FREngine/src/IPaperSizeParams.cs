@@ -82,6 +82,7 @@ namespace FREngine
         /// Seven native-callable hook pointers, with entry i later placed in vtable slot 7 + i.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Wraps an existing native pointer in the concrete IPaperSizeParamsInternal and forwards
@@ -126,13 +127,13 @@ namespace FREngine
 
         private protected IPaperSizeParams(IPaperSizeParams _0)
         {
-            __Instance = Marshal.AllocHGlobal(8);
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // _0 must not be null, since it stands for a C++ reference; null throws
             // ArgumentNullException.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(8);
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPaperSizeParams");
         }
@@ -275,6 +276,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { (void*) ((IntPtr*) __Instance)[0] };
             // With destructorOnly, the original vtable stays in place and nothing is built.
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             // Thunks are created only on the first call, each delegate stored in a static field
             // before its pointer is taken.
             if (_Thunks == null)
@@ -324,6 +327,7 @@ namespace FREngine
                 vfptr0[13] = _Thunks[6];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
         
         /// <summary>
