@@ -142,18 +142,18 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Copy constructor: allocates and registers its own native block like the parameterless
-        /// constructor, requires a non-null source, then sets up the vtables for the new block.
+        /// Copy constructor: requires a non-null source, allocates and registers its own native
+        /// block like the parameterless constructor, then sets up the vtables for the new block.
         /// </summary>
         private protected IParagraph(global::FREngine.IParagraph _0)
         {
+            // A null source throws ArgumentNullException here, before the allocation and the map
+            // entry below are made.
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IParagraph.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            // A null source throws ArgumentNullException here, after the allocation and the map
-            // entry above have already been made.
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IParagraph");
         }
@@ -764,6 +764,7 @@ namespace FREngine
         /// methods; entry i goes into vtable slot i + 7.
         /// </summary>
         private unsafe static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         /// <summary>
         /// Installs the managed vtable on this instance. The order matters: the original pointer is
         /// saved before anything is written, the shared thunks and table are built if missing, and
@@ -782,6 +783,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // The static thunk array is built once for all instances. Using += on a still-null
             // delegate field simply stores the hook, and GetFunctionPointerForDelegate then yields
             // a pointer native code can call.
@@ -929,6 +932,7 @@ namespace FREngine
             }
 
             *(void**)(__Instance + __PointerAdjustment) = __ManagedVTables[0];
+            }
         }
         #endregion
 
