@@ -120,13 +120,13 @@ namespace FREngine
 
         private protected IParagraphLine(global::FREngine.IParagraphLine _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IParagraphLine.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // A null source throws ArgumentNullException, because the parameter stands for a C++
             // reference.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IParagraphLine.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             global::System.IntPtr __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IParagraphLine");
         }
@@ -334,6 +334,7 @@ namespace FREngine
         /// GetBottom, GetBaseLine, GetFirstCharIndex, GetCharactersCount.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         private void SetupVTables(bool destructorOnly = false)
         {
@@ -353,6 +354,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Thunks are built once for the class; later instances reuse the same pointers.
             if (_Thunks == null)
             {
@@ -404,6 +407,7 @@ namespace FREngine
             }
 
             *(void**)__Instance = __ManagedVTables[0];
+            }
         }
         #endregion
         #region Equality test
