@@ -92,13 +92,13 @@ namespace FREngine
 
         private protected IParagraphLines(global::FREngine.IParagraphLines _0) : this((void*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IParagraphLines.__Internal));
-            __ownsNativeInstance = true;
-            global::FREngine.IEnumerable.NativeToManagedMap[__Instance] = this;
             // A null source throws ArgumentNullException, because the parameter stands for a C++
             // reference.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IParagraphLines.__Internal));
+            __ownsNativeInstance = true;
+            global::FREngine.IEnumerable.NativeToManagedMap[__Instance] = this;
             global::System.IntPtr __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IParagraphLines");
         }
@@ -216,6 +216,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         private void SetupVTables(bool destructorOnly = false)
         {
@@ -232,6 +233,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Built once for the class, in table order: enumerator, GetElement, GetApplication,
             // GetCount, Item.
             if (_Thunks == null)
@@ -273,6 +276,7 @@ namespace FREngine
             }
 
             *(void**)__Instance = __ManagedVTables[0];
+            }
         }
         #endregion
         #region Equality test
