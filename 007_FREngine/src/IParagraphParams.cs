@@ -118,16 +118,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates, takes ownership and registers exactly like the parameterless constructor,
-        /// then throws ArgumentNullException when the source is null before any table setup.
+        /// Throws ArgumentNullException when the source is null, then allocates, takes ownership
+        /// and registers exactly like the parameterless constructor.
         /// </summary>
         private protected IParagraphParams(global::FREngine.IParagraphParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IParagraphParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IParagraphParams");
         }
@@ -535,6 +535,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Steps, in order: return if a table is already recorded; record the current one; stop
@@ -550,6 +551,8 @@ namespace FREngine
             __OriginalVTables = new void*[]{*(void**) ((IntPtr) (void*) __Instance + 0)};
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Thunk order fixes slot order: thunk i lands at byte offset 56 + 8 * i, so
             // GetApplication fills slot 7 (offset 56) and LoadFromMemory fills slot 30 (offset
             // 240).
@@ -652,6 +655,7 @@ namespace FREngine
                 *(IntPtr*) (vfptr0 + 0 + 240) = (IntPtr) _Thunks[23];
             }
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
