@@ -364,11 +364,17 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Release runs before the base cleanup on both the Dispose path and the finalizer
-            // path, so each path gives up one COM reference.
-            Release();
+            // path, and only the first call gives up the COM reference.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
