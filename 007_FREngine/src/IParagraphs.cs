@@ -67,6 +67,7 @@ namespace FREngine
         /// run.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         #pragma warning restore CS0169
 
         #endregion
@@ -176,13 +177,13 @@ namespace FREngine
         private protected IParagraphs(IParagraphs _0)
             : this((void*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IParagraphs.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // Throws ArgumentNullException for a null source, since the parameter stands for a C++
             // reference.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IParagraphs.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __ptr_0 = (_0 as global::FREngine.IParagraphs)?.__Instance ?? global::System.IntPtr.Zero;
             SetupVTables(GetType().FullName == "FREngine.IParagraphs");
         }
@@ -305,6 +306,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Thunks are made once per class; later instances reuse them.
             if (_Thunks is null)
             {
@@ -359,6 +362,7 @@ namespace FREngine
 
             }
             *(void**)__Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
