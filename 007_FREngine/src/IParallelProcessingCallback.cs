@@ -108,11 +108,11 @@ namespace FREngine
 
         private protected IParallelProcessingCallback(IParallelProcessingCallback _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IParallelProcessingCallback.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IParallelProcessingCallback");
         }
@@ -163,6 +163,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         private static Delegates.Func_uint_IntPtr _AddRefDelegateInstance;
         private static Delegates.Func_uint_IntPtr _ReleaseDelegateInstance;
@@ -174,6 +175,8 @@ namespace FREngine
             __OriginalVTables = new void*[]{*(void**) (__Instance + 0)};
             if (destructorOnly) return;
 
+            lock (__VTablesLock)
+            {
             // The thunks are built once per process and shared by every instance; += on a null
             // field simply stores the hook.
             if (_Thunks == null)
@@ -204,6 +207,7 @@ namespace FREngine
                 *(void**)(vfptr0 + 24) = _Thunks[0];
             }
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
