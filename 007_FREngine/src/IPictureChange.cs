@@ -69,13 +69,13 @@ namespace FREngine
 
         private protected IPictureChange(FREngine.IPictureChange _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
-            // The null check comes after the allocation and registration, so these have already
+            // The null check comes before the allocation and registration, so neither has
             // happened when it throws.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPictureChange");
         }
@@ -113,6 +113,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         /// <summary>
         /// Saves the original vtable pointer on the first call and returns early after that. The
@@ -129,6 +130,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // One thunk, for GetApplication, which becomes the last slot of the managed table.
@@ -157,6 +160,7 @@ namespace FREngine
             }
 
             *(void**)(__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
