@@ -116,16 +116,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers its own native block in the same way as the parameterless
-        /// constructor, then checks the source for null.
+        /// Checks the source for null, then allocates and registers its own native block in the
+        /// same way as the parameterless constructor.
         /// </summary>
         private protected IPictureExportParams(IPictureExportParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IPictureExportParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables((GetType().FullName == "FREngine.IPictureExportParams"));
         }
@@ -378,6 +378,7 @@ namespace FREngine
         /// methods; index i ends up in vtable slot 7 + i.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Order matters: the original pointer is saved first, then thunks and the shared table are
@@ -394,6 +395,8 @@ namespace FREngine
 
             if (destructorOnly) return;
 
+            lock (__VTablesLock)
+            {
             // Built once per process; later instances reuse the same thunks.
             if (_Thunks == null)
             {
@@ -460,6 +463,7 @@ namespace FREngine
             }
 
             *(void**)__Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
