@@ -95,12 +95,12 @@ namespace FREngine
 
         private protected IPictureResolutionParams(global::FREngine.IPictureResolutionParams _0)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IPictureResolutionParams.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // The argument is required: a null reference throws ArgumentNullException.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IPictureResolutionParams.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var ___0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPictureResolutionParams");
         }
@@ -229,6 +229,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// The original table pointer is saved before anything else so it can still be recovered.
@@ -245,6 +246,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Thunk i lands in table slot 7 + i, so this order must match the native slot
@@ -285,6 +288,7 @@ namespace FREngine
             }
 
             ((void**) __Instance)[0] = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
