@@ -113,11 +113,11 @@ namespace FREngine
         /// </summary>
         private protected IPlainText(global::FREngine.IPlainText _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPlainText");
         }
@@ -304,6 +304,7 @@ namespace FREngine
         /// hooks are declared.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Records the original vtable pointer. Unless destructorOnly is set, it then builds the
@@ -319,6 +320,8 @@ namespace FREngine
             __OriginalVTables = new void*[]{*(void**) (__Instance + 0)};
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Wraps each hook in its delegate field and takes a native function pointer to
@@ -386,6 +389,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         #endregion
