@@ -106,11 +106,11 @@ namespace FREngine
         /// </summary>
         private protected IPngExtendedParams(global::FREngine.IPngExtendedParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPngExtendedParams");
         }
@@ -247,6 +247,7 @@ namespace FREngine
         /// managed table.
         /// </summary>
         private static unsafe void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Runs its work at most once per wrapper, because a recorded __OriginalVTables ends it at
@@ -263,6 +264,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // The thunks are built lazily, on the first call that reaches this point, and are
             // reused by every later instance.
             if (_Thunks == null)
@@ -313,6 +316,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
