@@ -62,6 +62,7 @@ namespace FREngine
         /// GetY, PutY, SetPoint, CopyFrom, GetApplication.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         private protected bool __ownsNativeInstance;
 
         /// <summary>
@@ -108,12 +109,12 @@ namespace FREngine
         /// </summary>
         private protected IPoint(IPoint _0)
         {
-            __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof (__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0",
                     "Cannot be null because it is a C++ reference (&).");
+            __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof (__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
             SetupVTables(this.GetType().FullName == "FREngine.IPoint");
         }
@@ -253,6 +254,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Sized to the seven hooks; _Thunks[i] ends up in table slot 7 + i.
@@ -307,6 +310,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
