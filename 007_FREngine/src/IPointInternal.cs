@@ -192,10 +192,16 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // The native reference is dropped before the base class runs its own disposal.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
     }
