@@ -40,6 +40,7 @@ namespace FREngine
         private static void*[] __ManagedVTables;
 
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Makes a new IPredefinedLanguageInternal on every call and never consults
@@ -91,11 +92,11 @@ namespace FREngine
 
         private protected IPredefinedLanguage(IPredefinedLanguage _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPredefinedLanguage");
         }
@@ -212,6 +213,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Filled once per process. Using += on a still-null delegate field just stores the
             // hook, and the order here fixes each hook's slot.
             if (_Thunks == null) 
@@ -253,6 +256,7 @@ namespace FREngine
             }
 
             *(void**) native = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
