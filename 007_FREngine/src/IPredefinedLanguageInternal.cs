@@ -133,7 +133,7 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Index 2 in the table; Dispose(bool) calls it once for each disposal.
+        /// Index 2 in the table; Dispose(bool) calls it once per wrapper.
         /// </summary>
         public virtual uint Release()
         {
@@ -153,13 +153,19 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Releases before calling the base Dispose, while __Instance and the saved table are still
         /// valid.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
