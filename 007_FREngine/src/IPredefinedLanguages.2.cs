@@ -18,6 +18,7 @@ namespace FREngine
         private static void*[] __ManagedVTables;
 
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// The indexer's metadata name is set to Element because the default name Item would clash
@@ -159,11 +160,11 @@ namespace FREngine
         /// </summary>
         private protected IPredefinedLanguages(IPredefinedLanguages _0) : this((void*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPredefinedLanguages");
         }
@@ -183,6 +184,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Filled once per process in the order GetEnumerator, GetElement, GetApplication,
             // GetCount, Item, Find. The static delegate fields keep the hooks alive for as long as
             // their function pointers are used.
@@ -227,6 +230,7 @@ namespace FREngine
             }
 
             *(void**) native = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
