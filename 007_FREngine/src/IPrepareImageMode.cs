@@ -104,11 +104,11 @@ namespace FREngine
         /// </summary>
         private protected IPrepareImageMode(FREngine.IPrepareImageMode _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var native_0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IPrepareImageMode");
         }
@@ -322,6 +322,7 @@ namespace FREngine
         /// the managed table.
         /// </summary>
         private static void*[] _Thunks = null;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Steps, in order: stop if a table was already recorded, record the current one, stop if
@@ -339,6 +340,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Built once per process; += on a null delegate field yields a delegate with just that
             // one target.
             if (_Thunks is null)
@@ -413,6 +416,7 @@ namespace FREngine
             }
 
             *(void**)((long)(__Instance)) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
