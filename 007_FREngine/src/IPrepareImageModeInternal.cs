@@ -315,11 +315,17 @@ namespace FREngine
 
         #pragma warning restore CS0108
         #pragma warning disable CS0108
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Release runs first and then hands on to the base class's disposal, on both the
             // explicit and finalizer paths.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
