@@ -83,11 +83,11 @@ namespace FREngine
 
         private protected IProcessingEvents(global::FREngine.IProcessingEvents _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IProcessingEvents.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IProcessingEvents");
         }
@@ -144,6 +144,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Records the original table pointer first, so a repeat call or an adopted wrapper returns
@@ -161,6 +162,8 @@ namespace FREngine
                 return;
 
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Three thunks, indexed in handler order; native callers find each handler by
@@ -200,6 +203,7 @@ namespace FREngine
             }
 
             *(void**) ((byte*) __Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
