@@ -151,14 +151,14 @@ namespace FREngine
         /// </summary>
         private protected IRTFExportParams(FREngine.IRTFExportParams _0)
         {
+            // Rejects a null source before its __Instance is read below. The exception
+            // message names the C++ reference rule.
+            if ((object) _0 == null) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             // Same 8-byte allocation as the parameterless constructor; the source's native memory
             // is not shared with the new block.
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            // Rejects a null source before its __Instance is read on the next line. The exception
-            // message names the C++ reference rule.
-            if ((object) _0 == null) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             // Same destructorOnly rule as the parameterless constructor: any derived type with a
             // different full name gets the full managed table.
@@ -827,6 +827,7 @@ namespace FREngine
         /// the i-th abstract method in declaration order.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Replaces this object's table pointer with the shared managed table. The original pointer
@@ -846,6 +847,8 @@ namespace FREngine
             // In destructor-only mode the original is recorded but the object keeps its native
             // table.
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             // The thunks are created the first time any instance reaches this point and are then
             // reused; they never depend on the instance.
             if (_Thunks == null)
@@ -1033,6 +1036,7 @@ namespace FREngine
                 *(void**)((long)vfptr0 + 440) = _Thunks[48];
             }
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         #endregion
