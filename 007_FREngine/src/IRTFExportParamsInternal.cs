@@ -653,13 +653,19 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Calls Release whatever the value of disposing, so both explicit disposal and
         /// finalization give up the reference before the base class cleans up.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
