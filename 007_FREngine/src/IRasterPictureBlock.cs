@@ -34,6 +34,7 @@ namespace FREngine
         /// the registrations moves hooks into the wrong slots.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Both accessors forward to the abstract pair below, so reading or writing ColorType runs
@@ -321,6 +322,8 @@ namespace FREngine
                 (void*)*(IntPtr*)__Instance,
             };
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             // Built once per process; every later instance reuses these same pointers.
             if (_Thunks == null)
             {
@@ -425,6 +428,7 @@ namespace FREngine
                 *(void**)(vfptr0 + 264) = _Thunks[24];
             }
             *(void**)__Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -469,13 +473,13 @@ namespace FREngine
         private protected IRasterPictureBlock(IRasterPictureBlock _0) : 
             this((void*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IRasterPictureBlock.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // _0 must be non-null because it stands for a C++ reference; a null one raises
             // ArgumentNullException.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IRasterPictureBlock.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             SetupVTables(GetType().FullName == "FREngine.IRasterPictureBlock");
         }
 
