@@ -82,11 +82,11 @@ namespace FREngine
         /// </summary>
         private protected IReadStream(global::FREngine.IReadStream _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IReadStream.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IReadStream");
         }
@@ -170,6 +170,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Records the original table, then, unless destructorOnly is set, writes the shared
@@ -183,6 +184,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Creates the thunks in the order Close, QueryInterface, AddRef, Release, Read,
@@ -218,6 +221,7 @@ namespace FREngine
             }
 
             *(void**)(__Instance + __PointerAdjustment) = __ManagedVTables[0];
+            }
         }
 
         private static Delegates.Func_uint_IntPtr _AddRefDelegateInstance;
