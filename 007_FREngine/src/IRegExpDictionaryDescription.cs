@@ -126,11 +126,11 @@ namespace FREngine
         private protected unsafe IRegExpDictionaryDescription(global::FREngine.IRegExpDictionaryDescription _0)
             : this((void*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(FREngine.IRegExpDictionaryDescription.__Internal));
             __ownsNativeInstance = true;
             FREngine.IDictionaryDescription.NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IRegExpDictionaryDescription");
         }
@@ -202,6 +202,7 @@ namespace FREngine
         /// process.
         /// </summary>
         private static unsafe void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Saves the object's current table pointer and, for subclasses, swaps in the shared
@@ -216,6 +217,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**)((IntPtr) __Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Guarded so each += runs once on a null field, giving every delegate a single hook.
             if (_Thunks == null)
             {
@@ -269,6 +272,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
