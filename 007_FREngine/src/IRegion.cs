@@ -124,11 +124,11 @@ namespace FREngine
         /// </summary>
         private protected IRegion(global::FREngine.IRegion _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IRegion.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.IRegion");
         }
 
@@ -448,6 +448,7 @@ namespace FREngine
         /// once and reused by every instance.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Swaps the instance's table pointer for the shared managed table. It returns early if a
@@ -462,6 +463,8 @@ namespace FREngine
                 return;
             __OriginalVTables = new void*[]{ ((void**)__Instance)[0] };
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             // The thunks are built before the table because table slots 7 to 29 are filled from
             // _Thunks.
             if (_Thunks == null)
@@ -561,6 +564,7 @@ namespace FREngine
             }
 
             *(void**)__Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
