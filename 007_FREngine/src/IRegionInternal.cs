@@ -434,6 +434,8 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+
         /// <summary>
         /// Runs on both the explicit and the finalizer path, so one native reference is dropped
         /// whichever way disposal happens; Release runs before the base class disposes its own
@@ -441,7 +443,11 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         
