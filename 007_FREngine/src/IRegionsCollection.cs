@@ -163,6 +163,7 @@ namespace FREngine
         /// Ten function pointers, one per hook, where entry i becomes table slot 7 + i.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         /// <summary>
         /// An access to the element belonging to the specified index
@@ -255,16 +256,16 @@ namespace FREngine
         }
         
         /// <summary>
-        /// Does the same allocation and registration as the parameterless constructor, then throws
-        /// ArgumentNullException for a null source.
+        /// Throws ArgumentNullException for a null source, then does the same allocation and
+        /// registration as the parameterless constructor.
         /// </summary>
         private protected IRegionsCollection(IRegionsCollection _0) : this(null, false)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IRegionsCollection.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IRegionsCollection");
         }
@@ -285,6 +286,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
             
+            lock (__VTablesLock)
+            {
             // The += on each still-null static delegate yields a delegate that calls only its
             // hook, and the function pointer comes from that delegate.
             if (_Thunks == null)
@@ -341,6 +344,7 @@ namespace FREngine
             }
             
             *(void**)(__Instance + 0) = __ManagedVTables[0];
+            }
         }
         
         /// <summary>
