@@ -68,16 +68,16 @@ namespace FREngine
         private protected bool __ownsNativeInstance;
 
         /// <summary>
-        /// Registers the new address before checking the argument, so a null argument throws after
+        /// Checks the argument before registering the new address, so a null argument throws before
         /// the map entry exists.
         /// </summary>
         private protected IScanCallback(IScanCallback _0)
         {
+          if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-          if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
 
             SetupVTables(GetType().FullName == "FREngine.IScanCallback");
@@ -109,6 +109,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables = null;
         private static void*[] _Thunks = null;
+        private static readonly object __VTablesLock = new object();
         private static global::FREngine.Delegates.Func_uint_IntPtr _AddRefDelegateInstance;
         private static global::FREngine.Delegates.Func_uint_IntPtr _ReleaseDelegateInstance;
         private static global::FREngine.Delegates.Func_int_IntPtr_Guid_IntPtr _QueryInterfaceDelegateInstance;
@@ -191,6 +192,8 @@ namespace FREngine
 
             if (destructorOnly) return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Indices 0–2 hold the notification hooks and 3–5 the IUnknown methods; the table
@@ -228,6 +231,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
         
         /// <summary>
