@@ -90,10 +90,16 @@ internal class IScanCallbackInternal : IScanCallback, IDisposable
         GC.SuppressFinalize(this);
     }
 
+    private bool __released;
+
     public override void Dispose(bool disposing)
     {
         // Runs on both the explicit and finalizer paths, before the base class disposes.
-        Release();
+        if (!__released)
+        {
+            __released = true;
+            Release();
+        }
         base.Dispose(disposing);
     }
 
