@@ -111,11 +111,11 @@ namespace FREngine
         /// </summary>
         private protected IScanManager(global::FREngine.IScanManager _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IScanManager.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IScanManager");
         }
@@ -215,6 +215,7 @@ namespace FREngine
         private static void*[] __ManagedVTables;
         
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Returns early if the original table is already recorded. When destructorOnly is true, it
@@ -228,6 +229,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Builds the four thunks once per class. The += on a still-null static delegate yields
             // a single-target delegate, and the null check stops later instances from adding the
             // same hook again.
@@ -268,6 +271,7 @@ namespace FREngine
             }
             
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
