@@ -97,8 +97,8 @@ namespace FREngine
         public virtual uint Release()
         {
             var __slot = (void*) ((void**) __OriginalVTables[0])[2];
-            // Returns the native count straight back with no HRESULT check; each Dispose and the
-            // finalizer call it once.
+            // Returns the native count straight back with no HRESULT check; Dispose(bool) calls it
+            // once per wrapper.
             var ___ret = ((Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(new IntPtr(__slot), typeof(Delegates.Func_uint_IntPtr)))(__Instance);
             return ___ret;
         }
@@ -109,9 +109,15 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
