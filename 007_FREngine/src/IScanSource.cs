@@ -111,11 +111,11 @@ namespace FREngine
         /// </summary>
         private protected IScanSource(global::FREngine.IScanSource _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IScanSource.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IScanSource");
         }
@@ -339,6 +339,7 @@ namespace FREngine
         private static void*[] __ManagedVTables;
         
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Two early exits come first: a table recorded earlier, or destructorOnly being true,
@@ -352,6 +353,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Creates all eleven thunks in one pass on the first call for the class. Each delegate
             // is combined with += from null, so it holds exactly one hook.
             if (_Thunks is null)
@@ -412,6 +415,7 @@ namespace FREngine
             }
             
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
