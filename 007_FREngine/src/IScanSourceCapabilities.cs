@@ -90,16 +90,16 @@ namespace FREngine
 
         /// <summary>
         /// Allocates and registers exactly like the parameterless constructor; the map entry is
-        /// written before the null check, so a null argument throws after the address is already
+        /// written after the null check, so a null argument throws before any address is
         /// registered.
         /// </summary>
         private protected IScanSourceCapabilities(IScanSourceCapabilities _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IScanSourceCapabilities");
         }
@@ -144,6 +144,7 @@ namespace FREngine
         /// Native-callable pointers for the fourteen hooks; entry n is placed at vtable slot 7 + n.
         /// </summary>
         private static void*[] _Thunks = null;
+        private static readonly object __VTablesLock = new object();
         
         /// <summary>
         /// Each abstract getter is what a derived class implements, and the matching property below
@@ -402,6 +403,8 @@ namespace FREngine
             // pointer unchanged.
             if (destructorOnly) return;
 
+            lock (__VTablesLock)
+            {
             // Thunks are created once for all instances, and later calls reuse them.
             if (_Thunks == null)
             {
@@ -469,6 +472,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
         // True if C# wrapper and C++ both have the same pointer
         public static bool operator ==(IScanSourceCapabilities obj1, IScanSourceCapabilities obj2)
