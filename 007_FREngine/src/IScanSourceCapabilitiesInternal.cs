@@ -295,11 +295,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Releases before the base class disposes; each call gives up one reference, so
-            // Dispose should run at most once for each reference this wrapper holds.
-            Release();
+            // Releases before the base class disposes; only the first call gives up the reference,
+            // so a second Dispose releases nothing.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
