@@ -195,10 +195,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Each Dispose drops one native reference before the base class runs its own cleanup.
-            Release();
+            // The first Dispose drops one native reference before the base class runs its own
+            // cleanup.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
