@@ -122,13 +122,13 @@ namespace FREngine
         /// </summary>
         private protected IScanSourceSettings(global::FREngine.IScanSourceSettings _0)
         {
+            // This check runs before the allocation and map insertion below, so it guards all of
+            // the setup.
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IScanSourceSettings.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            // This check runs after the allocation and map insertion above, so it guards only the
-            // rest of the setup.
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IScanSourceSettings");
         }
@@ -953,6 +953,7 @@ namespace FREngine
         /// ends up in table slot i + 7.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Redirects the object's native table to managed thunks; it runs at most once per instance
@@ -973,6 +974,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Both static arrays are built lazily, so the first instance that reaches this point
             // pays the cost and later instances only rewrite their own first word.
             if (_Thunks == null) {
@@ -1154,6 +1157,7 @@ namespace FREngine
             }
 
             ((void**) __Instance)[0] = __ManagedVTables[0];
+            }
         }
 
         #endregion
