@@ -97,17 +97,17 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Also chains through the null adopting constructor first. It then allocates its own block
-        /// and throws ArgumentNullException for a null _0.
+        /// Also chains through the null adopting constructor first. It then throws
+        /// ArgumentNullException for a null _0 and allocates its own block.
         /// </summary>
         private protected IScanSources(global::FREngine.IScanSources _0)
             : this((void*) null, false)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IScanSources.__Internal));
             IEnumerable.NativeToManagedMap[__Instance] = this;
             __ownsNativeInstance = true;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IScanSources");
         }
@@ -206,6 +206,7 @@ namespace FREngine
         private static void*[] __ManagedVTables;
         
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Skips all work if this instance already recorded its original table. When destructorOnly
@@ -219,6 +220,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks is null)
             {
                 // Five thunks in fixed order, one per hook. The null check ensures each += runs
@@ -261,6 +264,7 @@ namespace FREngine
             }
             
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
