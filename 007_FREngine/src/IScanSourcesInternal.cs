@@ -135,12 +135,18 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // One native reference is released per dispose, then the base class cleans up. The
-            // finalizer takes the same path with disposing false, and SuppressFinalize stops it
+            // One native reference is released on the first dispose, then the base class cleans up.
+            // The finalizer takes the same path with disposing false, and SuppressFinalize stops it
             // from running after an explicit Dispose.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
