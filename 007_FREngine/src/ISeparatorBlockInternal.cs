@@ -476,12 +476,18 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Release runs whether disposing is true or false, so the native reference is dropped
             // on both the explicit and the finalizer path, before the base class does its own
             // cleanup.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
