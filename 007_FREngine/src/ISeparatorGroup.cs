@@ -117,17 +117,17 @@ namespace FREngine
 
         /// <summary>
         /// Does the same allocation, ownership flagging and map registration as the parameterless
-        /// constructor before the argument is examined.
+        /// constructor after the argument is examined.
         /// </summary>
         private protected ISeparatorGroup(global::FREngine.ISeparatorGroup _0) : this((void*) null)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ISeparatorGroup.__Internal));
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // A null argument raises ArgumentNullException because the native signature takes a
             // C++ reference, which cannot be null.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ISeparatorGroup.__Internal));
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ISeparatorGroup");
         }
@@ -143,6 +143,7 @@ namespace FREngine
         /// thunk n for n of 4 or more sits at slot n + 9.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Each delegate field pairs with the hook method after it. SetupVTables subscribes the
@@ -397,6 +398,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Runs only on first use. The += on a null static delegate field simply assigns the
             // hook, and GetFunctionPointerForDelegate returns a pointer that native code can call
             // like an ordinary function.
@@ -515,6 +518,7 @@ namespace FREngine
             }
 
             *((void**) __Instance) = __ManagedVTables[0];
+            }
         }
 
 
