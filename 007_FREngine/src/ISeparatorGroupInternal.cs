@@ -546,7 +546,7 @@ namespace FREngine
         }
         
         /// <summary>
-        /// Drops one reference held by this wrapper; the Dispose overload below calls it once each
+        /// Drops one reference held by this wrapper; the Dispose overload below calls it the first
         /// time it runs.
         /// </summary>
         public virtual uint Release()
@@ -567,6 +567,8 @@ namespace FREngine
             Dispose(disposing: true);
             GC.SuppressFinalize(this);
         }
+        private bool __released;
+
         /// <summary>
         /// Release runs before base.Dispose, while __Instance still holds the native address it
         /// needs. It runs on both the explicit path and the finalizer path because disposing is not
@@ -574,7 +576,11 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
