@@ -99,11 +99,11 @@ namespace FREngine
 
         private protected ISortingBlocksParams(global::FREngine.ISortingBlocksParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ISortingBlocksParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ISortingBlocksParams");
         }
@@ -251,6 +251,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Runs its work once per wrapper. The first call in the process also fills the static
@@ -265,6 +266,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Creates nine thunks, one per delegate, in this order: GetGap, PutGap,
@@ -320,6 +323,7 @@ namespace FREngine
                 vfptr0[15] = _Thunks[8];
             }
             *(void***) __Instance = (void**) __ManagedVTables[0];
+            }
         }
 
         /// <summary>
