@@ -89,11 +89,11 @@ namespace FREngine
         /// </summary>
         private protected IStandardDictionaryDescription(IStandardDictionaryDescription _0) : base((void*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IStandardDictionaryDescription.__Internal));
             __ownsNativeInstance = true;
             FREngine.IDictionaryDescription.NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IStandardDictionaryDescription");
         }
@@ -212,6 +212,7 @@ namespace FREngine
         /// </summary>
         static void*[] __ManagedVTables;
         static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         /// <summary>
         /// Same sequence as the base's setup: record the current table, stop if destructorOnly is
         /// set, build the 12 thunks once, build the shared table once, then install it in this
@@ -224,6 +225,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**)((global::System.IntPtr) __Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Entries 0–7 keep the base's order and entries 8–11 add the four new accessors.
@@ -286,6 +289,7 @@ namespace FREngine
                 vfptr0[18] = _Thunks[11];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
