@@ -140,11 +140,11 @@ namespace FREngine
         /// </summary>
         private protected ISynthesisParamsForDocument(global::FREngine.ISynthesisParamsForDocument _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ISynthesisParamsForDocument.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ISynthesisParamsForDocument");
         }
@@ -431,6 +431,7 @@ namespace FREngine
         /// 0 to LoadFromMemory at 18.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Must run after __Instance is set, since it reads and then overwrites the object's first
@@ -452,6 +453,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // The thunks are built by the first instance that reaches this point, and later
             // instances reuse them.
             if (_Thunks == null)
@@ -538,6 +541,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
