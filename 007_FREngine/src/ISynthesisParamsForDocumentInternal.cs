@@ -340,12 +340,18 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // The native reference is dropped before the base class's cleanup runs. Both the
-            // explicit path and the finalizer path come through here, so each dispose releases one
-            // reference.
-            Release();
+            // explicit path and the finalizer path come through here, so the first dispose releases
+            // one reference.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
