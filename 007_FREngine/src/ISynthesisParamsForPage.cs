@@ -173,18 +173,18 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers a new native block exactly as the parameterless constructor
-        /// does, then requires a source object.
+        /// Requires a source object, then allocates and registers a new native block exactly as
+        /// the parameterless constructor does.
         /// </summary>
         private protected ISynthesisParamsForPage(ISynthesisParamsForPage _0)
         {
-            __Instance = Marshal.AllocHGlobal(8);
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // A null source is rejected with ArgumentNullException before SetupVTables runs, so
             // the table pointer is never replaced in that case.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(8);
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             {
                 var __arg0 = _0.__Instance;
             }
@@ -685,6 +685,7 @@ namespace FREngine
         /// They are built on the first SetupVTables call that gets past the destructorOnly check.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Bound to table slot 7 through _Thunks[0]; the hooks for slots 8 to 12 follow.
@@ -747,6 +748,8 @@ namespace FREngine
                 return;
             }
 
+            lock (__VTablesLock)
+            {
             // Built once per process; later instances reuse the same pointers.
             if ((_Thunks == null))
             {
@@ -909,6 +912,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
