@@ -525,11 +525,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // The native reference is dropped before the base class runs its own cleanup, while
             // __OriginalVTables and __Instance are still in place.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             // The base class receives the same disposing flag, so it can tell a Dispose call apart
             // from finalization.
             base.Dispose(disposing);
