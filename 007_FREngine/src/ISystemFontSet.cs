@@ -100,11 +100,11 @@ namespace FREngine
 
         private protected ISystemFontSet(ISystemFontSet _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __ptr0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ISystemFontSet");
         }
@@ -207,6 +207,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Runs at most once per instance. It snapshots the current vtable pointer and stops there
@@ -219,6 +220,8 @@ namespace FREngine
                 return;
             __OriginalVTables = new void*[]{ *(void**) (__Instance + 0) };
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[5];
@@ -256,6 +259,7 @@ namespace FREngine
                 *(void**)(vfptrHGlobal + 88) = _Thunks[4];
             }
             *((void**) (__Instance + 0)) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
