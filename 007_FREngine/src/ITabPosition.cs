@@ -79,6 +79,7 @@ namespace FREngine
         /// through these pointers.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         /// <summary>
         /// Set only by the constructors that allocate the native block themselves.
         /// </summary>
@@ -161,16 +162,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers like the default constructor, then throws ArgumentNullException
-        /// for a null source, matching the native reference parameter.
+        /// Throws ArgumentNullException for a null source, matching the native reference parameter,
+        /// then allocates and registers like the default constructor.
         /// </summary>
         private protected ITabPosition(ITabPosition _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __ptr0 = (_0 is null) ? global::System.IntPtr.Zero : _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ITabPosition");
         }
@@ -247,6 +248,8 @@ namespace FREngine
             if (__OriginalVTables != null) return;
             __OriginalVTables = new void*[]{((void**) __Instance)[0]};
             if (destructorOnly) return;
+            lock (__VTablesLock)
+            {
             // Thunk order is GetApplication, GetPosition, GetAlignment, GetTabLeaderType, the same
             // order in which the getters are declared.
             if (_Thunks == null)
@@ -285,6 +288,7 @@ namespace FREngine
                 vfptr0[10] = (void*) _Thunks[3];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
