@@ -112,13 +112,13 @@ namespace FREngine
         private protected unsafe ITabPositions(global::FREngine.ITabPositions _0)
             : this((void*) null)
         {
+            // The check comes before the allocation and registration, so a null argument throws
+            // with no new block in NativeToManagedMap.
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof (__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            // The check comes after the allocation and registration, so a null argument throws
-            // with the new block already in NativeToManagedMap.
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ITabPositions");
         }
@@ -266,6 +266,7 @@ namespace FREngine
         /// </summary>
         private static unsafe void*[] __ManagedVTables;
         private static unsafe void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         private unsafe void SetupVTables(bool destructorOnly = false)
         {
@@ -281,6 +282,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Thunk k is the function pointer for the hook of the interface's k-th method, in the
             // order GetEnumerator, GetElement, GetApplication, GetCount, Item, DeleteAt,
             // DeleteAll, AddNew.
@@ -334,6 +337,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
