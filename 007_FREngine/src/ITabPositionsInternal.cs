@@ -178,11 +178,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Release runs on every call, whether from Dispose or the finalizer, and before the
-            // base cleanup, so each call gives up one native reference.
-            Release();
+            // Release runs on the first call, whether from Dispose or the finalizer, and before the
+            // base cleanup, so only that call gives up the native reference.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
