@@ -133,6 +133,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Points the instance's table pointer at the shared managed table. The early return makes
@@ -149,6 +150,8 @@ namespace FREngine
             __OriginalVTables = new void*[]{ *(void**) ((IntPtr) __Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Only the first instance to get here builds the thunks; later instances reuse the
             // same fourteen pointers.
             if (_Thunks == null)
@@ -221,6 +224,7 @@ namespace FREngine
                 *(void**)(vfptr0 + 160) = _Thunks[13];
             }
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
