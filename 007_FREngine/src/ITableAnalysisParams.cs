@@ -131,13 +131,13 @@ namespace FREngine
 
         private protected ITableAnalysisParams(FREngine.ITableAnalysisParams _0)
         {
+            // Throws ArgumentNullException for a null source before the block below is allocated
+            // and added to the map.
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ITableAnalysisParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            // Throws ArgumentNullException for a null source; by then the block above has already
-            // been allocated and added to the map.
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ITableAnalysisParams");
         }
