@@ -259,11 +259,17 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Release runs before the base dispose on both the explicit path and the finalizer
-            // path, so each disposal drops exactly one reference.
-            Release();
+            // path, so the first disposal drops exactly one reference.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
