@@ -481,6 +481,8 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Release is issued first, through the cached vtable and __Instance, and then disposal
         /// continues in the base type with the same flag. Both the explicit path and the finalizer
@@ -488,7 +490,11 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing: disposing);
         }
 
