@@ -47,6 +47,7 @@ namespace FREngine
         /// GetCount, Item, Merge, Split, IndexOf, and is filled only once.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         public abstract ITableCell GetElement(int Index);
 
@@ -142,11 +143,11 @@ namespace FREngine
         private protected ITableCells(ITableCells _0)
             : this((void*) null)
         {
+            if ((object) _0 == null)
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(ITableCells.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if ((object) _0 == null)
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ITableCells");
         }
@@ -246,6 +247,8 @@ namespace FREngine
                 return;
             }
 
+            lock (__VTablesLock)
+            {
             // Each delegate is combined into its field with += and converted to a native pointer;
             // the array index matches the order in which the hooks are placed in the table.
             if (ITableCells._Thunks == null)
@@ -298,6 +301,7 @@ namespace FREngine
             }
 
             ((void**) this.__Instance)[0] = ITableCells.__ManagedVTables[0];
+            }
         }
 
         /// <summary>
