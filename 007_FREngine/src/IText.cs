@@ -86,6 +86,7 @@ namespace FREngine
         private static Delegates.Func_int_IntPtr_int_int_int_int_IntPtr _GetRangeDelegateInstance;
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Abstract members that the Application, Paragraphs, IsInverted and TextOrientation
@@ -148,11 +149,11 @@ namespace FREngine
         /// </summary>
         private protected IText(FREngine.IText _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IText.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IText");
         }
@@ -282,6 +283,8 @@ namespace FREngine
             __OriginalVTables = new void*[1] { *(void**) __Instance };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Thunk order sets slot order: slots 7 to 16 hold application, paragraphs, get and put
             // inversion, get and put orientation, append, remove, remove-all and range. RemoveAll
             // therefore comes before GetRange here, although the abstract members list them the
@@ -351,6 +354,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
