@@ -156,6 +156,7 @@ namespace FREngine
         /// fields; built once and shared by all instances.
         /// </summary>
         private static unsafe void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Wraps an existing native pointer without allocating anything; skipVTables is handed
@@ -213,11 +214,11 @@ namespace FREngine
         /// </summary>
         private protected unsafe ITextBlock(global::FREngine.ITextBlock _0) : this((void*) null, false)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.ITextBlock");
         }
 
@@ -555,6 +556,8 @@ namespace FREngine
             // it.
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // The thunks are built once per process. Combining a null delegate field with a method
             // group gives a delegate for that single method, and its function pointer goes into
             // the matching index.
@@ -692,6 +695,7 @@ namespace FREngine
                 *(void**)((nint)__managedVTable + 43 * 8) = _Thunks[34];
             }
             *(void**)((global::System.IntPtr) __Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
