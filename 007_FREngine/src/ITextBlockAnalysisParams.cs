@@ -120,11 +120,11 @@ namespace FREngine
         /// </summary>
         private protected unsafe ITextBlockAnalysisParams(ITextBlockAnalysisParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(ITextBlockAnalysisParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ITextBlockAnalysisParams");
         }
@@ -165,6 +165,7 @@ namespace FREngine
         /// </summary>
         private static unsafe void*[] __ManagedVTables;
         private static unsafe void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Steps in order: return if a table is already recorded, record the instance's current
@@ -178,6 +179,8 @@ namespace FREngine
             __OriginalVTables = new void*[]{*(void**) (__Instance)};
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // The thunks are stored in the order GetApplication, GetSkewCorrectionMode,
@@ -214,6 +217,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         public abstract IEngine GetApplication();
