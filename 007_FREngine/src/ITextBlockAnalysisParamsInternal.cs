@@ -94,12 +94,18 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             {
                 // Release is called on every dispose path, then the base class finishes its own
                 // cleanup.
-                Release();
+                if (!__released)
+                {
+                    __released = true;
+                    Release();
+                }
             }
             base.Dispose(disposing);
         }
