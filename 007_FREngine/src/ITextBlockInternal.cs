@@ -678,6 +678,8 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+
         /// <summary>
         /// Both the explicit path and the finalizer path come here, so each one calls Release once.
         /// </summary>
@@ -685,7 +687,11 @@ namespace FREngine
         {
             // Release runs before the base disposal, while __Instance and the saved table still
             // point at the native object.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         /// <summary>
