@@ -92,13 +92,13 @@ namespace FREngine
 
         private protected ITextChange(FREngine.ITextChange _0)
         {
+            // The null check runs before the allocation and the map registration below, so neither
+            // has happened when it throws.
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            // The null check runs after the allocation and the map registration above, so both
-            // have already happened when it throws.
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ITextChange");
         }
@@ -190,6 +190,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         
         /// <summary>
         /// Returns at once if an original vtable is already recorded, and otherwise saves it first.
@@ -205,6 +206,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // The thunks are built once per process, in the order application, edit length,
             // reference text, user text. That order decides which managed vtable slot each getter
             // fills.
@@ -244,6 +247,7 @@ namespace FREngine
             }
 
             *(void**)(__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
