@@ -127,13 +127,19 @@ namespace FREngine
             System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Releases one native reference, then runs the base cleanup. Both Dispose() and the
         /// finalizer reach this method.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         ~ITextChangeInternal()
