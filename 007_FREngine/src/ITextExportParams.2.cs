@@ -470,13 +470,19 @@ internal unsafe class ITextExportParamsInternal : TextExportParams, IDisposable
         GC.SuppressFinalize(this);
     }
 
+    private bool __released;
+
     /// <summary>
     /// Release runs before the base disposal and on both paths, whether the call comes from Dispose
     /// or from the finalizer.
     /// </summary>
     public override void Dispose(bool disposing)
     {
-        Release();
+        if (!__released)
+        {
+            __released = true;
+            Release();
+        }
         base.Dispose(disposing);
     }
 
