@@ -138,11 +138,11 @@ namespace FREngine
         /// </summary>
         private protected ITextExportParams(ITextExportParams _0)
         {
+            if ((object) _0 == null)
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if ((object) _0 == null)
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.ITextExportParams");
         }
 
@@ -525,6 +525,7 @@ namespace FREngine
         /// filled once and shared by every instance.
         /// </summary>
         static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Installs the managed table on this instance, in a fixed order: record the current table
@@ -543,6 +544,8 @@ namespace FREngine
             // pointer is recorded.
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Built on the first call only; later calls and other instances reuse the same 32
             // pointers.
             if (_Thunks == null)
@@ -788,6 +791,7 @@ namespace FREngine
                 }
             }
             ((void**) __Instance.ToPointer())[0] = __ManagedVTables[0];
+            }
         }
     }
 }
