@@ -175,12 +175,18 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             {
                 // Release runs here whether disposing is true or false, before the base class
                 // cleanup.
-                Release();
+                if (!__released)
+                {
+                    __released = true;
+                    Release();
+                }
             }
             base.Dispose(disposing);
         }
