@@ -275,7 +275,7 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Index 2 is the release entry; Dispose(bool) calls it, so each disposal gives up one
+        /// Index 2 is the release entry; Dispose(bool) calls it, so the first disposal gives up one
         /// native reference.
         /// </summary>
         public virtual uint Release()
@@ -296,6 +296,8 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Release runs first, while __Instance and the saved table are still set, and only then
         /// does the base class clean up; both the explicit path and the finalizer path come through
@@ -303,7 +305,11 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
