@@ -80,6 +80,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         internal IntPtr __Instance { get; private protected set; }
 
@@ -129,11 +130,11 @@ namespace FREngine
         /// </summary>
         private protected ITextLayerInjectionParams(global::FREngine.ITextLayerInjectionParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ITextLayerInjectionParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ITextLayerInjectionParams");
         }
@@ -270,6 +271,8 @@ namespace FREngine
             __OriginalVTables = new void*[]{ *(void**) (__Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Thunk i is a native-callable pointer for the i-th hook, in declaration order from
             // GetApplication to PutAllowChangePDFAView.
             if (_Thunks is null)
@@ -328,6 +331,7 @@ namespace FREngine
                 *(void**)(vfptr0 + 136) = _Thunks[10];
             }
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
