@@ -122,15 +122,15 @@ namespace FREngine
 
         /// <summary>
         /// The argument stands for a C++ reference, so null is rejected with ArgumentNullException.
-        /// Memory allocation and map registration happen before that check.
+        /// Memory allocation and map registration happen after that check.
         /// </summary>
         private protected ITextOrientation(global::FREngine.ITextOrientation _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof (global::FREngine.ITextOrientation.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ITextOrientation");
         }
@@ -278,6 +278,7 @@ namespace FREngine
         /// Seven function pointers, in the order filled into entries 7 to 13 of the managed table.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// When destructorOnly is true, only the original table pointer is recorded and the object
@@ -290,6 +291,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**) (this.__Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // The thunks are built only on the first call in the process, and later instances
             // reuse the same seven pointers.
             if (_Thunks == null)
@@ -337,6 +340,7 @@ namespace FREngine
                 ((void**) vfptr0)[13] = _Thunks[6];
             }
             *(void**) (this.__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
