@@ -144,6 +144,8 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Both the explicit path and the finalizer path reach this method, and each calls Release
         /// once before the base class disposes.
@@ -151,7 +153,11 @@ namespace FREngine
         public override void Dispose(bool disposing)
         {
             {
-                Release();
+                if (!__released)
+                {
+                    __released = true;
+                    Release();
+                }
             }
             base.Dispose(disposing);
         }
