@@ -176,10 +176,16 @@ internal unsafe class ITiffExtendedParamsInternal : TiffExtendedParams, IDisposa
         GC.SuppressFinalize(this);
     }
 
+    private bool __released;
+
     public override void Dispose(bool disposing)
     {
         // The native Release comes first, before base cleanup runs.
-        Release();
+        if (!__released)
+        {
+            __released = true;
+            Release();
+        }
         base.Dispose(disposing);
     }
 
