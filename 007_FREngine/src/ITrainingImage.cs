@@ -100,11 +100,11 @@ namespace FREngine
         /// </summary>
         private protected ITrainingImage(global::FREngine.ITrainingImage _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ITrainingImage");
         }
@@ -244,6 +244,7 @@ namespace FREngine
         /// of the managed table.
         /// </summary>
         private static unsafe void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Does its work at most once per wrapper: it saves the current table pointer and stops if
@@ -258,6 +259,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // The thunk array is created lazily and reused by later instances, so the delegates
             // are bound only once.
             if (_Thunks == null)
@@ -304,6 +307,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
