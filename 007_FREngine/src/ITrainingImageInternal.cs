@@ -186,10 +186,16 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Releases one native reference per call, before the base class disposes.
-            Release();
+            // Releases one native reference on the first call, before the base class disposes.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
