@@ -229,13 +229,19 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
         
+        private bool __released;
+
         /// <summary>
-        /// Release runs on every pass, whatever the value of disposing, and before base.Dispose
+        /// Release runs on the first pass, whatever the value of disposing, and before base.Dispose
         /// does its own cleanup.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
