@@ -128,11 +128,11 @@ namespace FREngine
         
         private protected ITrainingParams(FREngine.ITrainingParams _0) : this((void*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(4 * 2);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ITrainingParams");
         }
@@ -177,6 +177,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Saves the current vtable pointer and redirects the object to the shared table. It
@@ -195,6 +196,8 @@ namespace FREngine
                 return;
             }
             
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Thunk order is GetClassifierType, PutClassifierType, GetTrainingMode,
@@ -232,6 +235,7 @@ namespace FREngine
             }
             
             *(void**) ((IntPtr) __Instance + 0) = __ManagedVTables[0];
+            }
         }
         
         /// <summary>
