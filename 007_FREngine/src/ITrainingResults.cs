@@ -96,6 +96,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Wraps an existing native object without allocating and without an entry in the map.
@@ -143,13 +144,13 @@ namespace FREngine
         private protected ITrainingResults(ITrainingResults _0)
             : this(null, false)
         {
-            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
-            __ownsNativeInstance = true;
-            global::FREngine.IEnumerable.NativeToManagedMap[__Instance] = this;
             // A null source throws ArgumentNullException, since the native copy constructor takes
             // a C++ reference.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
+            __ownsNativeInstance = true;
+            global::FREngine.IEnumerable.NativeToManagedMap[__Instance] = this;
             SetupVTables(GetType().FullName == "FREngine.ITrainingResults");
         }
 
@@ -167,6 +168,8 @@ namespace FREngine
 
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Each += on a still-null field yields the hook alone, and the _Thunks check stops a
             // second build.
             if (_Thunks == null)
@@ -199,6 +202,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
