@@ -133,11 +133,11 @@ namespace FREngine
         private protected unsafe IUserDictionaryDescription(global::FREngine.IUserDictionaryDescription _0)
             : this((void*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(FREngine.IUserDictionaryDescription.__Internal));
             __ownsNativeInstance = true;
             FREngine.IDictionaryDescription.NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IUserDictionaryDescription");
         }
@@ -229,6 +229,7 @@ namespace FREngine
         /// are also built only once per process.
         /// </summary>
         private static unsafe void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Records the object's current table and then, for subclasses, points the object at the
@@ -244,6 +245,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**)((IntPtr) __Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // Runs only once, so each += acts on a null static field and leaves exactly one hook
             // in each delegate.
             if (_Thunks == null)
@@ -301,6 +304,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
