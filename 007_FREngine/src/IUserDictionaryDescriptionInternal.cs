@@ -175,11 +175,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
-            // Release is called for both disposing values, lowering the native count once per call
-            // before the base cleanup runs.
-            Release();
+            // Release is called for both disposing values, lowering the native count once per
+            // wrapper before the base cleanup runs.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
