@@ -113,11 +113,11 @@ namespace FREngine
         /// </summary>
         private protected IValidationParams(IValidationParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IValidationParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IValidationParams");
         }
@@ -260,6 +260,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Records the original table, builds the thunks and the replacement table once per type,
@@ -276,6 +277,8 @@ namespace FREngine
                 return;
             }
 
+            lock (__VTablesLock)
+            {
             // Thunk order fixes slot order: _Thunks[i] goes into table slot 7 + i, so the
             // folds-count put thunk at index 3 lands in slot 10.
             if (_Thunks == null)
@@ -324,6 +327,7 @@ namespace FREngine
             }
 
             ((void**) __Instance)[0] = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
