@@ -95,10 +95,10 @@ namespace FREngine
         /// </summary>
         private protected IValidationResult(global::FREngine.IValidationResult _0)
         {
+            if ((object) _0 == null) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(IValidationResult.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if ((object) _0 == null) throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IValidationResult");
         }
@@ -169,6 +169,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Six thunks, in getter declaration order: accuracy, standard deviation,
@@ -219,6 +221,7 @@ namespace FREngine
             // Redirects this instance to the shared managed table; the prior pointer remains in
             // __OriginalVTables.
             Marshal.WriteIntPtr(__Instance + 0, new IntPtr(__ManagedVTables[0]));
+            }
         }
 
         private static Delegates.Func_int_IntPtr_doublePtr _GetAccuracyDelegateInstance;
@@ -273,6 +276,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Null on both sides is equal and null on one side is unequal; otherwise the native
