@@ -176,12 +176,18 @@ var __call_result = __delegate(__Instance + __PointerAdjustment, __ptrRetval);
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Both Dispose() and the finalizer reach this line; Dispose() then calls
             // GC.SuppressFinalize, so the finalizer does not call Release a second time for the
             // same wrapper.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
