@@ -83,6 +83,7 @@ namespace FREngine
         /// once and read when the shared table is built.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Each hook's signature matches its delegate type one for one. It receives the native
@@ -215,6 +216,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // The thunks are built only once for the class, by whichever instance arrives first;
             // every later instance reuses the same pointers.
             if (_Thunks == null)
@@ -339,6 +342,7 @@ namespace FREngine
             }
 
             *(void**)__Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
@@ -410,14 +414,14 @@ namespace FREngine
         private protected IVectorPictureBlock(IVectorPictureBlock _0)
             : this((void*) null)
         {
+            // The argument stands for a C++ reference, so null is rejected with
+            // ArgumentNullException. Allocation and map registration run only after this
+            // check.
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            // The argument stands for a C++ reference, so null is rejected with
-            // ArgumentNullException. Allocation and map registration have already run by this
-            // point.
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = ReferenceEquals(_0, null) ? IntPtr.Zero : _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IVectorPictureBlock");
         }
