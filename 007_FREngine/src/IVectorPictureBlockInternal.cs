@@ -355,11 +355,17 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Release comes first, while the saved table and instance pointer are still intact,
             // and base.Dispose follows; both run whether disposing is true or false.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
