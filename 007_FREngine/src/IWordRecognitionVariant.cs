@@ -65,6 +65,7 @@ namespace FREngine
         /// Seven function pointers, one per hook, in the order of the delegate fields above.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         #pragma warning restore CS0169
 
         #endregion
@@ -217,13 +218,13 @@ namespace FREngine
 
         private protected IWordRecognitionVariant(IWordRecognitionVariant _0)
         {
-            __Instance = Marshal.AllocHGlobal(8);
-            __ownsNativeInstance = true;
-            NativeToManagedMap[__Instance] = this;
             // Throws ArgumentNullException for a null source, since the parameter stands for a C++
             // reference.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
+            __Instance = Marshal.AllocHGlobal(8);
+            __ownsNativeInstance = true;
+            NativeToManagedMap[__Instance] = this;
             var __ptr_0 = (_0 as global::FREngine.IWordRecognitionVariant)?.__Instance ?? global::System.IntPtr.Zero;
             SetupVTables(GetType().FullName == "FREngine.IWordRecognitionVariant");
         }
@@ -419,6 +420,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Thunks are created once for the class and reused by every later instance.
             if (_Thunks is null)
             {
@@ -478,6 +481,7 @@ namespace FREngine
 
             }
             *(void**)__Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
