@@ -124,11 +124,17 @@ namespace FREngine
             // second time.
             global::System.GC.SuppressFinalize(this);
         }
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Runs on both the explicit and the finalizer path, giving up one native reference
             // before the base class cleans up.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         ~IWordRecognitionVariantInternal()
