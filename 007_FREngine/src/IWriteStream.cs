@@ -77,11 +77,11 @@ namespace FREngine
         /// </summary>
         private protected IWriteStream(global::FREngine.IWriteStream _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IWriteStream.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IWriteStream");
         }
@@ -154,6 +154,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Runs at most once per wrapper, guarded by __OriginalVTables. It installs the shared
@@ -167,6 +168,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Creates the thunks in the same order as the table slots, so thunk i goes into
@@ -198,6 +201,7 @@ namespace FREngine
             }
 
             *(void**)(__Instance + __PointerAdjustment) = __ManagedVTables[0];
+            }
         }
 
         private static Delegates.Func_uint_IntPtr _AddRefDelegateInstance;
