@@ -76,11 +76,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Both Dispose() and the finalizer reach this line, so the native reference is dropped
             // whichever way the wrapper is cleaned up.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
