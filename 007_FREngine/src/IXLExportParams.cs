@@ -438,11 +438,11 @@ namespace FREngine
         /// </summary>
         private protected IXLExportParams(FREngine.IXLExportParams _0)
         {
+            if (global::System.Object.ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IXLExportParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (global::System.Object.ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IXLExportParams");
         }
@@ -731,6 +731,7 @@ namespace FREngine
         /// i + 7.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Runs at most once per instance, guarded by __OriginalVTables. It saves the current table
@@ -753,6 +754,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Built once per process. The += on a still-null delegate field simply stores the
             // hook, and GetFunctionPointerForDelegate turns that delegate into an address native
             // code can call.
@@ -891,6 +894,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
