@@ -541,11 +541,17 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Release runs on both paths, disposing true or false, while __Instance still points
             // at the native object, and before the base class handles its own cleanup.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         /// <summary>Finalizes an instance of the
