@@ -154,11 +154,11 @@ namespace FREngine
         /// </summary>
         private protected IXMLExportParams(global::FREngine.IXMLExportParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __ptr_0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IXMLExportParams");
         }
@@ -363,6 +363,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// The order is required: record the original pointer, build the thunks, build the table
@@ -379,6 +380,8 @@ namespace FREngine
                 return;
             }
 
+            lock (__VTablesLock)
+            {
             // Thunk index k maps to byte offset 56 + 8k, so reordering these assignments would
             // route native calls to the wrong hooks; the order matches the abstract method
             // declarations.
@@ -479,6 +482,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
         
         /// <summary>
