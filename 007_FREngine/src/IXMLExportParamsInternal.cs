@@ -267,13 +267,19 @@ namespace FREngine
             GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Release runs whether disposing is true or false, so both the explicit and the finalizer
         /// paths drop this wrapper's native reference. The base disposal runs only after that.
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing: disposing);
         }
 
