@@ -324,12 +324,18 @@ namespace FREngine
       GC.SuppressFinalize(this);
     }
 
+    private bool __released;
+
     /// <summary>
     /// Release happens before base cleanup regardless of the disposing flag.
     /// </summary>
     public override void Dispose(bool disposing)
     {
-      Release();
+      if (!__released)
+      {
+        __released = true;
+        Release();
+      }
       base.Dispose(disposing);
     }
 
