@@ -170,6 +170,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// After the original table is recorded, any further call returns at once. destructorOnly
@@ -184,6 +185,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { (void*) ((nint*) __Instance)[0] };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // The index in _Thunks decides the slot: _Thunks[i] goes to slot 7 + i. Reordering
@@ -233,6 +236,7 @@ namespace FREngine
                 }
             }
             ((nint*) __Instance)[0] = (nint) __ManagedVTables[0];
+            }
         }
 
         #endregion
@@ -299,11 +303,11 @@ namespace FREngine
 
         private protected unsafe IJpegExtendedParams(global::FREngine.IJpegExtendedParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IJpegExtendedParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var ____0 = _0.__Instance;
             SetupVTables((GetType().FullName == "FREngine.IJpegExtendedParams"));
         }
