@@ -85,6 +85,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// The early return makes this a no-op once an original table is recorded. With
@@ -100,6 +101,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { (void*) ((nint*) __Instance)[0] };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // These null checks make thunk and table construction happen once per type. A second
             // owned instance reuses both.
             if (_Thunks == null)
@@ -132,6 +135,7 @@ namespace FREngine
                 }
             }
             ((nint*) __Instance)[0] = (nint) __ManagedVTables[0];
+            }
         }
 
         #endregion
@@ -196,11 +200,11 @@ namespace FREngine
 
         private protected unsafe IMultipageImageWriter(global::FREngine.IMultipageImageWriter _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IMultipageImageWriter.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var ____0 = _0.__Instance;
             SetupVTables((GetType().FullName == "FREngine.IMultipageImageWriter"));
         }
