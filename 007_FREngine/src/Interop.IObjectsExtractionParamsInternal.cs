@@ -352,11 +352,17 @@ namespace FREngine
             global::System.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         public override void Dispose(bool disposing)
         {
             // Release runs first on both the explicit and the finalizer path, so the native
             // reference count drops however disposal was reached.
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             // Base cleanup follows only after the native reference has been released.
             base.Dispose(disposing);
         }
