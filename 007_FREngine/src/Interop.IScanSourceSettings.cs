@@ -655,6 +655,8 @@ namespace FREngine
             Std.GC.SuppressFinalize(this);
         }
 
+        private bool __released;
+
         /// <summary>
         /// Calls Release before base.Dispose, so __Instance and the function table snapshot are
         /// still in place when slot 2 is reached. The release happens whether disposing is true or
@@ -662,7 +664,11 @@ namespace FREngine
         /// </summary>
         public override void Dispose(bool disposing)
         {
-            Release();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
 
