@@ -265,6 +265,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// With destructorOnly, only the instance's original table is recorded, and the method
@@ -288,6 +289,8 @@ namespace FREngine
             if (destructorOnly)
                 return;
 
+            lock (__VTablesLock)
+            {
             // Only the first instance to get here fills this array; later instances reuse the same
             // function pointers, so the shared table points to the same hooks for everyone.
             if (_Thunks == null)
@@ -501,6 +504,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         #endregion
@@ -595,11 +599,11 @@ namespace FREngine
         /// </summary>
         private protected ISeparatorBlock(ISeparatorBlock _0) : this(null, false)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(ISeparatorBlock.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.ISeparatorBlock");
         }
 
