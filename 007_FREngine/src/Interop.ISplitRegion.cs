@@ -62,11 +62,11 @@ namespace FREngine
 
         private protected ISplitRegion(FREngine.ISplitRegion _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ISplitRegion.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ISplitRegion");
         }
@@ -152,6 +152,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         private void SetupVTables(bool destructorOnly = false)
         {
             if (__OriginalVTables != null)
@@ -159,6 +160,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { ((void**)__Instance)[0] };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[4];
@@ -183,6 +186,7 @@ namespace FREngine
                 ((void**)__ManagedVTables[0])[7 + 3] = (void*)_Thunks[3];
             }
             ((void**)__Instance)[0] = (void*)__ManagedVTables[0];
+            }
         }
 
         public static bool operator==(ISplitRegion obj1, ISplitRegion obj2)
