@@ -55,11 +55,11 @@ namespace FREngine
 
         private protected ISplitRegions(FREngine.ISplitRegions _0) : this((void*)null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ISplitRegions.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ISplitRegions");
         }
@@ -146,6 +146,7 @@ namespace FREngine
 
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
         private void SetupVTables(bool destructorOnly = false)
         {
             if (__OriginalVTables != null)
@@ -153,6 +154,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { ((void**)__Instance)[0] };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 _Thunks = new void*[6];
@@ -183,6 +186,7 @@ namespace FREngine
                 ((void**)__ManagedVTables[0])[7 + 5] = (void*)_Thunks[5];
             }
             ((void**)__Instance)[0] = (void*)__ManagedVTables[0];
+            }
         }
 
         public static bool operator==(ISplitRegions obj1, ISplitRegions obj2)
