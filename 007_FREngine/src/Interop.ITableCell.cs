@@ -103,11 +103,11 @@ namespace FREngine
         /// </summary>
         private protected ITableCell(ITableCell _0)
         {
+            if ((object) _0 == null)
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(ITableCell.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if ((object) _0 == null)
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.ITableCell");
         }
 
@@ -197,6 +197,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Requires __Instance to point at memory whose first word is a readable vtable pointer,
@@ -209,6 +210,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Seven thunks in slot order: GetApplication, GetLeft, GetTop, GetRight,
@@ -258,6 +261,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>A reference to the engine application.</summary>
