@@ -143,6 +143,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Must run only after __Instance points at memory whose first word is a readable vtable
@@ -156,6 +157,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { *(void**) (__Instance + 0) };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // Nine thunks in slot order: GetEnumerator, GetElement, GetApplication, GetCount,
@@ -211,6 +214,7 @@ namespace FREngine
             }
 
             *(void**) (__Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
@@ -247,16 +251,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Runs the same allocation and registration as the parameterless constructor before
+        /// Runs the same allocation and registration as the parameterless constructor after
         /// testing _0. A null _0 throws ArgumentNullException, and _0 is not otherwise read.
         /// </summary>
         private protected ITableSeparators(ITableSeparators _0) : this(null, false)
         {
+            if ((object) _0 == null)
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(ITableSeparators.__Internal));
             __ownsNativeInstance = true;
             IEnumerable.NativeToManagedMap[__Instance] = this;
-            if ((object) _0 == null)
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             SetupVTables(GetType().FullName == "FREngine.ITableSeparators");
         }
 
