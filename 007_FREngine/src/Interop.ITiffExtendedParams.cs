@@ -194,6 +194,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Returns at once if the original table is already recorded. When destructorOnly is true,
@@ -208,6 +209,8 @@ namespace FREngine
             __OriginalVTables = new void*[] { (void*) ((nint*) __Instance)[0] };
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             if (_Thunks == null)
             {
                 // The table order is set here, not by the order of the abstract members: both
@@ -266,6 +269,7 @@ namespace FREngine
                 }
             }
             ((nint*) __Instance)[0] = (nint) __ManagedVTables[0];
+            }
         }
 
         #endregion
@@ -327,11 +331,11 @@ namespace FREngine
 
         private protected unsafe ITiffExtendedParams(global::FREngine.ITiffExtendedParams _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ITiffExtendedParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var ____0 = _0.__Instance;
             SetupVTables((GetType().FullName == "FREngine.ITiffExtendedParams"));
         }
