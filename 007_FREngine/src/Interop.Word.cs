@@ -114,11 +114,11 @@ namespace FREngine
         /// </summary>
         private protected unsafe IWord(IWord _0)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IWord");
         }
@@ -235,6 +235,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] __Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Replaces the instance's table pointer with the shared managed table. It exits early if a
@@ -251,6 +252,8 @@ namespace FREngine
 	            return ;
             }
 
+            lock (__VTablesLock)
+            {
             if (__Thunks is null)
             {
                 // Seven thunks in slot order: GetApplication, GetRecognitionVariants, GetText,
@@ -299,6 +302,7 @@ namespace FREngine
             }
 
             *(void**) ((ulong) __Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
