@@ -98,16 +98,16 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Copy form: it allocates and registers its own native block like the parameterless
-        /// constructor, then requires a non-null source.
+        /// Copy form: it requires a non-null source, then allocates and registers its own native
+        /// block like the parameterless constructor.
         /// </summary>
         private protected unsafe IWordRecognitionVariants(IWordRecognitionVariants _0) : this(null, false)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IWordRecognitionVariants");
         }
@@ -186,6 +186,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] __Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Installs the managed table on this instance. It returns at once if a table pointer is
@@ -203,6 +204,8 @@ namespace FREngine
 	            return ;
             }
 
+            lock (__VTablesLock)
+            {
             if (__Thunks is null)
             {
                 // Five thunks in table order: GetEnumerator, GetElement, GetApplication, GetCount,
@@ -243,6 +246,7 @@ namespace FREngine
             }
 
             *(void**) ((ulong) __Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
