@@ -95,11 +95,11 @@ namespace FREngine
         /// </summary>
         private protected unsafe IWords(IWords _0) : this(null, false)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.IWords");
         }
@@ -176,6 +176,7 @@ namespace FREngine
         /// </summary>
         private static void*[] __ManagedVTables;
         private static void*[] __Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Installs the shared managed table on this instance unless a table pointer is already
@@ -191,6 +192,8 @@ namespace FREngine
 	            return ;
             }
 
+            lock (__VTablesLock)
+            {
             if (__Thunks is null)
             {
                 // The thunk order GetEnumerator, GetElement, GetApplication, GetCount, Item
@@ -230,6 +233,7 @@ namespace FREngine
             }
 
             *(void**) ((ulong) __Instance + 0) = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
