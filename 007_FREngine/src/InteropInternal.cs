@@ -83,11 +83,16 @@ namespace FREngine
             Dispose(disposing: true);
             GC.SuppressFinalize(this);
         }
+        private bool __released;
         public override void Dispose(bool disposing)
         {
-            // Each call drops one native reference before base cleanup; Dispose() then suppresses
-            // the finalizer so that path does not release again.
-            Release();
+            // The first call drops one native reference before base cleanup; Dispose() then
+            // suppresses the finalizer so that path does not release again.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         ~IEnumerableInternal()
@@ -199,11 +204,16 @@ namespace FREngine
             Dispose(disposing: true);
             GC.SuppressFinalize(this);
         }
+        private bool __released;
         public override void Dispose(bool disposing)
         {
-            // As in IEnumerableInternal, each call releases one native reference before the base
-            // disposal runs.
-            Release();
+            // As in IEnumerableInternal, the first call releases one native reference before the
+            // base disposal runs.
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
             base.Dispose(disposing);
         }
         ~IHandleInternal()
