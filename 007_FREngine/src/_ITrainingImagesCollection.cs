@@ -99,6 +99,7 @@ namespace FREngine
         /// Ten hook function pointers; entry i is written into table slot 7 + i.
         /// </summary>
         private static void*[] _Thunks;
+        private static readonly object __VTablesLock = new object();
 
         /// <summary>
         /// Abstract operations that the Element indexer, Application and Count forward to; a
@@ -167,11 +168,11 @@ namespace FREngine
         private protected ITrainingImagesCollection(FREngine.ITrainingImagesCollection _0)
             : this((void*) null)
         {
+            if (ReferenceEquals(_0, null))
+                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(ITrainingImagesCollection.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
-            if (ReferenceEquals(_0, null))
-                throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
             SetupVTables(GetType().FullName == "FREngine.ITrainingImagesCollection");
         }
@@ -291,6 +292,8 @@ namespace FREngine
             // nothing is replaced.
             if (destructorOnly)
                 return;
+            lock (__VTablesLock)
+            {
             // The thunks are built once per process and then reused by every later instance.
             if (_Thunks == null)
             {
@@ -360,6 +363,7 @@ namespace FREngine
             }
 
             *(void**) __Instance = __ManagedVTables[0];
+            }
         }
 
         /// <summary>
