@@ -174,6 +174,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IFontStyle.__Internal*) __Instance) = *((IFontStyle.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IFontStyle");
         }
 
