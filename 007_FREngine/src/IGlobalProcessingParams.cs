@@ -82,7 +82,8 @@ namespace FREngine
         }
         
         /// <summary>
-        /// Same as the default constructor, except that a null source throws ArgumentNullException.
+        /// Same as the default constructor, then copies the source's block; a null source throws
+        /// ArgumentNullException.
         /// </summary>
         private protected IGlobalProcessingParams(global::FREngine.IGlobalProcessingParams _0)
         {
@@ -92,6 +93,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IGlobalProcessingParams.__Internal*) __Instance) = *((IGlobalProcessingParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IGlobalProcessingParams");
         }
         
