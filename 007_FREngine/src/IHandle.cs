@@ -103,6 +103,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IHandle.__Internal*) __Instance) = *((IHandle.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IHandle");
         }
 
