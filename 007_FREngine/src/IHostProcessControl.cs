@@ -117,6 +117,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IHostProcessControl.__Internal*) __Instance) = *((IHostProcessControl.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IHostProcessControl");
         }
 
