@@ -287,6 +287,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IIntsCollection.__Internal*) __Instance) = *((IIntsCollection.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IIntsCollection");
         }
         
