@@ -176,6 +176,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ILayout.__Internal*) __Instance) = *((ILayout.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ILayout");
         }
         
