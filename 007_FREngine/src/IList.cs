@@ -165,6 +165,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __ptr_0 = (_0 as global::FREngine.IList)?.__Instance ?? global::System.IntPtr.Zero;
+            *((IList.__Internal*) __Instance) = *((IList.__Internal*) __ptr_0);
             SetupVTables(GetType().FullName == "FREngine.IList");
         }
 
