@@ -203,6 +203,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __ptr0 = (_0 is null) ? global::System.IntPtr.Zero : _0.__Instance;
+            *((IListParams.__Internal*) __Instance) = *((IListParams.__Internal*) __ptr0);
             SetupVTables(GetType().FullName == "FREngine.IListParams");
         }
 
