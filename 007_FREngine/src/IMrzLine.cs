@@ -95,6 +95,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var ____arg0 = _0.__Instance;
+            *((IMrzLine.__Internal*) __Instance) = *((IMrzLine.__Internal*) ____arg0);
             SetupVTables(GetType().FullName == "FREngine.IMrzLine");
         }
 
