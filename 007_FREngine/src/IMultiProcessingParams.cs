@@ -124,6 +124,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IMultiProcessingParams.__Internal*) __Instance) = *((IMultiProcessingParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IMultiProcessingParams");
         }
 
