@@ -182,6 +182,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IOfficeConversionSettings.__Internal*) __Instance) = *((IOfficeConversionSettings.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IOfficeConversionSettings");
         }
 
