@@ -221,6 +221,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IOfficeConverters.__Internal*) __Instance) = *((IOfficeConverters.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IOfficeConverters");
         }
 
