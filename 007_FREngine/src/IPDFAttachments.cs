@@ -123,6 +123,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IPDFAttachments.__Internal*) __Instance) = *((IPDFAttachments.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IPDFAttachments");
         }
 
