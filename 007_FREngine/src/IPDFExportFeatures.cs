@@ -148,6 +148,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IPDFExportFeatures.__Internal*) __Instance) = *((IPDFExportFeatures.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IPDFExportFeatures");
         }
 
