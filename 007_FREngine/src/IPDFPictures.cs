@@ -103,6 +103,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             IEnumerable.NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IPDFPictures.__Internal*) __Instance) = *((IPDFPictures.__Internal*) __arg0);
             SetupVTables(this.GetType().FullName == "FREngine.IPDFPictures");
         }
 
