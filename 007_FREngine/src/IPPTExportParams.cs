@@ -138,6 +138,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IPPTExportParams.__Internal*) __Instance) = *((IPPTExportParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IPPTExportParams");
         }
 
