@@ -194,6 +194,7 @@ namespace FREngine
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
+            *((IPageSplittingParams.__Internal*) __Instance) = *((IPageSplittingParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IPageSplittingParams");
         }
 
