@@ -128,6 +128,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             global::System.IntPtr __arg0 = _0.__Instance;
+            *((IParagraphLine.__Internal*) __Instance) = *((IParagraphLine.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IParagraphLine");
         }
 
