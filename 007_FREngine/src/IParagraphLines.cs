@@ -100,6 +100,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             global::FREngine.IEnumerable.NativeToManagedMap[__Instance] = this;
             global::System.IntPtr __arg0 = _0.__Instance;
+            *((IParagraphLines.__Internal*) __Instance) = *((IParagraphLines.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IParagraphLines");
         }
 
