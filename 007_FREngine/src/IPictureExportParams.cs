@@ -127,6 +127,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IPictureExportParams.__Internal*) __Instance) = *((IPictureExportParams.__Internal*) __arg0);
             SetupVTables((GetType().FullName == "FREngine.IPictureExportParams"));
         }
 
