@@ -108,8 +108,8 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers like the default constructor; _0 must not be null, and apart
-        /// from that check its native pointer is only read into a local.
+        /// Allocates and registers like the default constructor; _0 must not be null, and its
+        /// block is copied into the new one.
         /// </summary>
         private protected IPlainText(global::FREngine.IPlainText _0)
         {
@@ -119,6 +119,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IPlainText.__Internal*) __Instance) = *((IPlainText.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IPlainText");
         }
 
