@@ -89,6 +89,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IProcessingEvents.__Internal*) __Instance) = *((IProcessingEvents.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IProcessingEvents");
         }
 
