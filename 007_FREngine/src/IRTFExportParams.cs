@@ -160,6 +160,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IRTFExportParams.__Internal*) __Instance) = *((IRTFExportParams.__Internal*) __arg0);
             // Same destructorOnly rule as the parameterless constructor: any derived type with a
             // different full name gets the full managed table.
             SetupVTables(GetType().FullName == "FREngine.IRTFExportParams");
