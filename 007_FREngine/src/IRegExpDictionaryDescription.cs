@@ -132,6 +132,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             FREngine.IDictionaryDescription.NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IRegExpDictionaryDescription.__Internal*) __Instance) = *((IRegExpDictionaryDescription.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IRegExpDictionaryDescription");
         }
 
