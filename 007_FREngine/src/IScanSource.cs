@@ -117,6 +117,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
+            *((IScanSource.__Internal*) __Instance) = *((IScanSource.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IScanSource");
         }
         
