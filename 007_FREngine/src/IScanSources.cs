@@ -109,6 +109,7 @@ namespace FREngine
             IEnumerable.NativeToManagedMap[__Instance] = this;
             __ownsNativeInstance = true;
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
+            *((IScanSources.__Internal*) __Instance) = *((IScanSources.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IScanSources");
         }
         
