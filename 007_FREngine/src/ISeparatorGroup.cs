@@ -129,6 +129,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ISeparatorGroup.__Internal*) __Instance) = *((ISeparatorGroup.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ISeparatorGroup");
         }
 
