@@ -95,6 +95,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             FREngine.IDictionaryDescription.NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IStandardDictionaryDescription.__Internal*) __Instance) = *((IStandardDictionaryDescription.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IStandardDictionaryDescription");
         }
 
