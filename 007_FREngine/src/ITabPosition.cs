@@ -173,6 +173,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __ptr0 = (_0 is null) ? global::System.IntPtr.Zero : _0.__Instance;
+            *((ITabPosition.__Internal*) __Instance) = *((ITabPosition.__Internal*) __ptr0);
             SetupVTables(GetType().FullName == "FREngine.ITabPosition");
         }
 
