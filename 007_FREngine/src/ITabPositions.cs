@@ -120,6 +120,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ITabPositions.__Internal*) __Instance) = *((ITabPositions.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ITabPositions");
         }
 
