@@ -149,6 +149,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ITableCells.__Internal*) __Instance) = *((ITableCells.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ITableCells");
         }
 
