@@ -126,6 +126,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ITextBlockAnalysisParams.__Internal*) __Instance) = *((ITextBlockAnalysisParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ITextBlockAnalysisParams");
         }
 
