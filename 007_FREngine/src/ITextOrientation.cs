@@ -132,6 +132,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ITextOrientation.__Internal*) __Instance) = *((ITextOrientation.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ITextOrientation");
         }
 
