@@ -80,7 +80,7 @@ namespace FREngine
 
         /// <summary>
         /// Follows the same allocation and registration. A null source throws
-        /// ArgumentNullException, and only its native address is read.
+        /// ArgumentNullException, and its block is copied into the new one.
         /// </summary>
         private protected ITrainingData(ITrainingData _0)
         {
@@ -90,6 +90,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ITrainingData.__Internal*) __Instance) = *((ITrainingData.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ITrainingData");
         }
 
