@@ -106,6 +106,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ITrainingImage.__Internal*) __Instance) = *((ITrainingImage.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ITrainingImage");
         }
 
