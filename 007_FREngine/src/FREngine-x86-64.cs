@@ -136,6 +136,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IEnumDictionaryWords.__Internal*) __Instance) = *((IEnumDictionaryWords.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IEnumDictionaryWords");
         }
 
@@ -418,6 +419,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IDictionary.__Internal*) __Instance) = *((IDictionary.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IDictionary");
         }
 
@@ -723,6 +725,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             IEnumerable.NativeToManagedMap[__Instance] = this;
+            *((IDictionaryDescriptions.__Internal*) __Instance) = *((IDictionaryDescriptions.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IDictionaryDescriptions");
         }
 

@@ -124,7 +124,7 @@ namespace FREngine
         
         /// <summary>
         /// Allocates and registers its own native block like the parameterless constructor; _0 is
-        /// only checked for null and none of its values are read.
+        /// checked for null and its block is copied into the new one.
         /// </summary>
         private protected IBaseLanguage(global::FREngine.IBaseLanguage _0)
         {
@@ -135,6 +135,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IBaseLanguage.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IBaseLanguage.__Internal*) __Instance) = *((IBaseLanguage.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IBaseLanguage");
         }
         
@@ -629,8 +630,8 @@ namespace FREngine
         }
         
         /// <summary>
-        /// Allocates and registers like the parameterless constructor; _0 is only null-checked, and
-        /// it throws before allocation if _0 is null.
+        /// Allocates and registers like the parameterless constructor; _0's block is copied into
+        /// the new one, and it throws before allocation if _0 is null.
         /// </summary>
         private protected IBaseLanguages(global::FREngine.IBaseLanguages _0) : this(null, false)
         {
@@ -639,6 +640,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IBaseLanguages.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IBaseLanguages.__Internal*) __Instance) = *((IBaseLanguages.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IBaseLanguages");
         }
         

@@ -212,6 +212,7 @@ namespace FREngine
                     __ownsNativeInstance = true;
                     NativeToManagedMap[__Instance] = this;
                     var __arg0 = _0.__Instance;
+                    *((IChangePosition.__Internal*) __Instance) = *((IChangePosition.__Internal*) __arg0);
                     SetupVTables(GetType().FullName == "FREngine.IChangePosition");
                 }
 
@@ -545,6 +546,7 @@ namespace FREngine
                     __ownsNativeInstance = true;
                     NativeToManagedMap[__Instance] = this;
                     var __arg0 = _0.__Instance;
+                    *((IChangeLocation.__Internal*) __Instance) = *((IChangeLocation.__Internal*) __arg0);
                     SetupVTables(GetType().FullName == "FREngine.IChangeLocation");
                 }
 

@@ -446,6 +446,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IImageModification.__Internal*) __Instance) = *((IImageModification.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IImageModification");
         }
 
@@ -832,6 +833,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IImage.__Internal*) __Instance) = *((IImage.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IImage");
         }
 

@@ -126,6 +126,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ITextLanguage.__Internal*) __Instance) = *((ITextLanguage.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ITextLanguage");
         }
 

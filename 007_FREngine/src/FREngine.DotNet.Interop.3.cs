@@ -149,6 +149,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             IntPtr __arg0 = _0.__Instance;
+            *((IRecognizerParams.__Internal*) __Instance) = *((IRecognizerParams.__Internal*) __arg0);
             // Same table setup as the default constructor, applied to the newly allocated block.
             SetupVTables(GetType().FullName == "FREngine.IRecognizerParams");
         }

@@ -505,6 +505,7 @@ public unsafe abstract class ITableBlock : IBlock, IDisposable
         __ownsNativeInstance = true;
         NativeToManagedMap[__Instance] = this;
         var __arg0 = _0.__Instance;
+        *((ITableBlock.__Internal*) __Instance) = *((ITableBlock.__Internal*) __arg0);
         SetupVTables(GetType().FullName == "FREngine.ITableBlock");
     }
 

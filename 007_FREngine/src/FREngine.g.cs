@@ -70,6 +70,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IPagePreprocessingParams.__Internal*) __Instance) = *((IPagePreprocessingParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IPagePreprocessingParams");
         }
 

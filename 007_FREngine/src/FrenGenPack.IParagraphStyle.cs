@@ -119,6 +119,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IParagraphStyle.__Internal*) __Instance) = *((IParagraphStyle.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IParagraphStyle");
 
         }

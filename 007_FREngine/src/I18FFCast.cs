@@ -139,6 +139,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IEnumerator.__Internal*) __Instance) = *((IEnumerator.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IEnumerator");
         }
 
@@ -385,6 +386,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IStringsCollection.__Internal*) __Instance) = *((IStringsCollection.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IStringsCollection");
         }
 
@@ -711,8 +713,8 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Behaves like the parameterless constructor, except that it throws when the source is
-        /// null.
+        /// Behaves like the parameterless constructor, then copies the source's block; it throws
+        /// when the source is null.
         /// </summary>
         private protected IFuzzyStrings(global::FREngine.IFuzzyStrings _0) : this((void*) null)
         {
@@ -722,6 +724,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IFuzzyStrings.__Internal*) __Instance) = *((IFuzzyStrings.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IFuzzyStrings");
         }
 

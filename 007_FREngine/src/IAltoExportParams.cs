@@ -152,6 +152,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IAltoExportParams.__Internal*) __Instance) = *((IAltoExportParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IAltoExportParams");
         }
 

@@ -116,6 +116,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IAsyncProcessingCallback.__Internal*) __Instance) = *((IAsyncProcessingCallback.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IAsyncProcessingCallback");
         }
 

@@ -321,6 +321,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IAuthorInfo.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IAuthorInfo.__Internal*) __Instance) = *((IAuthorInfo.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IAuthorInfo");
         }
 

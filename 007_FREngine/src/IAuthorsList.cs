@@ -244,6 +244,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IAuthorsList.__Internal));
             __ownsNativeInstance = true;
             global::FREngine.IEnumerable.NativeToManagedMap[__Instance] = this;
+            *((IAuthorsList.__Internal*) __Instance) = *((IAuthorsList.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IAuthorsList");
         }
 

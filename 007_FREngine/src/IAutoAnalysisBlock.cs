@@ -76,6 +76,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IAutoAnalysisBlock.__Internal*) __Instance) = *((IAutoAnalysisBlock.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IAutoAnalysisBlock");
         }
 

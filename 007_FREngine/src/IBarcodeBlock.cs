@@ -637,6 +637,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var ___0 = _0.__Instance;
+            *((IBarcodeBlock.__Internal*) __Instance) = *((IBarcodeBlock.__Internal*) ___0);
             SetupVTables(GetType().FullName == "FREngine.IBarcodeBlock");
         }
         

@@ -144,6 +144,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IBarcodeParams.__Internal*) __Instance) = *((IBarcodeParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IBarcodeParams");
         }
         #endregion

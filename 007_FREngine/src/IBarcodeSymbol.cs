@@ -395,6 +395,7 @@ namespace FREngine
       __ownsNativeInstance = true;
       NativeToManagedMap[__Instance] = this;
       var ___0 = _0.__Instance;
+      *((IBarcodeSymbol.__Internal*) __Instance) = *((IBarcodeSymbol.__Internal*) ___0);
       SetupVTables(GetType().FullName == "FREngine.IBarcodeSymbol");
     }
 

@@ -248,6 +248,7 @@ namespace FREngine
       __ownsNativeInstance = true;
       NativeToManagedMap[__Instance] = this;
       var ___0 = _0.__Instance;
+      *((IBarcodeText.__Internal*) __Instance) = *((IBarcodeText.__Internal*) ___0);
       SetupVTables(GetType().FullName == "FREngine.IBarcodeText");
     }
 

@@ -131,6 +131,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IBlock.__Internal*) __Instance) = *((IBlock.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IBlock");
         }
 

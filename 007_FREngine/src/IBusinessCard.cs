@@ -217,6 +217,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IBusinessCard.__Internal*) __Instance) = *((IBusinessCard.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IBusinessCard");
         }
 

@@ -106,6 +106,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var ___arg0 = _0.__Instance;
+            *((IBusinessCardField.__Internal*) __Instance) = *((IBusinessCardField.__Internal*) ___arg0);
             SetupVTables(GetType().FullName == "FREngine.IBusinessCardField");
         }
 

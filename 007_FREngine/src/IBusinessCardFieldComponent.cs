@@ -95,7 +95,7 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Throws ArgumentNullException for a null _0; its pointer is only read into a local.
+        /// Throws ArgumentNullException for a null _0; its block is copied into the new one.
         /// </summary>
         private protected IBusinessCardFieldComponent(global::FREngine.IBusinessCardFieldComponent _0)
         {
@@ -105,6 +105,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IBusinessCardFieldComponent.__Internal*) __Instance) = *((IBusinessCardFieldComponent.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IBusinessCardFieldComponent");
         }
 

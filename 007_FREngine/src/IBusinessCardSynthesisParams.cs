@@ -113,6 +113,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IBusinessCardSynthesisParams.__Internal*) __Instance) = *((IBusinessCardSynthesisParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IBusinessCardSynthesisParams");
         }
 

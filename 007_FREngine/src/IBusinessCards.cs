@@ -75,6 +75,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = (global::FREngine.IBusinessCards) this;
             var ___arg0 = _0.__Instance;
+            *((IBusinessCards.__Internal*) __Instance) = *((IBusinessCards.__Internal*) ___arg0);
             SetupVTables(GetType().FullName == "FREngine.IBusinessCards");
         }
 

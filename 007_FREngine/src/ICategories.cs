@@ -67,8 +67,8 @@ namespace FREngine
 
         /// <summary>
         /// Same sequence as the parameterless constructor. A null source raises
-        /// ArgumentNullException before the allocation, and only the source's native address is
-        /// read from it.
+        /// ArgumentNullException before the allocation, and the source's block is
+        /// copied into the new one.
         /// </summary>
         private protected ICategories(ICategories _0) : this(null, false)
         {
@@ -78,6 +78,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ICategories.__Internal*) __Instance) = *((ICategories.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ICategories");
         }
 

@@ -89,7 +89,7 @@ namespace FREngine
 
         /// <summary>
         /// Allocates and registers like the parameterless constructor and rejects a null source
-        /// with ArgumentNullException. Only the source's native address is read from it.
+        /// with ArgumentNullException. The source's block is copied into the new one.
         /// </summary>
         private protected ICategory(ICategory _0)
         {
@@ -99,6 +99,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ICategory.__Internal*) __Instance) = *((ICategory.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ICategory");
         }
 

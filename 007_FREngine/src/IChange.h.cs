@@ -104,6 +104,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
+            *((IChange.__Internal*) __Instance) = *((IChange.__Internal*) __arg0);
             SetupVTables((this.GetType().FullName == "FREngine.IChange"));
         }
 

@@ -149,6 +149,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             IEnumerable.NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IChanges.__Internal*) __Instance) = *((IChanges.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IChanges");
         }
 

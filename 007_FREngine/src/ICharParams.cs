@@ -247,6 +247,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             global::System.IntPtr ptr0 = _0.__Instance;
+            *((ICharParams.__Internal*) __Instance) = *((ICharParams.__Internal*) ptr0);
             SetupVTables(GetType().FullName == "FREngine.ICharParams");
         }
 

@@ -72,6 +72,7 @@ namespace FREngine
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
                 var __arg0 = _0.__Instance;
+                *((ICharacterRecognitionVariant.__Internal*) __Instance) = *((ICharacterRecognitionVariant.__Internal*) __arg0);
                 SetupVTables(GetType().FullName == "FREngine.ICharacterRecognitionVariant");
             }
         }

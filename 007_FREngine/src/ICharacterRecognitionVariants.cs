@@ -77,6 +77,7 @@ namespace FREngine
                 __ownsNativeInstance = true;
                 NativeToManagedMap[__Instance] = this;
                 var __arg0 = _0.__Instance;
+                *((ICharacterRecognitionVariants.__Internal*) __Instance) = *((ICharacterRecognitionVariants.__Internal*) __arg0);
                 SetupVTables(GetType().FullName == "FREngine.ICharacterRecognitionVariants");
             }
         }

@@ -227,6 +227,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var _0_arg = _0.__Instance;
+            *((ICheckmarkBlock.__Internal*) __Instance) = *((ICheckmarkBlock.__Internal*) _0_arg);
             SetupVTables(GetType().FullName == "FREngine.ICheckmarkBlock");
         }
 

@@ -87,6 +87,7 @@ namespace FREngine
             // A null argument throws ArgumentNullException before any native memory is reserved
             // or registered.
             var ____arg0_ptr = _0 is null ? throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).") : _0.__Instance;
+            *((ICheckmarkGroup.__Internal*) __Instance) = *((ICheckmarkGroup.__Internal*) ____arg0_ptr);
             __Instance = Marshal.AllocHGlobal(sizeof(ICheckmarkGroup.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;

@@ -133,12 +133,13 @@ namespace FREngine
         /// </param>
         private protected ITrainer(global::FREngine.ITrainer _0)
         {
-            // _0 is only checked for null; none of its state is copied into the new instance.
+            // _0 is checked for null; its block is copied into the new instance.
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             __Instance = Marshal.AllocHGlobal(sizeof(ITrainer.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((ITrainer.__Internal*) __Instance) = *((ITrainer.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.ITrainer");
         }
 
@@ -415,6 +416,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(IClassificationEngine.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IClassificationEngine.__Internal*) __Instance) = *((IClassificationEngine.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IClassificationEngine");
         }
 

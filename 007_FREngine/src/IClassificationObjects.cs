@@ -89,6 +89,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IClassificationObjects.__Internal*) __Instance) = *((IClassificationObjects.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IClassificationObjects");
         }
 

@@ -92,6 +92,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IClassificationResult.__Internal*) __Instance) = *((IClassificationResult.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IClassificationResult");
         }
 

@@ -161,6 +161,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             global::FREngine.IEnumerable.NativeToManagedMap[__Instance] = this;
+            *((IClassificationResults.__Internal*) __Instance) = *((IClassificationResults.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IClassificationResults");
         }
 

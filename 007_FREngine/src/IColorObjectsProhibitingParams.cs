@@ -130,6 +130,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IColorObjectsProhibitingParams.__Internal*) __Instance) = *((IColorObjectsProhibitingParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IColorObjectsProhibitingParams");
         }
 

@@ -122,6 +122,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __ptr__0 = (__IntPtr) _0.__Instance;
+            *((IComparator.__Internal*) __Instance) = *((IComparator.__Internal*) __ptr__0);
             SetupVTables(GetType().FullName == "FREngine.IComparator");
         }
 

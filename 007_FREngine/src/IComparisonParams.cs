@@ -147,6 +147,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __ptr__0 = (__IntPtr) _0.__Instance;
+            *((IComparisonParams.__Internal*) __Instance) = *((IComparisonParams.__Internal*) __ptr__0);
             SetupVTables(GetType().FullName == "FREngine.IComparisonParams");
         }
 

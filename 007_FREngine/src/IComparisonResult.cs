@@ -172,6 +172,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IComparisonResult.__Internal*) __Instance) = *((IComparisonResult.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IComparisonResult");
         }
 

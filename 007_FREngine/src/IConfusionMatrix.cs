@@ -99,6 +99,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IConfusionMatrix.__Internal*) __Instance) = *((IConfusionMatrix.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IConfusionMatrix");
         }
 

@@ -95,6 +95,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var native_0 = _0.__Instance;
+            *((ICoordinatesConverter.__Internal*) __Instance) = *((ICoordinatesConverter.__Internal*) native_0);
             SetupVTables(GetType().FullName == "FREngine.ICoordinatesConverter");
         }
 

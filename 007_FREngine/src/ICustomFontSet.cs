@@ -113,6 +113,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __ptr0 = _0.__Instance;
+            *((ICustomFontSet.__Internal*) __Instance) = *((ICustomFontSet.__Internal*) __ptr0);
             SetupVTables(GetType().FullName == "FREngine.ICustomFontSet");
         }
 

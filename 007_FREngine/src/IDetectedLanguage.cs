@@ -230,6 +230,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IDetectedLanguage.__Internal*) __Instance) = *((IDetectedLanguage.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IDetectedLanguage");
         }
 

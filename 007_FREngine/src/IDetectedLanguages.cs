@@ -247,6 +247,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IDetectedLanguages.__Internal*) __Instance) = *((IDetectedLanguages.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IDetectedLanguages");
         }
 

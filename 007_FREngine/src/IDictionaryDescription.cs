@@ -125,6 +125,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IDictionaryDescription.__Internal*) __Instance) = *((IDictionaryDescription.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IDictionaryDescription");
         }
 

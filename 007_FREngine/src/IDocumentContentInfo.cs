@@ -141,6 +141,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __0 = _0.__Instance;
+            *((IDocumentContentInfo.__Internal*) __Instance) = *((IDocumentContentInfo.__Internal*) __0);
             SetupVTables(GetType().FullName == "FREngine.IDocumentContentInfo");
         }
 

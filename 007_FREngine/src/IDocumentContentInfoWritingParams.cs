@@ -178,6 +178,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IDocumentContentInfoWritingParams.__Internal*) __Instance) = *((IDocumentContentInfoWritingParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IDocumentContentInfoWritingParams");
         }
 

@@ -184,6 +184,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IDocumentInformationDictionary.__Internal*) __Instance) = *((IDocumentInformationDictionary.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IDocumentInformationDictionary");
         }
 

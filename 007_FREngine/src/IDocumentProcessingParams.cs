@@ -157,6 +157,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IDocumentProcessingParams.__Internal*) __Instance) = *((IDocumentProcessingParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IDocumentProcessingParams");
         }
 

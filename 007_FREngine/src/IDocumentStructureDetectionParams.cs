@@ -106,6 +106,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __ptr0 = _0.__Instance;
+            *((IDocumentStructureDetectionParams.__Internal*) __Instance) = *((IDocumentStructureDetectionParams.__Internal*) __ptr0);
             SetupVTables(GetType().FullName == "FREngine.IDocumentStructureDetectionParams");
         }
 

@@ -269,6 +269,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IEBookExportParams.__Internal*) __Instance) = *((IEBookExportParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IEBookExportParams");
         }
 

@@ -136,6 +136,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IEmptyPageDetectionParams.__Internal*) __Instance) = *((IEmptyPageDetectionParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IEmptyPageDetectionParams");
         }
         

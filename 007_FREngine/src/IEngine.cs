@@ -148,6 +148,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IEngine.__Internal*) __Instance) = *((IEngine.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IEngine");
         }
         

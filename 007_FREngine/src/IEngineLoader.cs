@@ -104,6 +104,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var ___arg0 = _0.__Instance;
+            *((IEngineLoader.__Internal*) __Instance) = *((IEngineLoader.__Internal*) ___arg0);
             SetupVTables(GetType().FullName == "FREngine.IEngineLoader");
         }
         

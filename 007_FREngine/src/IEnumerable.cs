@@ -97,6 +97,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IEnumerable.__Internal*) __Instance) = *((IEnumerable.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IEnumerable");
         }
 

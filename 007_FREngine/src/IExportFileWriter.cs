@@ -109,6 +109,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
+            *((IExportFileWriter.__Internal*) __Instance) = *((IExportFileWriter.__Internal*) __arg0);
             // The new object gets the same substituted table as one built by the default
             // constructor.
             SetupVTables(this.GetType().FullName == "FREngine.IExportFileWriter");

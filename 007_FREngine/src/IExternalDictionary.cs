@@ -281,6 +281,7 @@ namespace FREngine
       __ownsNativeInstance = true;
       NativeToManagedMap[__Instance] = this;
       var ___0 = _0.__Instance;
+      *((IExternalDictionary.__Internal*) __Instance) = *((IExternalDictionary.__Internal*) ___0);
       SetupVTables(GetType().FullName == "FREngine.IExternalDictionary");
     }
 

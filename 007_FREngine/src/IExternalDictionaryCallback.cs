@@ -102,6 +102,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var ___arg0 = _0.__Instance;
+            *((IExternalDictionaryCallback.__Internal*) __Instance) = *((IExternalDictionaryCallback.__Internal*) ___arg0);
             SetupVTables(GetType().FullName == "FREngine.IExternalDictionaryCallback");
         }
 

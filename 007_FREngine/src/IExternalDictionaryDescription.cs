@@ -108,6 +108,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var ___arg0 = _0.__Instance;
+            *((IExternalDictionaryDescription.__Internal*) __Instance) = *((IExternalDictionaryDescription.__Internal*) ___arg0);
             SetupVTables(GetType().FullName == "FREngine.IExternalDictionaryDescription");
         }
 

@@ -129,7 +129,7 @@ namespace FREngine
 
         /// <summary>
         /// Requires _0 to be non-null, then allocates and registers exactly like the parameterless
-        /// constructor and installs the table. _0 is not read in any other way here.
+        /// constructor and installs the table. _0's block is copied into the new one.
         /// </summary>
         private protected IFRDocument(FREngine.IFRDocument _0)
         {
@@ -137,6 +137,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IFRDocument.__Internal*) __Instance) = *((IFRDocument.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IFRDocument");
         }
 

@@ -822,6 +822,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IFRPage.__Internal*) __Instance) = *((IFRPage.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IFRPage");
         }
 

@@ -131,6 +131,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             global::FREngine.IEnumerable.NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IFRPages.__Internal*) __Instance) = *((IFRPages.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IFRPages");
         }
 

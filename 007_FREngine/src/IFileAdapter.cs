@@ -116,6 +116,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IFileAdapter.__Internal*) __Instance) = *((IFileAdapter.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IFileAdapter");
         }
 

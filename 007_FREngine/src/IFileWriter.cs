@@ -115,6 +115,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IFileWriter.__Internal*) __Instance) = *((IFileWriter.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IFileWriter");
         }
 

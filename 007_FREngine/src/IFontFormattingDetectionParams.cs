@@ -281,6 +281,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IFontFormattingDetectionParams.__Internal*) __Instance) = *((IFontFormattingDetectionParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IFontFormattingDetectionParams");
         }
 

@@ -103,6 +103,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __ptr0 = _0.__Instance;
+            *((IFontSet.__Internal*) __Instance) = *((IFontSet.__Internal*) __ptr0);
             SetupVTables(GetType().FullName == "FREngine.IFontSet");
         }
 

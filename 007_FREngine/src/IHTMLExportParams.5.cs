@@ -67,6 +67,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IHTMLExportParams.__Internal*) __Instance) = *((IHTMLExportParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IHTMLExportParams");
         }
     }

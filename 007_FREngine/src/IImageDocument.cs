@@ -93,8 +93,8 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers exactly like the parameterless constructor. _0 is only checked
-        /// for null: a null throws ArgumentNullException before SetupVTables is reached.
+        /// Allocates and registers exactly like the parameterless constructor. _0's block is copied
+        /// into the new one; a null throws ArgumentNullException before SetupVTables is reached.
         /// </summary>
         private protected IImageDocument(global::FREngine.IImageDocument _0)
         {
@@ -103,6 +103,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IImageDocument.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IImageDocument.__Internal*) __Instance) = *((IImageDocument.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IImageDocument");
         }
 

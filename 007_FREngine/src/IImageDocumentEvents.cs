@@ -68,6 +68,7 @@ namespace FREngine
             if (ReferenceEquals(_0, null))
                 throw new global::System.ArgumentNullException("_0", "Cannot be null because it is a C++ reference (&).");
             var __arg0 = _0.__Instance;
+            *((IImageDocumentEvents.__Internal*) __Instance) = *((IImageDocumentEvents.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IImageDocumentEvents");
         }
 

@@ -209,6 +209,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IImagePasswordCallback.__Internal*) __Instance) = *((IImagePasswordCallback.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IImagePasswordCallback");
         }
 

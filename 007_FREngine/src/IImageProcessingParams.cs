@@ -101,6 +101,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IImageProcessingParams.__Internal*) __Instance) = *((IImageProcessingParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IImageProcessingParams");
         }
 

@@ -117,6 +117,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IImageSource.__Internal*) __Instance) = *((IImageSource.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IImageSource");
         }
 

@@ -111,6 +111,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
+            *((ILanguageDatabase.__Internal*) __Instance) = *((ILanguageDatabase.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ILanguageDatabase");
         }
 

@@ -85,6 +85,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.ILayoutBlocks.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((ILayoutBlocks.__Internal*) __Instance) = *((ILayoutBlocks.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.ILayoutBlocks");
         }
 

@@ -381,6 +381,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ILicense.__Internal*) __Instance) = *((ILicense.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ILicense");
         }
 

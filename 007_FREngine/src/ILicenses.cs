@@ -248,6 +248,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ILicenses.__Internal*) __Instance) = *((ILicenses.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ILicenses");
         }
         /// <summary>

@@ -94,6 +94,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ILicensingConnectionRecoveryCallback.__Internal*) __Instance) = *((ILicensingConnectionRecoveryCallback.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ILicensingConnectionRecoveryCallback");
         }
         

@@ -187,6 +187,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IModel.__Internal*) __Instance) = *((IModel.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IModel");
         }
 

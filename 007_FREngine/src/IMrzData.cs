@@ -171,6 +171,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IMrzData.__Internal*) __Instance) = *((IMrzData.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IMrzData");
         }
 

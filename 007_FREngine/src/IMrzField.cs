@@ -106,6 +106,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var ____arg0 = _0.__Instance;
+            *((IMrzField.__Internal*) __Instance) = *((IMrzField.__Internal*) ____arg0);
             SetupVTables(GetType().FullName == "FREngine.IMrzField");
         }
 

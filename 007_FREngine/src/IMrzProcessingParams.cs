@@ -136,6 +136,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IMrzProcessingParams.__Internal*) __Instance) = *((IMrzProcessingParams.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IMrzProcessingParams");
         }
 

@@ -129,6 +129,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IMrzXmlExportParams.__Internal*) __Instance) = *((IMrzXmlExportParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IMrzXmlExportParams");
         }
 

@@ -318,8 +318,8 @@ namespace FREngine
         }
 
         /// <summary>
-        /// The argument is only checked for null, and a null argument raises ArgumentNullException.
-        /// The remaining setup matches the default constructor.
+        /// A null argument raises ArgumentNullException. The setup matches the default constructor,
+        /// and the argument's block is copied into the new one.
         /// </summary>
         private protected IPDFMRCParams(IPDFMRCParams _0)
         {
@@ -328,6 +328,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(IPDFMRCParams.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IPDFMRCParams.__Internal*) __Instance) = *((IPDFMRCParams.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IPDFMRCParams");
         }
 

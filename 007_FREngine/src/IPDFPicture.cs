@@ -123,6 +123,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __ptr_0 = _0.__Instance;
+            *((IPDFPicture.__Internal*) __Instance) = *((IPDFPicture.__Internal*) __ptr_0);
             SetupVTables(GetType().FullName == "FREngine.IPDFPicture");
         }
 

@@ -100,6 +100,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var ___0 = _0.__Instance;
+            *((IPDFPictureCompressionParams.__Internal*) __Instance) = *((IPDFPictureCompressionParams.__Internal*) ___0);
             SetupVTables(GetType().FullName == "FREngine.IPDFPictureCompressionParams");
         }
 

@@ -135,6 +135,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IPageAnalysisParams.__Internal*) __Instance) = *((IPageAnalysisParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IPageAnalysisParams");
         }
 

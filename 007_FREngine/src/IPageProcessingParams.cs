@@ -145,6 +145,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IPageProcessingParams.__Internal*) __Instance) = *((IPageProcessingParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IPageProcessingParams");
         }
 

@@ -155,6 +155,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IParagraph.__Internal*) __Instance) = *((IParagraph.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IParagraph");
         }
 

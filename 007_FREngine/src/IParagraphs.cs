@@ -185,6 +185,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __ptr_0 = (_0 as global::FREngine.IParagraphs)?.__Instance ?? global::System.IntPtr.Zero;
+            *((IParagraphs.__Internal*) __Instance) = *((IParagraphs.__Internal*) __ptr_0);
             SetupVTables(GetType().FullName == "FREngine.IParagraphs");
         }
 

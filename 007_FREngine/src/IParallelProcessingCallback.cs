@@ -114,6 +114,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IParallelProcessingCallback.__Internal*) __Instance) = *((IParallelProcessingCallback.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IParallelProcessingCallback");
         }
 

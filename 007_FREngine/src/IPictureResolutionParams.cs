@@ -102,6 +102,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var ___0 = _0.__Instance;
+            *((IPictureResolutionParams.__Internal*) __Instance) = *((IPictureResolutionParams.__Internal*) ___0);
             SetupVTables(GetType().FullName == "FREngine.IPictureResolutionParams");
         }
 

@@ -112,6 +112,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IPngExtendedParams.__Internal*) __Instance) = *((IPngExtendedParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IPngExtendedParams");
         }
 

@@ -166,6 +166,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = ReferenceEquals(_0, null) ? global::System.IntPtr.Zero : _0.__Instance;
+            *((IPredefinedLanguages.__Internal*) __Instance) = *((IPredefinedLanguages.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IPredefinedLanguages");
         }
 

@@ -110,6 +110,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var native_0 = _0.__Instance;
+            *((IPrepareImageMode.__Internal*) __Instance) = *((IPrepareImageMode.__Internal*) native_0);
             SetupVTables(GetType().FullName == "FREngine.IPrepareImageMode");
         }
 

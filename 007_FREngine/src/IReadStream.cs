@@ -88,6 +88,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IReadStream.__Internal*) __Instance) = *((IReadStream.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IReadStream");
         }
 

@@ -119,8 +119,8 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Uses _0 only to require that it is non-null; the new wrapper gets its own block, map
-        /// entry and table exactly as the parameterless constructor does.
+        /// Requires _0 to be non-null; the new wrapper gets its own block, map entry and table
+        /// exactly as the parameterless constructor does, and _0's block is copied into it.
         /// </summary>
         private protected IRegion(global::FREngine.IRegion _0)
         {
@@ -129,6 +129,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(global::FREngine.IRegion.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((IRegion.__Internal*) __Instance) = *((IRegion.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.IRegion");
         }
 

@@ -267,6 +267,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IRegionsCollection.__Internal*) __Instance) = *((IRegionsCollection.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IRegionsCollection");
         }
         

@@ -79,6 +79,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IScanCallback.__Internal*) __Instance) = *((IScanCallback.__Internal*) __arg0);
 
             SetupVTables(GetType().FullName == "FREngine.IScanCallback");
         }

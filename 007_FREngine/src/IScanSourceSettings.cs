@@ -130,6 +130,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IScanSourceSettings.__Internal*) __Instance) = *((IScanSourceSettings.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IScanSourceSettings");
         }
 

@@ -105,6 +105,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ISortingBlocksParams.__Internal*) __Instance) = *((ISortingBlocksParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ISortingBlocksParams");
         }
 

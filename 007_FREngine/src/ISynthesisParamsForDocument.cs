@@ -146,6 +146,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ISynthesisParamsForDocument.__Internal*) __Instance) = *((ISynthesisParamsForDocument.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ISynthesisParamsForDocument");
         }
 

@@ -187,6 +187,7 @@ namespace FREngine
             NativeToManagedMap[__Instance] = this;
             {
                 var __arg0 = _0.__Instance;
+                *((ISynthesisParamsForPage.__Internal*) __Instance) = *((ISynthesisParamsForPage.__Internal*) __arg0);
             }
             SetupVTables(GetType().FullName == "FREngine.ISynthesisParamsForPage");
         }

@@ -139,6 +139,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ITableAnalysisParams.__Internal*) __Instance) = *((ITableAnalysisParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ITableAnalysisParams");
         }
 

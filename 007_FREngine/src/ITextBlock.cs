@@ -209,8 +209,8 @@ namespace FREngine
 
         /// <summary>
         /// Follows the same allocation, ownership and map registration steps as the parameterless
-        /// constructor. _0 is only tested for null, which throws ArgumentNullException; none of its
-        /// state is read.
+        /// constructor. A null _0 throws ArgumentNullException; its block is copied into
+        /// the new one.
         /// </summary>
         private protected unsafe ITextBlock(global::FREngine.ITextBlock _0) : this((void*) null, false)
         {
@@ -219,6 +219,7 @@ namespace FREngine
             __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(8);
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((ITextBlock.__Internal*) __Instance) = *((ITextBlock.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.ITextBlock");
         }
 

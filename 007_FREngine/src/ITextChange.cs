@@ -100,6 +100,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ITextChange.__Internal*) __Instance) = *((ITextChange.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ITextChange");
         }
         

@@ -143,6 +143,7 @@ namespace FREngine
             __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((ITextExportParams.__Internal*) __Instance) = *((ITextExportParams.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.ITextExportParams");
         }
 

@@ -136,6 +136,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ITextLayerInjectionParams.__Internal*) __Instance) = *((ITextLayerInjectionParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ITextLayerInjectionParams");
         }
 

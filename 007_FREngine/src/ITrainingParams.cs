@@ -134,6 +134,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ITrainingParams.__Internal*) __Instance) = *((ITrainingParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ITrainingParams");
         }
         

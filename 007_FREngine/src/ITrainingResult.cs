@@ -144,6 +144,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((ITrainingResult.__Internal*) __Instance) = *((ITrainingResult.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.ITrainingResult");
         }
 

@@ -151,6 +151,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             global::FREngine.IEnumerable.NativeToManagedMap[__Instance] = this;
+            *((ITrainingResults.__Internal*) __Instance) = *((ITrainingResults.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.ITrainingResults");
         }
 

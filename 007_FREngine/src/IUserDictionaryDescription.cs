@@ -139,6 +139,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             FREngine.IDictionaryDescription.NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IUserDictionaryDescription.__Internal*) __Instance) = *((IUserDictionaryDescription.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IUserDictionaryDescription");
         }
 

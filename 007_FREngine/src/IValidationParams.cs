@@ -119,6 +119,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IValidationParams.__Internal*) __Instance) = *((IValidationParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IValidationParams");
         }
 

@@ -423,6 +423,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = ReferenceEquals(_0, null) ? IntPtr.Zero : _0.__Instance;
+            *((IVectorPictureBlock.__Internal*) __Instance) = *((IVectorPictureBlock.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IVectorPictureBlock");
         }
 

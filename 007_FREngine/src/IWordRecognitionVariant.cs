@@ -226,6 +226,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __ptr_0 = (_0 as global::FREngine.IWordRecognitionVariant)?.__Instance ?? global::System.IntPtr.Zero;
+            *((IWordRecognitionVariant.__Internal*) __Instance) = *((IWordRecognitionVariant.__Internal*) __ptr_0);
             SetupVTables(GetType().FullName == "FREngine.IWordRecognitionVariant");
         }
 

@@ -83,6 +83,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IWriteStream.__Internal*) __Instance) = *((IWriteStream.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IWriteStream");
         }
 

@@ -444,6 +444,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IXLExportParams.__Internal*) __Instance) = *((IXLExportParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IXLExportParams");
         }
 

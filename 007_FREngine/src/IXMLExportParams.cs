@@ -160,6 +160,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __ptr_0 = _0.__Instance;
+            *((IXMLExportParams.__Internal*) __Instance) = *((IXMLExportParams.__Internal*) __ptr_0);
             SetupVTables(GetType().FullName == "FREngine.IXMLExportParams");
         }
 

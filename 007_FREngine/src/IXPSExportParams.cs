@@ -77,6 +77,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IXPSExportParams.__Internal*) __Instance) = *((IXPSExportParams.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IXPSExportParams");
         }
 

@@ -309,6 +309,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var ____0 = _0.__Instance;
+            *((IJpegExtendedParams.__Internal*) __Instance) = *((IJpegExtendedParams.__Internal*) ____0);
             SetupVTables((GetType().FullName == "FREngine.IJpegExtendedParams"));
         }
 

@@ -206,6 +206,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var ____0 = _0.__Instance;
+            *((IMultipageImageWriter.__Internal*) __Instance) = *((IMultipageImageWriter.__Internal*) ____0);
             SetupVTables((GetType().FullName == "FREngine.IMultipageImageWriter"));
         }
 

@@ -604,6 +604,7 @@ namespace FREngine
             __Instance = Marshal.AllocHGlobal(sizeof(ISeparatorBlock.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((ISeparatorBlock.__Internal*) __Instance) = *((ISeparatorBlock.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.ISeparatorBlock");
         }
 

@@ -68,6 +68,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ISplitRegion.__Internal*) __Instance) = *((ISplitRegion.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ISplitRegion");
         }
 

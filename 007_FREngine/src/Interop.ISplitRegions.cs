@@ -61,6 +61,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((ISplitRegions.__Internal*) __Instance) = *((ISplitRegions.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.ISplitRegions");
         }
 

@@ -98,8 +98,8 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Allocates and registers a block exactly as the parameterless constructor does; _0 is
-        /// checked only for null, throwing ArgumentNullException, and is not otherwise read.
+        /// Allocates and registers a block exactly as the parameterless constructor does; a null
+        /// _0 throws ArgumentNullException, and _0's block is copied into the new one.
         /// </summary>
         private protected ITableCell(ITableCell _0)
         {
@@ -108,6 +108,7 @@ namespace FREngine
             __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(ITableCell.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((ITableCell.__Internal*) __Instance) = *((ITableCell.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.ITableCell");
         }
 

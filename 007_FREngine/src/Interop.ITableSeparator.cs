@@ -107,8 +107,8 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Performs the same allocation and registration as the parameterless constructor. _0 is
-        /// only tested for null, which raises ArgumentNullException, and is not otherwise read.
+        /// Performs the same allocation and registration as the parameterless constructor. A null
+        /// _0 raises ArgumentNullException, and _0's block is copied into the new one.
         /// </summary>
         private protected ITableSeparator(ITableSeparator _0)
         {
@@ -117,6 +117,7 @@ namespace FREngine
             __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(ITableSeparator.__Internal));
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
+            *((ITableSeparator.__Internal*) __Instance) = *((ITableSeparator.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.ITableSeparator");
         }
 

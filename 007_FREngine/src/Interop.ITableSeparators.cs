@@ -252,7 +252,7 @@ namespace FREngine
 
         /// <summary>
         /// Runs the same allocation and registration as the parameterless constructor after
-        /// testing _0. A null _0 throws ArgumentNullException, and _0 is not otherwise read.
+        /// testing _0. A null _0 throws ArgumentNullException, and _0's block is copied into the new one.
         /// </summary>
         private protected ITableSeparators(ITableSeparators _0) : this(null, false)
         {
@@ -261,6 +261,7 @@ namespace FREngine
             __Instance = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(ITableSeparators.__Internal));
             __ownsNativeInstance = true;
             IEnumerable.NativeToManagedMap[__Instance] = this;
+            *((ITableSeparators.__Internal*) __Instance) = *((ITableSeparators.__Internal*) _0.__Instance);
             SetupVTables(GetType().FullName == "FREngine.ITableSeparators");
         }
 

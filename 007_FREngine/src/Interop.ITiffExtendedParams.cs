@@ -337,6 +337,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var ____0 = _0.__Instance;
+            *((ITiffExtendedParams.__Internal*) __Instance) = *((ITiffExtendedParams.__Internal*) ____0);
             SetupVTables((GetType().FullName == "FREngine.ITiffExtendedParams"));
         }
 

@@ -120,6 +120,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IWord.__Internal*) __Instance) = *((IWord.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IWord");
         }
 

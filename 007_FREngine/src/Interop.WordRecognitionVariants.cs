@@ -109,6 +109,7 @@ namespace FREngine
             __ownsNativeInstance = true;
             NativeToManagedMap[__Instance] = this;
             var __arg0 = _0.__Instance;
+            *((IWordRecognitionVariants.__Internal*) __Instance) = *((IWordRecognitionVariants.__Internal*) __arg0);
             SetupVTables(GetType().FullName == "FREngine.IWordRecognitionVariants");
         }
 
