@@ -26,7 +26,7 @@ namespace RecorderUI.Behaviors
          if (AssociatedObject == null)
             return;
 
-         SetMouseActivity(listen: true);
+         SetMouseActivity(listen: CanResize);
          AssociatedObject.Unloaded += AssociatedObject_Unloaded;
       }
 
