@@ -223,7 +223,7 @@ namespace TorroTro
                 _downloadFileName = GetDownloadFileName(
                     downloadName,
                     downloadOptions.DownloadLocation,
-                    updateResponse.DownloadLink.AbsoluteUri);
+                    updateResponse.DownloadLink.AbsolutePath);
 
                 if (HasFileBeenDownloaded(_downloadFileName, _fileHashCode))
                 {
