@@ -88,9 +88,9 @@ namespace PluginCommon.Utils
         private async Task<HttpResponseMessage> DoRequestAsync(Func<Task<HttpResponseMessage>> request)
         {
             bool allRequestsFinished;
-            _requestsAllFinishedSignal.Reset();
             lock (_activeRequestsLock)
             {
+                _requestsAllFinishedSignal.Reset();
                 _activeRequests.Add(request);
             }
 
@@ -100,11 +100,11 @@ namespace PluginCommon.Utils
             {
                 _activeRequests.Remove(request);
                 allRequestsFinished = _activeRequests.Count == 0;
-            }
 
-            if (allRequestsFinished)
-            {
-                _requestsAllFinishedSignal.Set();
+                if (allRequestsFinished)
+                {
+                    _requestsAllFinishedSignal.Set();
+                }
             }
 
             return response;
@@ -197,9 +197,12 @@ namespace PluginCommon.Utils
                 return null;
             }
 
-            _client.DefaultRequestHeaders.Range = new System.Net.Http.Headers.RangeHeaderValue(from, to);
-            var response = await DoRequestAsync(() => _client.GetAsync(endpoint, _cancellationTokenSource.Token));
-            _client.DefaultRequestHeaders.Range = null;
+            var response = await DoRequestAsync(() =>
+            {
+                var message = new HttpRequestMessage(HttpMethod.Get, endpoint);
+                message.Headers.Range = new System.Net.Http.Headers.RangeHeaderValue(from, to);
+                return _client.SendAsync(message, _cancellationTokenSource.Token);
+            });
 
             if (response?.IsSuccessStatusCode == true)
             {
