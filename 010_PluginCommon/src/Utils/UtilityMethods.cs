@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -47,10 +48,15 @@ namespace PluginCommon.Utils
         public static async Task<T> CallOnBackgroundThreadAsync<T>(Func<T> func)
         {
             var result = default(T);
-            var thread = new Thread(() => { result = func(); });
+            Exception error = null;
+            var thread = new Thread(() => { try { result = func(); } catch (Exception ex) { error = ex; } });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             await Task.Factory.StartNew(thread.Join);
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
             return result;
         }
     }
