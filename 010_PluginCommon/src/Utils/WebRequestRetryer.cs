@@ -44,7 +44,7 @@ namespace PluginCommon.Utils
                 {
                     if (!isLastTry)
                     {
-                        await Task.Delay(((1 << iTry) * 1000) + new Random().Next(1001), cancelToken);
+                        await Task.Delay(((1 << iTry) * 1000) + new Random().Next(1001), cancelToken).ContinueWith(_ => { }, TaskScheduler.Default).ConfigureAwait(false);
                     }
                 }
                 catch (TaskCanceledException)
@@ -53,7 +53,7 @@ namespace PluginCommon.Utils
                     {
                         // Sometimes the exception is TaskCanceledException instead of HttpRequestException.
                         // See: https://github.com/dotnet/corefx/issues/20296
-                        await Task.Delay(((1 << iTry) * 1000) + new Random().Next(1001), cancelToken);
+                        await Task.Delay(((1 << iTry) * 1000) + new Random().Next(1001), cancelToken).ContinueWith(_ => { }, TaskScheduler.Default).ConfigureAwait(false);
                     }
                 }
                 catch
@@ -72,10 +72,15 @@ namespace PluginCommon.Utils
                     ShowOrWaitForErrorMessageBox();
                     if (_shouldRetry)
                     {
-                        iTry = 0;
+                        iTry = -1;
                     }
                     else
                     {
+                        if (_masterThreadId == Environment.CurrentManagedThreadId)
+                        {
+                            _masterThreadId = -1;
+                        }
+
                         return null;
                     }
                 }
