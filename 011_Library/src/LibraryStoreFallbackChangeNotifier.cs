@@ -68,11 +68,16 @@ namespace Library
         }
 
         /// <summary>
-        /// This is raised on a watcher thread while the timer belongs to the dispatcher, and the
-        /// shared flags are not locked.
+        /// This is raised on a watcher thread and is passed on to the dispatcher that owns the
+        /// timer, so the shared flags are only used on that thread.
         /// </summary>
         void _fileSystemWatcher_ItemChanged(object sender, FileSystemEventArgs e)
         {
+            if (!_timerFileChanged.Dispatcher.CheckAccess())
+            {
+                _timerFileChanged.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() => _fileSystemWatcher_ItemChanged(sender, e)));
+                return;
+            }
             // Don't receive notifications if we are in full functionality mode
             if (_libraryStore.Status == LibraryStoreStatus.EnabledFullFunctionality) return;
 
@@ -135,8 +140,10 @@ namespace Library
         {
             if (disposing)
             {
-                // The timer is not stopped here, so a pending tick can still notify after
+                // The timer is stopped and unhooked here, so a pending tick does not notify after
                 // disposal.
+                _timerFileChanged.Stop();
+                _timerFileChanged.Tick -= _timerFileChanged_Tick;
                 _fileSystemWatcher.Dispose();
             }
         }
