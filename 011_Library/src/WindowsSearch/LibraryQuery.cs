@@ -231,9 +231,9 @@ namespace Library.WindowsSearch
                         )
                     )
                 {
-                    // These times are UTC, unlike the local times used for indexed items. Duration
+                    // These times are local, the same as the times used for indexed items. Duration
                     // is 0 and size is -1 x -1 because the file is not read.
-                    LibraryItemViewModel item = new LibraryItemViewModel(f.FullName, f.CreationTimeUtc, f.LastWriteTimeUtc, f.Length, 0, -1, -1);
+                    LibraryItemViewModel item = new LibraryItemViewModel(f.FullName, f.CreationTime, f.LastWriteTime, f.Length, 0, -1, -1);
                     if (isInterop)
                     {
                         libraryCollection.InteropList.Add(item);
