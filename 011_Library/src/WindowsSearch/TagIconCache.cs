@@ -13,8 +13,8 @@ using SnagitCommonDotNet.Settings;
 namespace Library.WindowsSearch
 {
     /// <summary>
-    /// Loads tag icons from the library's .metadata folder into memory. The cache is not
-    /// synchronised, so reads can race with a CacheTagsAsync that is still running.
+    /// Loads tag icons from the library's .metadata folder into memory. Access to the cache
+    /// is synchronised, so reads may run while a CacheTagsAsync is still running.
     /// </summary>
     public class TagIconCache : ITagIconCache
     {
@@ -60,7 +60,12 @@ namespace Library.WindowsSearch
 
             try
             {
-                if (!_cache.ContainsKey((prefix,tag)))
+                bool cached;
+                lock (_cacheLock)
+                {
+                    cached = _cache.ContainsKey((prefix, tag));
+                }
+                if (!cached)
                 {
                     // Remove invalid characters from tag name
                     string sanitisedTag = string.Concat(tag.Split(System.IO.Path.GetInvalidFileNameChars()));
@@ -77,7 +82,10 @@ namespace Library.WindowsSearch
                         bitmap.UriSource = new Uri(filePath);
                         bitmap.EndInit();
                         bitmap.Freeze();
-                        _cache[(prefix, tag)] = bitmap;
+                        lock (_cacheLock)
+                        {
+                            _cache[(prefix, tag)] = bitmap;
+                        }
                     }
                 }
             }
@@ -90,12 +98,17 @@ namespace Library.WindowsSearch
         public BitmapSource GetIconForTag(TagPrefix tagPrefix, string tag)
         {
             // Returns null when no icon was cached for the tag.
-            _cache.TryGetValue((tagPrefix, tag), out BitmapSource result);
-            return result;
+            lock (_cacheLock)
+            {
+                _cache.TryGetValue((tagPrefix, tag), out BitmapSource result);
+                return result;
+            }
         }
 
         private readonly ILibraryStore _libraryStore;
 
         private Dictionary<(TagPrefix, string), BitmapSource> _cache = new Dictionary<(TagPrefix, string), BitmapSource>();
+
+        private readonly object _cacheLock = new object();
     }
 }
