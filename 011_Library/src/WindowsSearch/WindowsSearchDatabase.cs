@@ -38,6 +38,8 @@ namespace Library.WindowsSearch
             }
             catch (Exception)
             {
+                connection?.Dispose();
+                connection = null;
             }
             return connection;
         });
