@@ -12,8 +12,10 @@ namespace Library.WindowsSearch
             {
                 // Any failure to reach the service controller, for example a missing service, is
                 // reported as not running.
-                ServiceController controller = new ServiceController("WSearch");
-                return controller.Status == ServiceControllerStatus.Running;
+                using (ServiceController controller = new ServiceController("WSearch"))
+                {
+                    return controller.Status == ServiceControllerStatus.Running;
+                }
             }
             catch (Exception)
             {
