@@ -113,11 +113,14 @@ namespace OneDrive.Import
 
         private async Task<string> DownloadFileAsync(FileSystemFolderViewModel file)
         {
+            string filePath = null;
             try
             {
                 var requestHelper = _authManager.GetAuthenticatedRequestHelper();
-                var filePath = Path.GetTempFileName();
+                filePath = Path.GetTempFileName();
+                var createdTempFile = filePath;
                 filePath = Path.ChangeExtension(filePath, file.Extension);
+                File.Delete(createdTempFile);
 
                 using (var fileStream = new FileStream(filePath, FileMode.Append, FileAccess.Write, FileShare.None))
                 {
@@ -140,6 +143,8 @@ namespace OneDrive.Import
 
                         if (memStream == null)
                         {
+                            fileStream.Close();
+                            File.Delete(filePath);
                             return string.Empty;
                         }
 
@@ -157,6 +162,10 @@ namespace OneDrive.Import
             }
             catch
             {
+                if (filePath != null)
+                {
+                    File.Delete(filePath);
+                }
                 return string.Empty;
             }
         }
