@@ -32,7 +32,7 @@ namespace ObsaDex.CloudServices.OAuthAccessTokenProvider
             }
 
             Scopes = Scopes.Concat(new List<string> { OfflineAccessScope });
-            _cacheKey = new Lazy<string>(() => $"User_{ClientId}_{Audience}_{HashEmail(_email)}");
+            _cacheKey = new Lazy<string>(() => $"User_{ClientId}_{Audience}_{HashEmail(_email)}_{HashEmail(string.Join(" ", Scopes.OrderBy(s => s, StringComparer.Ordinal)))}");
         }
 
         protected override async Task<ObsaDexAccessToken> GetObsaDexAccessTokenAsync()
