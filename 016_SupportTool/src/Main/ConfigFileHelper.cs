@@ -45,10 +45,10 @@ namespace SupportTool.Main
 
         private static string GetConfigFilePathForApp(string application)
         {
-            // Matches the file name as a substring of each full path and takes the first hit in
+            // Matches the file name against the name part of each full path and takes the first hit in
             // search order, ProgramData before LocalAppData; returns null when nothing matches.
             return GetPathsWithConfigFiles()
-                .FirstOrDefault(cf => cf.Contains(GetConfigFileNameForApp(application)));
+                .FirstOrDefault(cf => Path.GetFileName(cf) == GetConfigFileNameForApp(application));
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace SupportTool.Main
             {
                 return false;
             }
-            return new Version(configFile[_versionKey]) <= _supportedVersion;
+            return Version.TryParse(configFile[_versionKey], out var version) && version <= _supportedVersion;
         }
 
         private static IEnumerable<string> GetPathsWithConfigFiles()
