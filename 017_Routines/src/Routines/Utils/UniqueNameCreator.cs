@@ -62,7 +62,7 @@ namespace Routines.Utils
                 directory = directory + Path.DirectorySeparatorChar;
             }
 
-            var directoryPath = Path.GetDirectoryName(directory);
+            var directoryPath = Path.GetDirectoryName(directory) ?? directory;
 
             var fileNameWithoutExtension = Path.GetFileNameWithoutExtension(filenameWithExtension);
             var fileExtension = Path.GetExtension(filenameWithExtension);
