@@ -127,9 +127,9 @@ namespace Identity.Product.Services {
       }
 
       // The prefix is escaped because sanitized user names contain dots. Only a name made of the
-      // prefix plus exactly four numeric parts matches, for example "DOMAIN.user.1.2.3.4". The
-      // two-part names written by GetCacheFilename never match.
-      var reg = new Regex(NeverTranslateClass.NeverTranslate("^") + Regex.Escape(cacheFilenamePrefix ?? GetCacheFilenamePrefix()) + NeverTranslateClass.NeverTranslate(@"(?<ver>\d+(\.\d+){3})$"));
+      // prefix plus two to four numeric parts matches, for example "DOMAIN.user.007.20" as
+      // written by GetCacheFilename, or "DOMAIN.user.1.2.3.4".
+      var reg = new Regex(NeverTranslateClass.NeverTranslate("^") + Regex.Escape(cacheFilenamePrefix ?? GetCacheFilenamePrefix()) + NeverTranslateClass.NeverTranslate(@"(?<ver>\d+(\.\d+){1,3})$"));
 
       var matches = reg.Matches(filename);
       // The pattern is anchored at both ends, so there is at most one match. Zero matches leaves
