@@ -42,6 +42,8 @@ namespace SnagitCommonDotNet.Behaviors
       {
          AssociatedObject.Loaded         -= OnAssociatedObjectLoaded;
          AssociatedObject.StateChanged   -= OnAssociatedObjectStateChanged;
+         HwndSource? hwndSource = HwndSource.FromHwnd(new WindowInteropHelper(AssociatedObject).Handle);
+         hwndSource?.RemoveHook(WndProc);
       }
 
       private void OnAssociatedObjectLoaded(object sender, RoutedEventArgs e)
