@@ -26,6 +26,11 @@ namespace SnagitCommonDotNet.Behaviors
       {
          base.OnDetaching();
          _itemsSourceDescriptor.RemoveValueChanged(AssociatedObject, OnSourcePropertyChanged);
+         if (_collection != null)
+         {
+            _collection.CollectionChanged -= collection_CollectionChanged;
+            _collection = null;
+         }
       }
 
       private void OnSourcePropertyChanged(object sender, EventArgs eventArgs)
