@@ -293,16 +293,28 @@ namespace SnagitCommonDotNet.Controls
             UpdateMinimizeMaximizeButtons();
             UpdateResizeThumbs();
 
-            // A value-changed handler is added on every template application and never removed,
-            // keeping this window referenced by the descriptor.
+            // The value-changed handler is replaced on every template application and removed when
+            // the window closes.
+            var resizeModeDescriptor = DependencyPropertyDescriptor
+	            .FromProperty(ResizeModeProperty, typeof(Window));
+            resizeModeDescriptor?.RemoveValueChanged(this, OnResizeModeChanged);
+            resizeModeDescriptor?.AddValueChanged(this, OnResizeModeChanged);
+        }
+
+        private void OnResizeModeChanged(object sender, EventArgs e)
+        {
+            UpdateMaximizedState();
+            UpdateMinimizeMaximizeButtons();
+            UpdateResizeThumbs();
+        }
+
+        /// <inheritdoc/>
+        protected override void OnClosed(EventArgs e)
+        {
             DependencyPropertyDescriptor
-	            .FromProperty(ResizeModeProperty, typeof(Window))
-	            ?.AddValueChanged(this, (sender, e) =>
-	            {
-		            UpdateMaximizedState();
-		            UpdateMinimizeMaximizeButtons();
-		            UpdateResizeThumbs();
-	            });
+                .FromProperty(ResizeModeProperty, typeof(Window))
+                ?.RemoveValueChanged(this, OnResizeModeChanged);
+            base.OnClosed(e);
         }
 
         private void OnStateChanged(object sender, EventArgs e)
