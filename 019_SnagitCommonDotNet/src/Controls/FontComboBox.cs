@@ -51,8 +51,8 @@ namespace SnagitCommonDotNet.Controls
 
         private void FontComboBox_Loaded(object sender, RoutedEventArgs e)
         {
-            // Runs once; reloading does not re-add handlers or the binding, but Unloaded still
-            // detaches the recent-fonts listener each time.
+            // Runs once; reloading does not re-add handlers or the binding, but Unloaded
+            // detaches the recent-fonts listener, which is restored on the next load.
             Loaded -= FontComboBox_Loaded;
 
             DropDownOpened += FontComboBox_DropDownOpened;
@@ -79,6 +79,19 @@ namespace SnagitCommonDotNet.Controls
         private void FontComboBox_Unloaded(object sender, RoutedEventArgs e)
         {
 	        _fontUtils.RecentFontFamilies.CollectionChanged -= OnRecentFontFamiliesCollectionChanged;
+	        Loaded -= FontComboBox_Reloaded;
+	        Loaded += FontComboBox_Reloaded;
+        }
+
+        private void FontComboBox_Reloaded(object sender, RoutedEventArgs e)
+        {
+	        Loaded -= FontComboBox_Reloaded;
+	        if (_recentHeaderVm != null && !_recentHeaderVm.IsVisible)
+	        {
+		        _fontUtils.RecentFontFamilies.CollectionChanged -= OnRecentFontFamiliesCollectionChanged;
+		        _fontUtils.RecentFontFamilies.CollectionChanged += OnRecentFontFamiliesCollectionChanged;
+		        OnRecentFontFamiliesCollectionChanged(this, null);
+	        }
         }
 
         private void OnAvailableFontsChanged(object sender, EventArgs e)
