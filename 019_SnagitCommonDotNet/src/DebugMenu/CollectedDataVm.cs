@@ -69,14 +69,15 @@ internal sealed class CollectedDataVm : ViewModelBase
     public static string ObsaDexLocalAppDataConfigurationFolder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), ObsaDexSubFolderName);
 
     /// <summary>
-    /// Detaching the handler stops reloads after close; the watcher itself stays enabled until it
-    /// is collected.
+    /// Detaching the handler stops reloads after close; the watcher itself is disposed then as
+    /// well.
     /// </summary>
     public ICommand CloseCommand => _closeCommand ?? (_closeCommand = new RelayCommand(() =>
     {
         if (_watcher != null)
         {
             _watcher.Changed -= FileChanged;
+            _watcher.Dispose();
             _watcher = null;
         }
     }));
