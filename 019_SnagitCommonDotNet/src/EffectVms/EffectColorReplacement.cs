@@ -18,14 +18,14 @@ namespace SnagitCommonDotNet.EffectVms
         private ColorReplacementMode _colorReplacementMode;
 
         /// <summary>
-        /// Each color is rebuilt from its red, green and blue values. Alpha is not passed to these
-        /// constructors, so the clone's colors carry whatever alpha that constructor gives.
+        /// Each color is rebuilt from its red, green and blue values, and its alpha is copied
+        /// across as well, so the clone's colors match the original's.
         /// </summary>
         public EffectColorReplacement Clone()
         {
             var clone = (EffectColorReplacement)MemberwiseClone();
-            clone.OldColor = new InteropColor(OldColor.Red, OldColor.Green, OldColor.Blue);
-            clone.NewColor = new InteropColor(NewColor.Red, NewColor.Green, NewColor.Blue);
+            clone.OldColor = new InteropColor(OldColor.Red, OldColor.Green, OldColor.Blue) { Alpha = OldColor.Alpha };
+            clone.NewColor = new InteropColor(NewColor.Red, NewColor.Green, NewColor.Blue) { Alpha = NewColor.Alpha };
             return clone;
         }
 
