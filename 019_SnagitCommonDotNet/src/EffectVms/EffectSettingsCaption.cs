@@ -43,7 +43,7 @@ namespace SnagitCommonDotNet.EffectVms
         public override EffectSettings Clone()
         {
             var clone = (EffectSettingsCaption)MemberwiseClone();
-            clone.ImageCaption = ImageCaption.Clone();
+            clone.ImageCaption = ImageCaption != null ? ImageCaption.Clone() : null;
             return clone;
         }
 
