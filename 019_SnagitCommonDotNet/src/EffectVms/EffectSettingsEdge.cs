@@ -61,9 +61,11 @@ namespace SnagitCommonDotNet.EffectVms
         public override EffectSettings Clone()
         {
             // Directions, Border and Shadow are replaced with their own copies so the clone does
-            // not share them with the original. The rest of the class relies on the clone's
-            // PropertyChanged handler still pointing at the original object.
+            // not share them with the original. The clone's PropertyChanged handler is rebound
+            // to the clone itself.
             var clone = (EffectSettingsEdge) MemberwiseClone();
+            clone.PropertyChanged -= OnPropertyChanged;
+            clone.PropertyChanged += clone.OnPropertyChanged;
             clone.Directions = new ObservableCollection<Direction>(Directions);
             clone.Border = (EffectSettingsBorder)Border.Clone();
             clone.Shadow = (EffectSettingsShadow)Shadow.Clone();
