@@ -45,8 +45,10 @@ namespace SnagitCommonDotNet.EffectVms
         public override EffectSettings Clone()
         {
             // Border and Shadow are deep-copied so the clone does not share them. The clone's
-            // PropertyChanged handler still refers back to the original instance.
+            // PropertyChanged handler is rebound to the clone itself.
             var clone = (EffectSettingsPerspectiveShear) MemberwiseClone();
+            clone.PropertyChanged -= OnPropertyChanged;
+            clone.PropertyChanged += clone.OnPropertyChanged;
             clone.Border = (EffectSettingsBorder)Border.Clone();
             clone.Shadow = (EffectSettingsShadow)Shadow.Clone();
             return clone;
