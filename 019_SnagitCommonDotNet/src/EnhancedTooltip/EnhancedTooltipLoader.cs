@@ -155,7 +155,7 @@ namespace SnagitCommonDotNet.EnhancedTooltip
         }
 
         /// <summary>
-        /// Sets the tooltip flag on the element, then on a fresh copy of its template's visual
+        /// Sets the tooltip flag on the element, then on its applied template's visual
         /// tree. ScrollViewer templates are skipped the same way as in FindByName.
         /// </summary>
         public static void ToggleToolTips(DependencyObject dependencyObject, bool enable = false)
@@ -169,7 +169,8 @@ namespace SnagitCommonDotNet.EnhancedTooltip
                     return;
                 }
 
-                var templateRoot = element.Template.LoadContent();
+                element.ApplyTemplate();
+                var templateRoot = VisualTreeHelper.GetChildrenCount(element) > 0 ? VisualTreeHelper.GetChild(element, 0) : null;
                 if (templateRoot == null)
                 {
                     return;
@@ -246,11 +247,11 @@ namespace SnagitCommonDotNet.EnhancedTooltip
                     }
 
                     // ScrollViewer is excluded from LoadContent for the reason given in the
-                    // comment above; other controls get a second search in a freshly built
-                    // template copy.
+                    // comment above; other controls get a second search once their template
+                    // has been applied.
                     if (!(control is ScrollViewer))
                     {
-                        var name2 = (control.Template.LoadContent() as FrameworkElement)?.FindName(soughtName);
+                        var name2 = control.ApplyTemplate() ? control.Template.FindName(soughtName, control) : null;
                         if (name2 != null)
                         {
                             return name2 as DependencyObject;
