@@ -35,12 +35,14 @@ namespace SnagitCommonDotNet.IUE
 
             Loaded += OnPopupLoaded;
             Opened += OnPopupOpened;
+            Closed += OnPopupClosed;
+        }
 
-            // These handlers are attached per instance to a static source and are never removed,
-            // so that source keeps every popup alive.
-            ParentWindow.WindowActivated += OnParentWindowActivated;
-            ParentWindow.WindowHidden += OnParentWindowHidden;
-            ParentWindow.WindowPositionChanged += OnParentWindowPositionChanged;
+        private void OnPopupClosed(object sender, EventArgs eventArgs)
+        {
+            ParentWindow.WindowActivated -= OnParentWindowActivated;
+            ParentWindow.WindowHidden -= OnParentWindowHidden;
+            ParentWindow.WindowPositionChanged -= OnParentWindowPositionChanged;
         }
 
         private void OnPopupLoaded(object sender, RoutedEventArgs e)
@@ -53,6 +55,15 @@ namespace SnagitCommonDotNet.IUE
 
         private void OnPopupOpened(object sender, EventArgs eventArgs)
         {
+            // These handlers are attached per instance to a static source only while the popup is
+            // open, and are removed when it closes.
+            ParentWindow.WindowActivated -= OnParentWindowActivated;
+            ParentWindow.WindowHidden -= OnParentWindowHidden;
+            ParentWindow.WindowPositionChanged -= OnParentWindowPositionChanged;
+            ParentWindow.WindowActivated += OnParentWindowActivated;
+            ParentWindow.WindowHidden += OnParentWindowHidden;
+            ParentWindow.WindowPositionChanged += OnParentWindowPositionChanged;
+
             // The topmost state is synced on open, since the activation event may have fired
             // earlier.
             SetTopmostState(ParentWindow.IsActive);
