@@ -40,6 +40,12 @@ namespace SnagitCommonDotNet.IUE
             // restore the left-handed menu alignment at any time.
             AlwaysAlignRightHanded();
             SystemParameters.StaticPropertyChanged += SystemParametersOnStaticPropertyChanged;
+            Opened += (s, args) =>
+            {
+                AlwaysAlignRightHanded();
+                SystemParameters.StaticPropertyChanged -= SystemParametersOnStaticPropertyChanged;
+                SystemParameters.StaticPropertyChanged += SystemParametersOnStaticPropertyChanged;
+            };
         }
 
         private void SystemParametersOnStaticPropertyChanged(object? sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -68,6 +74,7 @@ namespace SnagitCommonDotNet.IUE
 
         private void CoachmarkPopup_Closed(object? sender, EventArgs e)
         {
+            SystemParameters.StaticPropertyChanged -= SystemParametersOnStaticPropertyChanged;
             // Assumes the DataContext is always a CoachmarkVm; any other DataContext throws an
             // invalid cast here on close.
             if (((CoachmarkVm)this.DataContext).IsLastStep)
