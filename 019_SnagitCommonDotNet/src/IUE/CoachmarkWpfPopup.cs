@@ -71,6 +71,8 @@ namespace SnagitCommonDotNet.IUE
 
         private void OnPopupUnloaded(object sender, RoutedEventArgs e)
         {
+            _alreadyLoaded = false;
+            Child?.RemoveHandler(PreviewMouseLeftButtonDownEvent, new MouseButtonEventHandler(OnChildPreviewMouseLeftButtonDown));
             if (_parentWindow == null)
             {
                 return;
