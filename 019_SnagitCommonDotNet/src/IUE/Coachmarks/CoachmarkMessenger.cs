@@ -69,8 +69,12 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
             {
                 SendIPCSignal(IPCNotifyWhich.ipcContinueCoachMarkWorkflow, walkthroughMode);
             };
-            bgWorker.RunWorkerCompleted += (_, _) =>
+            bgWorker.RunWorkerCompleted += (_, e) =>
             {
+                if (e.Error != null)
+                {
+                    return;
+                }
                 callback?.Invoke();
             };
             bgWorker.RunWorkerAsync();
