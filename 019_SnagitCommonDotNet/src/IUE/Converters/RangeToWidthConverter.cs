@@ -22,7 +22,7 @@ namespace SnagitCommonDotNet.IUE.Converters
 			var max = System.Convert.ToDouble(values[2]);
 			var width = System.Convert.ToDouble(values[3]);
 			var range = max - min;
-			return (value - min) / range * width;
+			return range == 0 ? 0.0 : (value - min) / range * width;
 		}
 
 		public object[] ConvertBack(object value,
