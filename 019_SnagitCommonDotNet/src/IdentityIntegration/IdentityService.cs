@@ -384,7 +384,8 @@ namespace SnagitCommonDotNet.IdentityIntegration
 
     public void CloseIdentityWindow()
     {
-      _accountController.GetIdentityWindow().ModalResult = Outcome.Negative;
+      var identityWindow = _accountController?.GetIdentityWindow();
+      if (identityWindow != null) identityWindow.ModalResult = Outcome.Negative;
       _accountController?.GetIdentityWindow()?.Shutdown();
     } 
 
