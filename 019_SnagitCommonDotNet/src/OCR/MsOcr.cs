@@ -259,7 +259,11 @@ namespace SnagitCommonDotNet.OCR
             var sb = new StringBuilder();
             foreach (char c in text)
             {
-                if (c <= 127)
+                if (c == '\\' || c == '{' || c == '}')
+                {
+                    sb.Append('\\').Append(c);
+                }
+                else if (c <= 127)
                 {
                     sb.Append(c);
                 }
