@@ -136,6 +136,8 @@ namespace SnagitCommonDotNet.OCR
 
                                 paragraphMetadata.Add(metadata);
                             }
+
+                            paragraphNumber++;
                         }
 
                         if (granularity == OcrGranularity.Paragraph)
@@ -231,9 +233,18 @@ namespace SnagitCommonDotNet.OCR
             {
                 // GetHbitmap creates a new GDI object every call, so it is deleted below once the
                 // dominant colours have been read.
-                IntPtr hBitmap = sourceBitmap.GetHbitmap();
+                Rectangle cropRect = Rectangle.Intersect(topLevelRect, new Rectangle(0, 0, sourceBitmap.Width, sourceBitmap.Height));
+                IntPtr hBitmap = IntPtr.Zero;
 
-                var cvResult = _cvController.GetDominantColors(hBitmap, 2);
+                if (cropRect.Width > 0 && cropRect.Height > 0)
+                {
+                    using (var region = sourceBitmap.Clone(cropRect, sourceBitmap.PixelFormat))
+                    {
+                        hBitmap = region.GetHbitmap();
+                    }
+                }
+
+                var cvResult = hBitmap != IntPtr.Zero ? _cvController.GetDominantColors(hBitmap, 2) : null;
 
                 // The first of the two dominant colours is taken as the background and the second
                 // as the text colour. Any other count leaves colors at default and drops to the
