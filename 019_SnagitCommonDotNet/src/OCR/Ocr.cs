@@ -228,7 +228,7 @@ namespace SnagitCommonDotNet.OCR
                         string rtf = ((BackgroundWorkerRunWorkerCompletedArgs) e.Result).rtf;
                         // The Windows Forms control converts RTF to text so an empty recognition
                         // can be detected before anything is shown.
-                        var textBox = new System.Windows.Forms.RichTextBox { Rtf = rtf };
+                        using (var textBox = new System.Windows.Forms.RichTextBox { Rtf = rtf })
                         if (textBox.TextLength > 0)
                         {
                             bool copyToClipboard = ((BackgroundWorkerRunWorkerCompletedArgs) e.Result).copyToClipboard;
