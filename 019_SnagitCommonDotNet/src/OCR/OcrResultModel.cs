@@ -154,7 +154,7 @@ namespace SnagitCommonDotNet.OCR
             try
             {
                 using (var stream = new MemoryStream())
-                using (var writer = new StreamWriter(stream, Encoding.Unicode))
+                using (var writer = new StreamWriter(stream, new UTF8Encoding(false)))
                 {
                     writer.Write(rtf);
                     writer.Flush();
