@@ -18,6 +18,13 @@ namespace SnagitCommonDotNet.OCR
 			element.SetValue(SyncWithViewModelProperty, value);
 		}
 
+		private static readonly DependencyProperty PendingLoadedHandlerProperty =
+			DependencyProperty.RegisterAttached(
+				"PendingLoadedHandler",
+				typeof(RoutedEventHandler),
+				typeof(RichTextBoxBehaviors),
+				new PropertyMetadata(null));
+
 		public static bool GetSyncWithViewModel(DependencyObject element)
 		{
 			return (bool)element.GetValue(SyncWithViewModelProperty);
@@ -43,14 +50,18 @@ namespace SnagitCommonDotNet.OCR
 				rtb.Loaded -= onLoaded;
 			};
 
+			var pending = (RoutedEventHandler)rtb.GetValue(PendingLoadedHandlerProperty);
+			if (pending != null) rtb.Loaded -= pending;
+			rtb.SetValue(PendingLoadedHandlerProperty, onLoaded);
+
 			if (e.NewValue is bool && (bool)e.NewValue)
 			{
 				rtb.Loaded += onLoaded;
 			}
 			else
 			{
-				// This removes a newly created delegate, not the one added earlier, so turning the
-				// flag off does not detach a pending handler.
+				// Any handler added earlier was already detached above, so turning the
+				// flag off leaves no pending handler.
 				rtb.Loaded -= onLoaded;
 			}
 		}
