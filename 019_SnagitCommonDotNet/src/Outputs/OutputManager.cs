@@ -310,8 +310,10 @@ namespace SnagitCommonDotNet.Outputs
             // A failure while converting or saving the icon is ignored, so no file may be written.
             try
             {
-                Bitmap bmp = output.PluginIcon.ToBitmap();
-                bmp.Save(filePathToSaveTo, System.Drawing.Imaging.ImageFormat.Png);
+                using (Bitmap bmp = output.PluginIcon.ToBitmap())
+                {
+                    bmp.Save(filePathToSaveTo, System.Drawing.Imaging.ImageFormat.Png);
+                }
             }
             catch
             {
