@@ -248,6 +248,12 @@ namespace SnagitCommonDotNet.Outputs
                 return;
             }
 
+            if (_outputFinishedTimer != null)
+            {
+                _outputFinishedTimer.Stop();
+                _outputFinishedTimer.Tick -= OnOutputFinishedTimerTick;
+            }
+
             _outputFinishedTimer = new DispatcherTimer
             {
                 Interval = TimeSpan.FromSeconds(3.0)
