@@ -85,6 +85,7 @@ namespace SnagitCommonDotNet.ProgramOutput
                         // null if none came back.
                         SelectedSettings.Executable = dlg.FileNames.FirstOrDefault();
                     }
+                    dlg.Dispose();
                 }));
             }
         }
