@@ -113,7 +113,17 @@ namespace SnagitCommonDotNet.Progress
             if(newValue == -1)
             {
                 _viewModel.Indeterminate = true;
-                TaskbarManager.Instance?.SetProgressState(TaskbarProgressBarState.Indeterminate);
+                if (!_closed)
+                {
+                    try
+                    {
+                        TaskbarManager.Instance?.SetProgressState(TaskbarProgressBarState.Indeterminate);
+                    }
+                    catch (System.InvalidOperationException)
+                    {
+
+                    }
+                }
                 return _canceled;
             }
             else
