@@ -109,14 +109,14 @@ namespace SnagitCommonDotNet.ShareHistory
             get
             {
                 // The date uses the UI culture's long pattern and culture. The time uses the long
-                // pattern but formats with the thread's current culture.
+                // pattern and formats with the same culture.
                 var currentCulture = new System.Globalization.CultureInfo(System.Globalization.CultureInfo.CurrentUICulture.IetfLanguageTag);
                 var dateFormat = currentCulture.DateTimeFormat.LongDatePattern;
                 var timeFormat = currentCulture.DateTimeFormat.LongTimePattern;
 
                 return string.Format(System.Globalization.CultureInfo.CurrentUICulture, SnagitCommonDotNetRes.Resources.ShareHistoryTimeText,
                     EventTime.ToString(dateFormat, currentCulture),
-                    EventTime.ToString(timeFormat));
+                    EventTime.ToString(timeFormat, currentCulture));
             }
         }
 
