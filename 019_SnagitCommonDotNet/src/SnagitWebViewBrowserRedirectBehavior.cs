@@ -36,13 +36,14 @@ namespace SnagitCommonDotNet
         protected override void OnAttached()
         {
             this.AssociatedObject.NavigationStarting += AssociatedObjectNavigationStarted;
-            // Loaded is not unsubscribed in OnDetaching, unlike NavigationStarting.
+            // Loaded is unsubscribed in OnDetaching, like NavigationStarting.
             this.AssociatedObject.Loaded += AssociatedObjectLoaded;
         }
 
         protected override void OnDetaching()
         {
             this.AssociatedObject.NavigationStarting -= AssociatedObjectNavigationStarted;
+            this.AssociatedObject.Loaded -= AssociatedObjectLoaded;
         }
 
         private void AssociatedObjectLoaded(object sender, RoutedEventArgs e)
