@@ -203,9 +203,9 @@ namespace SnagitCommonDotNet.Survey
 			}
 			foreach(var question in SurveyQuestions.Where(x => x != null))
 			{
-				// The returned task is not awaited, so the loop does not wait for each save to
-				// finish.
-				SaveSurveyAnswer(question, isSkipped);
+				// Each save finishes before the next starts, since the answers share the identity
+				// survey, and failures surface to the caller.
+				SaveSurveyAnswer(question, isSkipped).Wait();
 			}
 
 			if(!isSkipped)
@@ -257,9 +257,17 @@ namespace SnagitCommonDotNet.Survey
 
 		private async void SignInAndSaveAsync()
 		{
-			_exitMode = ExitMode.SignInToSave;
-			await Task.Run(() => SaveResponses(false));
-			await Task.Run(() => SignInAsync());
+			try
+			{
+				IsBusy = true;
+				_exitMode = ExitMode.SignInToSave;
+				await Task.Run(() => SaveResponses(false));
+				await Task.Run(() => SignInAsync());
+			}
+			finally
+			{
+				IsBusy = false;
+			}
 		}
 
 		private async void SkipAsync(Window window)
