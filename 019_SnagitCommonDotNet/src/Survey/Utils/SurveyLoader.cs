@@ -134,9 +134,10 @@ namespace SnagitCommonDotNet.Survey.Utils
 
 			for(int index = 0; index < questions1.Length; ++index)
 			{
-				var matchingId = (questions1[index] is null && questions2[index] is null) || (questions1[index].Id == questions2[index].Id);
-				var matchingAnswers = (questions1[index].Answers is null && questions2[index].Answers is null) ||
-									  (questions1[index].Answers.Length == questions2[index].Answers.Length);
+				var matchingId = (questions1[index] is null && questions2[index] is null) ||
+								 (!(questions1[index] is null) && !(questions2[index] is null) && questions1[index].Id == questions2[index].Id);
+				var matchingAnswers = (questions1[index]?.Answers is null && questions2[index]?.Answers is null) ||
+									  (questions1[index]?.Answers?.Length == questions2[index]?.Answers?.Length);
 
 				if(!matchingId || !matchingAnswers)
 				{
