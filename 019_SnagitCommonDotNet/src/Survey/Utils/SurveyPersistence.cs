@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using SnagitCommonDotNet.Survey.Model;
@@ -84,14 +85,20 @@ namespace SnagitCommonDotNet.Survey.Utils
                 return false;
             }
 
-            foreach (var answer in savedLocally)
-            {
-                // Not awaited, so the web API posts may still be running after this method
-                // returns. Each call starts from the answer's stored state.
-                SaveAnswer(answer);
-            }
+            // The answers are saved one after another but not awaited here, so the web API posts
+            // may still be running after this method returns. Each save starts from the answer's
+            // stored state.
+            SyncAnswersInOrder(savedLocally.ToList());
 
             return true;
+        }
+
+        private async Task SyncAnswersInOrder(List<SurveyAnswer> answers)
+        {
+            foreach (var answer in answers)
+            {
+                await SaveAnswer(answer);
+            }
         }
 
         private bool SaveLocally(SurveyAnswer answer)
