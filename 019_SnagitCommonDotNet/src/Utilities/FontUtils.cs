@@ -109,6 +109,7 @@ namespace SnagitCommonDotNet.Utilities
 						privateFontCollection.AddFontFile(filename);
 					}
 					systemFonts.AddRange(privateFontCollection.Families.Select((global::System.Drawing.FontFamily family) => family.Name));
+					privateFontCollection.Dispose();
 					systemFonts.Sort();
 					// Results of CanGenerateFont are cached per family name across runs, because
 					// testing each font is slow. Once a name is cached it is never rechecked.
