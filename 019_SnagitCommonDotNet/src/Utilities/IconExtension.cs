@@ -26,8 +26,8 @@ namespace SnagitCommonDotNet.Utilities
 			// Source must be an absolute URI.
 			BitmapDecoder bitmapDecoder = BitmapDecoder.Create(new Uri(Source), BitmapCreateOptions.DelayCreation, BitmapCacheOption.Default);
 			// Takes the frame whose width equals Size, otherwise the smallest. Multiple frames of
-			// equal width make SingleOrDefault throw.
-			BitmapFrame bitmapFrame = bitmapDecoder.Frames.SingleOrDefault((BitmapFrame frame) => frame.Width == (double)Size);
+			// equal width yield the first of them.
+			BitmapFrame bitmapFrame = bitmapDecoder.Frames.FirstOrDefault((BitmapFrame frame) => frame.Width == (double)Size);
 			if (bitmapFrame == null)
 			{
 				bitmapFrame = bitmapDecoder.Frames.OrderBy((BitmapFrame frame) => frame.Width).First();
