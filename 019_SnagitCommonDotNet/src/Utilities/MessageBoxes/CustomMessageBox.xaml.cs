@@ -196,6 +196,7 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
                 IntPtr hbitmap = bitmap.GetHbitmap();
                 _model.BannerImage = Imaging.CreateBitmapSourceFromHBitmap(hbitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
                 GDI32.DeleteObject(hbitmap);
+                bitmap.Dispose();
             }
         }
 
