@@ -203,6 +203,13 @@ namespace SnagitCommonDotNet.Utilities
             return new PointHitTestResult(this, hitTestParameters.HitPoint);
         }
 
+        protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
+        {
+            base.OnRenderSizeChanged(sizeInfo);
+            textGeometry = null;
+            InvalidateVisual();
+        }
+
         /// <summary>
         /// Any text or font change drops the cached geometry and asks for a new layout and render.
         /// </summary>
@@ -237,7 +244,11 @@ namespace SnagitCommonDotNet.Utilities
             var typeface = new Typeface(FontFamily, FontStyle, FontWeight, FontStretch);
             if (typeface != null && typeface.TryGetGlyphTypeface(out var glyphTypeface))
             {
-                // A null Text throws here; an empty Text gives zero-length arrays.
+                // A null Text draws nothing; an empty Text gives zero-length arrays.
+                if (Text == null)
+                {
+                    return;
+                }
                 var glyphIndices = new ushort[Text.Length];
                 var advanceWidths = new double[Text.Length];
                 for (var n = 0; n < Text.Length; n++)
@@ -272,7 +283,7 @@ namespace SnagitCommonDotNet.Utilities
                 var textBounds = textGeometry.Bounds;
 
                 // Positions depend on ActualWidth and ActualHeight from when the geometry was
-                // built; later size changes alone do not rebuild it.
+                // built; a size change drops the geometry so it is rebuilt.
                 var x = 0d;
                 switch (HorizontalAlignment)
                 {
