@@ -254,7 +254,17 @@ namespace SnagitCommonDotNet.Utilities.Wrappers
                 var info = new NativeMethods.SHFILEINFO();
                 // SHGFI_ICON | SHGFI_SMALLICON
                 NativeMethods.SHGetFileInfo(path, 0, ref info, (uint)Marshal.SizeOf(info), 0x101u);
-                return Imaging.CreateBitmapSourceFromHIcon(info.hIcon, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                try
+                {
+                    return Imaging.CreateBitmapSourceFromHIcon(info.hIcon, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                }
+                finally
+                {
+                    if (info.hIcon != IntPtr.Zero)
+                    {
+                        NativeMethods.DestroyIcon(info.hIcon);
+                    }
+                }
             }
             catch (Exception ex)
             {
