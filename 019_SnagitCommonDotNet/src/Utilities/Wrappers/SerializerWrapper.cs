@@ -29,12 +29,11 @@ namespace SnagitCommonDotNet.Utilities.Wrappers
         }
 
         /// <summary>
-        /// The extension match is case-sensitive: ".XML" falls into the default branch and is read
-        /// as JSON.
+        /// The extension match ignores case: ".XML" is read as XML.
         /// </summary>
         private void InitializeSerializer(string filePath)
         {
-            var extension = Path.GetExtension(filePath);
+            var extension = Path.GetExtension(filePath)?.ToLowerInvariant();
             switch (extension)
             {
                 case ".xml":
