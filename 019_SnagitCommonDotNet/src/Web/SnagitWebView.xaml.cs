@@ -35,6 +35,7 @@ namespace SnagitCommonDotNet.Web
       private enum JsMouseEvents { MouseEnter, MouseLeave }
 
       private bool _webViewInitialized;
+      private bool _webViewInitializing;
 
       public bool ShowOpenInBrowser
       {
@@ -138,7 +139,10 @@ namespace SnagitCommonDotNet.Web
             return;
          }
 
-         Enum.TryParse(message, out JsMouseEvents mouseEvent);
+         if (!Enum.TryParse(message, out JsMouseEvents mouseEvent))
+         {
+            return;
+         }
          switch (mouseEvent)
          {
             case JsMouseEvents.MouseEnter:
@@ -225,8 +229,16 @@ namespace SnagitCommonDotNet.Web
          //If that fails, let the webpage handle it.
          try
          {
-            System.Diagnostics.Process.Start(e.Uri);
-            e.Handled = true;
+            if (Uri.TryCreate(e.Uri, UriKind.Absolute, out var uri) &&
+                (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
+            {
+               System.Diagnostics.Process.Start(uri.AbsoluteUri);
+               e.Handled = true;
+            }
+            else
+            {
+               e.Handled = false;
+            }
          }
          catch
          {
@@ -240,13 +252,14 @@ namespace SnagitCommonDotNet.Web
       [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "descriptor")]
       private async void InitializeWebView()
       {
-         if (WebView == null || Source == null || _webViewInitialized)
+         if (WebView == null || Source == null || _webViewInitialized || _webViewInitializing)
          {
             return;
          }
 
          var execPath = Assembly.GetExecutingAssembly().Location;
          var localFilesPath = Path.GetDirectoryName(execPath);
+         _webViewInitializing = true;
 
          try
          {
@@ -293,6 +306,10 @@ namespace SnagitCommonDotNet.Web
                                   OnWebView2InitializationError?.Invoke(null, EventArgs.Empty);
                                   ShowNoConnectionView();
                                });
+         }
+         finally
+         {
+            _webViewInitializing = false;
          }
       }
 
