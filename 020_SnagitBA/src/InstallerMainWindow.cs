@@ -235,6 +235,7 @@ namespace SnagitBA
 
         private void SnagitDetectionComplete(bool isSnagitRunning)
         {
+            this.IsBlocked = isSnagitRunning;
             // Nothing happens once the finished page is showing or while the product is still
             // running.
             if (!isSnagitRunning && (string.Compare(this.InstallerStates.CurrentState.Name, "MainPage_FinishedVisible") != 0))
