@@ -31,6 +31,7 @@ namespace SnagitBA.Localization
         DependencyObject _targetObject;
         DependencyProperty _targetProperty;
         Action<string> _updateAction;
+        bool _provided;
 
         public ResxExtension(string resourceName)
         {
@@ -44,9 +45,6 @@ namespace SnagitBA.Localization
         {
             if (serviceProvider.GetService(typeof(IProvideValueTarget)) is IProvideValueTarget provideValueTarget)
             {
-                _targetObject = provideValueTarget.TargetObject as DependencyObject;
-                CultureObserver.CultureChanged += OnCultureChanged;
-
                 // Inside templates and styles the target is a shared placeholder object; returning
                 // the extension itself lets WPF call ProvideValue again for each real element, and
                 // the update action does nothing.
@@ -54,6 +52,23 @@ namespace SnagitBA.Localization
                 {
                     _updateAction = _ => { };
                     return this;
+                }
+
+                if (_provided)
+                    return new ResxExtension(ResourceName).ProvideValue(serviceProvider);
+                _provided = true;
+
+                _targetObject = provideValueTarget.TargetObject as DependencyObject;
+                CultureObserver.CultureChanged += OnCultureChanged;
+                if (_targetObject is FrameworkElement element)
+                {
+                    element.Loaded += OnTargetLoaded;
+                    element.Unloaded += OnTargetUnloaded;
+                }
+                else if (_targetObject is FrameworkContentElement contentElement)
+                {
+                    contentElement.Loaded += OnTargetLoaded;
+                    contentElement.Unloaded += OnTargetUnloaded;
                 }
 
                 if (provideValueTarget.TargetProperty is DependencyProperty)
@@ -79,6 +94,18 @@ namespace SnagitBA.Localization
             var resourceValue = Resources.ResourceManager.GetString(ResourceName);
 
             _updateAction?.Invoke(resourceValue);
+        }
+
+        void OnTargetLoaded(object sender, RoutedEventArgs e)
+        {
+            CultureObserver.CultureChanged -= OnCultureChanged;
+            CultureObserver.CultureChanged += OnCultureChanged;
+            OnCultureChanged(sender, e);
+        }
+
+        void OnTargetUnloaded(object sender, RoutedEventArgs e)
+        {
+            CultureObserver.CultureChanged -= OnCultureChanged;
         }
 
         private bool _disposed;
