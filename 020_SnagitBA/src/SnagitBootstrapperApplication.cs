@@ -993,8 +993,10 @@ namespace SnagitBA
                                 engine.Log(LogLevel.Error, "The last side-by-side major's install location is the same as the current major's target install location.");
                                 Exit((int)ErrorCode.ERROR_INSTALL_FAILURE);
                             }
-
-                            this.Install();
+                            else
+                            {
+                                this.Install();
+                            }
                         }
                         else
                         {
