@@ -55,7 +55,7 @@ namespace SnagitBA
          }
 
          // Get the expected default location: C:\Program Files\ObsaDex\Snagit\
-         string programFilesPath = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
+         string programFilesPath = Environment.GetEnvironmentVariable("ProgramW6432") ?? Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
 
          // Version 26 and above use version-independent default paths
          string expectedDefaultPath = majorVersion > int.Parse("25") ? Path.Combine(programFilesPath, "ObsaDex", "Snagit") : Path.Combine(programFilesPath, "ObsaDex", string.Format("Snagit {0}", 2000 + majorVersion));
