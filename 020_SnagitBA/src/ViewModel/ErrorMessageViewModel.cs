@@ -137,6 +137,9 @@ namespace SnagitBA.ViewModel
             catch (FileNotFoundException)
             {
             }
+            catch (System.ComponentModel.Win32Exception)
+            {
+            }
         }
 
         public ICommand LogFileLinkCommand
