@@ -193,7 +193,7 @@ namespace UserPatternTrainingUtility
             // browsePatternDialog
             // 
             this.browsePatternDialog.FileName = "*.ptn";
-            this.browsePatternDialog.Filter = "Patten File (*.ptn)|*ptn";
+            this.browsePatternDialog.Filter = "Patten File (*.ptn)|*.ptn";
             // 
             // saveUserPatternDialog
             // 
