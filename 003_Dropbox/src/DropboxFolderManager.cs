@@ -80,17 +80,19 @@ namespace Dropbox
             AsyncHelper.Invoke(() =>
             {
                 var folderMetaData = DropboxApi.GetMetadata(folder.FolderPath);
-                // If the metadata request fails, the placeholder stays and IsLoadingChildren stays
-                // true.
                 if (folderMetaData != null)
                 {
                     AddChildrenToFolder(folder, folderMetaData);
-                    System.Windows.Application.Current.Dispatcher.Invoke(() =>
-                    {
-                        folder.IsLoadingChildren = false;
-                        folder.OnChildrenLoaded();
-                    });
                 }
+                System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                {
+                    if (folderMetaData == null)
+                    {
+                        folder.Items.Clear();
+                    }
+                    folder.IsLoadingChildren = false;
+                    folder.OnChildrenLoaded();
+                });
             });
         }
 
