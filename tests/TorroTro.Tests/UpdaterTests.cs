@@ -170,6 +170,19 @@ namespace TorroTro.Tests
         }
 
         [Fact]
+        public async Task Download_LinkWithAQuery_KeepsOnlyTheFileExtension()
+        {
+            var installer = Installer("exit 0");
+            var catalog = Catalog(installer, Sha256(installer));
+            System.IO.File.WriteAllText(catalog, System.IO.File.ReadAllText(catalog).Replace("setup.exe\"", "setup.exe?sig=1\""));
+            var responses = await _updater.CheckForUpdatesAsync(new ProductInfo("Capture", new Version(2, 0), Ring.Production, ServerEnvironment.Local(catalog)));
+
+            var download = await DownloadAsync(responses[0]);
+
+            Assert.Equal(Path.Combine(_folder, "downloads", "CaptureUpdate.exe"), download.completed.Result.InstallerPath);
+        }
+
+        [Fact]
         public async Task Download_IntoAMissingFolder_RaisesTheDownloadError()
         {
             var installer = Installer("exit 0");
