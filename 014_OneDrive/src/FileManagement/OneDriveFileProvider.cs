@@ -113,12 +113,16 @@ namespace OneDrive.FileManagement
             if (!string.IsNullOrEmpty(rootChildrenJson))
             {
                 AddChildrenToFolder(folder, rootChildrenJson);
-                Application.Current.Dispatcher.Invoke(() =>
-                {
-                    folder.IsLoadingChildren = false;
-                    folder.OnChildrenLoaded();
-                });
             }
+            Application.Current.Dispatcher.Invoke(() =>
+            {
+                if (string.IsNullOrEmpty(rootChildrenJson))
+                {
+                    folder.Items.Clear();
+                }
+                folder.IsLoadingChildren = false;
+                folder.OnChildrenLoaded();
+            });
         }
 
         private void AddChildrenToFolder(OneDriveFile parent, string childrenJson)
