@@ -130,6 +130,10 @@ namespace ObsaDex.CloudServices.OAuthAccessTokenProvider.Tests
             var user = await factory.CreateResourceOwnerPasswordCredentialAccessTokenProvider(Email, Password, null).GetAuthorizationHeadersAsync();
             Assert.NotEqual(client.AccessToken.AccessToken, user.AccessToken.AccessToken);
             Assert.Equal(user.AccessToken.AccessToken, (await factory.CreateResourceOwnerPasswordCredentialAccessTokenProvider(Email, Password, null).GetAuthorizationHeadersAsync()).AccessToken.AccessToken);
+
+            // The same user asking for other scopes gets a token of those scopes, not the cached one.
+            var offline = await factory.CreateResourceOwnerPasswordCredentialAccessTokenProvider(Email, Password, new[] { "offline_access" }).GetAuthorizationHeadersAsync();
+            Assert.DoesNotContain("tsc.default", offline.AccessToken.Scope);
         }
 
         [Fact]
