@@ -184,6 +184,9 @@ namespace Identity.Product.Services.Tests
             {
                 ProfileCache.WriteAs(profile, file);
                 Assert.DoesNotContain(profile.Token.RefreshToken, File.ReadAllText(file));
+                // The version of a file that this class names, to tell a stale cache.
+                Assert.True(ProfileCache.ParseVersion(file, out var version));
+                Assert.Equal(new Version(profile.Version.Major, profile.Version.Minor), version);
 
                 var restored = new UserProfile();
                 Assert.True(ProfileCache.RestoreFrom(file, restored));
