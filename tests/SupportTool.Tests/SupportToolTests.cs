@@ -55,6 +55,21 @@ namespace SupportTool.Tests
         }
 
         [Fact]
+        public void ConfigDiscovery_SkipsUnparsableVersionsAndLoadsTheExactNameOverALongerOne()
+        {
+            WriteConfig("Editor", "{\"Version\":\"1.0\",\"ProductName\":\"Editor\"}");
+            WriteConfig("Short", "{\"Version\":\"1\"}");
+            // Enumerated before the Editor folder, and its name ends in the name Editor.tscsupport.
+            File.WriteAllText(Path.Combine(Path.GetDirectoryName(_configFolder), "ScreenEditor.tscsupport"), "{\"Version\":\"1.0\",\"ProductName\":\"ScreenEditor\"}");
+            var helper = new ConfigFileHelper();
+
+            Assert.Equal(new[] { "Editor", "ScreenEditor" }, helper.GetAppsWithValidConfigFiles().OrderBy(a => a));
+
+            helper.UpdateConfigProperties("Editor");
+            Assert.Equal("Editor", Properties.Product.Default.ProductName);
+        }
+
+        [Fact]
         public void LicensingDiagnostics_ZipsLicensingFilesToTheDesktopAndRestoresTheLogLevel()
         {
             var cache = Path.Combine(_root, "Cache");
