@@ -83,6 +83,13 @@ namespace Routines.Tests
         }
 
         [Fact]
+        public void CreateUniqueFilePath_AcceptsADriveRoot()
+        {
+            var root = Path.GetPathRoot(Path.GetTempPath());
+            Assert.Equal(Path.Combine(root, "report.txt"), new UniqueNameCreator().CreateUniqueFilePath(root, "report.txt", p => false));
+        }
+
+        [Fact]
         public void HashComputer_HashesUtf8Text()
         {
             Assert.Equal("ba7816bf8f01cfea414140de5dae2223b00361a396177a9cb410ff61f20015ad",
