@@ -12,6 +12,7 @@ using ObsaDex.ExtensibilityFramework;
 using ObsaDex.ExtensibilityFramework.Plugins;
 using ObsaDex.ExtensibilityFramework.Plugins.Import;
 using SnagitBA.Localization;
+using SnagitCommonDotNet.EffectVms;
 using SnagitCommonDotNet.FeatureSwitch;
 using SnagitCommonDotNet.IdentityIntegration;
 using SnagitCommonDotNet.Licensing;
@@ -166,6 +167,15 @@ namespace SnagitCommonDotNet.Tests
         }
 
         [Fact]
+        public void ATranslationWithoutAnswersKeepsTheEnglishText()
+        {
+            const string json = @"{ ""en"": [ { ""id"": ""a"", ""question"": ""Q"", ""answers"": [ ""1"", ""2"" ] } ],
+                                    ""de"": [ { ""id"": ""a"", ""question"": ""F"" } ] }";
+
+            Assert.Equal("Q", SurveyLoader.ParseSurveys(json, "de", true).Single().Question);
+        }
+
+        [Fact]
         public async Task AnAnswerIsSavedLocallyThenToAnalyticsThenToTheAccount()
         {
             var model = new Mock<IIdentityModel>();
@@ -217,6 +227,43 @@ namespace SnagitCommonDotNet.Tests
                 Assert.True(File.Exists(Path.Combine(paths.UserSettingsDirectory, "AppSettings.json")));
                 ipc.Verify(i => i.SendIPCNotify(SnagitProcess.Other, IPCNotifyWhich.ipcUpdateAppSettings, 0, It.IsAny<SendIPCNotifyParameters>()));
             }
+        }
+    }
+
+    public class SerializerTests
+    {
+        [Fact]
+        public void ALegacyFileWithAnUpperCaseExtensionIsReadAsXml()
+        {
+            using (var paths = new TempPaths())
+            {
+                System.IO.Directory.CreateDirectory(paths.UserSettingsDirectory);
+                string file = Path.Combine(paths.UserSettingsDirectory, "Presets.XML");
+                File.WriteAllText(file, "<?xml version=\"1.0\"?><ArrayOfString><string>Arrow</string></ArrayOfString>");
+
+                Assert.Equal(new List<string> { "Arrow" }, new SerializerWrapper<List<string>>(new FileAccessor()).Deserialize(file));
+            }
+        }
+    }
+
+    public class EffectSettingsTests
+    {
+        [Fact]
+        public void AClonePassesItsCommandOnToItsOwnBorderAndShadow()
+        {
+            var edge = new EffectSettingsEdge();
+            var perspective = new EffectSettingsPerspectiveShear();
+            var edgeClone = (EffectSettingsEdge)edge.Clone();
+            var perspectiveClone = (EffectSettingsPerspectiveShear)perspective.Clone();
+            var command = Mock.Of<System.Windows.Input.ICommand>();
+
+            edgeClone.KeepControlOpenCommand = command;
+            perspectiveClone.KeepControlOpenCommand = command;
+
+            Assert.Same(command, edgeClone.Border.KeepControlOpenCommand);
+            Assert.Same(command, perspectiveClone.Shadow.KeepControlOpenCommand);
+            Assert.Null(edge.Border.KeepControlOpenCommand);
+            Assert.Null(perspective.Shadow.KeepControlOpenCommand);
         }
     }
 
