@@ -14,8 +14,9 @@ namespace SnagitBA
         public NonDefaultInstallLocationWarningWindow()
         {
             this.InitializeComponent();
-            // The suggested folder is built from the Program Files folder of the current process.
-            DescriptionTextBlock.Text = string.Format(SnagitBA.Properties.Resources.NonDefaultInstallLocationWarningWindow_Description, Path.Combine(GetFolderPath(SpecialFolder.ProgramFiles), "ObsaDex", "Snagit"));
+            // The suggested folder is the default one in the 64-bit Program Files folder (ProgramW6432),
+            // even when this process runs as 32-bit; the process's own folder is used without it.
+            DescriptionTextBlock.Text = string.Format(SnagitBA.Properties.Resources.NonDefaultInstallLocationWarningWindow_Description, Path.Combine(GetEnvironmentVariable("ProgramW6432") ?? GetFolderPath(SpecialFolder.ProgramFiles), "ObsaDex", "Snagit"));
         }
 
         private void Background_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
