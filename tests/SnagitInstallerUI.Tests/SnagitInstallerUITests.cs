@@ -71,12 +71,22 @@ namespace SnagitInstallerUI.Tests
             Assert.False(locator.IsSnagitInstalledAtLocation(25, Path.Combine(root, "Other")));
             Assert.False(locator.IsSnagitInstalledAtLocation(24, Path.Combine(root, "Snagit 2025")));
 
-            // The location warning compares with each major's default folder.
-            string programFiles = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
-            Assert.True(locator.IsDefaultInstallLocation(Path.Combine(programFiles, "ObsaDex", "Snagit") + Sep, 26));
-            Assert.True(locator.IsDefaultInstallLocation(Path.Combine(programFiles, "ObsaDex", "Snagit 2025"), 25));
-            Assert.False(locator.IsDefaultInstallLocation(Path.Combine(root, "Snagit 2025"), 25));
-            Assert.False(locator.IsDefaultInstallLocation(null, 26));
+            // The location warning compares with each major's default folder in the 64-bit Program
+            // Files folder, which ProgramW6432 names even when the process runs as 32-bit.
+            string programFiles = Path.Combine(root, "Program Files");
+            string programW6432 = Environment.GetEnvironmentVariable("ProgramW6432");
+            Environment.SetEnvironmentVariable("ProgramW6432", programFiles);
+            try
+            {
+                Assert.True(locator.IsDefaultInstallLocation(Path.Combine(programFiles, "ObsaDex", "Snagit") + Sep, 26));
+                Assert.True(locator.IsDefaultInstallLocation(Path.Combine(programFiles, "ObsaDex", "Snagit 2025"), 25));
+                Assert.False(locator.IsDefaultInstallLocation(Path.Combine(root, "Snagit 2025"), 25));
+                Assert.False(locator.IsDefaultInstallLocation(null, 26));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ProgramW6432", programW6432);
+            }
         }
 
         [Fact]
@@ -307,6 +317,10 @@ namespace SnagitInstallerUI.Tests
             Assert.Equal("Setup does not have the rights to open the folder C:\\Data.", retriever.GetErrorMessageForErrorCode(1303, new List<string> { "C:\\Data" }, application));
             Assert.Equal(SnagitBA.Properties.Resources.Unknown_Error, retriever.GetErrorMessageForErrorCode(424242, new List<string>(), application));
             Assert.Equal(SnagitBA.Properties.Resources.CONDITION_MSG_5, retriever.GetConditionMessage("Condition_64Bit"));
+
+            // The error page's log link: a log that the shell cannot open is ignored, not a crash.
+            var errorPage = new ErrorMessageViewModel { LogFile = Path.Combine(Path.GetTempPath(), "ba-missing-" + Guid.NewGuid().ToString("N"), "Installer.log") };
+            errorPage.LogFileLinkCommand.Execute(null);
         }
 
         [Fact]
