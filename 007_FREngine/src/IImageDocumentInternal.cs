@@ -1,785 +1,765 @@
 /*
- * Redirects a native image document's dispatch table to managed code and gives its wrappers
- * value-style equality. SetupVTables first saves the pointer held in the instance's first word.
- * Once per process, it then wraps each static hook in a delegate and turns it into a native
- * function pointer. From these it builds one shared 58-slot table: the first seven entries are
- * copied from the saved native table and the rest point at the thunks. It then writes that table's
- * address into the instance, so native calls through the table reach the hooks. Equality and
- * hashing go by the native pointer, not by the managed object.
+ * Wraps a native COM-style image document. Each method reads a function pointer from the object's
+ * vtable at a fixed byte offset, turns it into a delegate and calls it with the instance pointer
+ * plus arguments. A failing HRESULT becomes a managed exception. Getters pass the address of a
+ * local for the native side to fill, and returned interface pointers are wrapped in managed
+ * objects, or become null when zero. Construction captures the vtable, queries the object for a
+ * connection-point container and builds an event provider over it, so TransformationMade handlers
+ * can attach. Disposal tears down the provider and container before releasing the native
+ * reference.
  */
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+
 namespace FREngine
 {
-    using System;
-    using System.Runtime.InteropServices;
-    using System.Security;
-
-    public unsafe partial class IImageDocument
+    /// <summary>
+    /// Every call reads __Instance, __PointerAdjustment and __OriginalVTables, which the pointer
+    /// constructor sets once. A fresh delegate is built from the vtable entry on each call.
+    /// </summary>
+    internal unsafe class IImageDocumentInternal : ImageDocument, IDisposable
     {
-        internal partial struct __Internal
-        {
-            /// <summary>
-            /// Both imports bind to native entry points by their exact exported names, and each
-            /// receives the memory to work on as __instance. The EntryPoint text must match the
-            /// library export character for character. DllImport resolves it on first call, so a
-            /// mismatch surfaces as EntryPointNotFoundException only when the method is first used,
-            /// not at load.
-            /// </summary>
-            [SuppressUnmanagedCodeSecurity]
-            [DllImport("FREngine", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
-                EntryPoint="??0IImageDocument@@QEAA@XZ")]
-            internal static extern global::System.IntPtr ctor(global::System.IntPtr __instance);
+        /// <summary>
+        /// Relays TransformationMade subscriptions. It is created in the pointer constructor from
+        /// _connectionPointContainer and disposed before that container.
+        /// </summary>
+        private DIImageDocumentEvents_EventProvider _eventProvider;
+        /// <summary>
+        /// Wraps the interface obtained in InitConnectionPointContainer. It stays null when the
+        /// native query writes a zero pointer, and the event provider then receives null.
+        /// </summary>
+        private ConnectionPointContainerWrapper _connectionPointContainer;
 
-            /// <summary>
-            /// Same shape as ctor, but with a second pointer _0 passed after the target instance.
-            /// </summary>
-            [SuppressUnmanagedCodeSecurity]
-            [DllImport("FREngine", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
-                EntryPoint="??0IImageDocument@@QEAA@AEBU0@@Z")]
-            internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr _0);
+        /// <summary>
+        /// Copies the struct by value into unmanaged memory from AllocHGlobal, so the wrapper
+        /// points at an address that outlives the caller's copy. The calling constructor marks the
+        /// wrapper as owning that block.
+        /// </summary>
+        private static void* __CopyValue(IImageDocument.__Internal native)
+        {
+            // sizeof of the unmanaged layout gives the exact byte count needed for one struct.
+            var ret = Marshal.AllocHGlobal(sizeof(IImageDocument.__Internal));
+            *(IImageDocument.__Internal*) ret = native;
+            return ret.ToPointer();
         }
 
         /// <summary>
-        /// Each hook is paired with a static delegate field. A pointer from
-        /// Marshal.GetFunctionPointerForDelegate stays callable only while its delegate is
-        /// reachable, and these static fields keep every delegate alive for the whole process.
-        /// Clearing or reassigning a field after SetupVTables has run would leave native code
-        /// calling a dead thunk.
+        /// Runs the pointer constructor on the heap copy, then records ownership and registers this
+        /// wrapper so lookups by native address find it.
         /// </summary>
-        private static Delegates.Func_int_IntPtr_IntPtr _GetApplicationDelegateInstance;
-
-        /// <summary>
-        /// Every hook takes the native instance as __instance first and returns an int status.
-        /// Object results travel through a trailing pointer parameter, here Result, rather than
-        /// through the return value.
-        /// </summary>
-        private static int _GetApplicationDelegateHook(global::System.IntPtr __instance, global::System.IntPtr Result)
+        internal IImageDocumentInternal(IImageDocument.__Internal native, bool skipVTables = false)
+            : this(__CopyValue(native), skipVTables)
         {
-            return 0;
+            __ownsNativeInstance = true;
+            // The key is the address of the new copy, since __Instance was set from it by the
+            // pointer constructor, not the caller's original struct.
+            IImageDocument.NativeToManagedMap[__Instance] = this;
         }
 
         /// <summary>
-        /// Field types name the parameter list they marshal; Func_int_IntPtr_boolPtr means an int
-        /// return, the instance pointer, then a pointer to a bool.
+        /// The base receives null, and the instance and vtable fields are filled here instead.
         /// </summary>
-        private static Delegates.Func_int_IntPtr_boolPtr _GetIsInMemoryDelegateInstance;
-
-        /// <summary>
-        /// ref bool is the managed spelling of the boolPtr parameter in the delegate type above, so
-        /// the callee addresses the caller's own flag, not a copy.
-        /// </summary>
-        private static int _GetIsInMemoryDelegateHook(global::System.IntPtr __instance, ref bool Result)
+        internal IImageDocumentInternal(void* native, bool skipVTables = false)
+            : base((void*) null)
         {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_boolPtr _GetHasUnsavedDataDelegateInstance;
-
-        private static int _GetHasUnsavedDataDelegateHook(global::System.IntPtr __instance, ref bool Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_FREngine_ImageColorTypeEnumPtr _GetImageColorTypeDelegateInstance;
-
-        /// <summary>
-        /// Enum results arrive as a raw pointer into memory owned by the native caller. It is valid
-        /// only for the duration of this call and must not be stored.
-        /// </summary>
-        private static int _GetImageColorTypeDelegateHook(global::System.IntPtr __instance, FREngine.ImageColorTypeEnum* Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_boolPtr _GetImageWasInvertedDelegateInstance;
-
-        private static int _GetImageWasInvertedDelegateHook(global::System.IntPtr __instance, ref bool Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_FREngine_RotationTypeEnumPtr _GetImageRotationDelegateInstance;
-
-        private static int _GetImageRotationDelegateHook(global::System.IntPtr __instance, FREngine.RotationTypeEnum* Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_boolPtr _GetImageWasMirroredDelegateInstance;
-
-        private static int _GetImageWasMirroredDelegateHook(global::System.IntPtr __instance, ref bool Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_boolPtr _GetIsSkewCorrectedDelegateInstance;
-
-        private static int _GetIsSkewCorrectedDelegateHook(global::System.IntPtr __instance, ref bool Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_doublePtr _GetSkewAngleDelegateInstance;
-
-        /// <summary>
-        /// Same raw-pointer pattern as the enum getters, here for a double.
-        /// </summary>
-        private static int _GetSkewAngleDelegateHook(global::System.IntPtr __instance, double* Result)
-        {
-            return 0;
+            // With zero adjustment, every call passes __Instance unchanged as the native
+            // this-pointer.
+            __PointerAdjustment = 0;
+            __Instance = new IntPtr(native);
+            // The first pointer-sized field of a COM-style object is its vtable pointer. It is
+            // read once here, so every later call indexes the table present at construction.
+            __OriginalVTables = new void*[] { *(void**) __Instance };
+            // This must follow the two assignments above, because the query reads __Instance and
+            // __OriginalVTables. The event provider on the next line needs its result, so the
+            // order of these steps is fixed.
+            InitConnectionPointContainer();
+            _eventProvider = new DIImageDocumentEvents_EventProvider(_connectionPointContainer);
         }
 
         /// <summary>
-        /// charPtrPtr pairs with the ref string parameter below, so the string result crosses the
-        /// boundary as a pointer to a character pointer.
+        /// All getters that return a wrapper share this shape. __arg0 starts as IntPtr.Zero because
+        /// __ret is null. Its address is passed so the native call can write an interface pointer
+        /// into it, and a zero result yields null rather than a wrapper.
         /// </summary>
-        private static Delegates.Func_int_IntPtr_charPtrPtr _GetPathDelegateInstance;
-
-        private static int _GetPathDelegateHook(global::System.IntPtr __instance, ref string Result)
+        public override IEngine GetApplication()
         {
-            return 0;
+            IEngine __ret = null;
+            var __arg0 = __ret is null ? IntPtr.Zero : __ret.__Instance;
+            // Offsets are in bytes and slots are pointer-sized, 8 bytes in a 64-bit process, so 56
+            // selects entry 7. Entries 0, 1 and 2 (offsets 0, 8, 16) are the query, AddRef and
+            // Release calls used elsewhere in this class.
+            var ___ret = ((Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 56)), typeof(Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new IntPtr(&__arg0));
+            // This throws for a failure HRESULT (any negative value) and returns for success, so
+            // on failure __arg0 is never wrapped.
+            Marshal.ThrowExceptionForHR(___ret);
+            __ret = __arg0 == IntPtr.Zero ? null : IEngine.__CreateInstance(__arg0, false);
+            return __ret;
         }
-
-        private static Delegates.Func_int_IntPtr_intPtr _GetIdDelegateInstance;
-
         /// <summary>
-        /// Int results use a raw int pointer rather than ref int; both reach native code as an
-        /// address.
+        /// Boolean getters use this shape. ___ret starts false and is passed by ref for the native
+        /// side to fill, and the HRESULT is checked first, so a failed call throws instead of
+        /// returning the false default.
         /// </summary>
-        private static int _GetIdDelegateHook(global::System.IntPtr __instance, int* Result)
+        public override bool GetIsInMemory()
         {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_IntPtr _GetBlackWhiteImageDelegateInstance;
-
-        private static int _GetBlackWhiteImageDelegateHook(global::System.IntPtr __instance, global::System.IntPtr Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_IntPtr _GetGrayImageDelegateInstance;
-
-        private static int _GetGrayImageDelegateHook(global::System.IntPtr __instance, global::System.IntPtr Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_IntPtr _GetColorImageDelegateInstance;
-
-        private static int _GetColorImageDelegateHook(global::System.IntPtr __instance, global::System.IntPtr Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_IntPtr _GetPreviewImageDelegateInstance;
-
-        private static int _GetPreviewImageDelegateHook(global::System.IntPtr __instance, global::System.IntPtr Result)
-        {
-            return 0;
+            var ___ret = false;
+            var ___retVal = ((Delegates.Func_int_IntPtr_boolPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 64)), typeof(Delegates.Func_int_IntPtr_boolPtr)))(__Instance + __PointerAdjustment, ref ___ret);
+            Marshal.ThrowExceptionForHR(___retVal);
+            return ___ret;
         }
 
         /// <summary>
-        /// The delegate type lists width and height as two ints before the result pointer, matching
-        /// the hook's parameter order.
+        /// Offset 72 is entry 9, and it follows the same by-ref boolean pattern as GetIsInMemory.
         /// </summary>
-        private static Delegates.Func_int_IntPtr_int_int_IntPtr _GetPreviewImageSpecificSizeDelegateInstance;
-
-        /// <summary>
-        /// width and height come in by value ahead of Result. Swapping their order here without
-        /// changing the delegate type would silently pass height as width.
-        /// </summary>
-        private static int _GetPreviewImageSpecificSizeDelegateHook(global::System.IntPtr __instance, int width, int height, global::System.IntPtr Result)
+        public override bool GetHasUnsavedData()
         {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_boolPtr _GetHasTextualContentDelegateInstance;
-
-        private static int _GetHasTextualContentDelegateHook(global::System.IntPtr __instance, ref bool Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_boolPtr _GetIsPhotoDelegateInstance;
-
-        private static int _GetIsPhotoDelegateHook(global::System.IntPtr __instance, ref bool Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_IntPtr _GetCoordinatesConverterDelegateInstance;
-
-        private static int _GetCoordinatesConverterDelegateHook(global::System.IntPtr __instance, global::System.IntPtr Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_int _ChangeResolutionDelegateInstance;
-
-        /// <summary>
-        /// Takes its input by value and has no result pointer, so the int status is the only thing
-        /// returned.
-        /// </summary>
-        private static int _ChangeResolutionDelegateHook(global::System.IntPtr __instance, int NewResolution)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_FREngine_RotationTypeEnum_bool_bool _TransformDelegateInstance;
-
-        /// <summary>
-        /// Parameter order Rotation, Mirror, Invert must stay identical to the delegate type and to
-        /// the public Transform, because marshalling matches arguments by position, not by name.
-        /// </summary>
-        private static int _TransformDelegateHook(global::System.IntPtr __instance, FREngine.RotationTypeEnum Rotation, bool Mirror, bool Invert)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_IntPtr _ModifyDelegateInstance;
-
-        private static int _ModifyDelegateHook(global::System.IntPtr __instance, global::System.IntPtr Modification)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr _SaveModifiedDelegateInstance;
-
-        private static int _SaveModifiedDelegateHook(global::System.IntPtr __instance)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_charPtr_IntPtr _SaveImageRegionToDelegateInstance;
-
-        /// <summary>
-        /// FolderName is marshalled from a native character pointer according to the charPtr
-        /// delegate type, while Rects stays an unconverted pointer.
-        /// </summary>
-        private static int _SaveImageRegionToDelegateHook(global::System.IntPtr __instance, string FolderName, global::System.IntPtr Rects)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_int_int_int_int_int_intPtr_intPtr _GetTextBackgroundColorDelegateInstance;
-
-        /// <summary>
-        /// Four coordinates and Flags come in by value, and the two int pointers carry results out.
-        /// The public GetTextBackgroundColor exposes those two as ref int.
-        /// </summary>
-        private static int _GetTextBackgroundColorDelegateHook(global::System.IntPtr __instance, int Left, int Top, int Right, int Bottom, int Flags, int* TextColor, int* BackgroundColor)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr _CorrectSkewDelegateInstance;
-
-        private static int _CorrectSkewDelegateHook(global::System.IntPtr __instance)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_charPtr _SaveToDelegateInstance;
-
-        private static int _SaveToDelegateHook(global::System.IntPtr __instance, string FolderName)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_IntPtr _SaveToMemoryDelegateInstance;
-
-        private static int _SaveToMemoryDelegateHook(global::System.IntPtr __instance, global::System.IntPtr Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_charPtr _SaveToFileDelegateInstance;
-
-        private static int _SaveToFileDelegateHook(global::System.IntPtr __instance, string FileName)
-        {
-            return 0;
+            var ___ret = false;
+            var ___retVal = ((Delegates.Func_int_IntPtr_boolPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 72)), typeof(Delegates.Func_int_IntPtr_boolPtr)))(__Instance + __PointerAdjustment, ref ___ret);
+            Marshal.ThrowExceptionForHR(___retVal);
+            return ___ret;
         }
 
         /// <summary>
-        /// The delegate type ends with two enum parameters passed by value, so Color and Mode must
-        /// keep this order.
+        /// Enum and numeric getters pass the address of an uninitialised local. It is read only
+        /// after ThrowExceptionForHR returns, so a failed call never returns it.
         /// </summary>
-        private static Delegates.Func_int_IntPtr_IntPtr_FREngine_ObjectsColorEnum_FREngine_ObjectsTypeEnum _RemoveColorObjectsDelegateInstance;
-
-        /// <summary>
-        /// Region arrives as a raw pointer, not as an IRegion wrapper.
-        /// </summary>
-        private static int _RemoveColorObjectsDelegateHook(global::System.IntPtr __instance, global::System.IntPtr Region, FREngine.ObjectsColorEnum Color, FREngine.ObjectsTypeEnum Mode)
+        public override ImageColorTypeEnum GetImageColorType()
         {
-            return 0;
+            ImageColorTypeEnum __ret;
+            var ___ret = ((Delegates.Func_int_IntPtr_FREngine_ImageColorTypeEnumPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 80)), typeof(Delegates.Func_int_IntPtr_FREngine_ImageColorTypeEnumPtr)))(__Instance + __PointerAdjustment, &__ret);
+            Marshal.ThrowExceptionForHR(___ret);
+            return __ret;
         }
 
-        private static Delegates.Func_int_IntPtr_IntPtr _RemoveMotionBlurDelegateInstance;
-
-        private static int _RemoveMotionBlurDelegateHook(global::System.IntPtr __instance, global::System.IntPtr Region)
+        public override bool GetImageWasInverted()
         {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_IntPtr_int _SmoothImageDelegateInstance;
-
-        /// <summary>
-        /// AreaSize arrives as whatever the native caller passes. The public default of 3 is a C#
-        /// call-site default and does not apply to calls made through the table.
-        /// </summary>
-        private static int _SmoothImageDelegateHook(global::System.IntPtr __instance, global::System.IntPtr Region, int AreaSize)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_bool _EqualizeBrightnessDelegateInstance;
-
-        private static int _EqualizeBrightnessDelegateHook(global::System.IntPtr __instance, bool HasWhiteBackground)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr _SmoothTextureDelegateInstance;
-
-        private static int _SmoothTextureDelegateHook(global::System.IntPtr __instance)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_FREngine_DitheringMethodEnum _DitherImageDelegateInstance;
-
-        private static int _DitherImageDelegateHook(global::System.IntPtr __instance, FREngine.DitheringMethodEnum Method)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_FREngine_NoiseModelEnum_bool _RemoveNoiseDelegateInstance;
-
-        /// <summary>
-        /// NoiseModel and HasLargeCharacters are both passed by value, in this order.
-        /// </summary>
-        private static int _RemoveNoiseDelegateHook(global::System.IntPtr __instance, FREngine.NoiseModelEnum NoiseModel, bool HasLargeCharacters)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr _CropImageDelegateInstance;
-
-        private static int _CropImageDelegateHook(global::System.IntPtr __instance)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr _EnhanceLocalContrastDelegateInstance;
-
-        private static int _EnhanceLocalContrastDelegateHook(global::System.IntPtr __instance)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_intPtr _GetSourceImageXResolutionDelegateInstance;
-
-        /// <summary>
-        /// X and Y resolution use separate hooks with identical signatures, so their thunk indices
-        /// are the only thing keeping them apart.
-        /// </summary>
-        private static int _GetSourceImageXResolutionDelegateHook(global::System.IntPtr __instance, int* Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_intPtr _GetSourceImageYResolutionDelegateInstance;
-
-        private static int _GetSourceImageYResolutionDelegateHook(global::System.IntPtr __instance, int* Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_FREngine_ImageFileFormatEnumPtr _GetSourceImageFileFormatDelegateInstance;
-
-        private static int _GetSourceImageFileFormatDelegateHook(global::System.IntPtr __instance, FREngine.ImageFileFormatEnum* Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_charPtrPtr _GetSourceImageScannerInfoDelegateInstance;
-
-        private static int _GetSourceImageScannerInfoDelegateHook(global::System.IntPtr __instance, ref string Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_intPtr _GetSourceImageScanThresholdDelegateInstance;
-
-        private static int _GetSourceImageScanThresholdDelegateHook(global::System.IntPtr __instance, int* Result)
-        {
-            return 0;
+            var ___ret = false;
+            var ___retVal = ((Delegates.Func_int_IntPtr_boolPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 88)), typeof(Delegates.Func_int_IntPtr_boolPtr)))(__Instance + __PointerAdjustment, ref ___ret);
+            Marshal.ThrowExceptionForHR(___retVal);
+            return ___ret;
         }
 
         /// <summary>
-        /// The delegate type is int return, instance, pointer, int, pointer; this is the only hook
-        /// whose trailing pointer sits after a by-value argument.
+        /// Offset 96 is entry 12, and the rotation comes back as the enum value the native side
+        /// writes, with no conversion here.
         /// </summary>
-        private static Delegates.Func_int_IntPtr_IntPtr_int_IntPtr _RemoveColorObjectsExDelegateInstance;
-
-        /// <summary>
-        /// The public RemoveColorObjectsEx returns an IImage, whereas this signature has no object
-        /// return and instead ends with the ColorLayer pointer.
-        /// </summary>
-        private static int _RemoveColorObjectsExDelegateHook(global::System.IntPtr __instance, global::System.IntPtr ColorHues, int BackgroundColor, global::System.IntPtr ColorLayer)
+        public override RotationTypeEnum GetImageRotation()
         {
-            return 0;
+            RotationTypeEnum __ret;
+            var ___ret = ((Delegates.Func_int_IntPtr_FREngine_RotationTypeEnumPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 96)), typeof(Delegates.Func_int_IntPtr_FREngine_RotationTypeEnumPtr)))(__Instance + __PointerAdjustment, &__ret);
+            Marshal.ThrowExceptionForHR(___ret);
+            return __ret;
         }
 
-        private static Delegates.Func_int_IntPtr_int_double _ApplySigmaFilterDelegateInstance;
-
-        /// <summary>
-        /// Mixes an int Radius with a double Threshold, so the delegate type must declare both
-        /// widths exactly for the arguments to line up.
-        /// </summary>
-        private static int _ApplySigmaFilterDelegateHook(global::System.IntPtr __instance, int Radius, double Threshold)
+        public override bool GetImageWasMirrored()
         {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_IntPtr_int _RemoveGarbageDelegateInstance;
-
-        /// <summary>
-        /// GarbageSize is taken as passed. The public default of -1 lives only in C# call sites and
-        /// is not applied here.
-        /// </summary>
-        private static int _RemoveGarbageDelegateHook(global::System.IntPtr __instance, global::System.IntPtr Region, int GarbageSize)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_IntPtr _FindBlackSquaresDelegateInstance;
-
-        private static int _FindBlackSquaresDelegateHook(global::System.IntPtr __instance, global::System.IntPtr Result)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr _CorrectShadowsAndHighlightsDelegateInstance;
-
-        private static int _CorrectShadowsAndHighlightsDelegateHook(global::System.IntPtr __instance)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr _RemoveGeometricalDistortionsDelegateInstance;
-
-        private static int _RemoveGeometricalDistortionsDelegateHook(global::System.IntPtr __instance)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_FREngine_ImageSourceTypeEnumPtr _GetImageSourceTypeDelegateInstance;
-
-        /// <summary>
-        /// Plays the same role as Result in the other getters even though it is named
-        /// ImageSourceType.
-        /// </summary>
-        private static int _GetImageSourceTypeDelegateHook(global::System.IntPtr __instance, FREngine.ImageSourceTypeEnum* ImageSourceType)
-        {
-            return 0;
-        }
-
-        private static Delegates.Func_int_IntPtr_FREngine_DocumentTypeEnumPtr _GetDocumentTypeDelegateInstance;
-
-        private static int _GetDocumentTypeDelegateHook(global::System.IntPtr __instance, FREngine.DocumentTypeEnum* DocumentType)
-        {
-            return 0;
+            var ___ret = false;
+            var ___retVal = ((Delegates.Func_int_IntPtr_boolPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 104)), typeof(Delegates.Func_int_IntPtr_boolPtr)))(__Instance + __PointerAdjustment, ref ___ret);
+            Marshal.ThrowExceptionForHR(___retVal);
+            return ___ret;
         }
 
         /// <summary>
-        /// Shared by every instance. Index i holds the native-callable entry for hook i and is
-        /// copied into table slot i + 7.
+        /// Offset 112 is entry 14, one slot before GetSkewAngle, which reads the angle separately.
         /// </summary>
-        private static void*[] __Thunks;
-        private static readonly object __VTablesLock = new object();
-
-        /// <summary>
-        /// Holds one table per saved table pointer; this class saves only one, so the array has
-        /// length 1. The table lives in unmanaged memory from AllocHGlobal, which the GC never
-        /// moves, so the address written into each instance stays fixed.
-        /// </summary>
-        private static void*[] __ManagedVTables;
-
-        /// <summary>
-        /// Needs __Instance to point at memory at least one pointer wide, because it reads and
-        /// later overwrites the first word there. With destructorOnly set, it only saves the
-        /// current table pointer and leaves the instance unchanged.
-        /// </summary>
-        private void SetupVTables(bool destructorOnly = false)
+        public override bool GetIsSkewCorrected()
         {
-            // Makes the method run at most once per instance. A second run would save the managed
-            // table as the original and copy its own slots back into itself. Instances adopted
-            // from an existing native pointer already have this set by their constructor, so for
-            // them the method stops here.
-            if (__OriginalVTables != null)
-                return;
+            var ___ret = false;
+            var ___retVal = ((Delegates.Func_int_IntPtr_boolPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 112)), typeof(Delegates.Func_int_IntPtr_boolPtr)))(__Instance + __PointerAdjustment, ref ___ret);
+            Marshal.ThrowExceptionForHR(___retVal);
+            return ___ret;
+        }
 
-            // Saves the pointer currently in the instance's first word; the first seven managed
-            // slots are read from the table it points at.
-            __OriginalVTables = new void*[] { ((void**) __Instance)[0] };
+        /// <summary>
+        /// Offset 120 is entry 15. The angle is written through a double pointer and returned as
+        /// written.
+        /// </summary>
+        public override double GetSkewAngle()
+        {
+            double __ret;
+            var ___ret = ((Delegates.Func_int_IntPtr_doublePtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 120)), typeof(Delegates.Func_int_IntPtr_doublePtr)))(__Instance + __PointerAdjustment, &__ret);
+            Marshal.ThrowExceptionForHR(___ret);
+            return __ret;
+        }
 
-            if (destructorOnly)
-                return;
+        /// <summary>
+        /// ___ret starts as an empty string and is passed by ref, and the delegate type's
+        /// marshalling fills it. A failure HRESULT throws before the value is returned.
+        /// </summary>
+        public override string GetPath()
+        {
+            var ___ret = "";
+            var ___retVal = ((Delegates.Func_int_IntPtr_charPtrPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 128)), typeof(Delegates.Func_int_IntPtr_charPtrPtr)))(__Instance + __PointerAdjustment, ref ___ret);
+            Marshal.ThrowExceptionForHR(___retVal);
+            return ___ret;
+        }
 
-            lock (__VTablesLock)
+        public override int GetId()
+        {
+            int __ret;
+            var ___ret = ((Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 136)), typeof(Delegates.Func_int_IntPtr_intPtr)))(__Instance + __PointerAdjustment, &__ret);
+            Marshal.ThrowExceptionForHR(___ret);
+            return __ret;
+        }
+
+        /// <summary>
+        /// Entries 18 to 21 (offsets 144, 152, 160, 168) give the black-and-white, gray, colour and
+        /// preview images. Each call wraps whatever pointer the native side writes in a new IImage
+        /// object.
+        /// </summary>
+        public override IImage GetBlackWhiteImage()
+        {
+            IImage __ret = null;
+            var __arg0 = __ret is null ? IntPtr.Zero : __ret.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 144)), typeof(Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new IntPtr(&__arg0));
+            Marshal.ThrowExceptionForHR(___ret);
+            __ret = __arg0 == IntPtr.Zero ? null : IImage.__CreateInstance(__arg0, false);
+            return __ret;
+        }
+
+        public override IImage GetGrayImage()
+        {
+            IImage __ret = null;
+            var __arg0 = __ret is null ? IntPtr.Zero : __ret.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 152)), typeof(Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new IntPtr(&__arg0));
+            Marshal.ThrowExceptionForHR(___ret);
+            __ret = __arg0 == IntPtr.Zero ? null : IImage.__CreateInstance(__arg0, false);
+            return __ret;
+        }
+
+        public override IImage GetColorImage()
+        {
+            IImage __ret = null;
+            var __arg0 = __ret is null ? IntPtr.Zero : __ret.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 160)), typeof(Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new IntPtr(&__arg0));
+            Marshal.ThrowExceptionForHR(___ret);
+            __ret = __arg0 == IntPtr.Zero ? null : IImage.__CreateInstance(__arg0, false);
+            return __ret;
+        }
+
+        public override IImage GetPreviewImage()
+        {
+            IImage __ret = null;
+            var __arg0 = __ret is null ? IntPtr.Zero : __ret.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 168)), typeof(Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new IntPtr(&__arg0));
+            Marshal.ThrowExceptionForHR(___ret);
+            __ret = __arg0 == IntPtr.Zero ? null : IImage.__CreateInstance(__arg0, false);
+            return __ret;
+        }
+
+        /// <summary>
+        /// Offset 176 is entry 22. The out pointer is the third argument after the instance
+        /// pointer, width and height, hence the name __arg2. Both sizes are passed without checks.
+        /// </summary>
+        public override IImage GetPreviewImageSpecificSize(int width, int height)
+        {
+            IImage __ret = null;
+            var __arg2 = __ret is null ? IntPtr.Zero : __ret.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_int_int_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 176)), typeof(Delegates.Func_int_IntPtr_int_int_IntPtr)))(__Instance + __PointerAdjustment, width, height, new IntPtr(&__arg2));
+            Marshal.ThrowExceptionForHR(___ret);
+            __ret = __arg2 == IntPtr.Zero ? null : IImage.__CreateInstance(__arg2, false);
+            return __ret;
+        }
+
+        /// <summary>
+        /// Offset 184 is entry 23, a by-ref boolean like the others.
+        /// </summary>
+        public override bool GetHasTextualContent()
+        {
+            var ___ret = false;
+            var ___retVal = ((Delegates.Func_int_IntPtr_boolPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 184)), typeof(Delegates.Func_int_IntPtr_boolPtr)))(__Instance + __PointerAdjustment, ref ___ret);
+            Marshal.ThrowExceptionForHR(___retVal);
+            return ___ret;
+        }
+
+        public override bool GetIsPhoto()
+        {
+            var ___ret = false;
+            var ___retVal = ((Delegates.Func_int_IntPtr_boolPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 192)), typeof(Delegates.Func_int_IntPtr_boolPtr)))(__Instance + __PointerAdjustment, ref ___ret);
+            Marshal.ThrowExceptionForHR(___retVal);
+            return ___ret;
+        }
+
+        /// <summary>
+        /// Offset 200 is entry 25, and the converter is wrapped the same way as the images above,
+        /// or null for a zero pointer.
+        /// </summary>
+        public override ICoordinatesConverter GetCoordinatesConverter()
+        {
+            ICoordinatesConverter __ret = null;
+            var __arg0 = __ret is null ? IntPtr.Zero : __ret.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 200)), typeof(Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new IntPtr(&__arg0));
+            Marshal.ThrowExceptionForHR(___ret);
+            __ret = __arg0 == IntPtr.Zero ? null : ICoordinatesConverter.__CreateInstance(__arg0, false);
+            return __ret;
+        }
+
+        /// <summary>
+        /// Operations without a result only check the HRESULT. NewResolution is forwarded with no
+        /// range check in this wrapper.
+        /// </summary>
+        public override void ChangeResolution(int NewResolution)
+        {
+            var ___ret = ((Delegates.Func_int_IntPtr_int) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 208)), typeof(Delegates.Func_int_IntPtr_int)))(__Instance + __PointerAdjustment, NewResolution);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// The three values follow the instance pointer in this order. This method raises no
+        /// managed event itself, and transformation notifications reach handlers only through
+        /// _eventProvider.
+        /// </summary>
+        public override void Transform(RotationTypeEnum Rotation, bool Mirror, bool Invert)
+        {
+            var ___ret = ((Delegates.Func_int_IntPtr_FREngine_RotationTypeEnum_bool_bool) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 216)), typeof(Delegates.Func_int_IntPtr_FREngine_RotationTypeEnum_bool_bool)))(__Instance + __PointerAdjustment, Rotation, Mirror, Invert);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// A null Modification is sent as a zero pointer instead of being rejected, so the native
+        /// side decides how to treat it.
+        /// </summary>
+        public override void Modify(IImageModification Modification)
+        {
+            var __arg0 = Modification is null ? IntPtr.Zero : Modification.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 224)), typeof(Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, __arg0);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// Only the instance pointer is passed, and the HRESULT is the only result.
+        /// </summary>
+        public override void SaveModified()
+        {
+            var ___ret = ((Delegates.Func_int_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 232)), typeof(Delegates.Func_int_IntPtr)))(__Instance + __PointerAdjustment);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// FolderName goes to the delegate as a string. A null Rects becomes a zero pointer.
+        /// </summary>
+        public override void SaveImageRegionTo(string FolderName, IRegion Rects)
+        {
+            var __arg1 = Rects is null ? IntPtr.Zero : Rects.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_charPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 240)), typeof(Delegates.Func_int_IntPtr_charPtr_IntPtr)))(__Instance + __PointerAdjustment, FolderName, __arg1);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// fixed pins TextColor and BackgroundColor, so the garbage collector cannot move them
+        /// while the native code writes the two colours through these pointers. The caller's
+        /// variables receive the results directly.
+        /// </summary>
+        public override void GetTextBackgroundColor(int Left, int Top, int Right, int Bottom, int Flags, ref int TextColor, ref int BackgroundColor)
+        {
+            fixed (int* __arg5 = &TextColor)
+            fixed (int* __arg6 = &BackgroundColor)
             {
-            // Thunks are built per process, not per instance: the first instance to get here
-            // creates all 51, and every later instance reuses the same function pointers.
-            if (__Thunks == null)
-            {
-                // The array size equals the hook count. Adding a hook means growing this, adding
-                // its assignment, and extending both the table size and the slot copies below.
-                __Thunks = new void*[51];
-                // += on a still-null delegate field yields a delegate for just this hook. Running
-                // these lines twice would make each field a multicast delegate, which the __Thunks
-                // == null guard prevents.
-                _GetApplicationDelegateInstance += _GetApplicationDelegateHook;
-                // The pointer is tied to the delegate object now stored in
-                // _GetApplicationDelegateInstance, which must stay reachable for as long as the
-                // table is in use.
-                __Thunks[0] = Marshal.GetFunctionPointerForDelegate(_GetApplicationDelegateInstance).ToPointer();
-                _GetIsInMemoryDelegateInstance += _GetIsInMemoryDelegateHook;
-                __Thunks[1] = Marshal.GetFunctionPointerForDelegate(_GetIsInMemoryDelegateInstance).ToPointer();
-                _GetHasUnsavedDataDelegateInstance += _GetHasUnsavedDataDelegateHook;
-                __Thunks[2] = Marshal.GetFunctionPointerForDelegate(_GetHasUnsavedDataDelegateInstance).ToPointer();
-                _GetImageColorTypeDelegateInstance += _GetImageColorTypeDelegateHook;
-                __Thunks[3] = Marshal.GetFunctionPointerForDelegate(_GetImageColorTypeDelegateInstance).ToPointer();
-                _GetImageWasInvertedDelegateInstance += _GetImageWasInvertedDelegateHook;
-                __Thunks[4] = Marshal.GetFunctionPointerForDelegate(_GetImageWasInvertedDelegateInstance).ToPointer();
-                _GetImageRotationDelegateInstance += _GetImageRotationDelegateHook;
-                __Thunks[5] = Marshal.GetFunctionPointerForDelegate(_GetImageRotationDelegateInstance).ToPointer();
-                _GetImageWasMirroredDelegateInstance += _GetImageWasMirroredDelegateHook;
-                __Thunks[6] = Marshal.GetFunctionPointerForDelegate(_GetImageWasMirroredDelegateInstance).ToPointer();
-                _GetIsSkewCorrectedDelegateInstance += _GetIsSkewCorrectedDelegateHook;
-                __Thunks[7] = Marshal.GetFunctionPointerForDelegate(_GetIsSkewCorrectedDelegateInstance).ToPointer();
-                _GetSkewAngleDelegateInstance += _GetSkewAngleDelegateHook;
-                __Thunks[8] = Marshal.GetFunctionPointerForDelegate(_GetSkewAngleDelegateInstance).ToPointer();
-                _GetPathDelegateInstance += _GetPathDelegateHook;
-                __Thunks[9] = Marshal.GetFunctionPointerForDelegate(_GetPathDelegateInstance).ToPointer();
-                _GetIdDelegateInstance += _GetIdDelegateHook;
-                __Thunks[10] = Marshal.GetFunctionPointerForDelegate(_GetIdDelegateInstance).ToPointer();
-                _GetBlackWhiteImageDelegateInstance += _GetBlackWhiteImageDelegateHook;
-                __Thunks[11] = Marshal.GetFunctionPointerForDelegate(_GetBlackWhiteImageDelegateInstance).ToPointer();
-                _GetGrayImageDelegateInstance += _GetGrayImageDelegateHook;
-                __Thunks[12] = Marshal.GetFunctionPointerForDelegate(_GetGrayImageDelegateInstance).ToPointer();
-                _GetColorImageDelegateInstance += _GetColorImageDelegateHook;
-                __Thunks[13] = Marshal.GetFunctionPointerForDelegate(_GetColorImageDelegateInstance).ToPointer();
-                _GetPreviewImageDelegateInstance += _GetPreviewImageDelegateHook;
-                __Thunks[14] = Marshal.GetFunctionPointerForDelegate(_GetPreviewImageDelegateInstance).ToPointer();
-                _GetPreviewImageSpecificSizeDelegateInstance += _GetPreviewImageSpecificSizeDelegateHook;
-                __Thunks[15] = Marshal.GetFunctionPointerForDelegate(_GetPreviewImageSpecificSizeDelegateInstance).ToPointer();
-                _GetHasTextualContentDelegateInstance += _GetHasTextualContentDelegateHook;
-                __Thunks[16] = Marshal.GetFunctionPointerForDelegate(_GetHasTextualContentDelegateInstance).ToPointer();
-                _GetIsPhotoDelegateInstance += _GetIsPhotoDelegateHook;
-                __Thunks[17] = Marshal.GetFunctionPointerForDelegate(_GetIsPhotoDelegateInstance).ToPointer();
-                _GetCoordinatesConverterDelegateInstance += _GetCoordinatesConverterDelegateHook;
-                __Thunks[18] = Marshal.GetFunctionPointerForDelegate(_GetCoordinatesConverterDelegateInstance).ToPointer();
-                _ChangeResolutionDelegateInstance += _ChangeResolutionDelegateHook;
-                __Thunks[19] = Marshal.GetFunctionPointerForDelegate(_ChangeResolutionDelegateInstance).ToPointer();
-                _TransformDelegateInstance += _TransformDelegateHook;
-                __Thunks[20] = Marshal.GetFunctionPointerForDelegate(_TransformDelegateInstance).ToPointer();
-                _ModifyDelegateInstance += _ModifyDelegateHook;
-                __Thunks[21] = Marshal.GetFunctionPointerForDelegate(_ModifyDelegateInstance).ToPointer();
-                _SaveModifiedDelegateInstance += _SaveModifiedDelegateHook;
-                __Thunks[22] = Marshal.GetFunctionPointerForDelegate(_SaveModifiedDelegateInstance).ToPointer();
-                _SaveImageRegionToDelegateInstance += _SaveImageRegionToDelegateHook;
-                __Thunks[23] = Marshal.GetFunctionPointerForDelegate(_SaveImageRegionToDelegateInstance).ToPointer();
-                _GetTextBackgroundColorDelegateInstance += _GetTextBackgroundColorDelegateHook;
-                __Thunks[24] = Marshal.GetFunctionPointerForDelegate(_GetTextBackgroundColorDelegateInstance).ToPointer();
-                _CorrectSkewDelegateInstance += _CorrectSkewDelegateHook;
-                // CorrectSkew is thunk 25 and therefore table slot 32, at byte offset 32 * 8 = 256
-                // from the start of the table.
-                __Thunks[25] = Marshal.GetFunctionPointerForDelegate(_CorrectSkewDelegateInstance).ToPointer();
-                _SaveToDelegateInstance += _SaveToDelegateHook;
-                __Thunks[26] = Marshal.GetFunctionPointerForDelegate(_SaveToDelegateInstance).ToPointer();
-                _SaveToMemoryDelegateInstance += _SaveToMemoryDelegateHook;
-                __Thunks[27] = Marshal.GetFunctionPointerForDelegate(_SaveToMemoryDelegateInstance).ToPointer();
-                _SaveToFileDelegateInstance += _SaveToFileDelegateHook;
-                __Thunks[28] = Marshal.GetFunctionPointerForDelegate(_SaveToFileDelegateInstance).ToPointer();
-                _RemoveColorObjectsDelegateInstance += _RemoveColorObjectsDelegateHook;
-                __Thunks[29] = Marshal.GetFunctionPointerForDelegate(_RemoveColorObjectsDelegateInstance).ToPointer();
-                _RemoveMotionBlurDelegateInstance += _RemoveMotionBlurDelegateHook;
-                __Thunks[30] = Marshal.GetFunctionPointerForDelegate(_RemoveMotionBlurDelegateInstance).ToPointer();
-                _SmoothImageDelegateInstance += _SmoothImageDelegateHook;
-                __Thunks[31] = Marshal.GetFunctionPointerForDelegate(_SmoothImageDelegateInstance).ToPointer();
-                _EqualizeBrightnessDelegateInstance += _EqualizeBrightnessDelegateHook;
-                __Thunks[32] = Marshal.GetFunctionPointerForDelegate(_EqualizeBrightnessDelegateInstance).ToPointer();
-                _SmoothTextureDelegateInstance += _SmoothTextureDelegateHook;
-                // Index order here decides which hook a native call through the table reaches, and
-                // it follows the native table rather than the public declarations. SmoothTexture
-                // is thunk 33 and CropImage is 36, yet both are declared near the end of
-                // IImageDocument.cs. Inserting an entry shifts every later slot.
-                __Thunks[33] = Marshal.GetFunctionPointerForDelegate(_SmoothTextureDelegateInstance).ToPointer();
-                _DitherImageDelegateInstance += _DitherImageDelegateHook;
-                __Thunks[34] = Marshal.GetFunctionPointerForDelegate(_DitherImageDelegateInstance).ToPointer();
-                _RemoveNoiseDelegateInstance += _RemoveNoiseDelegateHook;
-                __Thunks[35] = Marshal.GetFunctionPointerForDelegate(_RemoveNoiseDelegateInstance).ToPointer();
-                _CropImageDelegateInstance += _CropImageDelegateHook;
-                __Thunks[36] = Marshal.GetFunctionPointerForDelegate(_CropImageDelegateInstance).ToPointer();
-                _EnhanceLocalContrastDelegateInstance += _EnhanceLocalContrastDelegateHook;
-                __Thunks[37] = Marshal.GetFunctionPointerForDelegate(_EnhanceLocalContrastDelegateInstance).ToPointer();
-                _GetSourceImageXResolutionDelegateInstance += _GetSourceImageXResolutionDelegateHook;
-                __Thunks[38] = Marshal.GetFunctionPointerForDelegate(_GetSourceImageXResolutionDelegateInstance).ToPointer();
-                _GetSourceImageYResolutionDelegateInstance += _GetSourceImageYResolutionDelegateHook;
-                __Thunks[39] = Marshal.GetFunctionPointerForDelegate(_GetSourceImageYResolutionDelegateInstance).ToPointer();
-                _GetSourceImageFileFormatDelegateInstance += _GetSourceImageFileFormatDelegateHook;
-                __Thunks[40] = Marshal.GetFunctionPointerForDelegate(_GetSourceImageFileFormatDelegateInstance).ToPointer();
-                _GetSourceImageScannerInfoDelegateInstance += _GetSourceImageScannerInfoDelegateHook;
-                __Thunks[41] = Marshal.GetFunctionPointerForDelegate(_GetSourceImageScannerInfoDelegateInstance).ToPointer();
-                _GetSourceImageScanThresholdDelegateInstance += _GetSourceImageScanThresholdDelegateHook;
-                __Thunks[42] = Marshal.GetFunctionPointerForDelegate(_GetSourceImageScanThresholdDelegateInstance).ToPointer();
-                _RemoveColorObjectsExDelegateInstance += _RemoveColorObjectsExDelegateHook;
-                __Thunks[43] = Marshal.GetFunctionPointerForDelegate(_RemoveColorObjectsExDelegateInstance).ToPointer();
-                _ApplySigmaFilterDelegateInstance += _ApplySigmaFilterDelegateHook;
-                __Thunks[44] = Marshal.GetFunctionPointerForDelegate(_ApplySigmaFilterDelegateInstance).ToPointer();
-                _RemoveGarbageDelegateInstance += _RemoveGarbageDelegateHook;
-                __Thunks[45] = Marshal.GetFunctionPointerForDelegate(_RemoveGarbageDelegateInstance).ToPointer();
-                _FindBlackSquaresDelegateInstance += _FindBlackSquaresDelegateHook;
-                __Thunks[46] = Marshal.GetFunctionPointerForDelegate(_FindBlackSquaresDelegateInstance).ToPointer();
-                _CorrectShadowsAndHighlightsDelegateInstance += _CorrectShadowsAndHighlightsDelegateHook;
-                __Thunks[47] = Marshal.GetFunctionPointerForDelegate(_CorrectShadowsAndHighlightsDelegateInstance).ToPointer();
-                _RemoveGeometricalDistortionsDelegateInstance += _RemoveGeometricalDistortionsDelegateHook;
-                __Thunks[48] = Marshal.GetFunctionPointerForDelegate(_RemoveGeometricalDistortionsDelegateInstance).ToPointer();
-                _GetImageSourceTypeDelegateInstance += _GetImageSourceTypeDelegateHook;
-                __Thunks[49] = Marshal.GetFunctionPointerForDelegate(_GetImageSourceTypeDelegateInstance).ToPointer();
-                _GetDocumentTypeDelegateInstance += _GetDocumentTypeDelegateHook;
-                // Index 50 is the last slot and ends up in table slot 57.
-                __Thunks[50] = Marshal.GetFunctionPointerForDelegate(_GetDocumentTypeDelegateInstance).ToPointer();
-            }
-
-            // Built once per process, after the thunks exist. Slots 0 to 6 are copied from the
-            // table saved by whichever instance first reaches this block, and every later instance
-            // shares that table.
-            if (__ManagedVTables == null)
-            {
-                // One table to match the single saved original pointer.
-                __ManagedVTables = new void*[1];
-                // 7 * 8 + 51 * 8 = 56 + 408 = 464 bytes: seven copied native entries followed by
-                // 51 thunks, with 8 being the pointer size in a 64-bit process.
-                var vfptr0 = Marshal.AllocHGlobal(7 * 8 + 51 * 8);
-                // Stores the table address before filling it. The fills below write through
-                // vfptr0, and the instance's first word is pointed at this address only after
-                // every slot is set.
-                __ManagedVTables[0] = vfptr0.ToPointer();
-                ((void**) vfptr0)[0] = ((void**) __OriginalVTables[0])[0];
-                ((void**) vfptr0)[1] = ((void**) __OriginalVTables[0])[1];
-                ((void**) vfptr0)[2] = ((void**) __OriginalVTables[0])[2];
-                ((void**) vfptr0)[3] = ((void**) __OriginalVTables[0])[3];
-                ((void**) vfptr0)[4] = ((void**) __OriginalVTables[0])[4];
-                ((void**) vfptr0)[5] = ((void**) __OriginalVTables[0])[5];
-                ((void**) vfptr0)[6] = ((void**) __OriginalVTables[0])[6];
-                ((void**) vfptr0)[7] = __Thunks[0];
-                ((void**) vfptr0)[8] = __Thunks[1];
-                ((void**) vfptr0)[9] = __Thunks[2];
-                ((void**) vfptr0)[10] = __Thunks[3];
-                ((void**) vfptr0)[11] = __Thunks[4];
-                ((void**) vfptr0)[12] = __Thunks[5];
-                ((void**) vfptr0)[13] = __Thunks[6];
-                ((void**) vfptr0)[14] = __Thunks[7];
-                ((void**) vfptr0)[15] = __Thunks[8];
-                ((void**) vfptr0)[16] = __Thunks[9];
-                ((void**) vfptr0)[17] = __Thunks[10];
-                ((void**) vfptr0)[18] = __Thunks[11];
-                ((void**) vfptr0)[19] = __Thunks[12];
-                ((void**) vfptr0)[20] = __Thunks[13];
-                ((void**) vfptr0)[21] = __Thunks[14];
-                ((void**) vfptr0)[22] = __Thunks[15];
-                ((void**) vfptr0)[23] = __Thunks[16];
-                ((void**) vfptr0)[24] = __Thunks[17];
-                ((void**) vfptr0)[25] = __Thunks[18];
-                ((void**) vfptr0)[26] = __Thunks[19];
-                ((void**) vfptr0)[27] = __Thunks[20];
-                ((void**) vfptr0)[28] = __Thunks[21];
-                ((void**) vfptr0)[29] = __Thunks[22];
-                ((void**) vfptr0)[30] = __Thunks[23];
-                ((void**) vfptr0)[31] = __Thunks[24];
-                ((void**) vfptr0)[32] = __Thunks[25];
-                ((void**) vfptr0)[33] = __Thunks[26];
-                ((void**) vfptr0)[34] = __Thunks[27];
-                ((void**) vfptr0)[35] = __Thunks[28];
-                ((void**) vfptr0)[36] = __Thunks[29];
-                ((void**) vfptr0)[37] = __Thunks[30];
-                ((void**) vfptr0)[38] = __Thunks[31];
-                ((void**) vfptr0)[39] = __Thunks[32];
-                ((void**) vfptr0)[40] = __Thunks[33];
-                ((void**) vfptr0)[41] = __Thunks[34];
-                ((void**) vfptr0)[42] = __Thunks[35];
-                ((void**) vfptr0)[43] = __Thunks[36];
-                ((void**) vfptr0)[44] = __Thunks[37];
-                ((void**) vfptr0)[45] = __Thunks[38];
-                ((void**) vfptr0)[46] = __Thunks[39];
-                ((void**) vfptr0)[47] = __Thunks[40];
-                ((void**) vfptr0)[48] = __Thunks[41];
-                ((void**) vfptr0)[49] = __Thunks[42];
-                ((void**) vfptr0)[50] = __Thunks[43];
-                ((void**) vfptr0)[51] = __Thunks[44];
-                ((void**) vfptr0)[52] = __Thunks[45];
-                ((void**) vfptr0)[53] = __Thunks[46];
-                ((void**) vfptr0)[54] = __Thunks[47];
-                ((void**) vfptr0)[55] = __Thunks[48];
-                ((void**) vfptr0)[56] = __Thunks[49];
-                ((void**) vfptr0)[57] = __Thunks[50];
-            }
-
-            ((void**) __Instance)[0] = __ManagedVTables[0];
+                var ___ret = ((Delegates.Func_int_IntPtr_int_int_int_int_int_intPtr_intPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 248)), typeof(Delegates.Func_int_IntPtr_int_int_int_int_int_intPtr_intPtr)))(__Instance + __PointerAdjustment, Left, Top, Right, Bottom, Flags, __arg5, __arg6);
+                Marshal.ThrowExceptionForHR(___ret);
             }
         }
 
         /// <summary>
-        /// Two null references are equal, and exactly one null is unequal. Otherwise the native
-        /// pointers are compared, so two distinct wrapper objects over the same native address
-        /// compare equal even though ReferenceEquals on them is false. ReferenceEquals is used for
-        /// the null tests because writing obj1 == null here would call this operator again and
-        /// recurse.
+        /// Offset 256 is entry 32. After this call the state reported by GetIsSkewCorrected comes
+        /// from the native object, and nothing is cached here.
         /// </summary>
-        public static bool operator==(IImageDocument obj1, IImageDocument obj2)
+        public override void CorrectSkew()
         {
-            if (ReferenceEquals(obj1, null) && ReferenceEquals(obj2, null))
-                return true;
-
-            // Reached with at least one side non-null, and differing nullness returns here, so the
-            // dereferences below never see null.
-            if (ReferenceEquals(obj1, null) != ReferenceEquals(obj2, null))
-                return false;
-
-            return obj1.__Instance == obj2.__Instance;
-        }
-
-        public static bool operator!=(IImageDocument obj1, IImageDocument obj2)
-        {
-            // Defined as the negation of ==, so the two operators cannot disagree.
-            return !(obj1 == obj2);
+            var ___ret = ((Delegates.Func_int_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 256)), typeof(Delegates.Func_int_IntPtr)))(__Instance + __PointerAdjustment);
+            Marshal.ThrowExceptionForHR(___ret);
         }
 
         /// <summary>
-        /// Gives false for null and for objects that are not IImageDocument; everything else is
-        /// decided by native pointer identity.
+        /// Offset 264 is entry 33 and takes a folder name. SaveToFile at offset 280, entry 35,
+        /// takes a file name instead.
         /// </summary>
-        public override bool Equals(object obj)
+        public override void SaveTo(string FolderName)
         {
-            if (ReferenceEquals(obj, null))
-                return false;
-
-            var result = obj as IImageDocument;
-            // Both operands are typed IImageDocument, so == here calls the overloaded operator
-            // rather than comparing references.
-            return result != null && result == this;
+            var ___ret = ((Delegates.Func_int_IntPtr_charPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 264)), typeof(Delegates.Func_int_IntPtr_charPtr)))(__Instance + __PointerAdjustment, FolderName);
+            Marshal.ThrowExceptionForHR(___ret);
         }
 
         /// <summary>
-        /// Hashes the native pointer, so wrappers that are equal under == share a hash code.
-        /// __Instance has a settable accessor, so changing it while the object is a dictionary key
-        /// or set member would leave it filed under the old hash.
+        /// The saved image comes back as an IHandle wrapper over the native out pointer, or as null
+        /// when that pointer is zero.
         /// </summary>
-        public override int GetHashCode()
+        public override IHandle SaveToMemory()
         {
-            return __Instance.GetHashCode();
+            IHandle __ret = null;
+            var __arg0 = __ret is null ? IntPtr.Zero : __ret.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 272)), typeof(Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new IntPtr(&__arg0));
+            Marshal.ThrowExceptionForHR(___ret);
+            __ret = __arg0 == IntPtr.Zero ? null : IHandle.__CreateInstance(__arg0, false);
+            return __ret;
+        }
+
+        public override void SaveToFile(string FileName)
+        {
+            var ___ret = ((Delegates.Func_int_IntPtr_charPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 280)), typeof(Delegates.Func_int_IntPtr_charPtr)))(__Instance + __PointerAdjustment, FileName);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// Offset 288 is entry 36. A null Region becomes a zero pointer, and both enum values pass
+        /// through unchanged.
+        /// </summary>
+        public override void RemoveColorObjects(IRegion Region, ObjectsColorEnum Color, ObjectsTypeEnum Mode)
+        {
+            var __arg0 = Region is null ? IntPtr.Zero : Region.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_IntPtr_FREngine_ObjectsColorEnum_FREngine_ObjectsTypeEnum) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 288)), typeof(Delegates.Func_int_IntPtr_IntPtr_FREngine_ObjectsColorEnum_FREngine_ObjectsTypeEnum)))(__Instance + __PointerAdjustment, __arg0, Color, Mode);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// Region defaults to null, so calling with no argument sends a zero pointer for the
+        /// region.
+        /// </summary>
+        public override void RemoveMotionBlur(IRegion Region = null)
+        {
+            var __arg0 = Region is null ? IntPtr.Zero : Region.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 296)), typeof(Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, __arg0);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// AreaSize defaults to 3 and is passed without validation, after the region pointer.
+        /// </summary>
+        public override void SmoothImage(IRegion Region = null, int AreaSize = 3)
+        {
+            var __arg0 = Region is null ? IntPtr.Zero : Region.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_IntPtr_int) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 304)), typeof(Delegates.Func_int_IntPtr_IntPtr_int)))(__Instance + __PointerAdjustment, __arg0, AreaSize);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// The boolean is forwarded as given, at offset 312, entry 39.
+        /// </summary>
+        public override void EqualizeBrightness(bool HasWhiteBackground)
+        {
+            var ___ret = ((Delegates.Func_int_IntPtr_bool) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 312)), typeof(Delegates.Func_int_IntPtr_bool)))(__Instance + __PointerAdjustment, HasWhiteBackground);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// Offset 328 is entry 41.
+        /// </summary>
+        public override void DitherImage(DitheringMethodEnum Method)
+        {
+            var ___ret = ((Delegates.Func_int_IntPtr_FREngine_DitheringMethodEnum) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 328)), typeof(Delegates.Func_int_IntPtr_FREngine_DitheringMethodEnum)))(__Instance + __PointerAdjustment, Method);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// Both arguments follow the instance pointer in declaration order, at offset 336, entry
+        /// 42.
+        /// </summary>
+        public override void RemoveNoise(NoiseModelEnum NoiseModel, bool HasLargeCharacters)
+        {
+            var ___ret = ((Delegates.Func_int_IntPtr_FREngine_NoiseModelEnum_bool) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 336)), typeof(Delegates.Func_int_IntPtr_FREngine_NoiseModelEnum_bool)))(__Instance + __PointerAdjustment, NoiseModel, HasLargeCharacters);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        public override void EnhanceLocalContrast()
+        {
+            var ___ret = ((Delegates.Func_int_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 352)), typeof(Delegates.Func_int_IntPtr)))(__Instance + __PointerAdjustment);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// The X and Y resolutions come from adjacent entries 45 and 46 (offsets 360 and 368). Each
+        /// is read by its own native call.
+        /// </summary>
+        public override int GetSourceImageXResolution()
+        {
+            int __ret;
+            var ___ret = ((Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 360)), typeof(Delegates.Func_int_IntPtr_intPtr)))(__Instance + __PointerAdjustment, &__ret);
+            Marshal.ThrowExceptionForHR(___ret);
+            return __ret;
+        }
+
+        public override int GetSourceImageYResolution()
+        {
+            int __ret;
+            var ___ret = ((Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 368)), typeof(Delegates.Func_int_IntPtr_intPtr)))(__Instance + __PointerAdjustment, &__ret);
+            Marshal.ThrowExceptionForHR(___ret);
+            return __ret;
+        }
+
+        public override ImageFileFormatEnum GetSourceImageFileFormat()
+        {
+            ImageFileFormatEnum __ret;
+            var ___ret = ((Delegates.Func_int_IntPtr_FREngine_ImageFileFormatEnumPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 376)), typeof(Delegates.Func_int_IntPtr_FREngine_ImageFileFormatEnumPtr)))(__Instance + __PointerAdjustment, &__ret);
+            Marshal.ThrowExceptionForHR(___ret);
+            return __ret;
+        }
+
+        /// <summary>
+        /// The by-ref string pattern is the same as in GetPath, at offset 384, entry 48.
+        /// </summary>
+        public override string GetSourceImageScannerInfo()
+        {
+            var ___ret = "";
+            var ___retVal = ((Delegates.Func_int_IntPtr_charPtrPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 384)), typeof(Delegates.Func_int_IntPtr_charPtrPtr)))(__Instance + __PointerAdjustment, ref ___ret);
+            Marshal.ThrowExceptionForHR(___retVal);
+            return ___ret;
+        }
+
+        /// <summary>
+        /// Offset 392 is entry 49, an int written through a pointer.
+        /// </summary>
+        public override int GetSourceImageScanThreshold()
+        {
+            int __ret;
+            var ___ret = ((Delegates.Func_int_IntPtr_intPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 392)), typeof(Delegates.Func_int_IntPtr_intPtr)))(__Instance + __PointerAdjustment, &__ret);
+            Marshal.ThrowExceptionForHR(___ret);
+            return __ret;
+        }
+
+        /// <summary>
+        /// This combines both patterns. ColorHues goes in as a pointer or zero, and a new IImage
+        /// comes back through __arg2, the third argument after BackgroundColor.
+        /// </summary>
+        public override IImage RemoveColorObjectsEx(IIntsCollection ColorHues, int BackgroundColor)
+        {
+            var __arg0 = ColorHues is null ? IntPtr.Zero : ColorHues.__Instance;
+            IImage __ret = null;
+            var __arg2 = __ret is null ? IntPtr.Zero : __ret.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_IntPtr_int_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 400)), typeof(Delegates.Func_int_IntPtr_IntPtr_int_IntPtr)))(__Instance + __PointerAdjustment, __arg0, BackgroundColor, new IntPtr(&__arg2));
+            Marshal.ThrowExceptionForHR(___ret);
+            __ret = __arg2 == IntPtr.Zero ? null : IImage.__CreateInstance(__arg2, false);
+            return __ret;
+        }
+
+        /// <summary>
+        /// Radius and Threshold pass through unchanged at offset 408, entry 51.
+        /// </summary>
+        public override void ApplySigmaFilter(int Radius, double Threshold)
+        {
+            var ___ret = ((Delegates.Func_int_IntPtr_int_double) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 408)), typeof(Delegates.Func_int_IntPtr_int_double)))(__Instance + __PointerAdjustment, Radius, Threshold);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// GarbageSize defaults to -1 and is forwarded as is. The wrapper attaches no meaning to
+        /// it.
+        /// </summary>
+        public override void RemoveGarbage(IRegion Region = null, int GarbageSize = -1)
+        {
+            var __arg0 = Region is null ? IntPtr.Zero : Region.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_IntPtr_int) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 416)), typeof(Delegates.Func_int_IntPtr_IntPtr_int)))(__Instance + __PointerAdjustment, __arg0, GarbageSize);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// The result is wrapped as an IRegionsCollection, or is null when the native side writes a
+        /// zero pointer.
+        /// </summary>
+        public override IRegionsCollection FindBlackSquares()
+        {
+            IRegionsCollection __ret = null;
+            var __arg0 = __ret is null ? IntPtr.Zero : __ret.__Instance;
+            var ___ret = ((Delegates.Func_int_IntPtr_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 424)), typeof(Delegates.Func_int_IntPtr_IntPtr)))(__Instance + __PointerAdjustment, new IntPtr(&__arg0));
+            Marshal.ThrowExceptionForHR(___ret);
+            __ret = __arg0 == IntPtr.Zero ? null : IRegionsCollection.__CreateInstance(__arg0, false);
+            return __ret;
+        }
+
+        /// <summary>
+        /// Offset 432 is entry 54.
+        /// </summary>
+        public override void CorrectShadowsAndHighlights()
+        {
+            var ___ret = ((Delegates.Func_int_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 432)), typeof(Delegates.Func_int_IntPtr)))(__Instance + __PointerAdjustment);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// Offset 448 is entry 56. Offset 440, entry 55, is used by RemoveGeometricalDistortions
+        /// further down.
+        /// </summary>
+        public override ImageSourceTypeEnum GetImageSourceType()
+        {
+            ImageSourceTypeEnum __ret;
+            var ___ret = ((Delegates.Func_int_IntPtr_FREngine_ImageSourceTypeEnumPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 448)), typeof(Delegates.Func_int_IntPtr_FREngine_ImageSourceTypeEnumPtr)))(__Instance + __PointerAdjustment, &__ret);
+            Marshal.ThrowExceptionForHR(___ret);
+            return __ret;
+        }
+
+        public override DocumentTypeEnum GetDocumentType()
+        {
+            DocumentTypeEnum __ret;
+            var ___ret = ((Delegates.Func_int_IntPtr_FREngine_DocumentTypeEnumPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 456)), typeof(Delegates.Func_int_IntPtr_FREngine_DocumentTypeEnumPtr)))(__Instance + __PointerAdjustment, &__ret);
+            Marshal.ThrowExceptionForHR(___ret);
+            return __ret;
+        }
+
+        /// <summary>
+        /// Calls entry 1 (offset 8) on __Instance directly. It returns the new reference count
+        /// instead of an HRESULT, so there is nothing to check.
+        /// </summary>
+        public virtual uint AddRef()
+        {
+            var ___ret = ((Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 8)), typeof(Delegates.Func_uint_IntPtr)))(__Instance);
+            return ___ret;
+        }
+
+        /// <summary>
+        /// Offset 320 is entry 40, placed in the table between SmoothImage at 304 and DitherImage
+        /// at 328.
+        /// </summary>
+        public override void SmoothTexture()
+        {
+            var ___ret = ((Delegates.Func_int_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 320)), typeof(Delegates.Func_int_IntPtr)))(__Instance + __PointerAdjustment);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// Offset 344 is entry 43, between RemoveNoise at 336 and EnhanceLocalContrast at 352.
+        /// </summary>
+        public override void CropImage()
+        {
+            var ___ret = ((Delegates.Func_int_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 344)), typeof(Delegates.Func_int_IntPtr)))(__Instance + __PointerAdjustment);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// Offset 440 is entry 55.
+        /// </summary>
+        public override void RemoveGeometricalDistortions()
+        {
+            var ___ret = ((Delegates.Func_int_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 440)), typeof(Delegates.Func_int_IntPtr)))(__Instance + __PointerAdjustment);
+            Marshal.ThrowExceptionForHR(___ret);
+        }
+
+        /// <summary>
+        /// Calls entry 2 (offset 16) to give up a reference on the native object and returns the
+        /// remaining count. Dispose(bool) calls this once per wrapper.
+        /// </summary>
+        public virtual uint Release()
+        {
+            var ___ret = ((Delegates.Func_uint_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) ((IntPtr) __OriginalVTables[0] + 16)), typeof(Delegates.Func_uint_IntPtr)))(__Instance);
+            return ___ret;
+        }
+
+        /// <summary>
+        /// SuppressFinalize stops the finalizer from later running Dispose(false). That run would
+        /// otherwise call Release a second time on the same native object.
+        /// </summary>
+        public override void Dispose()
+        {
+            Dispose(disposing: true);
+            GC.SuppressFinalize(this);
+        }
+
+        private bool __released;
+
+        /// <summary>
+        /// Teardown runs in reverse order of construction: first the provider built over the
+        /// container, then the container, then this wrapper's native reference, and finally the
+        /// base class. Both values of disposing take the same path.
+        /// </summary>
+        public override void Dispose(bool disposing)
+        {
+            _eventProvider?.Dispose();
+            _connectionPointContainer?.Dispose();
+            if (!__released)
+            {
+                __released = true;
+                Release();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// Reached only for wrappers never disposed explicitly, and it still releases the native
+        /// reference.
+        /// </summary>
+        ~IImageDocumentInternal()
+        {
+            Dispose(false);
+        }
+        /// <summary>
+        /// The accessors forward to the provider through the DIImageDocumentEvents_Event interface,
+        /// so this class keeps no handler list of its own.
+        /// </summary>
+        public override event DIImageDocumentEvents_TransformationMadeEventHandler TransformationMade
+        {
+            add { ((DIImageDocumentEvents_Event) _eventProvider).TransformationMade += value; }
+            remove { ((DIImageDocumentEvents_Event) _eventProvider).TransformationMade -= value; }
+        }
+
+        /// <summary>
+        /// Calls vtable slot 0, QueryInterface in the COM layout, with the interface identifier
+        /// below. The resulting pointer arrives through __arg1 and is wrapped as the
+        /// connection-point container.
+        /// </summary>
+        private void InitConnectionPointContainer()
+        {
+            var __arg0 = new Guid("B196B284-BAB4-101A-B69C-00AA00341D07");
+            // __arg1 is left uninitialised for the native call to write. It is read only after
+            // ThrowExceptionForHR confirms success.
+            IntPtr __arg1;
+            var __ret = ((Delegates.Func_int_IntPtr_Guid_IntPtr) Marshal.GetDelegateForFunctionPointer(
+                new IntPtr(*(void**) __OriginalVTables[0]), typeof(Delegates.Func_int_IntPtr_Guid_IntPtr)))(__Instance + __PointerAdjustment, __arg0, new IntPtr(&__arg1));
+            Marshal.ThrowExceptionForHR(__ret);
+            // A zero pointer leaves the field null, and the constructor then passes that null on
+            // to the event provider.
+            _connectionPointContainer = __arg1 == IntPtr.Zero ? null : ConnectionPointContainerWrapper.__CreateInstance(__arg1, false);
         }
     }
 }
