@@ -367,7 +367,7 @@ namespace RecognizedTextProcessing
 				DisplayMessage(ref message);
 				FREngineLoader .Engine.LoadPredefinedProfile("Default");
 
-				FREngineLoader.Engine.ParentWindow = (long) this.Handle.ToInt64();
+				FREngineLoader.Engine.ParentWindow = this.Handle.ToInt64();
 				FREngineLoader.Engine.ApplicationTitle = this.Text;
 
 
@@ -549,8 +549,7 @@ namespace RecognizedTextProcessing
 		private bool IsUnrecognizedSymbol(char symbol)
 		{
 			// A character counts as unrecognized only when it equals the character with code 94.
-			bool result = (symbol == System.Convert .ToChar(94));
-			return result;
+			return symbol == System.Convert .ToChar(94);
 		}
 
 		/// <summary>
