@@ -193,7 +193,7 @@ public partial class MainWindow : Window, IExportCallback
     {
         InitializeComponent();
         comparator = new Comparator();
-        comparator.ExportCallback = (IExportCallback)this;
+        comparator.ExportCallback = this;
         setDefaultComparatorOptions();
 
         // Use the sample Document Comparison images folder which located in the installed product folder as the default export folder
