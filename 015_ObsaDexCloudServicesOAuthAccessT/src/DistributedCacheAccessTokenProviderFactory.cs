@@ -12,7 +12,7 @@ namespace ObsaDex.CloudServices.OAuthAccessTokenProvider
         private readonly string _cacheKeySuffix;
         private readonly int _cacheExpirationOffsetInSeconds;
 
-        public DistributedCacheAccessTokenProviderFactory(ILoggerFactory loggerFactory, OAuthClientConfig oAuthClientConfig, HttpClient httpClient, IDistributedCache distributedCache, string cacheKeySuffix = null, int cacheExpirationOffsetInSeconds = 50) : base(oAuthClientConfig, httpClient, cacheExpirationOffsetInSeconds)
+        public DistributedCacheAccessTokenProviderFactory(ILoggerFactory loggerFactory, OAuthClientConfig oAuthClientConfig, HttpClient httpClient, IDistributedCache distributedCache, string cacheKeySuffix = null, int cacheExpirationOffsetInSeconds = CachingOAuthAccessTokenProvider.DefaultCacheExpirationOffsetInSeconds) : base(oAuthClientConfig, httpClient, cacheExpirationOffsetInSeconds)
         {
             _loggerFactory = loggerFactory;
             _cacheKeySuffix = cacheKeySuffix ?? string.Empty;

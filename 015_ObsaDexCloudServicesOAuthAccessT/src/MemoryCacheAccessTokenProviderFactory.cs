@@ -6,7 +6,7 @@ namespace ObsaDex.CloudServices.OAuthAccessTokenProvider
 {
     public class MemoryCacheAccessTokenProviderFactory : DistributedCacheAccessTokenProviderFactory
     {
-        public MemoryCacheAccessTokenProviderFactory(ILoggerFactory loggerFactory, OAuthClientConfig oAuthClientConfig, HttpClient httpClient, IMemoryCache memoryCache, string cacheKeySuffix = null, int cacheExpirationOffsetInSeconds = 50) : base(loggerFactory, oAuthClientConfig, httpClient, new MemoryCacheIDistributedAdapter(memoryCache), cacheKeySuffix, cacheExpirationOffsetInSeconds)
+        public MemoryCacheAccessTokenProviderFactory(ILoggerFactory loggerFactory, OAuthClientConfig oAuthClientConfig, HttpClient httpClient, IMemoryCache memoryCache, string cacheKeySuffix = null, int cacheExpirationOffsetInSeconds = CachingOAuthAccessTokenProvider.DefaultCacheExpirationOffsetInSeconds) : base(loggerFactory, oAuthClientConfig, httpClient, new MemoryCacheIDistributedAdapter(memoryCache), cacheKeySuffix, cacheExpirationOffsetInSeconds)
         {
         }
     }
