@@ -11,7 +11,6 @@ namespace LocalServices
         {
             using (var server = new LocalServer(args.Length > 0 ? int.Parse(args[0]) : 0))
             {
-                // Each service file adds itself here as it comes into the build.
                 server.Add(new TokenService("client", "secret").AddUser("user@example.com", "password"));
                 Console.WriteLine("Token URL " + server.BaseUrl + "oauth/token (client id 'client', secret 'secret'; user 'user@example.com', password 'password')");
                 server.Add(new IdentityService("identity-client", "identity-secret").AddUser("user@example.com", "password", "Example User"));
