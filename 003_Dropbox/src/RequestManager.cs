@@ -88,10 +88,10 @@ namespace Dropbox
                     // with a retry of the request and are fatal failures
                     catch ( Exception e )
                     {
-                        var retryableErrorTypes = e.IsType<DropboxException>() ||
-                                                  e.MeetsCriteria( x => x.GetType().IsGenericType );
+                        var nonRetryableErrorTypes = e.IsType<DropboxException>() ||
+                                                     e.MeetsCriteria( x => x.GetType().IsGenericType );
                         // These serious exceptions can't (at this time) be solved with retrys
-                        if ( retryableErrorTypes )
+                        if ( nonRetryableErrorTypes )
                         {
                             return false;
                         }

@@ -94,14 +94,14 @@ namespace Dropbox
                     };
                 }
 
-                Preferences prefer      = PreferencesManager.Preferences;
+                Preferences preferences = PreferencesManager.Preferences;
                 // The upload name keeps the local file's extension: fileName "Demo" with filePath
                 // "a.mp4" gives "Demo.mp4".
                 string      formatName  = fileName + Path.GetExtension( filePath );
                 // The root "/" already ends in a slash, so it gives "/Demo.mp4", while "/Videos"
                 // gives "/Videos/Demo.mp4".
-                string      uploadPath  = prefer.UploadFolderPath == "/" ? prefer.UploadFolderPath + formatName
-                                          : prefer.UploadFolderPath + "/" + formatName;
+                string      uploadPath  = preferences.UploadFolderPath == "/" ? preferences.UploadFolderPath + formatName
+                                          : preferences.UploadFolderPath + "/" + formatName;
 
                 // If the user presses cancel, we want to exit gracefully before the upload starts
                 if ( !HandleFileNameExists( formatName, uploadPath, out shouldRetry ) )
