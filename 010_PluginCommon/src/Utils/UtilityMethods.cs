@@ -34,10 +34,10 @@ namespace PluginCommon.Utils
                 return string.Empty;
             }
             var fileVersion = mainModule.FileVersionInfo.ProductVersion;
-            var fileVersionInfo = fileVersion.IndexOf('+');
-            if (fileVersionInfo != -1)
+            var plusIndex = fileVersion.IndexOf('+');
+            if (plusIndex != -1)
             {
-                fileVersion = fileVersion.Substring(0, fileVersionInfo);
+                fileVersion = fileVersion.Substring(0, plusIndex);
             }
 
             var version = new Version(fileVersion);
