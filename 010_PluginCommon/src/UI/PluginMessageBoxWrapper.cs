@@ -19,9 +19,7 @@ namespace PluginCommon.UI
             }
 
             var dialogContent = new MessageBoxContent(new MessageBoxViewModel(title, header, message, image, primaryButtonText, secondaryButtonText, thirdButtonText, hyperlinkUrl));
-            var dialog = PluginDialog.ShowPluginDialog(dialogContent, owner);
-
-            return dialog;
+            return PluginDialog.ShowPluginDialog(dialogContent, owner);
         }
     }
 }
