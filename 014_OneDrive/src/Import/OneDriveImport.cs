@@ -35,7 +35,7 @@ namespace OneDrive.Import
             if (await _authManager.SignInAsync())
             {
                 ImportDialog = new FileSystemUI.FileSystemFileDialog(new OneDriveFileProvider(_authManager, foldersOnly: false, pluginContext: PluginContext), PreferencesManager.Prefs.UserEmail, "", false);
-                var importDiagWindow = new WindowInteropHelper(ImportDialog)
+                new WindowInteropHelper(ImportDialog)
                 {
                     Owner = parentHwnd
                 };
