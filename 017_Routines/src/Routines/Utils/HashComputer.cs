@@ -17,10 +17,10 @@ namespace Routines.Utils
             // always give equal digests.
             var dataBytes = Encoding.UTF8.GetBytes(data);
 
-            using (var sha512 = SHA256.Create())
+            using (var sha256 = SHA256.Create())
             {
                 // The SHA-256 digest is always 32 bytes long.
-                var computedHash = sha512.ComputeHash(dataBytes);
+                var computedHash = sha256.ComputeHash(dataBytes);
                 return computedHash;
             }
         }
