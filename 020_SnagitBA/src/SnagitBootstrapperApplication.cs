@@ -1198,7 +1198,7 @@ namespace SnagitBA
             // Low word 1602 on an Elevate error means the elevation prompt was declined. This is
             // shown as a cancelled run on the finished page rather than as an error. HasError is
             // set right away, on the engine thread, so other handlers stop showing pages.
-            if (HRESULT_CODE(args.ErrorCode) == 1602 && args.ErrorType == ErrorType.Elevate)
+            if (HRESULT_CODE(args.ErrorCode) == (int)ErrorCode.ERROR_INSTALL_USEREXIT && args.ErrorType == ErrorType.Elevate)
             {
                 Window.HasError = true;
                 this._bootstrapperApplicationDispatcher.BeginInvoke(DispatcherPriority.Background, new ThreadStart(() =>
@@ -1417,7 +1417,7 @@ namespace SnagitBA
             engine.Log(LogLevel.Verbose, string.Format("#@# OnCacheAcquireComplete {0},{1},{2} #@#", args.PackageOrContainerId,args.PayloadId,args.Status));
             // Low word 1602 means the user cancelled, so it is not reported as a download failure.
             // Only a failed .NET acquisition gets a message here.
-            if (args.Status != 0 && HRESULT_CODE(args.Status) != 1602)
+            if (args.Status != 0 && HRESULT_CODE(args.Status) != (int)ErrorCode.ERROR_INSTALL_USEREXIT)
             {
                 if (args.PackageOrContainerId.Equals("NetFx472Redist", StringComparison.Ordinal))
                 {
