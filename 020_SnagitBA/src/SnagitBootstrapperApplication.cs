@@ -1101,8 +1101,7 @@ namespace SnagitBA
         }
         /// <summary>
         /// Returns true when the chosen INSTALLDIR equals major 25's directory, compared ignoring
-        /// case and a trailing separator. The variable name does not reflect this; it holds that
-        /// comparison result.
+        /// case and a trailing separator.
         /// </summary>
         public bool ShouldShowNonDefaultLocationError()
         {
@@ -1115,9 +1114,9 @@ namespace SnagitBA
 
             var installDir = GetInstallDir();
             var lastSideBySideInstallationPath = _snagitInstallationPathLocator.GetSnagitInstallDirectory(_lastSideBySideMajor);
-            var defaultInstallLocation = _snagitInstallationPathLocator.IsSnagitInstalledAtLocation(_lastSideBySideMajor, installDir);
-            engine.Log(LogLevel.Standard, $"#@# ShouldShowNonDefaultLocationError: lastSideBySideInstallationPath='{lastSideBySideInstallationPath}', installDir='{installDir}', result={defaultInstallLocation} #@#");
-            return defaultInstallLocation;
+            var installDirIsLastSideBySideLocation = _snagitInstallationPathLocator.IsSnagitInstalledAtLocation(_lastSideBySideMajor, installDir);
+            engine.Log(LogLevel.Standard, $"#@# ShouldShowNonDefaultLocationError: lastSideBySideInstallationPath='{lastSideBySideInstallationPath}', installDir='{installDir}', result={installDirIsLastSideBySideLocation} #@#");
+            return installDirIsLastSideBySideLocation;
         }
         /// <summary>
         /// Warns only when major 25 sits in a non-default place while the new major targets its own
