@@ -343,9 +343,9 @@ namespace SnagitBA
         {
             if (string.IsNullOrEmpty(version)) version = "0";
             var versions = version.Split('.').ToList();
-            var minVersses = versions.Count <= 4 ? versions.Count : 4;
+            var partCount = versions.Count <= 4 ? versions.Count : 4;
             var normalized = new System.Text.StringBuilder();
-            for (var i = 0; i < minVersses; i++)
+            for (var i = 0; i < partCount; i++)
             {
                 normalized.Append(i == 0 ? versions[i] : "." + versions[i]);
             }
