@@ -111,7 +111,7 @@ namespace SnagitBA
         {
             // show a modal window, if the button clicked says no, bring the checked value back down to unchecked
             var dialog = new UninstallOldVersionsDialog();
-            dialog.Owner = (Window)Bootstrapper.Window; 
+            dialog.Owner = Bootstrapper.Window; 
             dialog.ShowDialog();
             // A dialog closed without an answer counts as "keep".
             UninstallPrevMajorsCheckBox.IsChecked = dialog.DialogResult == true;
