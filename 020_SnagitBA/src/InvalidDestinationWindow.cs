@@ -11,8 +11,8 @@ namespace SnagitBA
         {
             this.InitializeComponent();
             // Use non-breaking spaces and a word joiner after the colon so the path does not wrap
-            var insecurePath = previousDestination.Replace(" ", "\u00A0").Replace(":", ":\u2060");
-            this.MessageTextBlock.Text = string.Format(SnagitBA.Properties.Resources.Error_SelectedPreviousVersionInstallFolder, insecurePath);
+            var nonBreakingPath = previousDestination.Replace(" ", "\u00A0").Replace(":", ":\u2060");
+            this.MessageTextBlock.Text = string.Format(SnagitBA.Properties.Resources.Error_SelectedPreviousVersionInstallFolder, nonBreakingPath);
         }
 
         protected override void OnPreviewKeyDown(KeyEventArgs e)
