@@ -30,28 +30,28 @@ namespace SnagitBA.Helpers
             }
 
             var displayVersionString = (string)keyWrapper.GetValue("DisplayVersion", String.Empty);
-            bool parsedNewerVersion = Version.TryParse(displayVersionString, out Version newerVersion);
+            bool parsedDisplayVersion = Version.TryParse(displayVersionString, out Version displayVersion);
 
             // An unparsable DisplayVersion still counts as uninstallable, with major 0 and not
             // newer.
-            if (parsedNewerVersion)
+            if (parsedDisplayVersion)
             {
                 Version lastMajorVersion = new Version(9,0,0);
                 // Majors below 9 are rejected as not uninstallable.
-                if (newerVersion.Major < lastMajorVersion.Major)
+                if (displayVersion.Major < lastMajorVersion.Major)
                 {
                     return false;
                 }
                 
                 int intAppMajorVersion = 0;
-                majorVersion = newerVersion.Major;
+                majorVersion = displayVersion.Major;
                 string appMajorVersion = "26";
 
                 if (Int32.TryParse(appMajorVersion, out intAppMajorVersion))
                 {
                     // Major 26 or higher is marked newer; for example 26.1 gives isNewerMajor true
                     // and majorVersion 26.
-                    if (newerVersion.Major >= intAppMajorVersion)
+                    if (displayVersion.Major >= intAppMajorVersion)
                     {
                         isNewerMajor = true;
                     }
