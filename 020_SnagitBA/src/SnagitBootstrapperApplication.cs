@@ -333,11 +333,11 @@ namespace SnagitBA
             }
             engine.Log(LogLevel.Verbose, string.Format("#@# IsIncompatibleVersionInstalled {0}:{1} #@#", _detectedRelatedBundle, currentVersion));
 
-            bool olderVersionAbove25Installed = (Command.Action == LaunchAction.Install && currentVersion.Major == _detectedRelatedBundle.Major && currentVersion < _detectedRelatedBundle);
-            bool newerVersionOfSameMajorInstalled = (currentVersion.Major == _detectedRelatedBundle.Major && currentVersion.Minor == _detectedRelatedBundle.Minor
+            bool newerVersionOfSameMajorInstalled = (Command.Action == LaunchAction.Install && currentVersion.Major == _detectedRelatedBundle.Major && currentVersion < _detectedRelatedBundle);
+            bool otherRevisionOfSameBuildInstalled = (currentVersion.Major == _detectedRelatedBundle.Major && currentVersion.Minor == _detectedRelatedBundle.Minor
                     && currentVersion.Build == _detectedRelatedBundle.Build && currentVersion.Revision != _detectedRelatedBundle.Revision);
 
-            return olderVersionAbove25Installed || newerVersionOfSameMajorInstalled;
+            return newerVersionOfSameMajorInstalled || otherRevisionOfSameBuildInstalled;
         }
         private static string NormalizeVersion(string version)
         {
