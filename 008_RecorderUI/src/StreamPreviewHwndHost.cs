@@ -63,7 +63,7 @@ namespace RecorderUI
             }
         }
         [StructLayout(LayoutKind.Explicit)]
-        private struct TestUnion{
+        private struct LParamWords{
             [FieldOffset(0)]
             public int Number;
             [FieldOffset(0)]
@@ -77,8 +77,8 @@ namespace RecorderUI
             if ((WindowsMessage) msg == WindowsMessage.WM_SIZE)
             {
                 var localCopy = OnHwndHostResize;
-                var bitsNumber = new TestUnion() { Number = (int)lParam };
-                var messageargs = new ResizeMessageEventArgs() { Width = bitsNumber.Low, Height = bitsNumber.High  };
+                var size = new LParamWords() { Number = (int)lParam };
+                var messageargs = new ResizeMessageEventArgs() { Width = size.Low, Height = size.High  };
                 localCopy?.Invoke(this, messageargs);
             }
 
