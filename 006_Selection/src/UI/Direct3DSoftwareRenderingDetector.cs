@@ -27,7 +27,7 @@ namespace Selection.UI
             try
             {
                 var screenBounds = ObsaDex.WinForms.ScreenHelper.GetScreenBounds();
-				Size rect = screenBounds.Aggregate(Rect.Union).Size;
+				Size virtualScreenSize = screenBounds.Aggregate(Rect.Union).Size;
                 IDirect3D9 d3d9 = Direct3DCreate9(SdkVersion);
                 var caps = new D3DCAPS9();
                 try
@@ -40,8 +40,8 @@ namespace Selection.UI
                     Marshal.ReleaseComObject(d3d9);
                 }
 
-                return rect.Width > caps.MaxTextureWidth ||
-				       rect.Height > caps.MaxTextureHeight;
+                return virtualScreenSize.Width > caps.MaxTextureWidth ||
+				       virtualScreenSize.Height > caps.MaxTextureHeight;
             }
             catch (Exception)
             {
