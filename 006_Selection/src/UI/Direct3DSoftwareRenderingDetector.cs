@@ -33,7 +33,7 @@ namespace Selection.UI
                 try
                 {
                     d3d9.GetDeviceCaps(D3DADAPTER_DEFAULT, D3DDEVTYPE.D3DDEVTYPE_HAL, ref caps);
-                    int adapterCount = d3d9.GetAdapterCount();
+                    d3d9.GetAdapterCount();
                 }
                 finally
                 {
