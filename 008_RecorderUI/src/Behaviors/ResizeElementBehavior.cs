@@ -142,7 +142,7 @@ namespace RecorderUI.Behaviors
          set { SetValue(SnapToRoundedDimensionsProperty, value); }
       }
 
-      public static readonly DependencyProperty RoundDimensionsToProperty = DependencyProperty.Register(nameof(RoundDimensionsTo), typeof(int), typeof(ResizeElementBehavior), new PropertyMetadata(2));
+      public static readonly DependencyProperty RoundDimensionsToProperty = DependencyProperty.Register(nameof(RoundDimensionsTo), typeof(int), typeof(ResizeElementBehavior), new PropertyMetadata(ROUND_TO_2));
       public int RoundDimensionsTo
       {
          get { return this.GetValue<int>(RoundDimensionsToProperty); }
