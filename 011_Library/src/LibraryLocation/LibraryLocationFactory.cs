@@ -60,7 +60,7 @@ namespace Library.LibraryLocation
                     {
                         LocationType = LocationType.Default,
                         Icon = _directory.GetIcon(userSettingsLocation),
-                        FolderPath = Path.Combine(userSettingsLocation, "Documents")
+                        FolderPath = Path.Combine(userSettingsLocation, LibraryUtils.UserSettingsLibraryFolderName)
                     };
                 }
             }
@@ -72,7 +72,7 @@ namespace Library.LibraryLocation
             {
                 LocationType = LocationType.Default,
                 Icon = _directory.GetIcon(defaultLocation),
-                FolderPath = Path.Combine(defaultLocation, "Snagit"),
+                FolderPath = Path.Combine(defaultLocation, LibraryUtils.LibraryFolderName),
                 IsNetworkLocation = isNetworkLocation
             };
         }
@@ -111,7 +111,7 @@ namespace Library.LibraryLocation
                 if (!string.IsNullOrEmpty(folderPath) && _directory.Exists(folderPath))
                 {
                     model.IsNetworkLocation = SnagitCommonDotNet.Utilities.Directory.PathIsNetworkPath(folderPath);
-                    folderPath = Path.Combine(folderPath, "Snagit");
+                    folderPath = Path.Combine(folderPath, LibraryUtils.LibraryFolderName);
                     model.FolderPath = folderPath;
                     // Only top-level files are checked, so library files in subfolders do not
                     // count.
