@@ -117,8 +117,8 @@ namespace SnagitCommonDotNet.EnhancedTooltip
 
             // A ContentControl host whose content is a Panel holds the popups; otherwise the
             // nearest Panel above the control does.
-            var control2 = hostElement is ContentControl hostElementAsContentControl ? hostElementAsContentControl.Content as Panel : default;
-            var panel = control2 ?? control.FindVisualAncestor<Panel>();
+            var hostPanel = hostElement is ContentControl hostElementAsContentControl ? hostElementAsContentControl.Content as Panel : default;
+            var panel = hostPanel ?? control.FindVisualAncestor<Panel>();
 
             if (panel == null)
             {
@@ -240,10 +240,10 @@ namespace SnagitCommonDotNet.EnhancedTooltip
                 {
                     // Scroll viewer will ASSERT HARD if you call this method using Control.Template.LoadContent().FindName(parameter)
                     // so we search the template for the named control
-                    var name = control.Template.FindName(soughtName, control);
-                    if (name != null)
+                    var templateElement = control.Template.FindName(soughtName, control);
+                    if (templateElement != null)
                     {
-                        return name as DependencyObject;
+                        return templateElement as DependencyObject;
                     }
 
                     // ScrollViewer is excluded from LoadContent for the reason given in the
@@ -251,10 +251,10 @@ namespace SnagitCommonDotNet.EnhancedTooltip
                     // has been applied.
                     if (!(control is ScrollViewer))
                     {
-                        var name2 = control.ApplyTemplate() ? control.Template.FindName(soughtName, control) : null;
-                        if (name2 != null)
+                        var appliedTemplateElement = control.ApplyTemplate() ? control.Template.FindName(soughtName, control) : null;
+                        if (appliedTemplateElement != null)
                         {
-                            return name2 as DependencyObject;
+                            return appliedTemplateElement as DependencyObject;
                         }
                     }
                 }

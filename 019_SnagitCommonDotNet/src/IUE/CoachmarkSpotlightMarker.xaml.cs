@@ -205,9 +205,9 @@ namespace SnagitCommonDotNet.IUE
                 {
 #pragma warning disable CA1416 // Validate platform compatibility
                     var child = (PlacementTarget as Popup).Child;
-                    var child1 = child.DesiredSize;
+                    var childSize = child.DesiredSize;
     #pragma warning restore CA1416 // Validate platform compatibility
-                    offset = element.ActualWidth- child1.Width;
+                    offset = element.ActualWidth- childSize.Width;
                 }
 
                 break;

@@ -108,9 +108,9 @@ namespace SnagitCommonDotNet.Utilities
 				Colors = ColorPicker.MyColorsSwatches.ToList()
 			};
 			MyColorSerialization.Instance.SerializeToFile(colors);
-			IIPCNotifyController iPCNotifyController = Dependency.DependencyContainer.Resolve<IIPCNotifyController>();
-			iPCNotifyController?.SendIPCNotify(SnagitProcess.Capture, IPCNotifyWhich.ipcColorPickerReloadMyColors, string.Empty, new SendIPCNotifyParameters());
-			iPCNotifyController?.SendIPCNotify(SnagitProcess.Editor, IPCNotifyWhich.ipcColorPickerReloadMyColors, string.Empty, new SendIPCNotifyParameters());
+			IIPCNotifyController ipcNotifyController = Dependency.DependencyContainer.Resolve<IIPCNotifyController>();
+			ipcNotifyController?.SendIPCNotify(SnagitProcess.Capture, IPCNotifyWhich.ipcColorPickerReloadMyColors, string.Empty, new SendIPCNotifyParameters());
+			ipcNotifyController?.SendIPCNotify(SnagitProcess.Editor, IPCNotifyWhich.ipcColorPickerReloadMyColors, string.Empty, new SendIPCNotifyParameters());
 		}
 
 		public void SetUICulture(string languageCode)
@@ -125,8 +125,8 @@ namespace SnagitCommonDotNet.Utilities
 			}
 			catch (global::System.Globalization.CultureNotFoundException)
 			{
-				global::System.Globalization.CultureInfo cultureInfo2 = new global::System.Globalization.CultureInfo("en-US");
-				global::System.Threading.Thread.CurrentThread.CurrentUICulture = (global::System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = cultureInfo2);
+				global::System.Globalization.CultureInfo fallbackCulture = new global::System.Globalization.CultureInfo("en-US");
+				global::System.Threading.Thread.CurrentThread.CurrentUICulture = (global::System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = fallbackCulture);
 			}
 		}
 

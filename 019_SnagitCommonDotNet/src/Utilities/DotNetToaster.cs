@@ -59,10 +59,10 @@ namespace SnagitCommonDotNet.Utilities
 			try
 			{
 				FieldInfo field = typeof(ToastNotificationManagerCompat).GetField("_win32Aumid", BindingFlags.Static | BindingFlags.NonPublic);
-				string text = ((field != null) ? field.GetValue(null) : null) as string;
-				if (text != null && !string.IsNullOrEmpty(text))
+				string aumid = ((field != null) ? field.GetValue(null) : null) as string;
+				if (aumid != null && !string.IsNullOrEmpty(aumid))
 				{
-					_registryKeyWrapper.SetValue(Microsoft.Win32.RegistryHive.CurrentUser, Microsoft.Win32.RegistryView.Registry64, "Software\\Classes\\AppUserModelId\\" + text, "DisplayName", Resources.ToasterHeaderText, Microsoft.Win32.RegistryValueKind.String);
+					_registryKeyWrapper.SetValue(Microsoft.Win32.RegistryHive.CurrentUser, Microsoft.Win32.RegistryView.Registry64, "Software\\Classes\\AppUserModelId\\" + aumid, "DisplayName", Resources.ToasterHeaderText, Microsoft.Win32.RegistryValueKind.String);
 				}
 			}
 			catch
@@ -82,12 +82,12 @@ namespace SnagitCommonDotNet.Utilities
 			ClearNotificationHistory();
 			_viewOutputAction = viewOutputAction;
 			// When clipboardStr is given, the body is replaced by the resource text.
-			string text = (string.IsNullOrEmpty(clipboardStr) ? body : Resources.ToasterBodyText);
+			string bodyText = (string.IsNullOrEmpty(clipboardStr) ? body : Resources.ToasterBodyText);
 			ToastContentBuilder toastContentBuilder = new ToastContentBuilder();
 			toastContentBuilder.AddText(title, AdaptiveTextStyle.Header, default(bool?), default(int?), default(int?), default(AdaptiveTextAlign?), null);
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(bodyText))
 			{
-				toastContentBuilder.AddText(text, default(AdaptiveTextStyle?), default(bool?), default(int?), default(int?), default(AdaptiveTextAlign?), null);
+				toastContentBuilder.AddText(bodyText, default(AdaptiveTextStyle?), default(bool?), default(int?), default(int?), default(AdaptiveTextAlign?), null);
 			}
 			if (thumbnailHandle != IntPtr.Zero && SaveThumbnail(thumbnailHandle, out var thumbnailUri))
 			{

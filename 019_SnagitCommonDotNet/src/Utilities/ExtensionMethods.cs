@@ -85,7 +85,7 @@ namespace SnagitCommonDotNet.Utilities
 			try
 			{
 				object value = typeof(Window).GetField("_showingAsDialog", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(window);
-				return value is bool value2 && value2;
+				return value is bool showingAsDialog && showingAsDialog;
 			}
 			catch
 			{
@@ -100,10 +100,10 @@ namespace SnagitCommonDotNet.Utilities
 				return;
 			}
 			IntPtr hWnd = new WindowInteropHelper(window).Handle;
-			int num = User32.GetWindowLong(hWnd, WindowLongIndex.GWL_STYLE);
+			int style = User32.GetWindowLong(hWnd, WindowLongIndex.GWL_STYLE);
 			// -65537 clears bit 0x10000, the WS_MAXIMIZEBOX style bit.
-			num &= -65537;
-			User32.SetWindowLong(hWnd, WindowLongIndex.GWL_STYLE, num);
+			style &= -65537;
+			User32.SetWindowLong(hWnd, WindowLongIndex.GWL_STYLE, style);
 			WindowChrome windowChrome = WindowChrome.GetWindowChrome(window);
 			// Reapplying the chrome makes it pick up the changed style.
 			if (windowChrome != null)
@@ -136,9 +136,9 @@ namespace SnagitCommonDotNet.Utilities
 		{
 			global::System.Collections.Generic.Dictionary<string, string> dictionary = new global::System.Collections.Generic.Dictionary<string, string>();
 			string[] allKeys = col.AllKeys;
-			foreach (string text in allKeys)
+			foreach (string key in allKeys)
 			{
-				dictionary.Add(text, col[text]);
+				dictionary.Add(key, col[key]);
 			}
 			return dictionary;
 		}

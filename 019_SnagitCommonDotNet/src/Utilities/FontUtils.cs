@@ -63,14 +63,14 @@ namespace SnagitCommonDotNet.Utilities
 		public static void SaveRecentFonts()
 		{
 			// Throws if recent fonts were never loaded.
-			List<string> obj = _recentFontFamilies.ToList();
+			List<string> recentFonts = _recentFontFamilies.ToList();
 			try
 			{
-				string value = JsonConvert.SerializeObject(obj);
+				string json = JsonConvert.SerializeObject(recentFonts);
 				// Unhidden temporarily because WriteAllText fails on hidden files.
 				using (new FileUnhiderRehider(RecentFontsPath))
 				{
-					File.WriteAllText(RecentFontsPath, value);
+					File.WriteAllText(RecentFontsPath, json);
 				}
 			}
 			catch (Exception)
