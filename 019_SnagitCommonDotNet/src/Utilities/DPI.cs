@@ -98,7 +98,7 @@ namespace SnagitCommonDotNet.Utilities
 		public System.Drawing.Rectangle FromPixels(System.Drawing.Rectangle rect)
 		{
 			// Rounds to the nearest pixel; at scale 1.5, X 100 becomes 67.
-			return new System.Drawing.Rectangle((int)Math.Round((double)rect.X / _scale.X), (int)Math.Round((double)rect.Y / _scale.Y), (int)Math.Round((double)rect.Width / _scale.X), (int)Math.Round((double)rect.Height / _scale.Y));
+			return new System.Drawing.Rectangle((int)Math.Round(rect.X / _scale.X), (int)Math.Round(rect.Y / _scale.Y), (int)Math.Round(rect.Width / _scale.X), (int)Math.Round(rect.Height / _scale.Y));
 		}
 
 		public Rect FromPixels(Rect rect)

@@ -117,8 +117,7 @@ namespace SnagitCommonDotNet.Utilities
 		{
 			try
 			{
-				global::System.Globalization.CultureInfo cultureInfo;
-				cultureInfo = new global::System.Globalization.CultureInfo(languageCode);
+				global::System.Globalization.CultureInfo cultureInfo = new global::System.Globalization.CultureInfo(languageCode);
 				// Sets both the current thread and the default for new threads so later threads
 				// use the same language.
 				global::System.Threading.Thread.CurrentThread.CurrentUICulture = (global::System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = cultureInfo);

@@ -59,7 +59,7 @@ namespace SnagitCommonDotNet.Utilities
 			try
 			{
 				FieldInfo field = typeof(ToastNotificationManagerCompat).GetField("_win32Aumid", BindingFlags.Static | BindingFlags.NonPublic);
-				string aumid = ((field != null) ? field.GetValue(null) : null) as string;
+				string aumid = field?.GetValue(null) as string;
 				if (aumid != null && !string.IsNullOrEmpty(aumid))
 				{
 					_registryKeyWrapper.SetValue(Microsoft.Win32.RegistryHive.CurrentUser, Microsoft.Win32.RegistryView.Registry64, "Software\\Classes\\AppUserModelId\\" + aumid, "DisplayName", Resources.ToasterHeaderText, Microsoft.Win32.RegistryValueKind.String);

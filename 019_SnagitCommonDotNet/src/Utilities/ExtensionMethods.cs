@@ -124,9 +124,7 @@ namespace SnagitCommonDotNet.Utilities
 
 		public static string AddBackslash(this string str)
 		{
-			string text = str.TrimBackslash();
-			char directorySeparatorChar = Path.DirectorySeparatorChar;
-			return text + directorySeparatorChar.ToString();
+			return str.TrimBackslash() + Path.DirectorySeparatorChar.ToString();
 		}
 
 		/// <summary>
@@ -135,8 +133,7 @@ namespace SnagitCommonDotNet.Utilities
 		public static global::System.Collections.Generic.Dictionary<string, string> ToDictionary(this global::System.Collections.Specialized.NameValueCollection col)
 		{
 			global::System.Collections.Generic.Dictionary<string, string> dictionary = new global::System.Collections.Generic.Dictionary<string, string>();
-			string[] allKeys = col.AllKeys;
-			foreach (string key in allKeys)
+			foreach (string key in col.AllKeys)
 			{
 				dictionary.Add(key, col[key]);
 			}
@@ -156,8 +153,7 @@ namespace SnagitCommonDotNet.Utilities
 				{
 					return;
 				}
-				global::System.Delegate[] invocationList = handler.GetInvocationList();
-				foreach (global::System.Delegate @delegate in invocationList)
+				foreach (global::System.Delegate @delegate in handler.GetInvocationList())
 				{
 					try
 					{

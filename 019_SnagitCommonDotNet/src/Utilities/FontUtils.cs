@@ -133,8 +133,7 @@ namespace SnagitCommonDotNet.Utilities
 						select fontFamily).ToList();
 					try
 					{
-						string value2 = JsonConvert.SerializeObject(canGenerateFontDictionary);
-						File.WriteAllText(path, value2);
+						File.WriteAllText(path, JsonConvert.SerializeObject(canGenerateFontDictionary));
 					}
 					catch
 					{

@@ -27,7 +27,7 @@ namespace SnagitCommonDotNet.Utilities
 			BitmapDecoder bitmapDecoder = BitmapDecoder.Create(new Uri(Source), BitmapCreateOptions.DelayCreation, BitmapCacheOption.Default);
 			// Takes the frame whose width equals Size, otherwise the smallest. Multiple frames of
 			// equal width yield the first of them.
-			BitmapFrame bitmapFrame = bitmapDecoder.Frames.FirstOrDefault((BitmapFrame frame) => frame.Width == (double)Size);
+			BitmapFrame bitmapFrame = bitmapDecoder.Frames.FirstOrDefault((BitmapFrame frame) => frame.Width == Size);
 			if (bitmapFrame == null)
 			{
 				bitmapFrame = bitmapDecoder.Frames.OrderBy((BitmapFrame frame) => frame.Width).First();
