@@ -304,7 +304,7 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
             coachmark.DataContext = _coachmarkVm;
             // A StepIndex of -1 marks the closing tip. It is kept apart from the step lists and is
             // never sorted or counted.
-            if(coachmark.StepIndex == -1)
+            if(coachmark.StepIndex == CoachmarkVm.EndingCoachmarkIdx)
             {
                 _endingCoachmark = coachmark;
                 return;
