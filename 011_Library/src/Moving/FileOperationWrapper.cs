@@ -77,13 +77,14 @@ namespace Library.Moving
 
         /// <summary>
         /// With nothing queued this returns true without calling the shell, so an empty move counts
-        /// as success.
+        /// as success. A run the user cancelled or skipped items in counts as failed.
         /// </summary>
         public bool PerformOperations()
         {
             if (_pendingOperationCount > 0)
             {
-                if (!FileOperationUtils.Succeeded(_fileOperation.PerformOperations()))
+                if (!FileOperationUtils.Succeeded(_fileOperation.PerformOperations()) ||
+                    _fileOperation.GetAnyOperationsAborted())
                 {
                     return false;
                 }
