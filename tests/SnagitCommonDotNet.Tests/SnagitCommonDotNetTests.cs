@@ -18,6 +18,7 @@ using SnagitCommonDotNet.IdentityIntegration;
 using SnagitCommonDotNet.Licensing;
 using SnagitCommonDotNet.Localization;
 using SnagitCommonDotNet.OCR;
+using SnagitCommonDotNet.ProgramOutput;
 using SnagitCommonDotNet.ObsaDexServerEnvironment;
 using SnagitCommonDotNet.Outputs;
 using SnagitCommonDotNet.Redirect;
@@ -226,6 +227,27 @@ namespace SnagitCommonDotNet.Tests
                 Assert.Equal(200, provider.Settings.TrayMaxItemCount);
                 Assert.True(File.Exists(Path.Combine(paths.UserSettingsDirectory, "AppSettings.json")));
                 ipc.Verify(i => i.SendIPCNotify(SnagitProcess.Other, IPCNotifyWhich.ipcUpdateAppSettings, 0, It.IsAny<SendIPCNotifyParameters>()));
+            }
+        }
+    }
+
+    public class ProgramOutputTests
+    {
+        [Fact]
+        public void WithoutASavedFileTheDefaultProgramsThatExistAreOfferedAndSaved()
+        {
+            using (var paths = new TempPaths())
+            {
+                var files = new FileAccessor();
+                var serializer = new SettingsSerializer<List<ProgramOutputSettings>>(paths, new SafeDirectory(), files,
+                    new SerializerWrapper<List<ProgramOutputSettings>>(files));
+                var controller = new Mock<IProgramOutputManagerController>();
+                controller.Setup(c => c.ProgramExists("mspaint.exe")).Returns(true);
+
+                var manager = new ProgramOutputManager(controller.Object, null, serializer);
+
+                Assert.Equal("mspaint.exe", Assert.Single(manager.ProgramOutputs).Executable);
+                Assert.Equal("mspaint.exe", Assert.Single(serializer.MigrateAndDeserialize("ProgramOutputs.xml")).Executable);
             }
         }
     }

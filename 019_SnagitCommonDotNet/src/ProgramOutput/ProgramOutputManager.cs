@@ -32,8 +32,8 @@ namespace SnagitCommonDotNet.ProgramOutput
             _controller = controller;
             _parentWindowWrapper = parentWindowWrapper;
             _serializer = serializer;
-            // Defaults are built first but are replaced by the loaded list before filtering, so
-            // they only stand when nothing else is assigned.
+            // Defaults are built first; a saved list replaces them before filtering, so they only
+            // stand when nothing is saved yet.
             CreateDefaultPrograms();
             RemoveMissingProgramEntries();
         }
@@ -137,10 +137,11 @@ namespace SnagitCommonDotNet.ProgramOutput
             {
                 List<ProgramOutputSettings> savedProgramOutputs =
                     _serializer.MigrateAndDeserialize(ProgramFileName, null, null, null);
-                // A null result from the serializer yields an empty list rather than null.
+                // A null result from the serializer (no saved file yet) keeps the current list, so
+                // the defaults stand on the first run.
                 ProgramOutputs = savedProgramOutputs != null
                     ? new ObservableCollection<ProgramOutputSettings>(savedProgramOutputs)
-                    : new ObservableCollection<ProgramOutputSettings>();
+                    : ProgramOutputs;
             }, TimeSpan.FromSeconds(5));
         }
 
