@@ -75,14 +75,14 @@ namespace FREngine
 
         /// <summary>
         /// Returns at once if already set up or wrapping an existing native object; with
-        /// destructorOnly it records the first table entry and stops.
+        /// destructorOnly it records the table pointer and stops.
         /// </summary>
         private void SetupVTables(bool destructorOnly = false)
         {
             if (__OriginalVTables != null)
                 return;
 
-            __OriginalVTables = new void*[] { (*(void***)__Instance)[0] };
+            __OriginalVTables = new void*[] { *(void**)__Instance };
 
             if (destructorOnly) return;
 
@@ -172,7 +172,7 @@ namespace FREngine
         private protected void*[] __OriginalVTables;
         private protected bool __ownsNativeInstance;
         /// <summary>
-        /// Recording the first table entry makes SetupVTables return early, so a wrapped object
+        /// Recording the table pointer makes SetupVTables return early, so a wrapped object
         /// keeps its native table; it is not added to NativeToManagedMap.
         /// </summary>
         private protected IImagePasswordCallback(void* native, bool skipVTables = false)
@@ -180,7 +180,7 @@ namespace FREngine
             if (native == null)
                 return;
             __Instance = new IntPtr(native);
-            __OriginalVTables = new void*[] { (*(void***)__Instance)[0] };
+            __OriginalVTables = new void*[] { *(void**)__Instance };
         }
 
         /// <summary>
