@@ -231,6 +231,22 @@ namespace SnagitCommonDotNet.Tests
         }
     }
 
+    public class MessageBoxTextTests
+    {
+        [Fact]
+        public void EachVersionMismatchMessageNamesItsOwnVersion()
+        {
+            foreach (ContextualMessageBoxType type in Enum.GetValues(typeof(ContextualMessageBoxType)))
+            {
+                string version = type.ToString().EndsWith("Minor") ? "Minor" : type.ToString().EndsWith("Major") ? "Major" : null;
+                MessageBoxDescriptionAttribute description = (MessageBoxDescriptionAttribute) typeof(ContextualMessageBoxType)
+                    .GetField(type.ToString()).GetCustomAttributes(typeof(MessageBoxDescriptionAttribute), false).Single();
+                if (version != null)
+                    Assert.All(description.ResourceKeys, key => Assert.Contains(version, key));
+            }
+        }
+    }
+
     public class ProgramOutputTests
     {
         [Fact]

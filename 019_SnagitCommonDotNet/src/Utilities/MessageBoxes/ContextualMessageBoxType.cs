@@ -42,9 +42,9 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
         IncompatibleButUsableTemplateMinor,
         [MessageBoxDescription(MessageBoxCategory.Template, "IncompatibleTemplateInstallMajorMessage")]
         IncompatibleTemplateMajor,
-        [MessageBoxDescription(MessageBoxCategory.Template, "IncompatibleTemplatesInstallMajorMessage")]
-        IncompatibleTemplatesMinor,
         [MessageBoxDescription(MessageBoxCategory.Template, "IncompatibleTemplatesInstallMinorMessage")]
+        IncompatibleTemplatesMinor,
+        [MessageBoxDescription(MessageBoxCategory.Template, "IncompatibleTemplatesInstallMajorMessage")]
         IncompatibleTemplatesMajor,
         [MessageBoxDescription(MessageBoxCategory.Template, "IncompatibleButUsableTemplatesInstallMinorMessage")]
         IncompatibleButUsableTemplatesMinor,
