@@ -266,6 +266,7 @@ namespace FREngine
         private static int _QueryInterfaceDelegateHook(global::System.IntPtr __instance,
             [MarshalAs(UnmanagedType.LPStruct)] global::System.Guid riid, IntPtr obj)
         {
+          *(void**) obj = (void*) __instance;
           return 0;
         }
 

@@ -153,6 +153,7 @@ namespace FREngine
 
     private static int _QueryInterfaceDelegateHook(IntPtr __instance, [MarshalAs(UnmanagedType.LPStruct)] Guid riid, IntPtr obj)
     {
+      *(void**) obj = (void*) __instance;
       return 0;
     }
 

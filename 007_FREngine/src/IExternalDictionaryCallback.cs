@@ -239,6 +239,7 @@ namespace FREngine
         /// </summary>
         private static int _QueryInterfaceDelegateHook(IntPtr __instance, [MarshalAs(UnmanagedType.LPStruct)] global::System.Guid riid, global::System.IntPtr obj)
         {
+            *(void**) obj = (void*) __instance;
             return 0;
         }
     }

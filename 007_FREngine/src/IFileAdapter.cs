@@ -293,10 +293,11 @@ namespace FREngine
         private static Delegates.Func_int_IntPtr_Guid_IntPtr _QueryInterfaceDelegateInstance;
 
         /// <summary>
-        /// Returns 0 for every interface id and writes nothing to obj.
+        /// Returns 0 for every interface id and writes the object's own address to obj.
         /// </summary>
         private static int _QueryInterfaceDelegateHook(global::System.IntPtr __instance, [MarshalAs(UnmanagedType.LPStruct)] global::System.Guid riid, global::System.IntPtr obj)
         {
+            *(void**) obj = (void*) __instance;
             return 0;
         }
 

@@ -330,6 +330,7 @@ namespace FREngine
 
         private static int _QueryInterfaceDelegateHook(global::System.IntPtr __instance, [MarshalAs(UnmanagedType.LPStruct)] Guid riid, global::System.IntPtr obj)
         {
+            *(void**) obj = (void*) __instance;
             int __ret = 0;
             return __ret;
         }

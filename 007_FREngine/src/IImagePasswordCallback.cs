@@ -137,10 +137,11 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Returns 0 for every riid and does not write to obj.
+        /// Returns 0 for every riid and writes the object's own address to obj.
         /// </summary>
         private static int _QueryInterfaceDelegateHook(global::System.IntPtr __instance, [MarshalAs(UnmanagedType.LPStruct)] global::System.Guid riid, global::System.IntPtr obj)
         {
+            *(void**) obj = (void*) __instance;
             return 0;
         }
 

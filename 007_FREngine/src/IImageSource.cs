@@ -303,10 +303,11 @@ namespace FREngine
         private static Delegates.Func_int_IntPtr_Guid_IntPtr _QueryInterfaceDelegateInstance;
 
         /// <summary>
-        /// Reports 0 for any interface id and leaves obj unwritten.
+        /// Reports 0 for any interface id and writes the object's own address to obj.
         /// </summary>
         private static int _QueryInterfaceDelegateHook(global::System.IntPtr __instance, [MarshalAs(UnmanagedType.LPStruct)] global::System.Guid riid, global::System.IntPtr obj)
         {
+            *(void**) obj = (void*) __instance;
             return 0;
         }
 

@@ -225,11 +225,12 @@ namespace FREngine
         }
 
         /// <summary>
-        /// Returns 0 for every interface id and writes nothing through obj.
+        /// Returns 0 for every interface id and writes the object's own address through obj.
         /// </summary>
         private static int _QueryInterfaceDelegateHook(global::System.IntPtr __instance,
             [MarshalAsAttribute(UnmanagedType.LPStruct)] global::System.Guid riid, global::System.IntPtr obj)
         {
+            *(void**) obj = (void*) __instance;
             return 0;
         }
 

@@ -243,6 +243,7 @@ namespace FREngine
 
         private static int _QueryInterfaceDelegateHook(global::System.IntPtr __instance, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStruct)] global::System.Guid riid, global::System.IntPtr obj)
         {
+            *(void**) obj = (void*) __instance;
             return 0;
         }
 

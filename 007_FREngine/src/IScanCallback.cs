@@ -252,6 +252,7 @@ namespace FREngine
         /// </summary>
         private static int _QueryInterfaceDelegateHook(global::System.IntPtr __instance, [MarshalAs(UnmanagedType.LPStruct)] global::System.Guid riid, global::System.IntPtr obj)
         {
+            *(void**) obj = (void*) __instance;
             return 0;
         }
         // True if C# wrapper and C++ both have the same pointer

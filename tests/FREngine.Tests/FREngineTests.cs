@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using FREngine;
 using Xunit;
 
@@ -18,6 +20,36 @@ namespace FREngine.Tests
             var error = Assert.ThrowsAny<Exception>(() => loader.InitializeEngine("project", "licence", "password", "", "", false));
 
             Assert.Equal(ClassNotLicensed, error.HResult);
+        }
+
+        private sealed class PasswordCallback : IImagePasswordCallback
+        {
+            public override string GetPassword(bool OwnerNeeded, ref bool IsResultValid)
+            {
+                IsResultValid = true;
+                return OwnerNeeded ? "owner" : "user";
+            }
+        }
+
+        [Fact]
+        public unsafe void ImagePasswordCallback_HandsItselfOutFromQueryInterfaceAndGivesTheEngineItsPassword()
+        {
+            var callback = new PasswordCallback();
+            var native = (IntPtr) typeof(IImagePasswordCallback).GetProperty("__Instance", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(callback);
+            // Slot 0 called the way the binding calls QueryInterface on the engine's objects.
+            var queryInterfaceType = typeof(IImagePasswordCallback).Assembly.GetType("FREngine.Delegates.Func_int_IntPtr_Guid_IntPtr");
+            var queryInterface = Marshal.GetDelegateForFunctionPointer((*(IntPtr**) native)[0], queryInterfaceType);
+            IntPtr result = IntPtr.Zero;
+
+            Assert.Equal(0, queryInterface.DynamicInvoke(native, new Guid("00000000-0000-0000-C000-000000000046"), new IntPtr(&result)));
+            Assert.Equal(native, result);
+
+            var create = typeof(IImagePasswordCallback).GetMethod("__CreateInstance", BindingFlags.NonPublic | BindingFlags.Static,
+                null, new[] { typeof(IntPtr), typeof(bool) }, null);
+            var asTheEngineSeesIt = (IImagePasswordCallback) create.Invoke(null, new object[] { result, false });
+            bool valid = false;
+            Assert.Equal("owner", asTheEngineSeesIt.GetPassword(true, ref valid));
+            Assert.True(valid);
         }
 
         [Fact]
