@@ -101,9 +101,9 @@ namespace SnagitCommonDotNet.Behaviors
             {
                _associatedElement.Visibility = Visibility.Collapsed;
             }
-            // _parentWindow was set to null in OnClosing before the animation started, so this
-            // call finds nothing to close.
-            _parentWindow?.Close();
+            // _parentWindow was set to null in OnClosing before the animation started, so the
+            // window is looked up again to close it for real.
+            _associatedElement?.FindVisualAncestor<Window>()?.Close();
          };
          _associatedElement?.BeginAnimation(UIElement.OpacityProperty, animation);
       }
