@@ -286,6 +286,12 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
 
         private void OnSpotlightClicked(object sender, RoutedEventArgs e)
         {
+            // Like the keys, a click only advances an open step popup.
+            if (_advancingStep || !(_currentCoachMark?.IsOpen ?? false))
+            {
+                return;
+            }
+
             NextStep();
         }
 
