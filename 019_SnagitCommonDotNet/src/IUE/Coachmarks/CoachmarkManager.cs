@@ -104,10 +104,12 @@ namespace SnagitCommonDotNet.IUE.Coachmarks
             _tourPreparer = tourPreparer;
             // Starting up clears any active flag left in the registry by an earlier run.
             IsWorkflowActive = false;
-            // The editor shows the pending closing tip at once when the capture side asked for it,
-            // for example after a tour started with None.
+            // The editor shows the pending closing tip that the capture side asked for, for
+            // example after a tour started with None, once its window is used (OnParentWindowFocused).
             if (_snagitProcess == SnagitProcess.Editor && _registryConfig.GetValue(BoolItem.DiscoverMoreCoachmarkNeeded))
             {
+                _parentWindowWrapper.MouseLeftButtonDown += OnParentWindowFocused;
+                _parentWindowWrapper.WindowPositionChanged += OnParentWindowFocused;
                 ExitWorkflow(true);
             }
         }
