@@ -43,8 +43,8 @@ namespace SnagitCommonDotNet.Outputs
                         Action<OutputViewModel> callback = null;
 
                         // The order of the two calls decides the timing: before output only runs
-                        // the button callback, "after starts" runs the output command first, and
-                        // "after ends" runs the callback before the command.
+                        // the button callback, "after starts" and "after ends" run the output
+                        // command first, and the callback once it has returned.
                         switch (button.OutputTiming)
                         {
                             case MenuItemOutputTiming.BeforeOutput:
@@ -60,8 +60,8 @@ namespace SnagitCommonDotNet.Outputs
                             case MenuItemOutputTiming.AfterOutputEnds:
                                 callback = outputVm =>
                                 {
-                                    button.Callback?.Invoke();
                                     _outputCommand.Execute(outputVm);
+                                    button.Callback?.Invoke();
                                 };
                                 break;
                         }
