@@ -147,7 +147,7 @@ namespace FREngine
         public override unsafe int ExportToMemory(IFileWriter FileWriter, FileExportFormatEnum Format, object ExportParams)
         {
             
-            var __slot = *(void**)((IntPtr)__OriginalVTables[0] + 368);
+            var __slot = *(void**)((IntPtr)__OriginalVTables[0] + 360);
             var __target0 = FileWriter == null ? System.IntPtr.Zero : FileWriter.__Instance;
             var __target1 = ExportParams == null ? System.IntPtr.Zero : (IntPtr) ExportParams.GetType().GetProperty("__Instance", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(ExportParams, null);
             var __ret = ((Delegates.Func_int_IntPtr_IntPtr_FREngine_FileExportFormatEnum_IntPtr)Marshal.GetDelegateForFunctionPointer(new System.IntPtr(__slot), typeof(Delegates.Func_int_IntPtr_IntPtr_FREngine_FileExportFormatEnum_IntPtr)))((__Instance + __PointerAdjustment), __target0, Format, __target1);
