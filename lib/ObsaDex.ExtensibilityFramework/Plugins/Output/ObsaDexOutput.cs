@@ -152,8 +152,8 @@ namespace ObsaDex.ExtensibilityFramework.Plugins.Output
     }
 
     /// <summary>
-    /// When a menu button runs its callback: alone, after the output starts, or before the output
-    /// (the host runs the output when the callback has ended).
+    /// When a menu button runs its callback: alone, after the output starts, or after the output
+    /// has ended.
     /// </summary>
     public enum MenuItemOutputTiming
     {
